@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+
+namespace TorlaRel
+{
+    /// <summary>
+    /// Driver for the UniPass Pro 2; it matches the UniPass Pro apart from its type, name and
+    /// firmware pattern.
+    /// </summary>
+    internal class DeviceUniPassPro2 : AbstractDevice
+    {
+        public override DeviceSDK.DSDKTypes Type { get { return DeviceSDK.DSDKTypes.DSDK_Type_Torlarel_UniPass_Pro_2; } }
+
+        public DeviceUniPassPro2(IntPtr hlib, UInt32 hdevice) : base(hlib, hdevice)
+        {
+            // This pattern needs "-pro-2-", so UniPass Pro files without the "2-" do not match,
+            // e.g. "torlarel-unipass-pro-2-1.0.4.bin" gives "torlarel-unipass-pro-2-1.0.4".
+            FirmwarePattern = "(torlarel-unipass-pro-2-\\d+\\.\\d+\\.\\d+).*\\.bin";
+            // Starts empty so child search can add found devices without a null check.
+            Children = new List<AbstractDevice>();
+        }
+
+        public override bool HasFeature(Features feature)
+        {
+            switch (feature)
+            {
+                case Features.Connect:
+                case Features.Init:
+                case Features.Firmware:
+                case Features.SetTime:
+                case Features.Logs:
+                case Features.GetSysParams:
+                case Features.SetSysParams:
+                case Features.Reset:
+                case Features.LogCache:
+                case Features.Schedule:
+                case Features.User:
+                case Features.BlockUser:
+                case Features.GetNetworkConfig:
+                case Features.SetNetworkConfig:
+                case Features.Relay:
+                case Features.Diagnostic:
+                case Features.SetIdentMode:
+                case Features.SearchChildren:
+                case Features.FreePassMode:
+                case Features.BlockPassMode:
+                case Features.UpdateFirmwareUrl:
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
+        protected override String DeviceName()
+        {
+            String baseName = "TorlaRel UniPass Pro 2";
+            return (Address == string.Empty) ? baseName : baseName + string.Format(" ({0}:{1} sn:{2})", Address, Port, Serial);
+        }
+
+        public override List<int> SupportedTemplFormatList()
+        {
+            var list = new List<int>();
+
+            list.Add((int)DeviceSDK.DeviceTemplates.DSDK_Template_Torlarel_Iris);
+
+            return list;
+        }
+
+        public override int EnrollMinTemplateQuality()
+        {
+            // Enrolment rejects templates below quality 65.
+            return 65;
+        }
+
+        public override bool SysIsReadOnly(uint id)
+        {
+            // Every parameter of this model may be edited.
+            return false;
+        }
+
+        public override string SysParamName(uint id)
+        {
+            switch (id)
+            {
+                // Only this parameter gets a label; any other id returns an empty string.
+                case (uint)DeviceSDK.SysParamCodes.DSDK_SysParam_Reader_Pincode_Length:
+                    return ("Битность карты");
+            }
+            return string.Empty;
+        }
+
+        public override List<Tuple<int, string>> SysParamValues(uint id)
+        {
+            var list = new List<Tuple<int, string>>();
+            switch (id)
+            {
+                // Offered as a fixed list of 24, 32 or 64 bits rather than free input.
+                case (uint)DeviceSDK.SysParamCodes.DSDK_SysParam_Reader_Pincode_Length:
+                    {
+                        list.Add(new Tuple<int, string>(24, "24-bit"));
+                        list.Add(new Tuple<int, string>(32, "32-bit"));
+                        list.Add(new Tuple<int, string>(64, "64-bit"));
+                        break;
+                    }
+            }
+            return list;
+        }
+
+        public override Tuple<int, int> SysRanges(uint id)
+        {
+            // No numeric ranges, since the only labelled parameter uses a list.
+            return null;
+        }
+    }
+}

@@ -1,0 +1,3 @@
+namespace BS2Net
+{
+}

@@ -1,0 +1,6 @@
+namespace AldaTor
+{
+    public class Class1
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace QuadeDor.run
+{
+    class BeamSector
+    {
+        public BeamSector()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Concurrent;
+using System.Windows.Forms;
+using DRAREREX.COD;
+using DRAREREX.Misc;
+using DRAREREX.Misc.Utils;
+using QuaroMex.Utils;
+using Logger;
+using SharpUtils;
+
+namespace QuadeDor.intrepid3_run
+{
+    using DRAREREXMessageHandler = Action<Msg>;
+    using Intrepid3;
+    using QuadeDor;
+
+}

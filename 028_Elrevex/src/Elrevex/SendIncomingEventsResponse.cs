@@ -1,0 +1,16 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+using Newtonsoft.Json.Linq;
+using System.ComponentModel.DataAnnotations;
+
+namespace Elrevex
+{
+    #pragma warning disable // Disable all warnings
+    
+    [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "10.1.23.0 (Newtonsoft.Json v11.0.0.0)")]
+    public class SendIncomingEventsResponse : SharedResponseDefinition
+    {
+        [Newtonsoft.Json.JsonProperty("failure_list", Required = Newtonsoft.Json.Required.Default, NullValueHandling = NullValueHandling.Ignore)]
+        public Failure_list2 Failure_list { get; set; }
+    }
+}

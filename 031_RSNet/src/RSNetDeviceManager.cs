@@ -1,0 +1,33 @@
+using System.Collections.Concurrent;
+
+namespace RSNet
+{
+    /// <summary>
+    /// Holds handle-to-device entries in a concurrent dictionary so several threads can add or
+    /// remove them.
+    /// </summary>
+    public static class RSNetDeviceManager
+    {
+        private static ConcurrentDictionary<int, RSNetDevice> m_deviceCollection = new ConcurrentDictionary<int, RSNetDevice>();
+
+        public static RSNetError ExitDevice(RSNetDevice device)
+        {
+            RSNetDevice dummy = null;
+            int result = Module1.RS_ExitDevice(device.m_deviceHandle);
+            dummy = null;
+            // Removal happens whatever the native result, so a failed exit still drops the entry.
+            m_deviceCollection.TryRemove(device.m_deviceHandle, out dummy);
+            device.m_deviceHandle = -1;
+
+            return (RSNetError)result;
+        }
+
+        public static RSNetError ExitAllDevices()
+        {
+            // The managed collection is cleared before the native call, so it is emptied even if
+            // that call fails.
+            m_deviceCollection.Clear();
+            return (RSNetError)Module1.RS_ExitAllDevices();
+        }
+    }
+}

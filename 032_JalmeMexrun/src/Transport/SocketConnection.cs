@@ -1,0 +1,170 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using JalmeMex.run.Utils;
+
+namespace JalmeMex.run.Transport
+{
+	internal class SocketConnection
+	{
+		#region Fields
+		private string _commandResponse;
+		#endregion
+
+		#region  Properties
+
+		internal IPEndPoint EndPoint { get; private set; }
+
+		internal Socket Socket { get; private set; }
+
+		internal bool IsConnected => Socket.Connected;
+		#endregion
+
+		#region Events
+
+		public event Action<string> OnEventMessage;
+
+		public event Action OnDisconnect;
+		#endregion
+
+		internal void Connect(string address, string port)
+		{
+			if (Socket != null && IsConnected)
+			{
+				Disconnect();
+			}
+
+			var ip = IPAddress.Parse(address);
+
+			ushort endPointPort;
+			ushort.TryParse(port, out endPointPort);
+
+			EndPoint = new IPEndPoint(ip, endPointPort);
+			Socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+			try
+			{
+				Socket.Connect(EndPoint);
+			}
+			catch (Exception ex)
+			{
+				Logging.Error($"Socket connection Error. {ex.Message}");
+			}
+		}
+
+		internal void Disconnect()
+		{
+			Send(@"logout();" + "\n", "Socket connection Disconnect");
+			Socket.Shutdown(SocketShutdown.Both);
+			Socket.Close();
+		}
+
+		internal void Send(string command, string sender)
+		{
+			if (!IsConnected)
+			{
+				Logging.Error("Sending data error. Socket disconnected.");
+				return;
+			}
+
+			var data = Encoding.UTF8.GetBytes(command);
+			Socket.Send(data);
+			Logging.Info($"Send: {command} / Sender: {sender}");
+		}
+
+		internal async Task<string> SendRequest(string command, string sender, int millisecondsTimeout = 50)
+		{
+			if (!IsConnected)
+			{
+				return string.Empty;
+			}
+
+			_commandResponse = null;
+
+			var data = Encoding.UTF8.GetBytes(command);
+			Socket.Send(data);
+			Logging.Info($"Send: {command} / Sender: {sender}");
+
+			await Task.Delay(millisecondsTimeout);
+
+			return _commandResponse;
+		}
+
+		internal async Task SocketListener(CancellationToken token)
+		{
+			await Task.Yield();
+			while (!token.IsCancellationRequested)
+			{
+				string commandResult = Receiving();
+				if (string.IsNullOrEmpty(commandResult))
+				{
+					var handler = OnDisconnect;
+					if (handler != null)
+					{
+						handler();
+					}
+					break;
+				}
+				if (!commandResult.Contains("Response:"))
+				{
+					var handler = OnEventMessage;
+					if (handler != null)
+					{
+						handler(commandResult);
+					}
+				}
+				else
+				{
+					_commandResponse = commandResult;
+				}
+				Send(commandResult, "Process event via socket");
+			}
+		}
+
+		internal string Receiving()
+		{
+			if (!IsConnected)
+			{
+				Logging.Error("Receiving data error. Socket disconnected.");
+				return string.Empty;
+			}
+
+			var data = new byte[256];
+			var builder = new StringBuilder();
+
+			try
+			{
+				do
+				{
+					var bytes = Socket.Receive(data);
+					builder.Append(Encoding.UTF8.GetString(data, 0, bytes));
+				}
+				while (Socket.Available > 0);
+			}
+			catch (Exception ex)
+			{
+				Logging.Error($"Receiving error. {ex.Message}");
+			}
+
+			return builder.ToString();
+		}
+
+		internal bool Authorization(string login, string pass)
+		{
+			var command = $@"login({login}, {pass});" + "\n";
+			if (IsConnected)
+			{
+				Socket.Send(Encoding.UTF8.GetBytes(command));
+				Logging.Info($"Send: login({login}, ***); / Sender: Authorization");
+			}
+			else
+			{
+				Logging.Error("Sending data error. Socket disconnected.");
+			}
+			var res = Receiving();
+			return res.Contains("true");
+		}
+	}
+}

@@ -1,0 +1,17 @@
+namespace QuadeDor.Properties
+{
+	internal sealed class Settings
+	{
+		public Settings()
+		{
+		}
+
+		private void SettingChangingEventHandler(object sender, global::System.Configuration.SettingChangingEventArgs e)
+		{
+		}
+
+		private void SettingsSavingEventHandler(object sender, global::System.ComponentModel.CancelEventArgs e)
+		{
+		}
+	}
+}

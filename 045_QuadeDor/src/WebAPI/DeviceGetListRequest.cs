@@ -1,0 +1,10 @@
+namespace QuadeDor.WebAPI
+{
+    /// <summary>
+    /// Paged controller list.
+    /// </summary>
+    public class DeviceGetListRequest : GetListRequest
+    {
+        public DeviceGetListRequest() : base() { }
+    }
+}

@@ -1,0 +1,10 @@
+namespace QuadeDor.WebAPI
+{
+    /// <summary>
+    /// Reply to a door save.
+    /// </summary>
+    public class DoorSetResponse : SetResponse
+    {
+        public DoorSetResponse() : base() { }
+    }
+}

@@ -1,0 +1,10 @@
+namespace QuadeDor.WebAPI
+{
+    /// <summary>
+    /// Reply that echoes the language used.
+    /// </summary>
+    public class LocalizedResponse : Response
+    {
+        public string Language { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace QuadeDor.WebAPI
+{
+    /// <summary>
+    /// Paged schedule list.
+    /// </summary>
+    public class ScheduleGetListRequest : GetListRequest
+    {
+        public ScheduleGetListRequest() : base() { }
+    }
+}

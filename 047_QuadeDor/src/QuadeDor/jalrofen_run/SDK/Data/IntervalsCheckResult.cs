@@ -1,0 +1,13 @@
+namespace QuadeDor.jalrofen_run.SDK.Data {
+    /// <summary>
+    /// Describes how one interval relates to another: disjoint, nested in either direction, or
+    /// extending.
+    /// </summary>
+    enum IntervalsCheckResult {
+        Different,
+        ThisIncludesThat,
+        ThatIncludesThis,
+        ThisProlongsThat,
+        ThatProlongsThis
+    }
+}
