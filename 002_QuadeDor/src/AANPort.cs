@@ -3,9 +3,9 @@ using SDK;
 using System.Runtime.InteropServices;
 using System.Net.Sockets;
 using QuadeDor.Menus;
-using DRAREREX.Misc;
-using DRAREREX.DBase;
-using DRAREREX.TKN.SP;
+using ITV.Misc;
+using ITV.DBase;
+using ITV.TKN.SP;
 
 namespace QuadeDor
 {
@@ -24,13 +24,13 @@ namespace QuadeDor
             result.PortNumber = Number;
             // The byte and ushort casts keep only the low bits, so an out-of-range setting wraps
             // rather than failing here.
-            result.Mode = (byte)DrarerexParams.GetParamAsInt32("p_mode");
-            result.TXDDrvDelay = (byte)DrarerexParams.GetParamAsInt32("p_delay_send");
-            result.ReceiveDelay = (byte)DrarerexParams.GetParamAsInt32("p_delay_recv");
-            result.InterCharTO = (byte)DrarerexParams.GetParamAsInt32("p_time_byte");
-            result.ReplyTO = (byte)DrarerexParams.GetParamAsInt32("p_time_resp");
-            result.PollInterval = (ushort)DrarerexParams.GetParamAsInt32("p_poll_int");
-            result.OffPollInterval = (ushort)DrarerexParams.GetParamAsInt32("p_poll_int_ofl");
+            result.Mode = (byte)ItvParams.GetParamAsInt32("p_mode");
+            result.TXDDrvDelay = (byte)ItvParams.GetParamAsInt32("p_delay_send");
+            result.ReceiveDelay = (byte)ItvParams.GetParamAsInt32("p_delay_recv");
+            result.InterCharTO = (byte)ItvParams.GetParamAsInt32("p_time_byte");
+            result.ReplyTO = (byte)ItvParams.GetParamAsInt32("p_time_resp");
+            result.PollInterval = (ushort)ItvParams.GetParamAsInt32("p_poll_int");
+            result.OffPollInterval = (ushort)ItvParams.GetParamAsInt32("p_poll_int_ofl");
 
             return result;
         }

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DRAREREX.AplApi;
-using DRAREREX.DB;
-using DRAREREX.Misc;
-using DRAREREX.Security;
+using ITV.AplApi;
+using ITV.DB;
+using ITV.Misc;
+using ITV.Security;
 using QuadeDor.apl2_run;
 using SDK;
 using AplSDKCntrs;
@@ -51,12 +51,12 @@ namespace QuadeDor
 		/// <param name="cmd"></param>
 		internal void FillCfgCmd(AplReaderParamCfgCmd cmd)
 		{
-			var pulseTime = (byte) DrarerexParams.GetParamAsInt32("pulse_time");
-			var resolution = (byte) DrarerexParams.GetParamAsInt32("resolution");
+			var pulseTime = (byte) ItvParams.GetParamAsInt32("pulse_time");
+			var resolution = (byte) ItvParams.GetParamAsInt32("resolution");
 			// A set mask_tz is stored shifted by 2, e.g. 3 becomes 5; a missing one gives 0. The
 			// byte cast truncates values above 253.
-			var maskTz = (byte) (!String.IsNullOrEmpty(DrarerexParams.GetParam("mask_tz"))
-				? DrarerexParams.GetParamAsInt32("mask_tz") + 2
+			var maskTz = (byte) (!String.IsNullOrEmpty(ItvParams.GetParam("mask_tz"))
+				? ItvParams.GetParamAsInt32("mask_tz") + 2
 				: 0);
 			// Only relays 0 and 1 are written; any other number leaves the command unchanged.
 			if (Number == 0)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 
-using DRAREREX.Misc;
+using ITV.Misc;
 using AplSDKCntrs;
 using AplSDKCore;
 using SharpUtils;
@@ -20,7 +20,7 @@ namespace QuadeDor
 
         internal AIMSc(Msg msg) : base(msg)
         {
-            RegionsRelation = Utils.ParseRegionsMap(DrarerexParams);
+            RegionsRelation = Utils.ParseRegionsMap(ItvParams);
             Root.OnInitsReceived += onInitsReceived;
             SprParser.Get().OnTimeZoneDynamic += onTimeZoneDynamic;
             SprParser.Get().OnUserDynamic += onUserDynamic;
@@ -227,7 +227,7 @@ namespace QuadeDor
                 stopPoll(true);
 
             _ctrl = new AplAIMContr();
-            _ctrl.NumberOnPort = (sbyte)DrarerexParams.GetParamAsInt32("number");
+            _ctrl.NumberOnPort = (sbyte)ItvParams.GetParamAsInt32("number");
 
             if (GetParent<DriverSc>().Driver.registerContr(_ctrl) != 0)
                 SendSysMessage(QuadeDor.apl2_run.Properties.Resources.CoreLimited);
@@ -261,28 +261,28 @@ namespace QuadeDor
             cmd.CardLenType = 4;
             // max_cards is read only here. It is refreshed only in onInit or when one of the four
             // checked parameters changes.
-            cmd.MaxNumCards = (uint)DrarerexParams.GetParamAsInt32("max_cards");
-            cmd.PINType = (byte)DrarerexParams.GetParamAsInt32("pin_type");
-            cmd.StoreAPBLocation = DrarerexParams.GetParam("apb_use") == "1";
-            cmd.Use6AccLevels = DrarerexParams.GetParam("al_use_6") == "1";
-            cmd.Use32AccLevels = DrarerexParams.GetParam("al_use_32") == "1";
+            cmd.MaxNumCards = (uint)ItvParams.GetParamAsInt32("max_cards");
+            cmd.PINType = (byte)ItvParams.GetParamAsInt32("pin_type");
+            cmd.StoreAPBLocation = ItvParams.GetParam("apb_use") == "1";
+            cmd.Use6AccLevels = ItvParams.GetParam("al_use_6") == "1";
+            cmd.Use32AccLevels = ItvParams.GetParam("al_use_32") == "1";
             cmd.UsePrecAcc = false;
             _cardDbCmd = cmd;
         }
 
         protected override void onSetParams(Msg oldParams)
         {
-            RegionsRelation = Utils.ParseRegionsMap(DrarerexParams);
+            RegionsRelation = Utils.ParseRegionsMap(ItvParams);
 
-            if (Utils.IsParamChanged(oldParams, DrarerexParams, "al_use_6") ||
-                Utils.IsParamChanged(oldParams, DrarerexParams, "al_use_32") ||
-                Utils.IsParamChanged(oldParams, DrarerexParams, "apb_use") ||
-                Utils.IsParamChanged(oldParams, DrarerexParams, "pin_type"))
+            if (Utils.IsParamChanged(oldParams, ItvParams, "al_use_6") ||
+                Utils.IsParamChanged(oldParams, ItvParams, "al_use_32") ||
+                Utils.IsParamChanged(oldParams, ItvParams, "apb_use") ||
+                Utils.IsParamChanged(oldParams, ItvParams, "pin_type"))
                 fillCardDbCmd();
 
             // Re-registers only when the new address is non-blank and Number is at most 31.
-            if (Utils.IsParamChanged(oldParams, DrarerexParams, "number") &&
-                !string.IsNullOrWhiteSpace(DrarerexParams.GetParam("number")) &&
+            if (Utils.IsParamChanged(oldParams, ItvParams, "number") &&
+                !string.IsNullOrWhiteSpace(ItvParams.GetParam("number")) &&
                 Number <= 31)
                 initAndRegister(true);
         }

@@ -609,7 +609,7 @@ namespace QuadeDor
 
             var subInfo = SDKSC.GetEventInfo(ev.Type, ev.SubType);
 
-            var msg = new DRAREREX.Misc.Msg(reader.CoreType, reader.CoreId, subInfo.Event);
+            var msg = new ITV.Misc.Msg(reader.CoreType, reader.CoreId, subInfo.Event);
 
             if (!string.IsNullOrWhiteSpace(subInfo.Param0))
                 msg.SetParam("param0", subInfo.Param0 + ". ");

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DRAREREX.AplApi;
-using DRAREREX.DB;
-using DRAREREX.Misc;
-using DRAREREX.Security;
+using ITV.AplApi;
+using ITV.DB;
+using ITV.Misc;
+using ITV.Security;
 using QuadeDor.apl2_run;
 using SDK;
 using AplSDKCntrs;
@@ -36,7 +36,7 @@ namespace QuadeDor
 			// a reload.
 			get
 			{
-				return DrarerexParams.GetParamAsByte("ctrl_sdk_id");
+				return ItvParams.GetParamAsByte("ctrl_sdk_id");
 			}
 		}
 

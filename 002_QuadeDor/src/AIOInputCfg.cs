@@ -1,7 +1,7 @@
-using DRAREREX.AplApi;
-using DRAREREX.DB;
-using DRAREREX.Misc;
-using DRAREREX.Security;
+using ITV.AplApi;
+using ITV.DB;
+using ITV.Misc;
+using ITV.Security;
 using QuadeDor.apl2_run;
 using SDK;
 using AplSDKCntrs;

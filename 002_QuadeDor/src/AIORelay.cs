@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DRAREREX.AplApi;
-using DRAREREX.DB;
-using DRAREREX.Misc;
-using DRAREREX.Security;
+using ITV.AplApi;
+using ITV.DB;
+using ITV.Misc;
+using ITV.Security;
 using QuadeDor.apl2_run;
 using SDK;
 using AplSDKCntrs;
@@ -69,22 +69,22 @@ namespace QuadeDor
 		internal AplRelayLinkEntry GetEntryAndFillParams(out AIORelayCfg cfg)
 		{
 			// Same rule as the reader relay: a set mask_tz is sent plus 2, an empty one as 0.
-			var hasMask = !String.IsNullOrEmpty(DrarerexParams.GetParam("mask_tz"));
-			byte maskTz = (byte)(hasMask ? DrarerexParams.GetParamAsInt32("mask_tz")+2 : 0);
+			var hasMask = !String.IsNullOrEmpty(ItvParams.GetParam("mask_tz"));
+			byte maskTz = (byte)(hasMask ? ItvParams.GetParamAsInt32("mask_tz")+2 : 0);
 			cfg = new AIORelayCfg(
 				maskTz,
-				DrarerexParams.GetParamAsByte("mode"),
-				(ushort)DrarerexParams.GetParamAsInt32("pulse_time"),
-				DrarerexParams.GetParamAsByte("resolution"),
-				DrarerexParams.GetParamAsBool("pulse_reset"));
+				ItvParams.GetParamAsByte("mode"),
+				(ushort)ItvParams.GetParamAsInt32("pulse_time"),
+				ItvParams.GetParamAsByte("resolution"),
+				ItvParams.GetParamAsBool("pulse_reset"));
 			var entry = new AplRelayLinkEntry() 
 			{ 
 				RelayNumber = Number,
-				Link2AnyInput = DrarerexParams.GetParamAsBool("lto_break_any"),
-				Link2CommLoss = DrarerexParams.GetParamAsBool("lto_link"),
-				Link2PowerFail = DrarerexParams.GetParamAsBool("lto_power"),
-				Link2Tamper = DrarerexParams.GetParamAsBool("lto_crack"),
-				LinkInOffline = DrarerexParams.GetParamAsBool("link_in_off")
+				Link2AnyInput = ItvParams.GetParamAsBool("lto_break_any"),
+				Link2CommLoss = ItvParams.GetParamAsBool("lto_link"),
+				Link2PowerFail = ItvParams.GetParamAsBool("lto_power"),
+				Link2Tamper = ItvParams.GetParamAsBool("lto_crack"),
+				LinkInOffline = ItvParams.GetParamAsBool("link_in_off")
 			};
 
 			return entry;

@@ -478,6 +478,25 @@ namespace QuadeDor
             _curTx = 0;
             _port.ReadTimeout = 200;
             _port.DataReceived += new SerialDataReceivedEventHandler(onDataExists);
+            // Mono never raises DataReceived: a reader raises the same handler on the thread pool.
+            var sp = _port;
+            if (Type.GetType("Mono.Runtime") != null)
+                new Thread(() =>
+                {
+                    while (_port == sp)
+                    {
+                        try
+                        {
+                            if (sp.IsOpen && sp.BytesToRead > 0)
+                            {
+                                ThreadPool.QueueUserWorkItem(s => onDataExists(sp, null));
+                                while (_port == sp && sp.BytesToRead > 0) Thread.Sleep(5);
+                            }
+                        }
+                        catch { }
+                        Thread.Sleep(10);
+                    }
+                }) { IsBackground = true }.Start();
 
             _isAlive = true;
             _pollThread = new Thread(pollProc);
@@ -497,6 +516,10 @@ namespace QuadeDor
                 {
                     _pollThread.Abort();
                 }
+            }
+            if (_port != null)
+            {
+                _port.Close();
             }
         }
         internal void AddReact(byte command, List<byte> data, bool isRequest = false)

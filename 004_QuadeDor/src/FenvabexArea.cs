@@ -25,17 +25,17 @@ namespace QuadeDor
             switch (alarm)
             {
                 case FenvabexEvents.ZONE_FIRE_ALARM:
-                    return StringConstants.FIRE_STATE;
+                    return FenvabexStates.Fire;
                 case FenvabexEvents.ZONE_FAULT:
-                    return StringConstants.FAULT_STATE;
+                    return FenvabexStates.Fault;
                 case FenvabexEvents.COINCIDENCE:
-                    return StringConstants.COINCIDENCE_STATE;
+                    return FenvabexStates.Coincidence;
                 case FenvabexEvents.ZONE_ISOLATED:
-                    return StringConstants.ISOLATED_STATE;
+                    return FenvabexStates.Isolated;
                 case 4:
-                    return StringConstants.CONDITION_STATE;
+                    return FenvabexStates.Condition;
                 case 5:
-                    return StringConstants.ENABLED_STATE;
+                    return FenvabexStates.Enabled;
                 default:
                     return string.Empty;
             }
@@ -51,7 +51,7 @@ namespace QuadeDor
                         // Param1 of 64 (bit 6) marks an action; the action index is taken as log2
                         // of Param3.
                         case 64:
-                            sendMessage(String.Format(StringConstants.ACTION, (byte)Math.Log(e.Param3, 2)), string.Empty);
+                            sendMessage(String.Format(FenvabexEvents.ACTION, (byte)Math.Log(e.Param3, 2)), string.Empty);
                             break;
                         default:
                             // Param1 is treated as a single-bit mask: 16 gives index 4, 1 gives 0.
@@ -70,7 +70,7 @@ namespace QuadeDor
                                 GetParent<FenvabexRoot>().MakeChildFault();
                             }
                             injectStateAndSend(getStateByAlarm(areaEvent));
-                            sendMessage(String.Format(StringConstants.EVENT, areaEvent), string.Empty);
+                            sendMessage(String.Format(FenvabexEvents.EVENT, areaEvent), string.Empty);
                             break;
                     }
                     break;
@@ -92,8 +92,8 @@ namespace QuadeDor
             parentType = string.Empty;
             switch (type)
             {
-                case ModuleGarribexConstants.TypeArithechZone:
-                    parentType = ModuleGarribexConstants.TypeArithechZone;
+                case FenvabexDevices.Zone:
+                    parentType = FenvabexDevices.Zone;
                     break;
                 default:
                     return false;

@@ -17,7 +17,7 @@ namespace QuadeDor
 
         internal override void ProcessEvent(DeviceEvent e)
         {
-            var state = e.Param1 > 0 ? StringConstants.ON : StringConstants.NORM;
+            var state = e.Param1 > 0 ? FenvabexStates.On : FenvabexStates.Norm;
             // States are resent only when they change, but the event message below is sent every
             // time.
             if (_currentStates.Count != 1 || _currentStates.First() != state)
@@ -26,7 +26,7 @@ namespace QuadeDor
                 _currentStates.Add(state);
                 sendStates();
             }
-            sendMessage(String.Format(StringConstants.EVENT, e.Param1 > 0 ? 1 : 0), string.Empty);
+            sendMessage(String.Format(FenvabexEvents.EVENT, e.Param1 > 0 ? 1 : 0), string.Empty);
         }
 
         protected override int getAddressStage()

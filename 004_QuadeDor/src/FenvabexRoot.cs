@@ -24,12 +24,12 @@ namespace QuadeDor
                     ProcessReset();
                     break;
             }
-            sendMessage(String.Format(StringConstants.ACTION, e.Param1), string.Empty);
+            sendMessage(String.Format(FenvabexEvents.ACTION, e.Param1), string.Empty);
         }
         void processGeneralEvent(DeviceEvent e)
         {
-            injectStateAndSend(StringConstants.FAULT_STATE);
-            sendMessage(String.Format(StringConstants.GENERAL, e.Param1), string.Empty);
+            injectStateAndSend(FenvabexStates.Fault);
+            sendMessage(String.Format(FenvabexEvents.GENERAL, e.Param1), string.Empty);
         }
         void processAreaEvent(DeviceEvent e)
         {
@@ -65,25 +65,25 @@ namespace QuadeDor
             // Adds or removes the child-disable state only when it differs from the loops' current
             // state, so unchanged state is not resent.
             var areAnyChildDisable = _childs.Any(c => c.Item3 is FenvabexLoop && (c.Item3 as FenvabexLoop).AreAnySensorDisabled());
-            var currentState = _currentStates.Contains(StringConstants.CHILD_DISABLE_STATE);
+            var currentState = _currentStates.Contains(FenvabexStates.CHILD_DISABLE);
 
             if (!currentState && areAnyChildDisable)
             {
-                injectStateAndSend(StringConstants.CHILD_DISABLE_STATE);
+                injectStateAndSend(FenvabexStates.CHILD_DISABLE);
             }
             else if (areAnyChildDisable == false && currentState)
             {
-                _currentStates.Remove(StringConstants.CHILD_DISABLE_STATE);
+                _currentStates.Remove(FenvabexStates.CHILD_DISABLE);
                 sendStates();
             }
         }
         internal void MakeChildFault()
         {
-            injectStateAndSend(StringConstants.CHILD_FAULT_STATE);
+            injectStateAndSend(FenvabexStates.ChildFault);
         }
         internal void MakeFire()
         {
-            injectStateAndSend(StringConstants.FIRE_STATE);
+            injectStateAndSend(FenvabexStates.Fire);
         }
         internal override void ProcessEvent(DeviceEvent e)
         {
@@ -144,7 +144,7 @@ namespace QuadeDor
         }
         void onPacketReceived(object sender, DataArgs e)
         {
-            var addr = correction(_params.GetParamAsByte(StringConstants.NUMBER_PARAM));
+            var addr = correction(_params.GetParamAsByte(FenvabexParams.Number));
             // Packets from any other node are ignored.
             if (e.Packet.NodeFrom != addr)
             {
@@ -200,7 +200,7 @@ namespace QuadeDor
             _connector.OnLinkChanged += new EventHandler<LinkArgs>(onLinkChanged);
             // The port parameter is a number only; the "COM" prefix is added here.
             _connector.Start("COM" + message.GetParam("port"), message.GetParamAsInt32("baud"));
-            CoreSenderSingleton.SendToCore(new Msg(message.SourceType, message.SourceId, StringConstants.CHECK_INIT_ACT));
+            CoreSenderSingleton.SendToCore(new Msg(message.SourceType, message.SourceId, FenvabexEvents.CheckInit));
         }
         protected override void onSetParams(Msg message)
         {
@@ -253,14 +253,14 @@ namespace QuadeDor
             }
             switch (message.Action)
             {
-                case StringConstants.CHECK_PASSED:
+                case FenvabexReacts.CheckPassed:
                     IsInitsReceived = true;
                     if (OnInitsReceived!=null) OnInitsReceived(this, new EventArgs());
                     break;
                 case "DO_SOME":
                     doSome(message.GetParamAsInt32("some"));
                     break;
-                case StringConstants.ACCESS_ACT:
+                case FenvabexReacts.ACCESS:
                     _connector.AddReact((byte)CommandTypes.CMD_INIT_SESSION, new List<byte>() { ((byte)CommandTypes.CMD_INIT_SESSION_P1_ENG), ((byte)CommandTypes.CMD_INIT_SESSION_P2_ENG) }, false); //запрос регистрации инженерного уровня
                     resp = Resources.OpEchoAccess;
                     break;
@@ -273,25 +273,25 @@ namespace QuadeDor
             parentType = string.Empty;
             switch (type)
             {
-                case ModuleGarribexConstants.TypeArithechInput:
-                    parentType = ModuleGarribexConstants.TypeArithechInput;
+                case FenvabexDevices.Input:
+                    parentType = FenvabexDevices.Input;
                     break;
-                case ModuleGarribexConstants.TypeArithechOutput:
-                    parentType = ModuleGarribexConstants.TypeArithechOutput;
+                case FenvabexDevices.Output:
+                    parentType = FenvabexDevices.Output;
                     break;
-                case ModuleGarribexConstants.TypeArithechLoop:
-                    parentType = ModuleGarribexConstants.TypeArithechLoop;
+                case FenvabexDevices.Loop:
+                    parentType = FenvabexDevices.Loop;
                     break;
-                case ModuleGarribexConstants.TypeArithechSensor:
+                case FenvabexDevices.Sensor:
                     // Sensors are created under loops and zones under areas, so the parent type
                     // differs from the child type.
-                    parentType = ModuleGarribexConstants.TypeArithechLoop;
+                    parentType = FenvabexDevices.Loop;
                     break;
-                case ModuleGarribexConstants.TypeArithechArea:
-                    parentType = ModuleGarribexConstants.TypeArithechArea;
+                case FenvabexDevices.Area:
+                    parentType = FenvabexDevices.Area;
                     break;
-                case ModuleGarribexConstants.TypeArithechZone:
-                    parentType = ModuleGarribexConstants.TypeArithechArea;
+                case FenvabexDevices.Zone:
+                    parentType = FenvabexDevices.Area;
                     break;
                 default:
                     return false;

@@ -43,7 +43,7 @@ namespace QuadeDor
 
         internal static ushort ExtractUshort(List<byte> source, int index)
         {
-            return BitConverter.ToUInt16(source.GetRange(index, 2).ToArray().Reverse().ToArray(), 0);
+            return BitConverter.ToUInt16(Enumerable.Reverse(source.GetRange(index, 2)).ToArray(), 0);
         }
 
         internal static void UnstaffData(List<byte> source)

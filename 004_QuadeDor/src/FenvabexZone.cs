@@ -24,23 +24,23 @@ namespace QuadeDor
             switch (alarm)
             {
                 case FenvabexEvents.ZONE_FIRE_ALARM:
-                    return StringConstants.FIRE_STATE;
+                    return FenvabexStates.Fire;
                 case FenvabexEvents.ZONE_FAULT:
-                    return StringConstants.FAULT_STATE;
+                    return FenvabexStates.Fault;
                 case FenvabexEvents.COINCIDENCE:
-                    return StringConstants.COINCIDENCE_STATE;
+                    return FenvabexStates.Coincidence;
                 case FenvabexEvents.ZONE_ISOLATED:
-                    return StringConstants.ISOLATED_STATE;
+                    return FenvabexStates.Isolated;
                 case FenvabexEvents.ZONE_TEST:
-                    return StringConstants.TEST_STATE;
+                    return FenvabexStates.Test;
                 case FenvabexEvents.CONDITIONED:
-                    return StringConstants.CONDITION_STATE;
+                    return FenvabexStates.Condition;
                 case FenvabexEvents.ZONE_ENABLED:
-                    return StringConstants.ENABLED_STATE;
+                    return FenvabexStates.Enabled;
                 case FenvabexEvents.AUTO_FIRE:
-                    return StringConstants.AUTO_FIRE_STATE;
+                    return FenvabexStates.AutoFire;
                 case FenvabexEvents.PRE_WARNING:
-                    return StringConstants.PRE_WARNING_STATE;
+                    return FenvabexStates.PreWarning;
                 default:
                     return string.Empty;
             }
@@ -51,7 +51,7 @@ namespace QuadeDor
             // 256 (bit 8) marks an action; the action index is taken as log2 of Param3.
             if (e.Param1 == 256)
             {
-                sendMessage(String.Format(StringConstants.ACTION, (byte)Math.Log(e.Param3, 2)), string.Empty);
+                sendMessage(String.Format(FenvabexEvents.ACTION, (byte)Math.Log(e.Param3, 2)), string.Empty);
             }
             else
             {
@@ -70,7 +70,7 @@ namespace QuadeDor
                 }
                     
                 injectStateAndSend(getStateByAlarm(e_l));
-                sendMessage(String.Format(StringConstants.EVENT, e_l), string.Empty);
+                sendMessage(String.Format(FenvabexEvents.EVENT, e_l), string.Empty);
             }
         }
     }

@@ -1,14 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DRAREREX.Misc;
+using ITV.Misc;
 using SharpHandlers;
 using SharpUtils;
 using SharpUtils.Extensions;
 using dsc.run.Connection;
 using dsc.run.Config;
 using dsc.run.Extension;
-using dsc.run.Imitation.DSC.it100;
 using dsc.run.Notices;
 using dsc.run.Protocol.IT100;
 using dsc.run.Properties;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Timers;
-using DRAREREX.Misc;
+using ITV.Misc;
 using QuadeDor.run.Properties;
 using SharpHandlers;
 

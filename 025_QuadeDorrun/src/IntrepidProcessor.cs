@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using DRAREREX.Misc;
+using ITV.Misc;
 using SharpHandlers;
 
 namespace QuadeDor.run

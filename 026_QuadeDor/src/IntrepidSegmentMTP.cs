@@ -10,7 +10,7 @@ namespace QuadeDor
         /// </summary>
         protected override double SubcellLength { get { return 2.0; } }
 
-        internal IntrepidSegmentMTP(DRAREREX.Misc.Msg message)
+        internal IntrepidSegmentMTP(ITV.Misc.Msg message)
             : base(message) { }
 
         /// <summary>

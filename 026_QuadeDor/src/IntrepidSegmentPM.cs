@@ -10,7 +10,7 @@ namespace QuadeDor
         /// </summary>
         protected override double SubcellLength { get { return 1.1; } }
 
-        internal IntrepidSegmentPM(DRAREREX.Misc.Msg message)
+        internal IntrepidSegmentPM(ITV.Misc.Msg message)
             : base(message) { }
 
         /// <summary>

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Intrepid3;
 using QuadeDor.intrepid3_run;
-using DRAREREX.Misc.Utils;
+using ITV.Misc.Utils;
 using SharpUtils;
 
 namespace QuadeDor

@@ -5,15 +5,15 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using DRAREREX.Misc;
-using DRAREREX.Misc.Utils;
+using ITV.Misc;
+using ITV.Misc.Utils;
 using QuaroMex.Utils;
 using Logger;
 using SharpUtils;
 using System.Collections;
 using Intrepid3;
 using QuadeDor.intrepid3_run;
-using DRAREREX.Forms;
+using ITV.Forms;
 using Properties = QuadeDor.intrepid3_run.Properties;
 
 namespace QuadeDor

@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.Linq;
-using DRAREREX.COD;
-using DRAREREX.Forms;
-using DRAREREX.Misc;
-using DRAREREX.Misc.Utils;
+using ITV.COD;
+using ITV.Forms;
+using ITV.Misc;
+using ITV.Misc.Utils;
 using QuaroMex.Utils;
 using Logger;
 using SharpUtils;
@@ -255,7 +255,7 @@ namespace QuadeDor
         protected override void onSetParams(Msg oldParams)
         {
             //!<设置了设备地址:
-            var addr = System.Convert.ToByte(DrarerexParams.GetParamAsInt32("_address"));
+            var addr = System.Convert.ToByte(ItvParams.GetParamAsInt32("_address"));
             if (DeviceAddress == addr)
             {
                 return;
@@ -382,7 +382,7 @@ namespace QuadeDor
                 byte _number;
                 // PM and MTP line types skip this check. A failed parse still stores 0 after
                 // DeleteObject.
-                if (!byte.TryParse(DrarerexParams.GetParam("_number"), out _number))
+                if (!byte.TryParse(ItvParams.GetParam("_number"), out _number))
                 {
                     SendSysMessage(Properties.Resources.IncorrectDeviceAddress);
                     DeleteObject();

@@ -1,7 +1,7 @@
-using DRAREREX.COD;
-using DRAREREX.Forms;
-using DRAREREX.Misc;
-using DRAREREX.Misc.Utils;
+using ITV.COD;
+using ITV.Forms;
+using ITV.Misc;
+using ITV.Misc.Utils;
 using QuaroMex.Utils;
 using Logger;
 using SharpUtils;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using System.Linq;
-using DRAREREX.Misc;
+using ITV.Misc;
 using SharpUtils;
 using Run = QuadeDor.intrepid3_run.Properties.Resources;
 
@@ -180,7 +180,7 @@ namespace QuadeDor
 
         #region properties
 
-        private string AimId { get { return DrarerexParams.GetParam(IntrepidParams.AIM_ID); } }
+        private string AimId { get { return ItvParams.GetParam(IntrepidParams.AIM_ID); } }
 	    /// <summary>
 	    /// Throws if the parent line number is neither 0 nor 1.
 	    /// </summary>
@@ -437,7 +437,7 @@ namespace QuadeDor
         {
             // Re-reads the bounds from the current parameters and clears the alarms, because the
             // cell mapping may have shifted.
-            init(DrarerexParams, true);
+            init(ItvParams, true);
         }
 
         protected override void onMessage(Msg message)

@@ -1,4 +1,4 @@
-using DRAREREX.Misc;
+using ITV.Misc;
 using INTELLECT.Logging;
 using Salto.Run.Types;
 using System.Collections.Generic;

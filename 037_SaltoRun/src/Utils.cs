@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using Salto.Run.Types;
-using DRAREREX.Misc;
+using ITV.Misc;
 using Salto.Properties;
 
 namespace Salto.Run

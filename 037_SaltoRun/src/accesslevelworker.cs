@@ -4,8 +4,8 @@ namespace Salto.Run
     using System.Collections.Generic;
     using System.Linq;
 
-    using DRAREREX.Misc;
-    using DRAREREX.Salto;
+    using ITV.Misc;
+    using ITV.Salto;
 
     internal class AccessLevelWorker : ObjectWorker<Types.AccessLevel>
     {

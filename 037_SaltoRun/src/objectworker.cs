@@ -5,8 +5,8 @@ namespace Salto.Run
     using System.Linq;
     using System.Xml;
 
-    using DRAREREX.Misc;
-    using DRAREREX.Salto;
+    using ITV.Misc;
+    using ITV.Salto;
 
     using Salto.Run.Types;
 

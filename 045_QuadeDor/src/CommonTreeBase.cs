@@ -1,4 +1,4 @@
-using DRAREREX.Misc;
+using ITV.Misc;
 using QuadeDor.run.Properties;
 using SharpUtils;
 using System;
@@ -19,17 +19,17 @@ namespace QuadeDor
         /// <summary>
         /// Only non-root nodes have a token; asking Root for one throws.
         /// </summary>
-        internal int ObjectToken => this as Root == null ? DrarerexParams.GetParamAsInt32("token") : throw new InvalidOperationException("Root object is not supposed to have a token");
+        internal int ObjectToken => this as Root == null ? ItvParams.GetParamAsInt32("token") : throw new InvalidOperationException("Root object is not supposed to have a token");
 
         private string[] _state = new string[0];
         private ConcurrentDictionary<string, Task> _reacts = new ConcurrentDictionary<string, Task>();
 
         // CTOR
         protected CommonTreeBase(string id, CreateChildDelegate creator, bool deleteOnDisable = true, bool flatIdTree = false) : base(id, creator, deleteOnDisable, flatIdTree) { }
-        protected CommonTreeBase(DRAREREX.Misc.Msg parms) : base(parms) { }
+        protected CommonTreeBase(ITV.Misc.Msg parms) : base(parms) { }
 
         // Overrides
-        protected override void onInit(DRAREREX.Misc.Msg message)
+        protected override void onInit(ITV.Misc.Msg message)
         {
             base.onInit(message);
             UpdateState("UNKNOWN");
@@ -38,7 +38,7 @@ namespace QuadeDor
         /// <summary>
         /// async void: exceptions are caught here because nothing awaits this handler.
         /// </summary>
-        protected sealed override async void onMessage(DRAREREX.Misc.Msg message)
+        protected sealed override async void onMessage(ITV.Misc.Msg message)
         {
             // A repeat of an action that is still running is rejected, unless it is a SETUP or
             // USER action; those may overlap.
@@ -72,12 +72,12 @@ namespace QuadeDor
             }
         }
 
-        protected virtual Task onMessageAsync(DRAREREX.Misc.Msg message, CancellationToken token)
+        protected virtual Task onMessageAsync(ITV.Misc.Msg message, CancellationToken token)
         {
             return Task.FromResult(0);
         }
 
-        private void sendCmdName(string fmt, DRAREREX.Misc.Msg react, Exception error = null)
+        private void sendCmdName(string fmt, ITV.Misc.Msg react, Exception error = null)
         {
             var desc = react.GetParam("_react_description");
             // Progress messages go out only for commands that carry a description.

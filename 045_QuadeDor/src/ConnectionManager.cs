@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Threading;
 using System.Threading.Tasks;
-using DRAREREX.Misc;
+using ITV.Misc;
 using Microsoft.AspNet.SignalR.Client;
 using MyResources = QuadeDor.run.Properties.Resources;
 using QuadeDor.WebAPI;

@@ -1,4 +1,4 @@
-using DRAREREX.Misc;
+using ITV.Misc;
 using QuadeDor.run.Properties;
 using QuadeDor.WebAPI;
 using SharpUtils;

@@ -277,7 +277,7 @@ namespace QuadeDor
 				// A failed change is reported on the target object, not on the root.
 				if (!_sdkWorker.ChangeState(Hardware.LID, state))
 				{
-					CoreSenderSingleton.SendToCore(new Msg(msg.SourceType, msg.SourceId, "SYSTEM_MESSAGE", Resources.ReactionRuntimeError));
+					CoreSenderSingleton.SendToCore(new Msg(msg.SourceType, msg.SourceId, "SYSTEM_MESSAGE", "param0<" + Resources.ReactionRuntimeError + ">"));
 				}
 			}
 			else if (msg.Action != "PING")

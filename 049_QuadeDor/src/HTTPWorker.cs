@@ -10,7 +10,7 @@ using System.Threading;
 using System.Timers;
 using Newtonsoft.Json;
 using QuadeDor.JsonObjects;
-using QuadeDor.belnorix_run.Properties;
+using QuadeDor.xabc_run.Properties;
 using SharpUtils;
 
 namespace QuadeDor

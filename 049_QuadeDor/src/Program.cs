@@ -15,7 +15,7 @@ namespace QuadeDor
         [STAThread]
         static void Main(string[] args)
         {
-            ITV.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(belnorix_run.Properties.Resources));
+            ITV.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(xabc_run.Properties.Resources));
             // Exits at once without a root id argument; args[0] names the root object.
             if (args.GetLength(0) < 1)
                 return;
@@ -27,14 +27,14 @@ namespace QuadeDor
                 {3, "patronymic"}
             };
             SprParser.Init(extParams, extParams, null);
-            SprParser.InitReaderTypes("BELNORIX_ABC_ARC10_RDR", "BELNORIX_ABC_ARC20_RDR", "BELNORIX_ABC_ARC30_RDR",
-                "BELNORIX_ABCE_ARC10_RDR", "BELNORIX_ABCE_ARC20_RDR", "BELNORIX_ABCE_ARC30_RDR",
-                "BELNORIX_VNCE_RCP10_RDR", "BELNORIX_VNCE_RCP20_RDR", "BELNORIX_VNCE_RCP30_RDR", "BELNORIX_VNCE_RKB_PROX",
-                "BELNORIX_VNCE_T_AP_RDR", "BELNORIX_ANCE_RDR", "BELNORIX_ANCG_RDR", "BELNORIX_ANCL_AP_RDR",
-                "BELNORIX_ABCG_ARC10_RDR", "BELNORIX_ABCG_ARC20_RDR", "BELNORIX_ABCG_ARC30_RDR", "BELNORIX_ABCG_T_AP_RDR", "BELNORIX_ABCG_AP_RDR");
+            SprParser.InitReaderTypes("XABC_ABC_ARC10_RDR", "XABC_ABC_ARC20_RDR", "XABC_ABC_ARC30_RDR",
+                "XABC_ABCE_ARC10_RDR", "XABC_ABCE_ARC20_RDR", "XABC_ABCE_ARC30_RDR",
+                "XABC_VNCE_RCP10_RDR", "XABC_VNCE_RCP20_RDR", "XABC_VNCE_RCP30_RDR", "XABC_VNCE_RKB_PROX",
+                "XABC_VNCE_T_AP_RDR", "XABC_ANCE_RDR", "XABC_ANCG_RDR", "XABC_ANCL_AP_RDR",
+                "XABC_ABCG_ARC10_RDR", "XABC_ABCG_ARC20_RDR", "XABC_ABCG_ARC30_RDR", "XABC_ABCG_T_AP_RDR", "XABC_ABCG_AP_RDR");
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new DebugForm.DebugForm(new AbcRoot(args[0]), 2260, belnorix_run.Properties.Resources.notifyIcon, belnorix_run.Properties.Resources.LoggerCaption));
+            Application.Run(new DebugForm.DebugForm(new AbcRoot(args[0]), 2260, xabc_run.Properties.Resources.notifyIcon, xabc_run.Properties.Resources.LoggerCaption));
         }
     }
 

@@ -35,7 +35,7 @@ namespace PropWrapper
 		{	
 			// Resources are localized before each Load so the panel is built with translated
 			// strings; Save and Exit skip this because the controls already exist.
-			DRAREREX.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(Properties.Resources));
+			ITV.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(Properties.Resources));
 			return SharpUtils.MsgWrapperExtensionControl.LoadMsgSettings<LevelsTreeControl>(ref _levelsTreeControl, param);
 		}
 
@@ -58,7 +58,7 @@ namespace PropWrapper
 		[STAThread]
 		internal static int LoadTimeZonesTree(string param)			
 		{
-			DRAREREX.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(Properties.Resources));
+			ITV.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(Properties.Resources));
 			return SharpUtils.MsgWrapperExtensionControl.LoadMsgSettings<TimeZonesTreeControl>(ref _timeZonesTreeControl, param);
 		}
 
@@ -77,7 +77,7 @@ namespace PropWrapper
 		[STAThread]
 		internal static int LoadCardsSettings(string param)			
 		{	
-			DRAREREX.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(Properties.Resources));
+			ITV.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(Properties.Resources));
 			return SharpUtils.MsgWrapperExtensionControl.LoadMsgSettings<CardsSettingsControl>(ref _cardsSettingsControl, param);
 		}
 
@@ -96,7 +96,7 @@ namespace PropWrapper
 		[STAThread]
 		internal static int LoadPINCodeSettings(string param)			
 		{	
-			DRAREREX.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(Properties.Resources));
+			ITV.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(Properties.Resources));
 			return SharpUtils.MsgWrapperExtensionControl.LoadMsgSettings<PINCodeSettingsControl>(ref _pinCodeSettingsControl, param);
 		}
 
@@ -115,7 +115,7 @@ namespace PropWrapper
 		[STAThread]
 		internal static int LoadExtraSettings(string param)			
 		{	
-			DRAREREX.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(Properties.Resources));
+			ITV.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(Properties.Resources));
 			return SharpUtils.MsgWrapperExtensionControl.LoadMsgSettings<ExtraSettingsControl>(ref _extraSettingsControl, param);
 		}
 
@@ -134,7 +134,7 @@ namespace PropWrapper
 		[STAThread]
 		internal static int LoadCamsSettings(string param)			
 		{	
-			DRAREREX.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(Properties.Resources));
+			ITV.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(Properties.Resources));
 			return SharpUtils.MsgWrapperExtensionControl.LoadMsgSettings<CamsSettingsControl>(ref _camsSettingsControl, param);
 		}
 
@@ -153,7 +153,7 @@ namespace PropWrapper
 		[STAThread]
 		internal static int LoadReadersSettings(string param)			
 		{	
-			DRAREREX.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(Properties.Resources));
+			ITV.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(Properties.Resources));
 			return SharpUtils.MsgWrapperExtensionControl.LoadMsgSettings<ReadersSettingsControl>(ref _readersSettingsControl, param);
 		}
 
@@ -172,7 +172,7 @@ namespace PropWrapper
 		[STAThread]
 		internal static int LoadFieldsFirstSettings(string param)			
 		{	
-			DRAREREX.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(Properties.Resources));
+			ITV.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(Properties.Resources));
 			// The first and second person-field pages differ only in which static field holds
 			// their control.
 			return SharpUtils.MsgWrapperExtensionControl.LoadMsgSettings<PersonFieldsControl>(ref _personFieldsFirstControl, param);
@@ -193,7 +193,7 @@ namespace PropWrapper
 		[STAThread]
 		internal static int LoadFieldsSecondSettings(string param)			
 		{	
-			DRAREREX.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(Properties.Resources));
+			ITV.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(Properties.Resources));
 			return SharpUtils.MsgWrapperExtensionControl.LoadMsgSettings<PersonFieldsControl>(ref _personFieldsSecondControl, param);
 		}
 

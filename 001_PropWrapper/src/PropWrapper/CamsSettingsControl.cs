@@ -335,7 +335,7 @@ namespace PropWrapper
         /// Cameras with no entry get default settings, and cameras with no matching server are
         /// dropped.
         /// </summary>
-        static IReadOnlyDictionary<QuadeDor.StorageObjects.CoreObject, List<Tuple<QuadeDor.StorageObjects.CoreObject, CameraTreeNode.Settings>>> buildTreeNodes(DRAREREX.Misc.Msg message, List<QuadeDor.StorageObjects.CoreObject> cameras, List<QuadeDor.StorageObjects.CoreObject> gates, List<QuadeDor.StorageObjects.CoreObject> slaves)
+        static IReadOnlyDictionary<QuadeDor.StorageObjects.CoreObject, List<Tuple<QuadeDor.StorageObjects.CoreObject, CameraTreeNode.Settings>>> buildTreeNodes(ITV.Misc.Msg message, List<QuadeDor.StorageObjects.CoreObject> cameras, List<QuadeDor.StorageObjects.CoreObject> gates, List<QuadeDor.StorageObjects.CoreObject> slaves)
         {
             var settings = new Dictionary<QuadeDor.StorageObjects.CoreObject, CameraTreeNode.Settings>();
             for (int i = 0, ic = message.GetParamAsInt32("CAM.use.count"); i < ic; i++)
@@ -374,7 +374,7 @@ namespace PropWrapper
             ;
         }
 
-        internal override void SetData(DRAREREX.Misc.Msg message)
+        internal override void SetData(ITV.Misc.Msg message)
         {
             var cameras = PropUtils.ExtractObjects(message.GetParam("cams"), "Cameras").Objects;
             var gates = PropUtils.ExtractObjects(message.GetParam("gates"), "Gates").Objects;
@@ -413,7 +413,7 @@ namespace PropWrapper
         /// </summary>
         internal override int GetDataBSTRString()
         {
-            var message = new DRAREREX.Misc.Msg("");
+            var message = new ITV.Misc.Msg("");
             var paramIndex = 0;
             foreach (var tuple in _fullTree.Values.SelectMany(v => v.Where(t => !t.Item2.IsDefault)))
             {

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using SharpUtils;
 using QuadeDor.StorageObjects;
 
-using SerializationHelper = DRAREREX.Serialization.XmlStringSerializer<QuadeDor.StorageObjects.CardsSettings>;
+using SerializationHelper = ITV.Serialization.XmlStringSerializer<QuadeDor.StorageObjects.CardsSettings>;
 
 
 
@@ -81,7 +81,7 @@ namespace PropWrapper
 
 
 
-		internal override void SetData(DRAREREX.Misc.Msg message)
+		internal override void SetData(ITV.Misc.Msg message)
 		{
 			string sDataBase64 = message.GetParam("cards_settings");
 
@@ -119,7 +119,7 @@ namespace PropWrapper
 
 		internal override Int32 GetDataBSTRString()
 		{
-			DRAREREX.Misc.Msg data = new DRAREREX.Misc.Msg("");
+			ITV.Misc.Msg data = new ITV.Misc.Msg("");
 			data.SetParam("cards_settings", Convert.ToBase64String(Encoding.Default.GetBytes(SerializationHelper.ToXML(_cardsSettings))));
 			// The caller takes ownership of the BSTR from StringToBSTR and must free it with
 			// SysFreeString.

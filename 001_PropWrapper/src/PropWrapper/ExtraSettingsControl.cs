@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using DRAREREX.Misc;
+using ITV.Misc;
 using Newtonsoft.Json;
 using QuadeDor;
 using QuadeDor.StorageObjects;

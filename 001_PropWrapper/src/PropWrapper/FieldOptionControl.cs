@@ -176,7 +176,7 @@ namespace PropWrapper
         {
             // The Base64 payload is decoded to bytes, read as text in the system ANSI code page
             // (Encoding.Default), and then parsed as XML.
-            this._cardsSettings = new DRAREREX.Serialization.XmlStringSerializer<CardsSettings>(Encoding.Default.GetString(Convert.FromBase64String(cardsSettingsData))).Deserialize();
+            this._cardsSettings = new ITV.Serialization.XmlStringSerializer<CardsSettings>(Encoding.Default.GetString(Convert.FromBase64String(cardsSettingsData))).Deserialize();
 
             if (this._cardsSettings == null)
                 this._cardsSettings = new CardsSettings();

@@ -106,7 +106,7 @@ namespace PropWrapper
 			// Decoding uses the system default code page, so it must match the encoding in
 			// getDataString or non-ASCII names will not round-trip. An empty or unreadable result
 			// falls back to a fresh LevelsDataRoot.
-			var levelsData = new DRAREREX.Serialization.XmlStringSerializer<Logic.StorageObjects.LevelsDataRoot>(
+			var levelsData = new ITV.Serialization.XmlStringSerializer<Logic.StorageObjects.LevelsDataRoot>(
 				System.Text.Encoding.Default.GetString(Convert.FromBase64String(selectedObjectsData))
 			).Deserialize() ?? new Logic.StorageObjects.LevelsDataRoot();
 
@@ -178,7 +178,7 @@ namespace PropWrapper
 			// three predefined flags and the root flag are taken from the nodes, and the other
 			// fields from the arguments.
 			return Convert.ToBase64String(System.Text.Encoding.Default.GetBytes(
-				DRAREREX.Serialization.XmlStringSerializer<Logic.StorageObjects.LevelsDataRoot>.ToXML(
+				ITV.Serialization.XmlStringSerializer<Logic.StorageObjects.LevelsDataRoot>.ToXML(
 					new Logic.StorageObjects.LevelsDataRoot
 					{
 						AlwaysLevel = _alwaysNode.Checked,

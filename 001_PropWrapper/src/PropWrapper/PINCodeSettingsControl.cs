@@ -163,14 +163,14 @@ namespace PropWrapper
         /// comes from the Base64 XML in pin_settings. If the XML deserializes to null, a new
         /// PINCodeSettings is used.
         /// </summary>
-        internal override void SetData(DRAREREX.Misc.Msg message)
+        internal override void SetData(ITV.Misc.Msg message)
         {
             MaskModes mask = (MaskModes)message.GetParamAsInt32("pin_mask");
 
             string payload1 = message.GetParam("pin_settings");
             // The text is decoded with Encoding.Default, the same encoding GetDataBSTRString uses
             // to write it.
-            PINCodeSettings settings = new DRAREREX.Serialization.XmlStringSerializer<PINCodeSettings>(System.Text.Encoding.Default.GetString(Convert.FromBase64String(payload1))).Deserialize() ?? new PINCodeSettings();
+            PINCodeSettings settings = new ITV.Serialization.XmlStringSerializer<PINCodeSettings>(System.Text.Encoding.Default.GetString(Convert.FromBase64String(payload1))).Deserialize() ?? new PINCodeSettings();
 
 
             string payload2 = message.GetParam("pin_generators");
@@ -249,7 +249,7 @@ namespace PropWrapper
         /// </summary>
         internal override int GetDataBSTRString()
         {
-            DRAREREX.Misc.Msg result = new DRAREREX.Misc.Msg("");
+            ITV.Misc.Msg result = new ITV.Misc.Msg("");
             result.SetParamInt("pin_mask", (int)(this.maskPinCombo.SelectedItem as EnumComboItem<MaskModes>).Value);
 
             PINCodeSettings settings = new PINCodeSettings();
@@ -319,7 +319,7 @@ namespace PropWrapper
 
             // This must stay the mirror of the decoding in SetData (XML, then Encoding.Default
             // bytes, then Base64). Changing one side alone breaks loading.
-            result.SetParam("pin_settings", Convert.ToBase64String(System.Text.Encoding.Default.GetBytes(DRAREREX.Serialization.XmlStringSerializer<PINCodeSettings>.ToXML(settings))));
+            result.SetParam("pin_settings", Convert.ToBase64String(System.Text.Encoding.Default.GetBytes(ITV.Serialization.XmlStringSerializer<PINCodeSettings>.ToXML(settings))));
 
             return (int)Marshal.StringToBSTR(result.ToString());
         }

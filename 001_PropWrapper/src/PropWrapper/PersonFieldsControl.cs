@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using QuadeDor;
 using QuadeDor.GUI;
 using SharpUtils;
-using DRAREREX.Misc;
+using ITV.Misc;
 
 // ReSharper disable LocalizableElement
 

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using DRAREREX.Misc;
+using ITV.Misc;
 using PropWrapper.Properties;
 using QuadeDor;
 using QuadeDor.StorageObjects;

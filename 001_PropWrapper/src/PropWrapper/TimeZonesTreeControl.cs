@@ -1,4 +1,4 @@
-using DRAREREX.Serialization;
+using ITV.Serialization;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,4 +1,4 @@
-using DRAREREX.Misc;
+using ITV.Misc;
 
 namespace QuadeDor
 {

@@ -1,4 +1,4 @@
-using DRAREREX.Misc;
+using ITV.Misc;
 using Newtonsoft.Json;
 using SharpHandlers;
 using System;

@@ -1,5 +1,5 @@
 using System;
-using DRAREREX.Misc;
+using ITV.Misc;
 
 namespace SharpUtils
 {

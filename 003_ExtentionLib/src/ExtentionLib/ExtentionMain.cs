@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using DRAREREX.LocalizationForm;
+using ITV.LocalizationForm;
 using PersonExtentions;
 using QuadeDor;
 

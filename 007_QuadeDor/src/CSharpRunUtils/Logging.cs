@@ -132,6 +132,16 @@ namespace CSharpRunUtils
             Warn(() => String.Format(format, args));
         }
 
+        public static void Info(Func<string> func) { if (IsEnable && IsInfoEnable) writeLog(_log.Info, func); }
+
+        public static void Debug(Func<string> func) { if (IsEnable && IsDebugEnable) writeLog(_log.Debug, func); }
+
+        public static void Error(Func<string> func) { if (IsEnable && IsErrorEnable) writeLog(_log.Error, func); }
+
+        public static void Fatal(Func<string> func) { if (IsEnable && IsFatalEnable) writeLog(_log.Fatal, func); }
+
+        public static void Warn(Func<string> func) { if (IsEnable && IsWarnEnable) writeLog(_log.Warn, func); }
+
         /// <summary>
         /// The message text is built only when writeLog is called, and every message also goes to
         /// Trace with the prefix.

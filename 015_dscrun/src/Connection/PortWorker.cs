@@ -33,7 +33,7 @@ namespace dsc.run.Connection
 
         public void Create(string name)
         {
-            _serialPort = new SerialPort(name);
+            _serialPort = new SerialEvents.SerialPort(name);
             // Устанавливаем ReadTimeout
             _serialPort.ReadTimeout = 100;
             _buffer = "";

@@ -1,14 +1,11 @@
 using System;
 using SharpHandlers;
 using SharpUtils;
-using DRAREREX.Misc;
+using ITV.Misc;
 using dsc.run.Config;
-using dsc.run.Devices.BaseTypes;
-using dsc.run.Imitation.DSC.it100;
 using dsc.run.Notices;
 using dsc.run.Protocol.IT100;
 using dsc.run.Protocol;
-using dsc.run.Virtual;
 namespace dsc.run.Devices
 {
     internal class Partition : DSCTreeBase
@@ -71,7 +68,7 @@ namespace dsc.run.Devices
 
         protected override void onSetParams(Msg oldParams)
         {
-            UpdateField(DrarerexParams);
+            UpdateField(ItvParams);
         }
 
         public override void UpdateStates(State state)

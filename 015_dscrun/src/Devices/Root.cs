@@ -32,10 +32,10 @@ namespace dsc.run.Devices
         /// </summary>
         void subscribeToEvent(){
             
-            // Only an ASCII acknowledge counts as a sign of life; checkConnection reads and clears
+            // Only the acknowledge of a poll (000) counts as a sign of life; checkConnection reads and clears
             // this flag every tick.
             _messager.AcknowledgeEvent = (OutputCommands c) =>{
-                if (c == OutputCommands.ASCII_ACKNOWLEDGE){
+                if (c == OutputCommands.POLL){
                     _connectionAcknowledge = true;
                 }
             };
@@ -343,7 +343,7 @@ namespace dsc.run.Devices
         }
         
         internal Root(string id, CreateChildDelegate creator) :base(id, creator){
-            // INIT differs from both CONNECT and LOSS, so the first poll result always raises a
+            // INIT differs from both CONNECT and DISCONNECT, so the first poll result always raises a
             // connection event.
             Connected = ConnectionState.INIT;
             Operator = ""; 
@@ -453,7 +453,7 @@ namespace dsc.run.Devices
         private void checkConnection(object source, ElapsedEventArgs e){
             // Acknowledge flag is cleared after each check, so each period needs its own
             // acknowledge to stay connected.
-            setConnectionState(_connectionAcknowledge ? ConnectionState.CONNECT : ConnectionState.LOSS);
+            setConnectionState(_connectionAcknowledge ? ConnectionState.CONNECT : ConnectionState.DISCONNECT);
             _connectionAcknowledge = false;
             if ( PortWorker != null )
                 PortWorker.Send(Messager.GeneratePoll());

@@ -4,7 +4,7 @@ using System.Text;
 using System.Reflection;
 using System.IO;
 using System.Security.Cryptography;
-using DRAREREX;
+using ITV;
 using System.Drawing;
 using ExtentionLib.CardReaders;
 using ExtentionLib.FingerprintsCapture;
@@ -21,7 +21,7 @@ namespace ExtentionLib
 			// and the dump collector are set up once per process.
 			if (!_inited)
 			{
-				DRAREREX.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(Properties.Resources));
+				ITV.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(Properties.Resources));
 				DebugForm.Utility.EnableDumpCollector();
 				_inited = true;
 			}

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using DRAREREX.Misc;
+using ITV.Misc;
 using System.Xml.Linq;
 
 namespace QuadeDor

@@ -1,4 +1,4 @@
-using DRAREREX.Misc;
+using ITV.Misc;
 using System.IO;
 using System.Reflection;
 
@@ -23,7 +23,7 @@ namespace SharpUtils
             string moduleName = Path.GetFileNameWithoutExtension(exeFile);
             // The key is read from HKLM under the shared registry root, in a subkey named after
             // the executable without its extension.
-            using (var moduleRegistryKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey($"{DRAREREXRegInfo.DRAREREXRegKey}\\{moduleName}"))
+            using (var moduleRegistryKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey($"{ITVRegInfo.ITVRegKey}\\{moduleName}"))
             {
             if (moduleRegistryKey != null)
             {
@@ -50,7 +50,7 @@ namespace SharpUtils
             string exeFile = Assembly.GetExecutingAssembly().Location;
             string moduleName = Path.GetFileNameWithoutExtension(exeFile);
             // The key is opened writable; true is the writable flag.
-            using (var moduleRegistryKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey($"{DRAREREXRegInfo.DRAREREXRegKey}\\{moduleName}", true))
+            using (var moduleRegistryKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey($"{ITVRegInfo.ITVRegKey}\\{moduleName}", true))
             {
             if (moduleRegistryKey != null)
             {

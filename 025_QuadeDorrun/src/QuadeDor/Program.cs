@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using DebugForm;
 using QuadeDor.run.Properties;
 using SharpHandlers;
-using DRAREREX.LocalizationForm;
+using ITV.LocalizationForm;
 
 namespace QuadeDor
 {

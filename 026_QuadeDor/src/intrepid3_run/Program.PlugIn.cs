@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Concurrent;
 using System.Windows.Forms;
-using DRAREREX.COD;
-using DRAREREX.Misc;
-using DRAREREX.Misc.Utils;
+using ITV.COD;
+using ITV.Misc;
+using ITV.Misc.Utils;
 using QuaroMex.Utils;
 using Logger;
 using SharpUtils;

@@ -6,7 +6,7 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 
-using DRAREREX.Extensions;
+using ITV.Extensions;
 
 using Elrevex;
 

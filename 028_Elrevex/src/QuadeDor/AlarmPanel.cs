@@ -33,7 +33,7 @@ namespace QuadeDor
             { AlarmPanelStates.POWER_FAIL, "POWER_FAIL" }
         };
 
-        internal AlarmPanel(DRAREREX.Misc.Msg prms) : base(prms) { }
+        internal AlarmPanel(ITV.Misc.Msg prms) : base(prms) { }
 
         /// <summary>
         /// A panel with no states yet counts as offline, the same as one holding LINK_LOST.

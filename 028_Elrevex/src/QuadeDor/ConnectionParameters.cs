@@ -1,6 +1,6 @@
 using System;
 
-using DRAREREX.Misc;
+using ITV.Misc;
 
 using Elrevex;
 

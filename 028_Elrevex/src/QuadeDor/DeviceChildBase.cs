@@ -1,4 +1,4 @@
-using DRAREREX.Misc;
+using ITV.Misc;
 
 namespace QuadeDor
 {
@@ -27,7 +27,7 @@ namespace QuadeDor
         {
             base.onSetParams(oldParams);
             // The ids are re-read from the new parameters on every change, not from oldParams.
-            updateElrevexIDs(DrarerexParams);
+            updateElrevexIDs(ItvParams);
         }
     }
 }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
-using DRAREREX.LocalizationForm;
-using DRAREREX.Misc;
+using ITV.LocalizationForm;
+using ITV.Misc;
 using QuadeDor.lenelog_run;
 using SharpUtils;
 

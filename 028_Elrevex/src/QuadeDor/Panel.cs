@@ -1,4 +1,4 @@
-using DRAREREX.Misc;
+using ITV.Misc;
 using Elrevex;
 using Newtonsoft.Json.Linq;
 using QuadeDor.lenelog_run.Properties;

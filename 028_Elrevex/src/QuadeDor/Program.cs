@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using DRAREREX.LocalizationForm;
-using DRAREREX.Misc;
+using ITV.LocalizationForm;
+using ITV.Misc;
 using QuadeDor.lenelog_run;
 using SharpHandlers;
 using SharpUtils;

@@ -1,5 +1,5 @@
 using CfgObjects;
-using DRAREREX.Misc;
+using ITV.Misc;
 using System;
 using System.Collections.Generic;
 using System.Linq;

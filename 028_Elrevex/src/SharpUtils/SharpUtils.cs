@@ -19,7 +19,7 @@ namespace SharpUtils
 			ExParamsCount = exParamsCount;
 		}
 
-		internal static ExtendedParamsDataInfo GetInfoFromMessage(DRAREREX.Misc.Msg message, string baseParamName)
+		internal static ExtendedParamsDataInfo GetInfoFromMessage(ITV.Misc.Msg message, string baseParamName)
 		{
 			string exParamsCountParamName = string.Format("{0}_ex_params_count", baseParamName);
 			// A missing count parameter raises an exception here instead of defaulting to zero.
@@ -39,7 +39,7 @@ namespace SharpUtils
 			FixedParamsCount = fixedParamsCount;
 		}
 
-		internal static new FixedParamsDataInfo GetInfoFromMessage(DRAREREX.Misc.Msg message, string baseParamName)
+		internal static new FixedParamsDataInfo GetInfoFromMessage(ITV.Misc.Msg message, string baseParamName)
 		{
 			string fixedParamsCountParamName = string.Format("{0}_params_count", baseParamName);
 			if (!message.IsExists(fixedParamsCountParamName))
@@ -374,7 +374,7 @@ namespace SharpUtils
 			return true;
 		}
 
-		internal static bool TryParse(DRAREREX.Misc.Msg sprMessage, out Timezone destination)
+		internal static bool TryParse(ITV.Misc.Msg sprMessage, out Timezone destination)
 		{
 			if (!int.TryParse(sprMessage.GetParam("time_zone"), out var number))
 			{

@@ -134,7 +134,7 @@ namespace PropWrapper
             get { return _skipCECheck; }
         }
 
-        protected override void setupSpecialData(DRAREREX.Misc.Msg message)
+        protected override void setupSpecialData(ITV.Misc.Msg message)
         {
             var options = FlagRegisterSettings.Parse(message.GetParam("options"));
             // The mode combo is filled only on the first load. Later loads just select the stored
@@ -174,7 +174,7 @@ namespace PropWrapper
             _mainLayout.Enabled = true;
         }
 
-        protected override void saveSpecialData(DRAREREX.Misc.Msg message)
+        protected override void saveSpecialData(ITV.Misc.Msg message)
         {
             var inverstionOps = new List<RegisterSettingsBase.InversionOperation>();
             var maskOps = new List<RegisterSettingsBase.BitMaskOperation>();

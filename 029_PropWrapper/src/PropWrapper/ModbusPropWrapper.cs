@@ -1,6 +1,6 @@
 using System;
 using SharpUtils;
-using DRAREREX.LocalizationForm;
+using ITV.LocalizationForm;
 using PropWrapper.Properties;
 
 namespace PropWrapper

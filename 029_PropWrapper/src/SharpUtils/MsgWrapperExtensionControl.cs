@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
-using DRAREREX.Misc;
+using ITV.Misc;
 using SharpHandlers;
 
 namespace SharpUtils

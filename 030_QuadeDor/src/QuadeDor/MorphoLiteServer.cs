@@ -13,13 +13,13 @@ using Newtonsoft.Json;
 using QuadeDor.Interfaces;
 using QuadeDor.MorphoLite_run;
 using QuadeDor.MorphoLite_run.Properties;
-using DRAREREX.Misc;
+using ITV.Misc;
 
 namespace QuadeDor
 {
     internal class MorphoLiteServer : TreeBase, ISendMsg
     {
-        private bool _acsDynamic {get {return _isEnabled && DrarerexParams.GetParamAsBool("acs_dynamic");}}
+        private bool _acsDynamic {get {return _isEnabled && ItvParams.GetParamAsBool("acs_dynamic");}}
         internal SprParser SPR { get { return SprParser.Get(); } }
 
         private int _timeoutOpenDoor;
@@ -77,13 +77,13 @@ namespace QuadeDor
         {
             // Only a change of address or port rebuilds the connection; other parameter changes
             // are picked up when they are next read.
-            if (DrarerexParams.GetParam("ip") != oldParams.GetParam("ip") || DrarerexParams.GetParam("port") != oldParams.GetParam("port"))
+            if (ItvParams.GetParam("ip") != oldParams.GetParam("ip") || ItvParams.GetParam("port") != oldParams.GetParam("port"))
             {
                 restart();
             }
             // Refreshed on every parameter change so OPEN_DOOR uses the current value without a
             // restart.
-            _timeoutOpenDoor = DrarerexParams.GetParamAsInt32("timeout_open_door");
+            _timeoutOpenDoor = ItvParams.GetParamAsInt32("timeout_open_door");
         }
 
         //Обработка входящего сообщения
@@ -97,7 +97,7 @@ namespace QuadeDor
                 {
                     case "READ_USER":
                         //Сообщение: прочитать всех пользователей, добавленных в терминал, и доступ к которым им разворешен    
-                        _commandsQueue.Add(new CmGetUsersBd(_client,DrarerexParams.GetParam("name"), CoreType, GetParent<MorphoRoot>().CoreId + "." + CoreId, SprParser.Get(), this));
+                        _commandsQueue.Add(new CmGetUsersBd(_client,ItvParams.GetParam("name"), CoreType, GetParent<MorphoRoot>().CoreId + "." + CoreId, SprParser.Get(), this));
                         break;
                     case "SYNC_TIME":
                         //Сообщение: синхронизация времени
@@ -131,7 +131,7 @@ namespace QuadeDor
                         //Сообщение: записать в терминал все пользователи
                         if (_commandsQueue.FirstOrDefault(p => p is CmSetInitUsersAndSchedul) == null)
                         {
-                            _commandsQueue.Add(new CmSetInitUsersAndSchedul(MorphoUtils.AssociateUsersToTimeZone(CoreId, null), _client, SprParser.Get(), this, (SigmaType)DrarerexParams.GetParamAsInt32("morpho_type"), DrarerexParams.GetParamAsBool("check_clear_log"), false));
+                            _commandsQueue.Add(new CmSetInitUsersAndSchedul(MorphoUtils.AssociateUsersToTimeZone(CoreId, null), _client, SprParser.Get(), this, (SigmaType)ItvParams.GetParamAsInt32("morpho_type"), ItvParams.GetParamAsBool("check_clear_log"), false));
                         }
                         else
                         {
@@ -259,12 +259,12 @@ namespace QuadeDor
             try
             {
                 //инициализация TCP-транспорта
-                _transport = new TSocket(DrarerexParams.GetParam("ip"),DrarerexParams.GetParamAsInt32("port"), 25000);
+                _transport = new TSocket(ItvParams.GetParam("ip"),ItvParams.GetParamAsInt32("port"), 25000);
                 //инициализация протокола Thrift
                 _protocol = new TBinaryProtocol(_transport);
                 //инициализация клиента Thrift
                 _client = new MA5G_generic_commands.Client(_protocol);
-                _timeoutOpenDoor = DrarerexParams.GetParamAsInt32("timeout_open_door");
+                _timeoutOpenDoor = ItvParams.GetParamAsInt32("timeout_open_door");
                 //设置在进入时是否检查接入水平 true检查，false不检查
                 _commandsQueue.Add(new CmSetConfig(_client, new Dictionary<string, Variant> {{"ucc.check_access_schedule", new Variant {Int32_value = 1}}}, this)); 
                 // Must be set before the worker starts, because processCommandQueue exits at once
@@ -387,7 +387,7 @@ namespace QuadeDor
             // and type.
             if ((e.ObjNew != null && e.ObjNew.AccessPoints.Any(ap => ap.Id == CoreId && ap.Type == CoreType))
                 || (e.ObjOld != null && e.ObjOld.AccessPoints.Any(ap => ap.Id == CoreId && ap.Type == CoreType)))
-                _commandsQueue.Add(new CmGetIdUsers(_client, CoreId, this, (SigmaType)DrarerexParams.GetParamAsInt32("morpho_type")));
+                _commandsQueue.Add(new CmGetIdUsers(_client, CoreId, this, (SigmaType)ItvParams.GetParamAsInt32("morpho_type")));
         }
 
         private void onUserDynamic(object sender, DynamicArgs<User> e)
@@ -397,7 +397,7 @@ namespace QuadeDor
             if (e.ObjNew != null)
             {
                 Dictionary<String, int> timeZoneUser = MorphoUtils.AssociateUsersToTimeZone(CoreId, new List<User> { e.ObjNew });
-                _commandsQueue.Add(new CmSetUser(timeZoneUser, _client, SprParser.Get(), this, (SigmaType)DrarerexParams.GetParamAsInt32("morpho_type"), false));
+                _commandsQueue.Add(new CmSetUser(timeZoneUser, _client, SprParser.Get(), this, (SigmaType)ItvParams.GetParamAsInt32("morpho_type"), false));
             }
             else
                 _commandsQueue.Add(new CmDeleteUsers(new List<String> { e.ObjOld.Id }, _client));
@@ -425,45 +425,45 @@ namespace QuadeDor
         {
             Dictionary<string, Variant> param = new Dictionary<string, Variant>{
 					// Антивандальная система
-				{"tamper.state", new Variant { Int32_value = DrarerexParams.GetParamAsInt32("enable_tamper") } },
-				{"tamper.action_erase_security_data", new Variant { Int32_value = DrarerexParams.GetParamAsInt32("erase_security_data") } },
-				{"tamper.action_erase_biometrics", new Variant { Int32_value = DrarerexParams.GetParamAsInt32("erase_biometric_data") } },
-				{"tamper.action_auth_iden", new Variant { Int32_value = DrarerexParams.GetParamAsInt32("disable_biometric") } },
-				{"tamper.action_play_mmi", new Variant { Int32_value = DrarerexParams.GetParamAsInt32("play_mmi") } },
-				{"tamper.alarm_interval", new Variant { Int32_value = DrarerexParams.GetParamAsInt32("alarm_interval") } },
+				{"tamper.state", new Variant { Int32_value = ItvParams.GetParamAsInt32("enable_tamper") } },
+				{"tamper.action_erase_security_data", new Variant { Int32_value = ItvParams.GetParamAsInt32("erase_security_data") } },
+				{"tamper.action_erase_biometrics", new Variant { Int32_value = ItvParams.GetParamAsInt32("erase_biometric_data") } },
+				{"tamper.action_auth_iden", new Variant { Int32_value = ItvParams.GetParamAsInt32("disable_biometric") } },
+				{"tamper.action_play_mmi", new Variant { Int32_value = ItvParams.GetParamAsInt32("play_mmi") } },
+				{"tamper.alarm_interval", new Variant { Int32_value = ItvParams.GetParamAsInt32("alarm_interval") } },
 
 					// Входы (настроено только для управляемых входов)
-				{"gpio.gpi_table_gpi_0", new Variant { Int32_value = DrarerexParams.GetParamAsInt32("gpi0") } },
-				{"gpio.gpi_table_gpi_1", new Variant { Int32_value = DrarerexParams.GetParamAsInt32("gpi1") } },
-				{"gpio.gpi_active_level", new Variant { Int32_value = DrarerexParams.GetParamAsInt32("trigger_on") } },
+				{"gpio.gpi_table_gpi_0", new Variant { Int32_value = ItvParams.GetParamAsInt32("gpi0") } },
+				{"gpio.gpi_table_gpi_1", new Variant { Int32_value = ItvParams.GetParamAsInt32("gpi1") } },
+				{"gpio.gpi_active_level", new Variant { Int32_value = ItvParams.GetParamAsInt32("trigger_on") } },
 					
 					// Выходы
-				{"gpio.gpo_0_duration", new Variant { Int32_value = DrarerexParams.GetParamAsInt32("gpo0") } },
-				{"gpio.gpo_1_duration", new Variant { Int32_value = DrarerexParams.GetParamAsInt32("gpo1") } },
-				{"gpio.gpo0_default_state", new Variant { Int32_value = DrarerexParams.GetParamAsInt32("default_state_gpo0") } },
-				{"gpio.gpo1_default_state", new Variant { Int32_value = DrarerexParams.GetParamAsInt32("default_state_gpo1") } },
+				{"gpio.gpo_0_duration", new Variant { Int32_value = ItvParams.GetParamAsInt32("gpo0") } },
+				{"gpio.gpo_1_duration", new Variant { Int32_value = ItvParams.GetParamAsInt32("gpo1") } },
+				{"gpio.gpo0_default_state", new Variant { Int32_value = ItvParams.GetParamAsInt32("default_state_gpo0") } },
+				{"gpio.gpo1_default_state", new Variant { Int32_value = ItvParams.GetParamAsInt32("default_state_gpo1") } },
 
 					// Настройки прохода
-				{"gpio.sdac_door_unlock_dur", new Variant { Int32_value = DrarerexParams.GetParamAsInt32("door_unlock_duration") } },
-				{"gpio.sdac_max_door_held_open_dur", new Variant { Int32_value = DrarerexParams.GetParamAsInt32("door_held_open_duration") } },
-				{"gpio.sdac_rte_mode", new Variant { Int32_value = DrarerexParams.GetParamAsInt32("request_to_exit_mode") } },
-				{"gpio.sdac_push_btn_mode", new Variant { Int32_value = DrarerexParams.GetParamAsInt32("type_door") } },
-				{"gpio.sdac_rte_egress_timeout", new Variant { Int32_value = DrarerexParams.GetParamAsInt32("egress_timeout") } },
-				{"gpio.tom_duration", new Variant { Int32_value = DrarerexParams.GetParamAsInt32("time_override_mode_timeout") } },
+				{"gpio.sdac_door_unlock_dur", new Variant { Int32_value = ItvParams.GetParamAsInt32("door_unlock_duration") } },
+				{"gpio.sdac_max_door_held_open_dur", new Variant { Int32_value = ItvParams.GetParamAsInt32("door_held_open_duration") } },
+				{"gpio.sdac_rte_mode", new Variant { Int32_value = ItvParams.GetParamAsInt32("request_to_exit_mode") } },
+				{"gpio.sdac_push_btn_mode", new Variant { Int32_value = ItvParams.GetParamAsInt32("type_door") } },
+				{"gpio.sdac_rte_egress_timeout", new Variant { Int32_value = ItvParams.GetParamAsInt32("egress_timeout") } },
+				{"gpio.tom_duration", new Variant { Int32_value = ItvParams.GetParamAsInt32("time_override_mode_timeout") } },
 
 					// Настройки идентификации
-				{"ucc.check_expiry_date", new Variant { Int32_value = DrarerexParams.GetParamAsInt32("check_expiry_date") } },
+				{"ucc.check_expiry_date", new Variant { Int32_value = ItvParams.GetParamAsInt32("check_expiry_date") } },
 
-				{"ucc.enable_timed_anti_passback", new Variant { Int32_value = DrarerexParams.GetParamAsInt32("enable_timed_anti_passback") } },
-				{"auth_param.timed_anti_passback_same_user_timeout", new Variant { Int32_value = DrarerexParams.GetParamAsInt32("timed_anti_passback_timeout") } },
+				{"ucc.enable_timed_anti_passback", new Variant { Int32_value = ItvParams.GetParamAsInt32("enable_timed_anti_passback") } },
+				{"auth_param.timed_anti_passback_same_user_timeout", new Variant { Int32_value = ItvParams.GetParamAsInt32("timed_anti_passback_timeout") } },
 				
 					// Настройки интерфейса
-				{"gpio.func_mode", new Variant { Int32_value = DrarerexParams.GetParamAsInt32("enable_general_purpose") == 1?(int)StandartAccessFunc.Level:(int)StandartAccessFunc.Normal } }
+				{"gpio.func_mode", new Variant { Int32_value = ItvParams.GetParamAsInt32("enable_general_purpose") == 1?(int)StandartAccessFunc.Level:(int)StandartAccessFunc.Normal } }
 			};
             // The minimum input duration is sent only when general purpose mode is off.
-            if (DrarerexParams.GetParamAsInt32("enable_general_purpose") == 0)
+            if (ItvParams.GetParamAsInt32("enable_general_purpose") == 0)
             {
-                param.Add("gpio.gpi_duration", new Variant { Int32_value = DrarerexParams.GetParamAsInt32("min_duration") });
+                param.Add("gpio.gpi_duration", new Variant { Int32_value = ItvParams.GetParamAsInt32("min_duration") });
             }
             _commandsQueue.Add(new CmSetConfig(_client, param, this));
         }

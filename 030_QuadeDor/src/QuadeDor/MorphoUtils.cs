@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using DRAREREX.Misc;
+using ITV.Misc;
 using MA5G_generic_commands;
 using Newtonsoft.Json;
 using QuadeDor.Interfaces;

@@ -1,9 +1,9 @@
 using System;
 using DebugForm;
-using DRAREREX.Misc;
+using ITV.Misc;
 using SharpUtils;
 using System.Collections.Generic;
-using DRAREREX.LocalizationForm;
+using ITV.LocalizationForm;
 using QuadeDor.MorphoLite_run;
 using QuadeDor.MorphoLite_run.Properties;
 using System.Windows.Forms;

@@ -509,7 +509,7 @@ namespace QuadeDor.run
             // The link starts as "on" so that the false set in Open counts as a change and raises
             // LinkOnChange.
             m_isLinkOn = true;
-            m_port = new System.IO.Ports.SerialPort("COM" + comPortNumber.ToString());
+            m_port = new SerialEvents.SerialPort("COM" + comPortNumber.ToString());
             m_port.BaudRate = baudRate;
             m_port.DataBits = 8;
             m_port.Parity = System.IO.Ports.Parity.None;

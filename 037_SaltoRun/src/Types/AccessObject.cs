@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
-using DRAREREX.Misc;
+using ITV.Misc;
 
 namespace Salto.Run.Types
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using DRAREREX.Misc;
+using ITV.Misc;
 
 namespace Salto.Run.Types
 {

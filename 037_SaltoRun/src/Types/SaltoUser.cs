@@ -4,7 +4,7 @@ using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
 using System.Globalization;
-using DRAREREX.Misc;
+using ITV.Misc;
 
 namespace Salto.Run.Types
 {

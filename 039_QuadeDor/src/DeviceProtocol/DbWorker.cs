@@ -77,12 +77,12 @@ namespace QuadeDor.DeviceProtocol
 
         internal byte CardType
         {
-            get { return _mainServer.DrarerexParams.GetParamAsByte("card_type"); }
+            get { return _mainServer.ItvParams.GetParamAsByte("card_type"); }
         }
 
         internal bool IncludeDay
         {
-            get { return _mainServer.DrarerexParams.GetParamAsBool("include_day"); }
+            get { return _mainServer.ItvParams.GetParamAsBool("include_day"); }
         }
 
         internal bool Bidirection

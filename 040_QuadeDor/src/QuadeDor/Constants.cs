@@ -16,6 +16,7 @@ namespace QuadeDor
         SET_OK_2 = 0x42,
         SET_OK_3 = 0x43,
         SET_OK_4 = 0x44,
+        INFO_4_5 = 0x45, // device search (broadcast); code read from the name, as SET_OK_4 is 0x44
 
         SET_DEVICE_NUMBER = 0x0A,
         OK_BRIGHTNESS     = 0x0B,

@@ -49,7 +49,7 @@ namespace QuadeDor
 			}
 
 			// ReSharper disable once RedundantArgumentName
-			SprParser.Init(config: null, accountsRelationId: null, timeTypesForPass: null);
+			SprParser.Init(extUserParamsForFullCfg: null, extDepParams: null, extUserParamsForDynamic: null);
 
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);

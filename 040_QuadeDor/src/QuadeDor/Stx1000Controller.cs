@@ -133,17 +133,17 @@ namespace QuadeDor
 					// off, so those values are reserved.
 					if (onTime < 2 || onTime > 0xFE)
 						onTime = 20;
-					_reacts.Enqueue(new Packet(Commands.SetRelay, onTime));
+					_reacts.Enqueue(new Packet(Commands.SET_OK, onTime));
 					SendMessage("SYSTEM_MESSAGE", string.Format(Stx1000_run.Properties.Resources.SendReactFmt, reactDescription));
 					break;
 
 				case "SET_OK_INFINITE":
-					_reacts.Enqueue(new Packet(Commands.SetRelay, 0xFF));
+					_reacts.Enqueue(new Packet(Commands.SET_OK, 0xFF));
 					SendMessage("SYSTEM_MESSAGE", string.Format(Stx1000_run.Properties.Resources.SendReactFmt, reactDescription));
 					break;
 
 				case "UNSET_OK":
-					_reacts.Enqueue(new Packet(Commands.SetRelay, 1));
+					_reacts.Enqueue(new Packet(Commands.SET_OK, 1));
 					SendMessage("SYSTEM_MESSAGE", string.Format(Stx1000_run.Properties.Resources.SendReactFmt, reactDescription));
 					break;
 
@@ -276,7 +276,7 @@ namespace QuadeDor
 			if (_reacts.TryDequeue(out react))
 				return await doCommandDelegate(react) != null;
 
-			var statusAnswer = await doCommandDelegate(new Packet(Commands.GetStatus));
+			var statusAnswer = await doCommandDelegate(new Packet(Commands.READ_STATUS));
 			if (statusAnswer == null)
 				return false;
 
@@ -312,7 +312,7 @@ namespace QuadeDor
 				// failed clear fails the poll.
 				await Task.Delay(500);
 
-				var dataGotClearAnswer = await doCommandDelegate(new Packet(Commands.ClearCardFlag, 0x01));
+				var dataGotClearAnswer = await doCommandDelegate(new Packet(Commands.RESET_RFID, 0x01));
 				if (dataGotClearAnswer == null)
 					return false;
 			}

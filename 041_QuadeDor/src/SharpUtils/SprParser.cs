@@ -1,4 +1,4 @@
-using DRAREREX.Misc;
+using ITV.Misc;
 using log4net;
 using System;
 using System.Globalization;
@@ -110,7 +110,7 @@ namespace SharpUtils
         /// Removal needs only objtype and objid. An add or update is dropped unless the message's
         /// prefix parses and names the same type as objtype.
         /// </summary>
-        private void processCIIDynamicMessage(DRAREREX.Misc.Msg message, bool remove)
+        private void processCIIDynamicMessage(ITV.Misc.Msg message, bool remove)
         {
             string typeKey = message.GetParam("objtype");
             string idKey = message.GetParam("objid");

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
-using DRAREREX.Misc;
+using ITV.Misc;
 
 namespace SharpUtils
 {

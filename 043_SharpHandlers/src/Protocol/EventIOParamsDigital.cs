@@ -60,7 +60,7 @@ namespace Protocol
             return raw.First();
         }
 
-        internal EventIOParamsByte(string description, string unit, ParamGroup group, byte min, byte max, double? multiplier = null)
+        internal EventIOParamsByte(string description, string unit, ParamGroup group, byte min = byte.MinValue, byte max = byte.MaxValue, double? multiplier = null)
             : base(1, description, unit, group, min, max, multiplier)
         { }
     }
@@ -73,7 +73,7 @@ namespace Protocol
             return (sbyte)raw.First();
         }
 
-        internal EventIOParamsSByte(string description, string unit, ParamGroup group, sbyte min, sbyte max, double? multiplier = null)
+        internal EventIOParamsSByte(string description, string unit, ParamGroup group, sbyte min = sbyte.MinValue, sbyte max = sbyte.MaxValue, double? multiplier = null)
             : base(1, description, unit, group, min, max, multiplier)
         {}
     }

@@ -64,7 +64,7 @@ namespace Protocol
                 { 3, "Online Sleep" },
                 { 4, "Ultra Sleep" }
             }));
-            _sync.Add(EventIOIDs.GPSStatus, new EventIOParamsValuesByte("GNSS Status", ParamGroup.Permanent, new Dictionary<byte, string>()
+            _sync.Add(EventIOIDs.GNSSStatus, new EventIOParamsValuesByte("GNSS Status", ParamGroup.Permanent, new Dictionary<byte, string>()
             {
                 { 0, "GNSS OFF" },
                 { 1, "GNSS ON with fix" },
@@ -90,11 +90,11 @@ namespace Protocol
             // unsigned. Raw values above about 2.1e9 m fall outside the range.
             _sync.Add(EventIOIDs.TripOdometer, new EventIOParamsUInt("Trip Odometer", "m", ParamGroup.Permanent, 0, Int32.MaxValue));
             _sync.Add(EventIOIDs.TotalOdometer, new EventIOParamsUInt("Total Odometer", "m", ParamGroup.Permanent, 0, Int32.MaxValue));
-            _sync.Add(EventIOIDs.DigitalInput1, new EventIOParamsValuesByte("Digital Input 1", ParamGroup.Permanent, GeneralValues));
+            _sync.Add(EventIOIDs.DigitalInput, new EventIOParamsValuesByte("Digital Input 1", ParamGroup.Permanent, GeneralValues));
             // The raw value is multiplied by 0.001 while the unit stays "mV", so 5000 raw shows as
             // 5 mV.
             _sync.Add(EventIOIDs.AnalogInput1, new EventIOParamsUShort("Analog Input 1", "mV", ParamGroup.Permanent, 0.001));
-            _sync.Add(EventIOIDs.DigitalOutput1, new EventIOParamsValuesByte("Digital Output 1", ParamGroup.Permanent, GeneralValues));
+            _sync.Add(EventIOIDs.DigitalOutput, new EventIOParamsValuesByte("Digital Output 1", ParamGroup.Permanent, GeneralValues));
             // UInt rather than UShort because this is a growing total. A raw 123456 times 0.001
             // shows as 123.456 l.
             _sync.Add(EventIOIDs.FuelUsedGPS, new EventIOParamsUInt("Fuel Used GPS", "l", ParamGroup.Permanent, 0.001));
@@ -125,7 +125,7 @@ namespace Protocol
             _sync.Add(EventIOIDs.DallasTemperatureID2, new EventIOParamsULong("Dallas Temperature ID 2", null, ParamGroup.Permanent));
             _sync.Add(EventIOIDs.DallasTemperatureID3, new EventIOParamsULong("Dallas Temperature ID 3", null, ParamGroup.Permanent));
             _sync.Add(EventIOIDs.DallasTemperatureID4, new EventIOParamsULong("Dallas Temperature ID 4", null, ParamGroup.Permanent));
-            _sync.Add(EventIOIDs.iButton, new EventIOParamsULong("iButton", null, ParamGroup.Permanent));
+            _sync.Add(EventIOIDs.IButton, new EventIOParamsULong("iButton", null, ParamGroup.Permanent));
             _sync.Add(EventIOIDs.RFID, new EventIOParamsULong("RFID", null, ParamGroup.Permanent));
             // The lower bound of -4 lets small negative raw values through, which a signed short
             // can carry. This is unlike the unsigned Escort fuel levels.
@@ -155,7 +155,7 @@ namespace Protocol
                 { 4, "LTE CAT NB1" },
                 { 99, "Unknown" }
             }));
-            _sync.Add(EventIOIDs.iButtonAuth, new EventIOParamsULong("Authorized iButton", null, ParamGroup.Permanent));
+            _sync.Add(EventIOIDs.AuthorizedIButton, new EventIOParamsULong("Authorized iButton", null, ParamGroup.Permanent));
             _sync.Add(EventIOIDs.PulseCounterDin1, new EventIOParamsUInt("Pulse Counter Din1", null, ParamGroup.Permanent, 0, UInt32.MaxValue));
             _sync.Add(EventIOIDs.PulseCounterDin2, new EventIOParamsUInt("Pulse Counter Din2", null, ParamGroup.Permanent, 0, UInt32.MaxValue));
             _sync.Add(EventIOIDs.BTStatus, new EventIOParamsValuesByte("BT Status", ParamGroup.Permanent, new Dictionary<byte, string>()
@@ -169,26 +169,26 @@ namespace Protocol
             // Only name, unit and group are given, so the range and scale come from the
             // constructor's defaults.
             _sync.Add(EventIOIDs.EscortLLSTemperature1, new EventIOParamsSByte("Escort LLS Temperature #1", "°C", ParamGroup.Permanent));
-            _sync.Add(EventIOIDs.EscortLLSFuellevel1, new EventIOParamsUShort("Escort LLS Fuel level #1", null, ParamGroup.Permanent));
+            _sync.Add(EventIOIDs.EscortLLSFuelLevel1, new EventIOParamsUShort("Escort LLS Fuel level #1", null, ParamGroup.Permanent));
             // The scale here is 0.01, unlike the 0.001 used for the device's own voltages. A raw
             // 365 shows as 3.65 V.
             _sync.Add(EventIOIDs.EscortLLSBatteryVoltage1, new EventIOParamsUShort("Escort LLS Battery Voltage #1", "V", ParamGroup.Permanent, 0.01));
             _sync.Add(EventIOIDs.EscortLLSTemperature2, new EventIOParamsSByte("Escort LLS Temperature #2", "°C", ParamGroup.Permanent));
-            _sync.Add(EventIOIDs.EscortLLSFuellevel2, new EventIOParamsUShort("Escort LLS Fuel level #2", null, ParamGroup.Permanent));
+            _sync.Add(EventIOIDs.EscortLLSFuelLevel2, new EventIOParamsUShort("Escort LLS Fuel level #2", null, ParamGroup.Permanent));
             _sync.Add(EventIOIDs.EscortLLSBatteryVoltage2, new EventIOParamsUShort("Escort LLS Battery Voltage #2", "V", ParamGroup.Permanent, 0.01));
             _sync.Add(EventIOIDs.EscortLLSTemperature3, new EventIOParamsSByte("Escort LLS Temperature #3", "°C", ParamGroup.Permanent));
-            _sync.Add(EventIOIDs.EscortLLSFuellevel3, new EventIOParamsUShort("Escort LLS Fuel level #3", null, ParamGroup.Permanent));
+            _sync.Add(EventIOIDs.EscortLLSFuelLevel3, new EventIOParamsUShort("Escort LLS Fuel level #3", null, ParamGroup.Permanent));
             _sync.Add(EventIOIDs.EscortLLSBatteryVoltage3, new EventIOParamsUShort("Escort LLS Battery Voltage #3", "V", ParamGroup.Permanent, 0.01));
             _sync.Add(EventIOIDs.EscortLLSTemperature4, new EventIOParamsSByte("Escort LLS Temperature #4", "°C", ParamGroup.Permanent));
-            _sync.Add(EventIOIDs.EscortLLSFuellevel4, new EventIOParamsUShort("Escort LLS Fuel level #4", null, ParamGroup.Permanent));
+            _sync.Add(EventIOIDs.EscortLLSFuelLevel4, new EventIOParamsUShort("Escort LLS Fuel level #4", null, ParamGroup.Permanent));
             _sync.Add(EventIOIDs.EscortLLSBatteryVoltage4, new EventIOParamsUShort("Escort LLS Battery Voltage #4", "V", ParamGroup.Permanent, 0.01));
             _sync.Add(EventIOIDs.InstantMovement, new EventIOParamsValuesByte("Instant Movement", ParamGroup.Permanent, GeneralPresentValues));
             // A signed short scaled by 0.1 gives a range from -15.0 mm up to 3276.7 mm.
-            _sync.Add(EventIOIDs.UL202_02SensorFuellevel, new EventIOParamsShort("UL202-02 Sensor Fuel level", "mm", ParamGroup.Permanent, -150, Int16.MaxValue, 0.1));
+            _sync.Add(EventIOIDs.UL202_02SensorFuelLevel, new EventIOParamsShort("UL202-02 Sensor Fuel level", "mm", ParamGroup.Permanent, -150, Int16.MaxValue, 0.1));
             _sync.Add(EventIOIDs.UL202_02SensorStatus, new EventIOParamsByte("UL202-02 Sensor Status", null, ParamGroup.Permanent));
             _sync.Add(EventIOIDs.DigitalOutput3, new EventIOParamsValuesByte("Digital Output 3", ParamGroup.Permanent, GeneralValues));
             _sync.Add(EventIOIDs.GroundSense, new EventIOParamsValuesByte("Ground Sense", ParamGroup.Permanent, GeneralPresentValues));
-            _sync.Add(EventIOIDs.UMTSLTECellID, new EventIOParamsUInt("UMTS/LTE Cell ID", null, ParamGroup.Permanent, 0, UInt32.MaxValue));
+            _sync.Add(EventIOIDs.UMTS_LTECellID, new EventIOParamsUInt("UMTS/LTE Cell ID", null, ParamGroup.Permanent, 0, UInt32.MaxValue));
             _sync.Add(EventIOIDs.DriverCardLicenseType, new EventIOParamsValuesByte("Driver card license type", ParamGroup.Permanent, new Dictionary<byte, string>()
             {
               { 0, "None" },
@@ -211,7 +211,7 @@ namespace Protocol
             // This is the raw byte from the card, as the name says. The next entry holds the year
             // as a separate UInt value.
             _sync.Add(EventIOIDs.DriverCardIssueYear, new EventIOParamsByte("Driver Card Issue Year (from card as it is)", null, ParamGroup.Permanent));
-            _sync.Add(EventIOIDs.IssueYear_1900, new EventIOParamsUInt("Driver Card Issue Year", null, ParamGroup.Permanent, 0, UInt32.MaxValue));
+            _sync.Add(EventIOIDs.DriverCardIssueYearD, new EventIOParamsUInt("Driver Card Issue Year", null, ParamGroup.Permanent, 0, UInt32.MaxValue));
             _sync.Add(EventIOIDs.DriverStatusEvent, new EventIOParamsValuesByte("Driver Status Event", ParamGroup.Permanent, new Dictionary<byte, string>()
             {
               { 0, "Registered" },
@@ -231,15 +231,15 @@ namespace Protocol
 
             // From here on, entries use ParamGroup.Eventual instead of Permanent. The group is set
             // for each entry and is not inferred from position.
-            _sync.Add(EventIOIDs.GeofenceZone1, new EventIOParamsValuesByte("Geofence zone 1", ParamGroup.Eventual, geofencesValues));
-            _sync.Add(EventIOIDs.GeofenceZone2, new EventIOParamsValuesByte("Geofence zone 2", ParamGroup.Eventual, geofencesValues));
-            _sync.Add(EventIOIDs.GeofenceZone3, new EventIOParamsValuesByte("Geofence zone 3", ParamGroup.Eventual, geofencesValues));
-            _sync.Add(EventIOIDs.GeofenceZone4, new EventIOParamsValuesByte("Geofence zone 4", ParamGroup.Eventual, geofencesValues));
-            _sync.Add(EventIOIDs.GeofenceZone5, new EventIOParamsValuesByte("Geofence zone 5", ParamGroup.Eventual, geofencesValues));
-            _sync.Add(EventIOIDs.GeofenceZone6, new EventIOParamsValuesByte("Geofence zone 6", ParamGroup.Eventual, geofencesValues));
-            _sync.Add(EventIOIDs.GeofenceZone7, new EventIOParamsValuesByte("Geofence zone 7", ParamGroup.Eventual, geofencesValues));
-            _sync.Add(EventIOIDs.GeofenceZone8, new EventIOParamsValuesByte("Geofence zone 8", ParamGroup.Eventual, geofencesValues));
-            _sync.Add(EventIOIDs.GeofenceZone9, new EventIOParamsValuesByte("Geofence zone 9", ParamGroup.Eventual, geofencesValues));
+            _sync.Add(EventIOIDs.GeofenceZone01, new EventIOParamsValuesByte("Geofence zone 1", ParamGroup.Eventual, geofencesValues));
+            _sync.Add(EventIOIDs.GeofenceZone02, new EventIOParamsValuesByte("Geofence zone 2", ParamGroup.Eventual, geofencesValues));
+            _sync.Add(EventIOIDs.GeofenceZone03, new EventIOParamsValuesByte("Geofence zone 3", ParamGroup.Eventual, geofencesValues));
+            _sync.Add(EventIOIDs.GeofenceZone04, new EventIOParamsValuesByte("Geofence zone 4", ParamGroup.Eventual, geofencesValues));
+            _sync.Add(EventIOIDs.GeofenceZone05, new EventIOParamsValuesByte("Geofence zone 5", ParamGroup.Eventual, geofencesValues));
+            _sync.Add(EventIOIDs.GeofenceZone06, new EventIOParamsValuesByte("Geofence zone 6", ParamGroup.Eventual, geofencesValues));
+            _sync.Add(EventIOIDs.GeofenceZone07, new EventIOParamsValuesByte("Geofence zone 7", ParamGroup.Eventual, geofencesValues));
+            _sync.Add(EventIOIDs.GeofenceZone08, new EventIOParamsValuesByte("Geofence zone 8", ParamGroup.Eventual, geofencesValues));
+            _sync.Add(EventIOIDs.GeofenceZone09, new EventIOParamsValuesByte("Geofence zone 9", ParamGroup.Eventual, geofencesValues));
             _sync.Add(EventIOIDs.GeofenceZone10, new EventIOParamsValuesByte("Geofence zone 10", ParamGroup.Eventual, geofencesValues));
             _sync.Add(EventIOIDs.GeofenceZone11, new EventIOParamsValuesByte("Geofence zone 11", ParamGroup.Eventual, geofencesValues));
             _sync.Add(EventIOIDs.GeofenceZone12, new EventIOParamsValuesByte("Geofence zone 12", ParamGroup.Eventual, geofencesValues));
@@ -305,14 +305,14 @@ namespace Protocol
             _sync.Add(EventIOIDs.OverSpeeding, new EventIOParamsByte("Over Speeding", "km/h", ParamGroup.Eventual));
             // The value is decoded by Converters.TryConvertsToAlcoInBlood from a ushort and not by
             // a scale factor.
-            _sync.Add(EventIOIDs.BloodAlcoholcontent, new EventIOParamsConvertUShort("Blood alcohol content", ParamGroup.Eventual, Converters.TryConvertsToAlcoInBlood));
+            _sync.Add(EventIOIDs.BloodAlcoholContent, new EventIOParamsConvertUShort("Blood alcohol content", ParamGroup.Eventual, Converters.TryConvertsToAlcoInBlood));
             _sync.Add(EventIOIDs.Idling, new EventIOParamsValuesByte("Idling", ParamGroup.Eventual, new Dictionary<byte, string>()
             {
               { 0, "Moving" },
               { 1, "Idling" }
             }));
             // There is no code 0, so a raw 0 has no label in this map.
-            _sync.Add(EventIOIDs.Greendrivingtype, new EventIOParamsValuesByte("Green driving type", ParamGroup.Eventual, new Dictionary<byte, string>()
+            _sync.Add(EventIOIDs.GreenDrivingType, new EventIOParamsValuesByte("Green driving type", ParamGroup.Eventual, new Dictionary<byte, string>()
             {
               { 1, "Harsh acceleration" },
               { 2, "Harsh braking" },
@@ -328,7 +328,7 @@ namespace Protocol
               { 0, "Battery present" },
               { 1, "Battery unplugged" }
             }));
-            _sync.Add(EventIOIDs.Crashdetection, new EventIOParamsValuesByte("Crash detection", ParamGroup.Eventual, new Dictionary<byte, string>()
+            _sync.Add(EventIOIDs.CrashDetection, new EventIOParamsValuesByte("Crash detection", ParamGroup.Eventual, new Dictionary<byte, string>()
             {
               { 0, "None" },
               { 1, "Real crash detected (device is calibrated)" },
@@ -373,14 +373,14 @@ namespace Protocol
               { 3, "Ignition OFF" }
             }));
             _sync.Add(EventIOIDs.DrivingRecords, new EventIOParamsUShort("Driving Records", null, ParamGroup.Eventual, 0, ushort.MaxValue));
-            _sync.Add(EventIOIDs.Privatemode, new EventIOParamsValuesByte("Private mode", ParamGroup.Eventual, new Dictionary<byte, string>()
+            _sync.Add(EventIOIDs.PrivateMode, new EventIOParamsValuesByte("Private mode", ParamGroup.Eventual, new Dictionary<byte, string>()
             {
               { 0, "Private mode off" },
               { 1, "Private mode on" }
             }));
-            _sync.Add(EventIOIDs.Crasheventcounter, new EventIOParamsByte("Crash event counter", null, ParamGroup.Eventual));
+            _sync.Add(EventIOIDs.CrashEventCounter, new EventIOParamsByte("Crash event counter", null, ParamGroup.Eventual));
             // Reuses the Off/On labels shared with the digital inputs and outputs.
-            _sync.Add(EventIOIDs.DINspecevent, new EventIOParamsValuesByte("DIN2/AIN2 spec event", ParamGroup.Eventual, GeneralValues));
+            _sync.Add(EventIOIDs.DIN2_AIN2SpecEvent, new EventIOParamsValuesByte("DIN2/AIN2 spec event", ParamGroup.Eventual, GeneralValues));
         }
     }
 }

@@ -1,4 +1,4 @@
-using DRAREREX.Misc;
+using ITV.Misc;
 using System.Collections.Generic;
 
 namespace SharpUtils

@@ -107,7 +107,7 @@ namespace SharpUtils
             return true;
         }
 
-        internal static bool TryParse(DRAREREX.Misc.Msg sprMessage, IReadOnlyList<string> readerTypes, out Level destination)
+        internal static bool TryParse(ITV.Misc.Msg sprMessage, IReadOnlyList<string> readerTypes, out Level destination)
         {
             int levelNumber;
             if (!int.TryParse(sprMessage.GetParam("level"), out levelNumber))

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Linq;
-using DRAREREX.Misc;
+using ITV.Misc;
 
 namespace SharpUtils
 {

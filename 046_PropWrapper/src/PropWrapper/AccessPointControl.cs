@@ -1,4 +1,4 @@
-using DRAREREX.Misc;
+using ITV.Misc;
 using SharpUtils;
 using System;
 using System.Collections.Generic;

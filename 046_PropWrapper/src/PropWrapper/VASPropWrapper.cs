@@ -19,7 +19,7 @@ namespace PropWrapper
         {
             // This runs before LoadMsgSettings creates the control, so the panel is built from
             // resource strings that are already localized.
-            DRAREREX.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(PropWrapper.vas_prop_wrapper.Properties.Resources));
+            ITV.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(PropWrapper.vas_prop_wrapper.Properties.Resources));
             return MsgWrapperExtensionControl.LoadMsgSettings<VerificatorControl>(ref _vfControl, param);
         }
 
@@ -38,7 +38,7 @@ namespace PropWrapper
         [STAThread]
         internal static int LoadAccessPoint(string param)
         {
-            DRAREREX.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(PropWrapper.vas_prop_wrapper.Properties.Resources));
+            ITV.LocalizationForm.UILocalizer.Get().LocalizeResource(typeof(PropWrapper.vas_prop_wrapper.Properties.Resources));
             return MsgWrapperExtensionControl.LoadMsgSettings<AccessPointControl>(ref _apControl, param);
         }
 

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Linq;
 using System.Globalization;
-using DRAREREX.Misc;
+using ITV.Misc;
 using PropWrapper.vas_prop_wrapper.Properties;
 
 namespace PropWrapper

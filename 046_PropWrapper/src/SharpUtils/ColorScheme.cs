@@ -161,7 +161,7 @@ namespace SharpUtils
         }
 
         internal abstract int GetDataBSTRString();
-        internal abstract void SetData(DRAREREX.Misc.Msg message);
+        internal abstract void SetData(ITV.Misc.Msg message);
 
         /// <summary>
         /// Subclass hook, called from Dispose before the base disposal.
@@ -172,7 +172,7 @@ namespace SharpUtils
         {
             try
             {
-                DRAREREX.Misc.Msg msg = new DRAREREX.Misc.Msg(param);
+                ITV.Misc.Msg msg = new ITV.Misc.Msg(param);
 
                 IntPtr parent = new IntPtr(msg.GetParamAsInt32("hwnd"));
                 // A zero hwnd returns before the existing control is touched.

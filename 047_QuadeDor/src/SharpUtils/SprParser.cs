@@ -1,4 +1,4 @@
-using DRAREREX.Misc;
+using ITV.Misc;
 using System;
 using System.Runtime.CompilerServices;
 using QuadeDor.jalrofen_run.SDK.Data;

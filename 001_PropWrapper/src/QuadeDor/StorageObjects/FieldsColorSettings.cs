@@ -1,6 +1,6 @@
-using DRAREREX.Extensions;
-using DRAREREX.Misc;
-using DRAREREX.Serialization;
+using ITV.Extensions;
+using ITV.Misc;
+using ITV.Serialization;
 using Newtonsoft.Json;
 using System;
 using System.Diagnostics;

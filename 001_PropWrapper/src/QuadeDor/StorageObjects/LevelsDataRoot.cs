@@ -1,5 +1,5 @@
-using DRAREREX.Misc;
-using DRAREREX.Serialization;
+using ITV.Misc;
+using ITV.Serialization;
 using System;
 using System.Collections.Generic;
 using System.Linq;

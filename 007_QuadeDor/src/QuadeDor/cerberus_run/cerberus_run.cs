@@ -261,7 +261,7 @@ namespace QuadeDor.cerberus_run
                 Application.SetCompatibleTextRenderingDefault(false);
                 // App.Inst is read after App.Init has run above. Run blocks until the debug window
                 // closes, and then the process ends.
-                Application.Run(new DebugForm.DebugForm(App.Inst, new ResourceWrapper()));
+                Application.Run(new global::DebugForm.DebugForm(App.Inst, new ResourceWrapper()));
             }
         }
     }

@@ -1,5 +1,5 @@
 using ExtentionLib.Properties;
-using DRAREREX.Misc;
+using ITV.Misc;
 using PersonExtentions;
 using QuadeDor;
 using System;

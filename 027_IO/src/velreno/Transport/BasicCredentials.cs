@@ -12,7 +12,7 @@ using System.Net;
 using IO.Swagger.Model;
 using IO.Swagger.Api;
 using QuadeDor.Utils;
-using DRAREREX.Misc;
+using ITV.Misc;
 using Microsoft.AspNet.SignalR.Client;
 using System.IO;
 using Newtonsoft.Json;

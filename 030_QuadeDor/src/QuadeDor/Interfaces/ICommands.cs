@@ -5,6 +5,6 @@ namespace QuadeDor.Interfaces
         /// <summary>
         /// Returns the message built by this command.
         /// </summary>
-        DRAREREX.Misc.Msg Send();
+        ITV.Misc.Msg Send();
     }
 }

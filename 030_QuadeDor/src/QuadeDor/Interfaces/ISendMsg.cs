@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-using DRAREREX.Misc;
+using ITV.Misc;
 
 namespace QuadeDor.Interfaces
 {

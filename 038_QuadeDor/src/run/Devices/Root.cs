@@ -102,7 +102,7 @@ namespace QuadeDor.run.Devices
         {
             IPAddress ip;
             // Only a valid address that differs from the current one triggers a reconnect.
-            if (IPAddress.TryParse(ItvParams.GetParam("address"), out ip) && ip != Address)
+            if (IPAddress.TryParse(ItvParams.GetParam("address"), out ip) && !ip.Equals(Address))
                 restart();
         }
 
@@ -133,6 +133,7 @@ namespace QuadeDor.run.Devices
                 SendMessage("ERROR", Properties.Resources.InvalidIP);
                 return;
             }
+            Address = ip;
             Exception error = null;
             var cancel = new TaskCompletionSource<CancellationToken>();
             // Turns the token into a task so that the connect can be abandoned on cancel, because
@@ -279,7 +280,7 @@ namespace QuadeDor.run.Devices
                 return;
             // Takes the first access point of this type that maps to a known Profile child;
             // unmatched ones are skipped.
-            var profile = _sprParser.GetAccessPoints(user, true).Where(ap => ap.Type == "JALVARO_PROFILE")
+            var profile = _sprParser.GetAccessPoints(user, true).Where(ap => ap.Type == "SCHINDLER_PROFILE")
                 .Select(ap => FindFirstChild<Profile>(p => p.CoreId == ap.Id, false)).FirstOrDefault(p => p != null);
             if (profile == null)
             {
@@ -316,8 +317,8 @@ namespace QuadeDor.run.Devices
 
         private void processResponse(Telegrams.Response.Response response)
         {
-            // Reports only non-error responses whose fifth id/command character is not '1'.
-            if (!response.IsError && response.IdAndCommand[4] != '1')
+            // Reports errors, and other responses whose fifth id/command character is not '1'.
+            if (response.IsError || response.IdAndCommand[4] != '1')
                 SendMessage(response.IsError ? "ERROR" : "SYS_INFO", response.ToString());
         }
 

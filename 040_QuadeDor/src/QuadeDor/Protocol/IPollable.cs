@@ -1,6 +1,6 @@
 using QuadeDor.Protocol;
 using System.Threading.Tasks;
-using static QuadeDor.Transport;
+using static QuadeDor.Protocol.Transport;
 
 namespace QuadeDor.Protocol
 {

@@ -102,10 +102,10 @@ namespace QuadeDor.Protocol {
                         buff.AddRange(slice);
                         Packet rcvPacket;
                         byte rcvAddress;
-                        // The parse result is ignored, so whatever TryParse leaves in rcvAddress
-                        // is added to the set.
-                        Packet.TryParse(buff, out rcvPacket, out rcvAddress);
-                        reply.Add(rcvAddress);
+                        if(Packet.TryParse(buff, out rcvPacket, out rcvAddress)) {
+                            reply.Add(rcvAddress);
+                            buff.Clear();
+                        }
                     }
 
                     Thread.Sleep(2000);

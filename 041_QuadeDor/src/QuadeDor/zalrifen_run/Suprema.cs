@@ -1,5 +1,5 @@
 using System;
-using DRAREREX.Misc;
+using ITV.Misc;
 
 namespace QuadeDor.zalrifen_run {
     /// <summary>
@@ -328,7 +328,7 @@ namespace QuadeDor.zalrifen_run {
         /// Set once from the shared base key at type initialization, and static rather than const
         /// because the base key is not a compile-time constant.
         /// </summary>
-        internal static String Registry = DRAREREX.Misc.DRAREREXRegInfo.DRAREREXRegKey + @"\Zalrifen";
+        internal static String Registry = ITV.Misc.ITVRegInfo.ITVRegKey + @"\Zalrifen";
         /// <summary>
         /// Port handed to the debug form in Main.
         /// </summary>

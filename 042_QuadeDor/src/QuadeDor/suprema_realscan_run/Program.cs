@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using DRAREREX.LocalizationForm;
+using ITV.LocalizationForm;
 using DebugForm;
 
 namespace QuadeDor.suprema_realscan_run

@@ -1,6 +1,6 @@
 using System;
 using System.Xml.Linq;
-using DRAREREX.Misc;
+using ITV.Misc;
 
 namespace QuadeDor.jalrofen_run
 {
@@ -58,7 +58,7 @@ namespace QuadeDor.jalrofen_run
         /// <summary>
         /// Same fallback rules as the XML overload, applied to a named parameter in Msg.
         /// </summary>
-        private static T parseAttribute<T>(DRAREREX.Misc.Msg peremeters, string paramName, parseFunc<T> parseFunc, T def)
+        private static T parseAttribute<T>(ITV.Misc.Msg peremeters, string paramName, parseFunc<T> parseFunc, T def)
         {
             string param = peremeters.GetParam(paramName);
             if (string.IsNullOrWhiteSpace(param))

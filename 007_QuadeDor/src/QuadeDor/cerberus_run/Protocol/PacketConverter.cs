@@ -102,7 +102,7 @@ namespace QuadeDor.cerberus_run.Protocol
 
 			// 4 + ApplicationUnit.Length * count
 
-			output.AddUShort(Crc.Calculate(output, 0, output.Count)); // CRC (2 byte)
+			output.AddUShort(Crc16.ComputeChecksum(output.ToArray(), 0, output.Count)); // CRC (2 byte)
 
 			output.Add(BEGIN_AND_END_PACKET);
 
@@ -159,7 +159,7 @@ namespace QuadeDor.cerberus_run.Protocol
 
 			ushort crc = packetData.GetUShort(packetData.Count - 1 - 2);
 
-			if (crc != Crc.Calculate(packetData, 0, packetData.Count - SIZE_FOOTER)) { data.RemoveRange(0, idxEnd); return null; }
+			if (crc != Crc16.ComputeChecksum(packetData.ToArray(), 0, packetData.Count - SIZE_FOOTER)) { data.RemoveRange(0, idxEnd); return null; }
 
             // 5. Проверка правильности длины прибывшего пакета в соответствии со стандартом (7 - без учета подкадров)
 

@@ -1,5 +1,5 @@
 using AutoMapper;
-using DRAREREX.Misc;
+using ITV.Misc;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Localization;
 using Microsoft.Extensions.Logging;
@@ -212,7 +212,7 @@ namespace dralaria.brivirio.module.services.handlers
 
             _configTasks[uid] = new ConfigTask(uid, msg.Action, cancellationSource, DateTime.Now);
         }
-        private async Task deleteHandle(DRAREREX.Misc.Msg message, CancellationToken token)
+        private async Task deleteHandle(ITV.Misc.Msg message, CancellationToken token)
         {
             var uid = message.GetParam("uid");
             // A running download or upload for this uid is cancelled before the unit is deleted.
@@ -228,7 +228,7 @@ namespace dralaria.brivirio.module.services.handlers
                 await deviceController.DeleteUnit(uid, token);
             }
         }
-        private async Task applySettingsHandle(DRAREREX.Misc.Msg message, CancellationToken token)
+        private async Task applySettingsHandle(ITV.Misc.Msg message, CancellationToken token)
         {
             var uid = message.GetParam("uid");
             var controller = getController(uid);
@@ -237,7 +237,7 @@ namespace dralaria.brivirio.module.services.handlers
                 await controller.ApplySettings(uid, message, token);
             }
         }
-        private async Task initializeHandle(IContextBRIVIRIO context, DRAREREX.Misc.Msg message, CancellationToken token)
+        private async Task initializeHandle(IContextBRIVIRIO context, ITV.Misc.Msg message, CancellationToken token)
         {
             var srcType = message.SourceType;
             var srcId = message.SourceId;

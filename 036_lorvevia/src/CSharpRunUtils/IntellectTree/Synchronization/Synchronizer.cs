@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DRAREREX.Misc;
+using ITV.Misc;
 using SharpUtils;
 
 namespace CSharpRunUtils.IntellectTree.Synchronization

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Concurrent;
-using DRAREREX.Misc;
+using ITV.Misc;
 using QuadeDor.jalrofen_run.IntellectObjects.Base;
 using QuadeDor.jalrofen_run.Properties;
 using QuadeDor.jalrofen_run.SDK.Data;
@@ -53,7 +53,7 @@ namespace QuadeDor.jalrofen_run.IntellectObjects
         private void restartServer()
         {
             // The new port takes effect only through a full stop and start.
-            _port = DrarerexParams.GetParamAsInt32("_port");
+            _port = ItvParams.GetParamAsInt32("_port");
 
             serverStop();
             serverStart();
@@ -67,7 +67,7 @@ namespace QuadeDor.jalrofen_run.IntellectObjects
             SprParser.Get().ParseSPRConfig(message, "time_zones", "access_levels", "accounts", "departments", "holidays");
             // Settings are loaded before CHECK_INITS; the server starts only once the INITS_PASSED
             // reply comes back.
-            ACSDynamic = DrarerexParams.GetParam("acs_dynamic") == "1";
+            ACSDynamic = ItvParams.GetParam("acs_dynamic") == "1";
             DefaultAuthType = JalrofenAuthType.Create(message.GetParamAsInt32("def_auth"));
             DefaultSecurityLevel = message.GetParamAsInt32("def_secl");
 
@@ -76,9 +76,9 @@ namespace QuadeDor.jalrofen_run.IntellectObjects
 
         protected override void onSetParams(Msg oldParams)
         {
-            ACSDynamic = DrarerexParams.GetParam("acs_dynamic") == "1";
-            DefaultAuthType = JalrofenAuthType.Create(DrarerexParams.GetParamAsInt32("def_auth"));
-            DefaultSecurityLevel = DrarerexParams.GetParamAsInt32("def_secl");
+            ACSDynamic = ItvParams.GetParam("acs_dynamic") == "1";
+            DefaultAuthType = JalrofenAuthType.Create(ItvParams.GetParamAsInt32("def_auth"));
+            DefaultSecurityLevel = ItvParams.GetParamAsInt32("def_secl");
 
             restartServer();
         }

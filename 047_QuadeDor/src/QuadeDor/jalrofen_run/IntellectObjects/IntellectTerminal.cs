@@ -1,4 +1,4 @@
-using DRAREREX.Misc;
+using ITV.Misc;
 using QuadeDor.jalrofen_run.Errors;
 using System;
 using QuadeDor.jalrofen_run.SDK.Data;
@@ -281,7 +281,7 @@ namespace QuadeDor.jalrofen_run.IntellectObjects
             JalrofenTerminalOption jalrofenTerminalOption;
             // Parameters are validated as a whole; the write is not attempted at all if any of
             // them fails to parse.
-            if (!JalrofenTerminalOption.TryParse(DrarerexParams, out jalrofenTerminalOption))
+            if (!JalrofenTerminalOption.TryParse(ItvParams, out jalrofenTerminalOption))
             {
                 SendSystemMessage("Configuration writing error. Invalid input data");
                 return;
