@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 
 using SharpUtils;
-using SharpUtils.Log;
 
 using QuadeDor.APDUImpl;
 using QuadeDor.Objects;

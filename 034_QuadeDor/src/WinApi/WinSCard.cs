@@ -5,8 +5,6 @@ using QuadeDor.APDUImpl;
 using QuadeDor.Objects;
 using QuadeDor.run.Properties;
 
-using SharpUtils.Log;
-
 
 namespace QuadeDor.WinApi
 {
@@ -55,14 +53,13 @@ namespace QuadeDor.WinApi
         }
 
         /// <summary>
-        /// Values 0, 1 and 2 differ from SCARD_PROTOCOL_T0 and T1 (1 and 2), so a negotiated
-        /// protocol cast straight to this enum lands one step off.
+        /// Values are the SCARD_PROTOCOL ones, so a negotiated protocol casts straight to this enum.
         /// </summary>
         internal enum ProtocolT : int
         {
-            T0,
-            T1,
-            Raw
+            T0 = SCARD_PROTOCOL_T0,
+            T1 = SCARD_PROTOCOL_T1,
+            Raw = 0x10000
         }
 
         /// <summary>
@@ -118,7 +115,7 @@ namespace QuadeDor.WinApi
             [System.Runtime.InteropServices.In]
             IntPtr hContext,
             [System.Runtime.InteropServices.In]
-            byte[] szReader,
+            string szReader,
             [System.Runtime.InteropServices.In]
             int dwShareMode,
             [System.Runtime.InteropServices.In]
@@ -299,10 +296,9 @@ namespace QuadeDor.WinApi
 
         internal static void ConnectCard(IntPtr context, string readerName, int shareRule, out IntPtr cardHandle, out int activeProtocol)
         {
-            // The name is encoded as UTF-16 while the entry point resolves through CharSet.Auto;
-            // the two must agree.
+            // The name is marshalled in the entry point's CharSet (Auto).
             int liReturn = SCardConnect(context,
-                                        System.Text.Encoding.Unicode.GetBytes(readerName),
+                                        readerName,
                                         2, // Shared = 2, Exclusive = 1, Direct = 3
                                         3, // T0 - 1, T1 - 2
                                         out cardHandle,
