@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO.Ports;
 using System.Threading;
+using System.Linq;
 using QuadeDor.fenvabex_run.Properties;
 
 namespace QuadeDor
@@ -254,14 +255,16 @@ namespace QuadeDor
             {
                 var data = new byte[_port.BytesToRead];
                 _port.Read(data, 0, data.Length);
+                Console.Error.WriteLine("HND " + string.Join(" ", data.Select(b => b.ToString("X2"))) + " | buf " + _buffer.Count + " " + DateTime.Now.ToString("ss.fff"));
                 _buffer.AddRange(data);
                 do
                 {
 
                 } while (!checkBuffer());
             }
-            catch
+            catch (Exception ex)
             {
+                Console.Error.WriteLine("HND EX " + ex);
             }
         }
         AswResult tryParseBuffer(out Packet dest)
@@ -489,6 +492,7 @@ namespace QuadeDor
                         {
                             if (sp.IsOpen && sp.BytesToRead > 0)
                             {
+                                Console.Error.WriteLine("RDR queue " + sp.BytesToRead + " " + DateTime.Now.ToString("ss.fff"));
                                 ThreadPool.QueueUserWorkItem(s => onDataExists(sp, null));
                                 while (_port == sp && sp.BytesToRead > 0) Thread.Sleep(5);
                             }

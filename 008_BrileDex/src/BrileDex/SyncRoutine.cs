@@ -1,5 +1,6 @@
 namespace BrileDex
 {
+    using ITV.Misc;
     using Microsoft.Win32;
     using SharpHandlers;
     using SharpUtils;

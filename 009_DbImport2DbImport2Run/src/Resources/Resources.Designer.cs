@@ -183,7 +183,7 @@ namespace DbImport2.DbImport2Run.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to {0}{1}.
+        ///   Looks up a localized string similar to Колонка {0}.
         /// </summary>
         internal static string ColumnFmt {
             get {
