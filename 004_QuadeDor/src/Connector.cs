@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO.Ports;
 using System.Threading;
-using System.Linq;
 using QuadeDor.fenvabex_run.Properties;
 
 namespace QuadeDor
@@ -255,16 +254,14 @@ namespace QuadeDor
             {
                 var data = new byte[_port.BytesToRead];
                 _port.Read(data, 0, data.Length);
-                Console.Error.WriteLine("HND " + string.Join(" ", data.Select(b => b.ToString("X2"))) + " | buf " + _buffer.Count + " " + DateTime.Now.ToString("ss.fff"));
                 _buffer.AddRange(data);
                 do
                 {
 
                 } while (!checkBuffer());
             }
-            catch (Exception ex)
+            catch
             {
-                Console.Error.WriteLine("HND EX " + ex);
             }
         }
         AswResult tryParseBuffer(out Packet dest)
@@ -475,32 +472,12 @@ namespace QuadeDor
             // Restarting stops the old poll thread first.
             Stop();
 
-            _port = new SerialPort(port, baud, Parity.None, 8, StopBits.One);
+            _port = new SerialEvents.SerialPort(port, baud, Parity.None, 8, StopBits.One);
             _port.RtsEnable = true;
             _port.DtrEnable = true;
             _curTx = 0;
             _port.ReadTimeout = 200;
             _port.DataReceived += new SerialDataReceivedEventHandler(onDataExists);
-            // Mono never raises DataReceived: a reader raises the same handler on the thread pool.
-            var sp = _port;
-            if (Type.GetType("Mono.Runtime") != null)
-                new Thread(() =>
-                {
-                    while (_port == sp)
-                    {
-                        try
-                        {
-                            if (sp.IsOpen && sp.BytesToRead > 0)
-                            {
-                                Console.Error.WriteLine("RDR queue " + sp.BytesToRead + " " + DateTime.Now.ToString("ss.fff"));
-                                ThreadPool.QueueUserWorkItem(s => onDataExists(sp, null));
-                                while (_port == sp && sp.BytesToRead > 0) Thread.Sleep(5);
-                            }
-                        }
-                        catch { }
-                        Thread.Sleep(10);
-                    }
-                }) { IsBackground = true }.Start();
 
             _isAlive = true;
             _pollThread = new Thread(pollProc);

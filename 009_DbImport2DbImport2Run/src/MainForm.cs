@@ -474,7 +474,9 @@ namespace DbImport2.DbImport2Run
             OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.InitialDirectory = @"c:\";
             openFileDialog.Filter = filter;
-            Thread.CurrentThread.SetApartmentState(ApartmentState.STA);
+            // Mono throws on a started thread even when it is STA already.
+            if (Thread.CurrentThread.GetApartmentState() != ApartmentState.STA)
+                Thread.CurrentThread.SetApartmentState(ApartmentState.STA);
             if (openFileDialog.ShowDialog(this) == DialogResult.OK)
             {
                 tbFilePath.Text = openFileDialog.FileName;
@@ -692,13 +694,15 @@ namespace DbImport2.DbImport2Run
         private List<object[]> executeQuery(string query)
         {
             var result = new List<object[]>();
-            using (var connection = new OleDbConnection(ConnString))
+            // Mono has no OleDb: there the host DB is read through ODBC, ConnString being an ODBC connection string.
+            using (DbConnection connection = Type.GetType("Mono.Runtime") == null ? (DbConnection)new OleDbConnection(ConnString) : new System.Data.Odbc.OdbcConnection(ConnString))
             {
                 try
                 {
                     connection.Open();
-                    var command = new OleDbCommand(query, connection);
-                    using (OleDbDataReader reader = command.ExecuteReader())
+                    var command = connection.CreateCommand();
+                    command.CommandText = query;
+                    using (DbDataReader reader = command.ExecuteReader())
                     {
                         while (reader.Read())
                         {

@@ -7,8 +7,8 @@ namespace QuadeDor
         /// <summary>
         /// Object type names that the platform uses for created and updated objects.
         /// </summary>
-        internal const string DEVICE = "GALNEVEL_DEVICE";
-        internal const string CHANNEL = "GALNEVEL_CHANNEL";
+        internal const string DEVICE = "FIBERSENSYS_DEVICE";
+        internal const string CHANNEL = "FIBERSENSYS_CHANNEL";
 
         #endregion
     }

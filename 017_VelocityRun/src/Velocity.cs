@@ -224,7 +224,8 @@ internal class Velocity : IntellectMessageHandler
                     _objects.Find(o => o.IntellectType == msg.SourceType && o.IntellectId == msg.SourceId);
                 if (intellectObject != null)
                 {
-                    intellectObject.AlarmIds.ForEach(alarmId =>
+                    // A copy: the server's acknowledgement event drops the id from AlarmIds meanwhile.
+                    new List<int>(intellectObject.AlarmIds).ForEach(alarmId =>
                     {
                         var res = string.Empty;
                         // Every alarm gets the success log line, including one whose

@@ -62,6 +62,7 @@ namespace QuadeDor.run
             List<byte> frame = new List<byte>(FrameBeginBytes);
             IntrepidUtils.AppendUShort(frame, (ushort) (_data.Count + 8));
             IntrepidUtils.AppendUShort(frame, _cmd);
+            frame.AddRange(_data);
             IntrepidUtils.AppendCrc(frame);
 
             return frame.ToArray();

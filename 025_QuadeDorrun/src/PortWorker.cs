@@ -9,13 +9,13 @@ namespace QuadeDor.run
 
         private string _portName;
 
-        private SerialPort _serialPort;
+        private SerialEvents.SerialPort _serialPort;
 
         public event OnIntrepidEventArgs OnIntrepidEvent;
 
         private void initComPort()
         {
-            _serialPort = new SerialPort(_portName);
+            _serialPort = new SerialEvents.SerialPort(_portName);
             _serialPort.ReceivedBytesThreshold = 51;
             _serialPort.ReadTimeout = 100;
             _serialPort.BaudRate = 57600;

@@ -1,6 +1,7 @@
 // Stands in for the DataReceived event of .NET Framework's SerialPort, which Mono's SerialPort declares but
 // never raises. Under Mono a background thread watches the open port and raises DataReceived (through Mono's
-// own OnDataReceived) while bytes wait to be read; elsewhere this is the plain SerialPort.
+// own OnDataReceived) while ReceivedBytesThreshold bytes wait to be read (keeping the threshold Mono cannot set);
+// elsewhere this is the plain SerialPort.
 using System;
 using System.IO.Ports;
 using System.Reflection;
@@ -20,6 +21,23 @@ namespace SerialEvents
             new Thread(() => watch(port)) { IsBackground = true, Name = "DataReceived " + portName }.Start();
         }
 
+        public SerialPort(string portName, int baudRate, Parity parity, int dataBits, StopBits stopBits) : this(portName)
+        {
+            BaudRate = baudRate;
+            Parity = parity;
+            DataBits = dataBits;
+            StopBits = stopBits;
+        }
+
+        private int threshold = 1;
+
+        /// <summary>Mono's setter throws NotImplementedException: the value is kept here for the watcher.</summary>
+        public new int ReceivedBytesThreshold
+        {
+            get { return threshold; }
+            set { if (raise == null) base.ReceivedBytesThreshold = value; threshold = value; }
+        }
+
         private static void watch(WeakReference port)
         {
             object[] chars = { Activator.CreateInstance(typeof(SerialDataReceivedEventArgs), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { SerialData.Chars }, null) };
@@ -27,7 +45,15 @@ namespace SerialEvents
             {
                 try
                 {
-                    if (p.IsOpen && p.BytesToRead > 0) raise.Invoke(p, chars);
+                    if (!p.IsOpen || p.BytesToRead < p.ReceivedBytesThreshold) continue;
+                    // Each event on its own thread, as .NET raises them from the thread pool: a handler that
+                    // waits for more data does not hold up the event for that data (new bytes, or any bytes
+                    // 100 ms after the handler took its own).
+                    SerialPort q = p;
+                    Thread call = new Thread(() => { try { raise.Invoke(q, chars); } catch (Exception) { } }) { IsBackground = true };
+                    call.Start();
+                    for (int seen = q.BytesToRead, t = 0, now; !call.Join(10) && q.IsOpen; t += 10, seen = Math.Min(seen, now))
+                        if ((now = q.BytesToRead) > seen || t >= 100 && now > 0) break;
                 }
                 catch (Exception) { }
             }

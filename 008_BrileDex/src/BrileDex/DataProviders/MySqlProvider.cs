@@ -22,14 +22,14 @@ namespace BrileDex.DataProviders
 
         protected override string BuildConnectionString()
         {
-            var connectionStringBuilder = new MySqlConnectionStringBuilder
-            {
-                // если указан пользователь и не указан пароль, используем интегрированную аутентификацию
-                IntegratedSecurity =
-                    Parameters.ContainsKey(Params.DB_USER) && !string.IsNullOrWhiteSpace(Parameters[Params.DB_USER]) &&
+            var connectionStringBuilder = new MySqlConnectionStringBuilder();
+
+            // если указан пользователь и не указан пароль, используем интегрированную аутентификацию
+            // (MySql.Data throws on any IntegratedSecurity assignment off Windows, so only true is set)
+            if (Parameters.ContainsKey(Params.DB_USER) && !string.IsNullOrWhiteSpace(Parameters[Params.DB_USER]) &&
                     Parameters.ContainsKey(Params.DB_PASS) &&
-                    string.IsNullOrWhiteSpace(Parameters[Params.DB_PASS])
-            };
+                    string.IsNullOrWhiteSpace(Parameters[Params.DB_PASS]))
+                connectionStringBuilder.IntegratedSecurity = true;
 
             if (!connectionStringBuilder.IntegratedSecurity)
             {

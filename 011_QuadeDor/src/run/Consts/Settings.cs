@@ -19,8 +19,8 @@ namespace QuadeDor.run.Consts
         public const string DEVICE_NAME = "Device Name";
         public const string CHANNEL_NAME = "Name";
 
-        public const string ENABLE_WIND_REJECTION = "Wind Processing";
-        public const string WIND_REJECTION = "Wind Reject Factor";
+        public const string WIND_REJECTION = "Wind Processing";
+        public const string WIND_REJECTION_VALUE = "Wind Reject Factor";
         public const string SENSOR_LOCATION = "Sensor on Fence";
         public const string USER_RELAY_MODE = "Enable User Controlled Relay Mode";
         public const string SENSITIVITY_FACTOR = "Sensitivity";
@@ -31,7 +31,7 @@ namespace QuadeDor.run.Consts
         /// Processor 1 uses "Processor 1" for its enable flag and the prefix "Proc 1" for its other
         /// settings; processor 2 follows the same pattern with 2.
         /// </summary>
-        public const string ENABLE_CPU_1 = "Processor 1";
+        public const string ENABLE_1 = "Processor 1";
         public const string LEVEL_SIGNAL_1 = "Proc 1 Level of Signal";
         public const string LOWEST_FREQUENCY_1 = "Proc 1 Low Freq Limit";
         public const string HIGHEST_FREQUENCY_1 = "Proc 1 High Freq Limit";

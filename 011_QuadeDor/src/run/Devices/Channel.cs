@@ -41,7 +41,7 @@ namespace QuadeDor.run.Devices
             base.onInit(message);
             tasks = new ConcurrentQueue<Task>();
             tasksManager = new Thread(managerTasks);
-            states = new States("FIBERSENSYS_DEVICE", SourceId);
+            states = new States("FIBERSENSYS_CHANNEL", SourceId);
             // Asks the parent to bind this node to a device channel; the answer arrives as
             // INITS_PASSED on the head device.
             SendMessage("CHECK_INITS", "");
@@ -133,7 +133,7 @@ namespace QuadeDor.run.Devices
                     //Если значение изменилось отправляем данные в конфигурацию
                     if (!ItvParams.GetParam(field).Equals(e.NewValue))
                     {
-                        SendMessage(CoreMessageHelper.GetUpdateObjectMessage("FIBERSENSYS_DEVICE", SourceId, setParam));
+                        SendMessage(CoreMessageHelper.GetUpdateObjectMessage("FIBERSENSYS_CHANNEL", SourceId, setParam));
                     }
                 }
                 catch
@@ -148,8 +148,6 @@ namespace QuadeDor.run.Devices
 
         private async void managerTasks()
         {
-            // Loops without any delay while the queue is empty, so this thread keeps a processor
-            // core busy.
             while (tasks != null)
             {
                 Task taskEvent;
@@ -158,6 +156,7 @@ namespace QuadeDor.run.Devices
                 {
                     await taskEvent;
                 }
+                else Thread.Sleep(10);
             }
         }
 

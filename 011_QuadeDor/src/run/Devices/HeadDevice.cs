@@ -206,6 +206,7 @@ namespace QuadeDor.run.Devices
                 {
                     await taskEvent;
                 }
+                else Thread.Sleep(10);
             }
         }
 
