@@ -4,6 +4,7 @@ using System.Text;
 using System.Threading;
 using System.ComponentModel;
 using WCLHidDevice;
+using HID = WCLHidDevice.HID;
 
 namespace IM1100URW
 {
@@ -45,7 +46,7 @@ namespace IM1100URW
                 ProgressChangedEventArgs arg = null;
                 HID.HIDBrowse.Browse();
                 HID.HIDInfo info = null;
-                HID.HIDDev dev = null;
+                HID.HIDDev dev = new HID.HIDDev();
                 FindIM1100U.doGetHID(ref info);
                 try
                 {

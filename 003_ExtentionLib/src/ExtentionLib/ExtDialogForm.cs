@@ -253,6 +253,7 @@ namespace ExtentionLib {
 				updateDataInEscortGroupOrListCombo((Byte)visEscortTypeCombo.SelectedIndex, Guid.Empty);
 
 				_preventReSetup = false;
+				onSomeOptionChanged(sender, e);
 			}
 		}
 		private void onSomeOptionChanged(object sender, EventArgs e) {
