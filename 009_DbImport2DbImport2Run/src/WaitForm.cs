@@ -12,9 +12,9 @@ namespace DbImport2.DbImport2Run
         {
             InitializeComponent();
             ParentForm = mainForm;
-            // Showing this form starts the long operation on the main form: by then the caller has
-            // assigned _waitForm and the form has a handle, so the worker can close it.
-            Shown += delegate { ParentForm.StartLongOperation(); };
+            // Creating this form starts the long operation on the main form, so construct it only
+            // when the work should begin.
+            ParentForm.StartLongOperation();
             Text           = Resources.Resources.WaitFormText;
             btnCancel.Text = Resources.Resources.btnCancelText;
         }

@@ -1,4 +1,5 @@
 using ITV.Misc;
+using SharpUtils;
 using System;
 
 namespace QuadeDor
@@ -38,6 +39,9 @@ namespace QuadeDor
                 case "ARMED":
                 case "UNARMED":
                     processUnarmedReact(message.Action == "UNARMED", message.GetParam("param0"));
+                    break;
+                default:
+                    base.onMessage(message);
                     break;
             }
         }

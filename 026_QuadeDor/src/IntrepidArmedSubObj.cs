@@ -1,4 +1,5 @@
 using ITV.Misc;
+using SharpUtils;
 using System;
 
 namespace QuadeDor

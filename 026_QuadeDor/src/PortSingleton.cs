@@ -160,14 +160,12 @@ namespace QuadeDor
         private void onPortFailOperation()
         {
             PortStateNormal = false;
-            // Both events pass the primary instance as the sender, even when they are raised on
-            // the backup port.
-            PortFailOperation(_primaryInstance, EventArgs.Empty);
+            PortFailOperation(this, EventArgs.Empty);
         }
 
         private void onPortStateChanged()
         {
-            PortStateChanged(_primaryInstance, EventArgs.Empty);
+            PortStateChanged(this, EventArgs.Empty);
         }
 
         #endregion

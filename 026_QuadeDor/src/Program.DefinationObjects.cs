@@ -224,7 +224,7 @@ namespace QuadeDor
                     //!< 瞬时时间
                     var time = new DateTime(packet.PacketUserData[2] + 2000, packet.PacketUserData[0], packet.PacketUserData[1],
                         packet.PacketUserData[4], packet.PacketUserData[5], packet.PacketUserData[6]);
-                    timeStr = string.Format("param0<{0} {1}>", packet.PacketCommand == 8 ? Properties.Resources.DeviceTime : Properties.Resources.TimeApplied, time);
+                    timeStr = string.Format("{0} {1}", packet.PacketCommand == 8 ? Properties.Resources.DeviceTime : Properties.Resources.TimeApplied, time);
                 }
 
                 SendSysMessage(timeStr);

@@ -14,6 +14,13 @@ namespace RSNet
         FlatLeftPalm = 6,
         FlatRightPalm = 7,
         FlatSingleFingerEx = 18,
-        FlatTwoFingersEx = 19
+        FlatTwoFingersEx = 19,
+
+        // The names 042_QuadeDor (the consumer) uses for the same codes.
+        SingleFinger = FlatSingleFinger,
+        TwoFinger = FlatTwoFingers,
+        LeftFourFinger = FlatLeftFourFingers,
+        RightFourFinger = FlatRightFourFingers,
+        RollingSingle = RollFinger
     }
 }

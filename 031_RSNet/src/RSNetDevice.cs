@@ -1,3 +1,6 @@
+using System;
+using System.Runtime.InteropServices;
+
 namespace RSNet
 {
     /// <summary>
@@ -45,6 +48,47 @@ namespace RSNet
         {
             int result = Module1.RS_StartCapture(m_deviceHandle, autoCapture, timeout);
             return (RSNetError)result;
+        }
+
+        /// <summary>
+        /// Captures one image and cuts it into the fingers of the slap type; captureResult tells how the capture
+        /// went, the return value how the call went.
+        /// </summary>
+        public unsafe RSNetError TakeImageDataSegment(int timeout, ref byte[] imageData, ref int imageWidth, ref int imageHeight, ref RSNetError captureResult,
+            RSNetSlapType slapType, ref int numOfFingers, ref RSNetSlapInfo[] slapInfo, ref byte[][] segmentImage, ref int[] segmentWidth, ref int[] segmentHeight)
+        {
+            RSSlapInfo* info = stackalloc RSSlapInfo[4];
+            IntPtr* segments = stackalloc IntPtr[4];
+            int* widths = stackalloc int[4];
+            int* heights = stackalloc int[4];
+            IntPtr image;
+            int capture;
+            int result = Module1.RS_TakeImageDataSegment(m_deviceHandle, timeout, out image, out imageWidth, out imageHeight, out capture, (int)slapType, out numOfFingers, info, segments, widths, heights);
+            captureResult = (RSNetError)capture;
+            if (result != 0 || capture != 0)
+                return (RSNetError)result;
+
+            imageData = take(image, imageWidth * imageHeight);
+            slapInfo = new RSNetSlapInfo[numOfFingers];
+            segmentImage = new byte[numOfFingers][];
+            segmentWidth = new int[numOfFingers];
+            segmentHeight = new int[numOfFingers];
+            for (int i = 0; i < numOfFingers; i++)
+            {
+                RSNetSlapInfo.FromRSSlapInfo(&info[i], slapInfo[i] = new RSNetSlapInfo());
+                segmentImage[i] = take(segments[i], widths[i] * heights[i]);
+                segmentWidth[i] = widths[i];
+                segmentHeight[i] = heights[i];
+            }
+            return RSNetError.Success;
+        }
+
+        private static byte[] take(IntPtr data, int length)
+        {
+            byte[] bytes = new byte[length];
+            Marshal.Copy(data, bytes, 0, length);
+            Module1.RS_FreeImageData(data);
+            return bytes;
         }
 
         public RSNetError AbortCapture()

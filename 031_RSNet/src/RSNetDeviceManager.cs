@@ -10,6 +10,20 @@ namespace RSNet
     {
         private static ConcurrentDictionary<int, RSNetDevice> m_deviceCollection = new ConcurrentDictionary<int, RSNetDevice>();
 
+        public static RSNetError InitSDK(ref int deviceCount)
+        {
+            return (RSNetError)Module1.RS_InitSDK(out deviceCount);
+        }
+
+        public static RSNetError InitDevice(int deviceIndex, ref RSNetDevice device)
+        {
+            int handle;
+            int result = Module1.RS_InitDevice(deviceIndex, out handle);
+            if (result == 0)
+                m_deviceCollection[handle] = device = new RSNetDevice(handle);
+            return (RSNetError)result;
+        }
+
         public static RSNetError ExitDevice(RSNetDevice device)
         {
             RSNetDevice dummy = null;

@@ -24,6 +24,19 @@ namespace RSNet
         /// <summary>
         /// Highest defined code; larger native values still cast into this type.
         /// </summary>
-        EjiOrTip = 16
+        EjiOrTip = 16,
+
+        // The names 042_QuadeDor (the consumer) uses for the same codes.
+        RSNetFingerUnknown = Unknown,
+        RSNetFingerRightThumb = RightThumb,
+        RSNetFingerRightIndex = RightIndex,
+        RSNetFingerRightMiddle = RightMiddle,
+        RSNetFingerRightRing = RightRing,
+        RSNetFingerRightLittle = RightLittle,
+        RSNetFingerLeftThumb = LeftThumb,
+        RSNetFingerLeftIndex = LeftIndex,
+        RSNetFingerLeftMiddle = LeftMiddle,
+        RSNetFingerLeftRing = LeftRing,
+        RSNetFingerLeftLittle = LeftLittle
     }
 }

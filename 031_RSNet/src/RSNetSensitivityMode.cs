@@ -11,5 +11,6 @@ namespace RSNet
         High = 1,
         Normal = 0,
         Disabled = 4,
+        Highest = Strict, // 042_QuadeDor's name
     }
 }

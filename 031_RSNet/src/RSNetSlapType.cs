@@ -15,6 +15,14 @@ namespace RSNet
         Manual = 8,
         ManualIni = 9,
         ManualRoll = 10,
-        Seal = 21
+        Seal = 21,
+
+        // The names 042_QuadeDor (the consumer) uses for the same codes.
+        Single = OneFinger,
+        Two = TwoFinger,
+        Thumb = TwoThumb,
+        Left = LeftFour,
+        Right = RightFour,
+        Slap_10F = OneFingerRoll // 042 passes it with its rolled-finger capture
     }
 }

@@ -82,7 +82,7 @@ namespace QuadeDor.torbenia_run.TorbeniaDevices {
         }
 
         // Get the IPv4 subnet mask
-        private static string getSubnetMask(IPAddress address)
+        internal static string getSubnetMask(IPAddress address)
         {
             foreach (NetworkInterface adapter in NetworkInterface.GetAllNetworkInterfaces())
             {

@@ -11,7 +11,7 @@ using SharpUtils;
 namespace QuadeDor.intrepid3_run
 {
     using DRAREREXMessageHandler = Action<Msg>;
-    using Intrepid3;
+    using global::Intrepid3;
     using QuadeDor;
 
 }

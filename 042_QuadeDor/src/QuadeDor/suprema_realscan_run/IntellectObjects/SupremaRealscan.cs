@@ -376,8 +376,8 @@ namespace QuadeDor.suprema_realscan_run.IntellectObjects
 
         private void autentification(Msg msg)
         {
-            // Settings are copied before queuing, but the scan below still reads the sensitivity
-            // field directly at run time.
+            // Settings are copied before queuing, so a parameter change arriving while the task
+            // waits does not alter this authentication.
             var automaticCalibrate = _automaticCalibrate;
             var sensitivityMode = _sensitivityMode;
             var securityLevel = _securityLevel;
@@ -437,7 +437,7 @@ namespace QuadeDor.suprema_realscan_run.IntellectObjects
                 List<SupremaScanResult> supremaScanResult = null;
                 // Authentication always scans exactly one finger in single-finger mode, whatever
                 // mode capture would use.
-                result = supremaRS[0].Scan(RSNetCaptureMode.SingleFinger, _sensitivityMode, RSNetSlapType.Single, out supremaScanResult);
+                result = supremaRS[0].Scan(RSNetCaptureMode.SingleFinger, sensitivityMode, RSNetSlapType.Single, out supremaScanResult);
                 if (result != RSNetError.ERROR_NONE)
                 {
                     sendFingerprintAutentificationFail(msg, ErrorHelper.GetString(result));

@@ -1,0 +1,163 @@
+// Stands in for the host UI's person editor: loads an extension library by path, creates the public classes of it
+// that implement the PersonExtentions interface an entry needs (as the host does) and calls them, one stdin line each:
+//   names                      ExtentionName and SuiatableParamNames of each IParamExtention
+//   short PARAM [VALUE]        CreateShortStringValue
+//   dialog PARAM [VALUE]       GetExtentionDialogForm, shown modally; prints "result DIALOGRESULT VALUE" when closed
+//   set NAME VALUE             a stored param of the person (passed to process)
+//   process TYPE ID PERSON     IPersonExtention serving reader TYPE; prints "process BOOL" and "param NAME VALUE"
+//   read TYPE ID PERSON        ICardReaderExtention serving reader TYPE; prints "card FORMAT CODE EXTRA" or "card none"
+//   obj TYPE GUID PARENT NAME  an object of the core's base (parent "-" for none), for tree requests
+//   msg TYPE|ID|ACTION|p<v>    a message from the core (OnCoreMessage)
+//   ui CONTROL [VALUE]         the user on the open dialog: check box 1/0, combo index, tree node text, button click
+// Usage: mono PluginHost.exe path/to/Extention.dll
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using PersonExtentions;
+
+namespace PluginHost
+{
+    public static class Program
+    {
+        private static readonly TextWriter Out = TextWriter.Synchronized(Console.Out);
+        private static readonly CoreConnector Core = new CoreConnector(Out);
+        private static readonly Dictionary<string, object> Params = new Dictionary<string, object>();
+        private static Assembly _lib;
+        private static Control _ui;
+
+        [STAThread]
+        public static void Main(string[] args)
+        {
+            _lib = Assembly.LoadFrom(args[0]);
+            // What the library brings along is found beside it, whatever version it was asked by.
+            AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
+            {
+                string path = Path.Combine(Path.GetDirectoryName(_lib.Location), new AssemblyName(e.Name).Name + ".dll");
+                return File.Exists(path) ? Assembly.LoadFrom(path) : null;
+            };
+            _ui = new Control();
+            _ui.CreateControl();
+            IntPtr handle = _ui.Handle;
+            new Thread(ReadInput) { IsBackground = true }.Start();
+            Application.Run();
+        }
+
+        private static IEnumerable<T> Create<T>()
+        {
+            return _lib.GetExportedTypes().Where(t => typeof(T).IsAssignableFrom(t) && !t.IsAbstract)
+                .Select(t => (T)Activator.CreateInstance(t));
+        }
+
+        private static void ReadInput()
+        {
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                try { Execute(line, line.Split(new[] { ' ' }, 2), line.Split(' ')); }
+                catch (Exception e) { Out.WriteLine("error " + (e.InnerException ?? e).Message); }
+            }
+            // The host closes: open dialogs first (as the user would), then the host itself.
+            _ui.Invoke(new Action(() => { foreach (Form form in Application.OpenForms.Cast<Form>().ToArray()) form.Close(); }));
+            _ui.BeginInvoke(new Action(Application.Exit));
+        }
+
+        private static string Arg(string[] a, int i) { return a.Length > i ? a[i] : null; }
+
+        private static void Execute(string line, string[] rest, string[] a)
+        {
+            switch (a[0])
+            {
+                case "names":
+                    foreach (var x in Create<IParamExtention>())
+                        Out.WriteLine("name " + x.ExtentionName + " " + string.Join(",", x.SuiatableParamNames));
+                    break;
+                case "short":
+                    foreach (var x in Create<IParamExtention>().Where(x => x.SuiatableParamNames.Contains(a[1])))
+                        Out.WriteLine("short " + _ui.Invoke(new Func<string>(() => x.CreateShortStringValue(a[1], Arg(a, 2)))));
+                    break;
+                case "dialog":
+                    OnUi(() =>
+                    {
+                        var x = Create<IDialogParamExtention>().First(d => ((IParamExtention)d).SuiatableParamNames.Contains(a[1]));
+                        using (CustomExtDialogForm form = x.GetExtentionDialogForm(a[1], Arg(a, 2), Core))
+                            Out.WriteLine("result " + form.ShowDialog() + " " + form.GetResult());
+                    });
+                    break;
+                case "set":
+                    string[] kv = rest[1].Split(new[] { ' ' }, 2);
+                    Params[kv[0]] = Arg(kv, 1);
+                    break;
+                case "process":
+                    OnUi(() =>
+                    {
+                        var d = Data(a);
+                        var p = Params;
+                        Out.WriteLine("process " + Create<IPersonExtention>().First(x => x.SuiatableReaders.Contains(a[1])).ProcessExtention(d, ref p));
+                        foreach (var kv2 in p) Out.WriteLine("param " + kv2.Key + " " + kv2.Value);
+                    });
+                    break;
+                case "read":
+                    OnUi(() =>
+                    {
+                        ReadCardData c = Create<ICardReaderExtention>().First(x => x.SuiatableReaders.Contains(a[1])).ProcessExtention(Data(a));
+                        Out.WriteLine("card " + (c == null ? "none" : c.Format + " " + c.CardCode + " " + c.Extra));
+                    });
+                    break;
+                case "obj": Core.AddObject(rest[1]); break;
+                case "msg": Core.CoreMessage(rest[1]); break;
+                case "ui":
+                    // Retried for a while: the dialog and what it fills in come up after the command that opens it.
+                    for (int i = 0; !(bool)_ui.Invoke(new Func<bool>(() => UserAction(a[1], Arg(line.Split(new[] { ' ' }, 3), 2)))); i++)
+                    {
+                        if (i == 30) { Out.WriteLine("ui " + a[1] + " failed"); break; }
+                        Thread.Sleep(100);
+                    }
+                    break;
+                default: Out.WriteLine("unknown " + a[0]); break;
+            }
+        }
+
+        private static ExtentionData Data(string[] a)
+        {
+            Core.ReaderCoreType = a[1];
+            Core.ReaderCoreId = a[2];
+            return new ExtentionData { CoreConnector = Core, PersonId = Arg(a, 3) };
+        }
+
+        private static void OnUi(Action action)
+        {
+            _ui.BeginInvoke(new Action(() =>
+            {
+                try { action(); }
+                catch (Exception e) { Out.WriteLine("error " + e.Message); }
+            }));
+        }
+
+        private static bool UserAction(string name, string value)
+        {
+            Form form = Application.OpenForms.Cast<Form>().LastOrDefault();
+            Control c = form == null ? null : form.Controls.Find(name, true).FirstOrDefault();
+            if (c == null || !c.Enabled) return false;
+            if (c is CheckBox) ((CheckBox)c).Checked = value == "1";
+            else if (c is ComboBox) ((ComboBox)c).SelectedIndex = int.Parse(value);
+            else if (c is Button) ((Button)c).PerformClick();
+            else if (c is TreeView)
+            {
+                TreeNode node = Nodes(((TreeView)c).Nodes).FirstOrDefault(n => n.Text == value);
+                if (node == null) return false;
+                ((TreeView)c).SelectedNode = node;
+            }
+            else return false;
+            return true;
+        }
+
+        private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
+        }
+    }
+}

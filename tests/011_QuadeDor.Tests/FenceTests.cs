@@ -1,0 +1,208 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using FSI.DeviceSDK.FiberDefenderDevice;
+using FsiApu;
+using ITV.Misc;
+using QuadeDor.run.Devices;
+using SharpUtils;
+using Tests.Shared;
+using Xunit;
+using R = QuadeDor.run.Properties.Resources;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Jobs through Root as DebugForm joins it (Msg in through OnMessage, out through the sender), against an APU stand-in on 127.0.0.1.
+public class FenceJobs : IDisposable
+{
+    const string DEV = "FIBERSENSYS_DEVICE", CH = "FIBERSENSYS_CHANNEL";
+    readonly ApuController apu = new ApuController(0, "APU1", "Zone1", "Zone2");
+    readonly CollectingSender core = new CollectingSender();
+    readonly Root root;
+
+    public FenceJobs()
+    {
+        FiberDefenderAPUDeviceFactory.DevicePort = apu.Port;
+        var create = (CreateChildDelegate)Delegate.CreateDelegate(typeof(CreateChildDelegate),
+            typeof(Root).Assembly.GetType("QuadeDor.Program").GetMethod("createDelegate", BindingFlags.NonPublic | BindingFlags.Static));
+        root = new Root("1", create, true, false) { MessageSender = core };
+        Send("FIBERSENSYS|1|INIT|");
+    }
+
+    public void Dispose() { apu.Stop(); }
+
+    void Send(string text) { Msg m = new Msg(text); root.OnMessage(ref m); }
+    Msg Ev(string type, string action, string param0 = null, int ms = 5000) =>
+        core.WaitFor(m => m.SourceType == type && m.Action == action && (param0 == null || m.GetParam("param0").Contains(param0)), ms);
+    Msg Core(string action, string type, string id = null, Func<Msg, bool> also = null) =>
+        core.WaitFor(m => m.SourceType == "CORE" && m.Action == action && m.GetParam("objtype") == type && (id == null || m.GetParam("objid") == id) && (also == null || also(m)));
+    string State(string type, string id) => Core("SET_STATE", type, id)?.GetParam("state");
+
+    void InitDevice() { Send("FIBERSENSYS_DEVICE|2|INIT|address<127.0.0.1>,device_name<APU1>,dynamic_read_cnfg<1>"); }
+
+    // The core's part: the device is passed, the first channel it asks for is made from its CREATE_OBJECT and passed.
+    void Bind()
+    {
+        InitDevice();
+        Send("FIBERSENSYS|1|INITS_PASSED|ID_CHILD<2>");
+        Msg init = new Msg(CH, "3", "INIT");
+        foreach (var p in Core("CREATE_OBJECT", CH, null, m => m.GetParam("channel_name") == "Zone1").Where(p => !p.Key.StartsWith("obj")))
+            init.SetParam(p.Key, p.Value);
+        init.SetParam("parent_type", DEV);
+        root.OnMessage(ref init);
+        Send("FIBERSENSYS_DEVICE|2|INITS_PASSED|ID_CHILD<3>");
+        core.Clear();
+    }
+
+    [Fact]
+    public void DeviceInit_AsksForInitsCheck()
+    {
+        InitDevice();
+        Assert.NotNull(Ev(DEV, "CHECK_INITS"));
+        Assert.Equal("CONTROL", State(DEV, "2"));
+    }
+
+    [Fact]
+    public void InitsPassed_ConnectsUnitAndCreatesChannels()
+    {
+        InitDevice();
+        Send("FIBERSENSYS|1|INITS_PASSED|ID_CHILD<2>");
+        Assert.Equal(apu.Port.ToString(), Core("UPDATE_OBJECT", DEV, "2").GetParam("port"));
+        Assert.NotNull(Ev("FIBERSENSYS", "SYS_INFO", R.AddConnDevice));
+        Msg zone2 = Core("CREATE_OBJECT", CH, null, m => m.GetParam("channel_name") == "Zone2");
+        Assert.Equal(new[] { "2", "10", "5", "Buried" }, new[] { "parent_id", "gain", "wind_rejection_value", "sensor_location" }.Select(zone2.GetParam));
+    }
+
+    [Fact]
+    public void FindDevices_CreatesDeviceObjectForScannedUnit()
+    {
+        Send("FIBERSENSYS|1|FIND_DEVICES|");
+        Assert.Equal("APU1", Core("CREATE_OBJECT", DEV, null, m => m.GetParam("parent_id") == "1").GetParam("device_name"));
+        Assert.NotNull(Ev("FIBERSENSYS", "SYS_INFO", R.FindFinish));
+    }
+
+    [Fact]
+    public void ChannelBound_ReportsFaultRelay()
+    {
+        apu.Set("Zone1", "Fault Relay", "Enabled");
+        Bind();
+        Assert.NotNull(core.WaitFor(m => m.GetParam("objtype") == CH && m.GetParam("state") == "FAULT", 0));
+    }
+
+    [Fact]
+    public void ReadConfig_UpdatesObjectsFromUnit()
+    {
+        Bind();
+        apu.Set("Zone1", "Gain", "14");
+        Send("FIBERSENSYS_DEVICE|2|READ_CONFIG|");
+        Assert.Equal("14", Core("UPDATE_OBJECT", CH, "3").GetParam("gain"));
+        Assert.NotNull(Ev(DEV, "SYS_INFO", R.ReadConfigCompleted));
+    }
+
+    [Fact]
+    public void SendConfig_WritesChannelParamsToUnit()
+    {
+        Bind();
+        apu.Set("Zone1", "Gain", "14");
+        Send("FIBERSENSYS_DEVICE|2|SEND_CONFIG|");
+        Assert.NotNull(Ev(CH, "SYS_INFO", R.SendConfigCompleted));
+        Assert.Equal("10", apu.Channels["Zone1"]["Gain"]);
+    }
+
+    [Fact]
+    public void ChannelSetParams_WritesToUnit()
+    {
+        Bind();
+        Send("FIBERSENSYS_CHANNEL|3|SET_PARAMS|gain<17>,wind_rejection<1>,wind_rejection_value<8>,enable<0>,enable_second<1>");
+        Assert.NotNull(Ev(CH, "SYS_INFO", R.SendConfigCompleted));
+        var s = apu.Channels["Zone1"];
+        Assert.Equal(new[] { "17", "Enabled", "8", "Disabled", "Enabled" }, new[] { "Gain", "Wind Processing", "Wind Reject Factor", "Processor 1", "Processor 2" }.Select(k => s[k]));
+    }
+
+    [Fact]
+    public void UnitAlarms_SetStateAndRaiseEvents()
+    {
+        Bind();
+        apu.Alarm("Alarm", true, "Zone1");
+        Assert.NotNull(Ev(CH, "ALARM", "ALARM AlarmOn on device APU1.Zone1"));
+        Assert.Equal("ALARM", State(CH, "3"));
+        apu.Alarm("Tamper", true);
+        Assert.NotNull(Ev(DEV, "TAMPER", "TAMPER AlarmOn on device APU1"));
+        Assert.Equal("TAMPER", State(DEV, "2"));
+    }
+
+    [Fact]
+    public void HandleAlarm_ClearsAlarmBackToControl()
+    {
+        Bind();
+        apu.Set("Zone1", "Fault Relay", "Enabled");
+        apu.Alarm("Alarm", true, "Zone1");
+        Assert.NotNull(Ev(CH, "ALARM"));
+        core.Clear();
+        Send("FIBERSENSYS_CHANNEL|3|HANDLE_ALARM|");
+        Assert.Equal("CONTROL", State(CH, "3"));
+    }
+
+    [Fact]
+    public void UnitLost_RaisesDisconnected()
+    {
+        Bind();
+        apu.Drop();
+        Assert.NotNull(Ev(DEV, "DISCONNECTED"));
+    }
+
+    [Fact]
+    public void NewAddress_DisconnectsAndChecksAgain_InvalidIgnored()
+    {
+        Bind();
+        Send("FIBERSENSYS_DEVICE|2|SET_PARAMS|address<bad>,device_name<APU1>");
+        Send("FIBERSENSYS_DEVICE|2|SET_PARAMS|address<127.0.0.2>,device_name<APU1>");
+        Assert.NotNull(Ev(DEV, "DISCONNECTED"));
+        Assert.Single(core.Sent, m => m.Action == "CHECK_INITS");
+        Assert.Null(Ev(DEV, "ERROR", null, 200));
+    }
+
+    [Theory]
+    [InlineData("Gain", "12", "gain")]
+    [InlineData("Wind Reject Factor", "9", "wind_rejection_value")]
+    [InlineData("Processor 1", "Disabled", "enable")]
+    public void UnitSettingChanged_UpdatesChannelObject(string setting, string value, string param)
+    {
+        Bind();
+        apu.Set("Zone1", setting, value);
+        Assert.Equal(value, Core("UPDATE_OBJECT", CH, "3").GetParam(param));
+    }
+
+    [Fact]
+    public void UnitSettingChanged_NotSentWhenSameOrDynamicReadOff()
+    {
+        Bind();
+        apu.Set("Zone1", "Gain", "10");
+        apu.Set("Zone1", "Gain", "11");
+        apu.Set("Zone1", "Sensitivity", "5");
+        Send("FIBERSENSYS_DEVICE|2|SET_PARAMS|address<127.0.0.1>,device_name<APU1>,dynamic_read_cnfg<0>");
+        apu.Set("Zone1", "Gain", "13");
+        Assert.Single(core.WaitFor(m => false, 500) == null ? core.Sent : null, m => m.Action == "UPDATE_OBJECT");
+    }
+
+    [Fact]
+    public void NoUnitAtAddress_ErrorAfterRetries()
+    {
+        apu.Stop();
+        InitDevice();
+        Send("FIBERSENSYS|1|INITS_PASSED|ID_CHILD<2>");
+        Assert.NotNull(Ev("FIBERSENSYS", "ERROR", R.NotDevice));
+    }
+
+    [Fact]
+    public void UnitOffline_ReadAndSendConfigReportNotConnect()
+    {
+        Bind();
+        apu.Drop();
+        Assert.NotNull(Ev(DEV, "DISCONNECTED"));
+        Send("FIBERSENSYS_DEVICE|2|READ_CONFIG|");
+        Send("FIBERSENSYS_DEVICE|2|SEND_CONFIG|");
+        Assert.NotNull(Ev(DEV, "SYS_INFO", R.NotConnect));
+        Assert.NotNull(Ev(CH, "ERROR", R.NotConnect));
+    }
+}
