@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using FSI.DeviceSDK.FiberDefenderDevice;
 using FsiApu;
 using ITV.Misc;
@@ -31,27 +32,30 @@ public class FenceJobs : IDisposable
 
     public void Dispose() { apu.Stop(); }
 
-    void Send(string text) { Msg m = new Msg(text); root.OnMessage(ref m); }
+    // On a pool thread, as the window delivers: no test synchronization context for the driver's awaits.
+    void Send(Msg m) { Task.Run(() => root.OnMessage(ref m)).Wait(); }
+    void Send(string text) { Send(new Msg(text)); }
     Msg Ev(string type, string action, string param0 = null, int ms = 5000) =>
         core.WaitFor(m => m.SourceType == type && m.Action == action && (param0 == null || m.GetParam("param0").Contains(param0)), ms);
-    Msg Core(string action, string type, string id = null, Func<Msg, bool> also = null) =>
-        core.WaitFor(m => m.SourceType == "CORE" && m.Action == action && m.GetParam("objtype") == type && (id == null || m.GetParam("objid") == id) && (also == null || also(m)));
+    Msg Core(string action, string type, string id = null, Func<Msg, bool> also = null, int ms = 5000) =>
+        core.WaitFor(m => m.SourceType == "CORE" && m.Action == action && m.GetParam("objtype") == type && (id == null || m.GetParam("objid") == id) && (also == null || also(m)), ms);
     string State(string type, string id) => Core("SET_STATE", type, id)?.GetParam("state");
 
     void InitDevice() { Send("FIBERSENSYS_DEVICE|2|INIT|address<127.0.0.1>,device_name<APU1>,dynamic_read_cnfg<1>"); }
 
     // The core's part: the device is passed, the first channel it asks for is made from its CREATE_OBJECT and passed.
+    Msg chan;
     void Bind()
     {
         InitDevice();
         Send("FIBERSENSYS|1|INITS_PASSED|ID_CHILD<2>");
-        Msg init = new Msg(CH, "3", "INIT");
+        chan = new Msg(CH, "3", "INIT");
         foreach (var p in Core("CREATE_OBJECT", CH, null, m => m.GetParam("channel_name") == "Zone1").Where(p => !p.Key.StartsWith("obj")))
-            init.SetParam(p.Key, p.Value);
-        init.SetParam("parent_type", DEV);
-        root.OnMessage(ref init);
-        Send("FIBERSENSYS_DEVICE|2|INITS_PASSED|ID_CHILD<3>");
+            chan.SetParam(p.Key, p.Value);
+        chan.SetParam("parent_type", DEV);
+        Send(chan);
         core.Clear();
+        Send("FIBERSENSYS_DEVICE|2|INITS_PASSED|ID_CHILD<3>");
     }
 
     [Fact]
@@ -86,7 +90,7 @@ public class FenceJobs : IDisposable
     {
         apu.Set("Zone1", "Fault Relay", "Enabled");
         Bind();
-        Assert.NotNull(core.WaitFor(m => m.GetParam("objtype") == CH && m.GetParam("state") == "FAULT", 0));
+        Assert.Equal("FAULT", State(CH, "3"));
     }
 
     [Fact]
@@ -113,7 +117,10 @@ public class FenceJobs : IDisposable
     public void ChannelSetParams_WritesToUnit()
     {
         Bind();
-        Send("FIBERSENSYS_CHANNEL|3|SET_PARAMS|gain<17>,wind_rejection<1>,wind_rejection_value<8>,enable<0>,enable_second<1>");
+        Msg set = new Msg(chan.ToString()) { Action = "SET_PARAMS" };
+        foreach (var p in new[] { "gain<17>", "wind_rejection<1>", "wind_rejection_value<8>", "enable<0>", "enable_second<1>" }.Select(t => t.Trim('>').Split('<')))
+            set.SetParam(p[0], p[1]);
+        Send(set);
         Assert.NotNull(Ev(CH, "SYS_INFO", R.SendConfigCompleted));
         var s = apu.Channels["Zone1"];
         Assert.Equal(new[] { "17", "Enabled", "8", "Disabled", "Enabled" }, new[] { "Gain", "Wind Processing", "Wind Reject Factor", "Processor 1", "Processor 2" }.Select(k => s[k]));
@@ -135,7 +142,6 @@ public class FenceJobs : IDisposable
     public void HandleAlarm_ClearsAlarmBackToControl()
     {
         Bind();
-        apu.Set("Zone1", "Fault Relay", "Enabled");
         apu.Alarm("Alarm", true, "Zone1");
         Assert.NotNull(Ev(CH, "ALARM"));
         core.Clear();
@@ -177,12 +183,14 @@ public class FenceJobs : IDisposable
     public void UnitSettingChanged_NotSentWhenSameOrDynamicReadOff()
     {
         Bind();
-        apu.Set("Zone1", "Gain", "10");
         apu.Set("Zone1", "Gain", "11");
-        apu.Set("Zone1", "Sensitivity", "5");
+        apu.Set("Zone1", "Gain", "10");
+        apu.Set("Zone1", "Sensitivity", "6");
+        Assert.NotNull(Core("UPDATE_OBJECT", CH, "3", m => m.GetParam("sensitivity_factor") == "6"));
+        Assert.Single(core.Sent, m => m.Action == "UPDATE_OBJECT" && m.ContainsParam("gain"));
         Send("FIBERSENSYS_DEVICE|2|SET_PARAMS|address<127.0.0.1>,device_name<APU1>,dynamic_read_cnfg<0>");
         apu.Set("Zone1", "Gain", "13");
-        Assert.Single(core.WaitFor(m => false, 500) == null ? core.Sent : null, m => m.Action == "UPDATE_OBJECT");
+        Assert.Null(Core("UPDATE_OBJECT", CH, "3", m => m.GetParam("gain") == "13", 500));
     }
 
     [Fact]
