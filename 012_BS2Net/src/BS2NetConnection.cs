@@ -8,7 +8,7 @@ namespace BS2Net
     /// <summary>
     /// BS2 SDK 함수 목록을 제공 합니다.
     /// </summary>
-    public unsafe class BS2NetConnection : IDisposable
+    public unsafe partial class BS2NetConnection : IDisposable
     {
         #region Property
 
@@ -383,7 +383,7 @@ namespace BS2Net
 			// native call gets a count of 0.
 			uint size = (uint)holidayGroups.Length;
 			if (size <= UInt32.MaxValue / sizeof(BS2HolidayGroup))
-				size *= sizeof(BS2HolidayGroup);
+				size *= (uint)sizeof(BS2HolidayGroup);
 			else
 				size = UInt32.MaxValue;
 
@@ -418,7 +418,7 @@ namespace BS2Net
 			BS2Schedule* schedules = null;
 			uint size = (uint)accessShedules.Count;
 			if (size <= UInt32.MaxValue / sizeof(BS2Schedule))
-				size *= sizeof(BS2Schedule);
+				size *= (uint)sizeof(BS2Schedule);
 			else
 				size = UInt32.MaxValue;
 
@@ -491,7 +491,7 @@ namespace BS2Net
 			BS2AccessLevel* levels = null;
 			uint size = (uint)accessLevels.Count;
 			if (size <= UInt32.MaxValue / sizeof(BS2AccessLevel))
-				size *= sizeof(BS2AccessLevel);
+				size *= (uint)sizeof(BS2AccessLevel);
 			else
 				size = UInt32.MaxValue;
 
@@ -561,7 +561,7 @@ namespace BS2Net
 			BS2AccessGroup* groups = null;
 			uint size = (uint)accessGroups.Count;
 			if (size <= UInt32.MaxValue / sizeof(BS2AccessGroup))
-				size *= sizeof(BS2AccessGroup);
+				size *= (uint)sizeof(BS2AccessGroup);
 			else
 				size = UInt32.MaxValue;
 
@@ -634,7 +634,7 @@ namespace BS2Net
             BS2UserBlobEx* userBlobEx = null;
 			uint size = (uint)userBlob.Count;
 			if (size <= UInt32.MaxValue / sizeof(BS2UserBlobEx))
-				size *= sizeof(BS2UserBlobEx);
+				size *= (uint)sizeof(BS2UserBlobEx);
 			else
 				size = UInt32.MaxValue;
 
@@ -647,15 +647,15 @@ namespace BS2Net
 				// 2*sizeof(BS2CSNCard), 0 and sizeof(BS2Face) bytes.
 				uint csnCardSize = (uint)userBlob[i].CardObjs.Count;
 				if (csnCardSize <= UInt32.MaxValue / sizeof(BS2CSNCard))
-					csnCardSize *= sizeof(BS2CSNCard);
+					csnCardSize *= (uint)sizeof(BS2CSNCard);
 				else
 					csnCardSize = UInt32.MaxValue;
 
-				userBlobEx[i].csnCardObjs = (BS2CSNCard*) BS2.AllocMemory(csnCardSize);
+				userBlobEx[i].cardObjs = (BS2CSNCard*) BS2.AllocMemory(csnCardSize);
 
 				uint fingerSize = (uint)userBlob[i].FingerObjs.Count;
 				if (fingerSize <= UInt32.MaxValue / sizeof(BS2Fingerprint))
-					fingerSize *= sizeof(BS2Fingerprint);
+					fingerSize *= (uint)sizeof(BS2Fingerprint);
 				else
 					fingerSize = UInt32.MaxValue;
 
@@ -663,7 +663,7 @@ namespace BS2Net
 
 				uint faceSize = (uint)userBlob[i].FaceObjs.Count;
 				if (faceSize <= UInt32.MaxValue / sizeof(BS2Face))
-					faceSize *= sizeof(BS2Face);
+					faceSize *= (uint)sizeof(BS2Face);
 				else
 					faceSize = UInt32.MaxValue;
 
@@ -681,7 +681,7 @@ namespace BS2Net
             // is released.
             for (int i = 0; i < userBlob.Count; ++i)
             {
-                BS2.FreeMemory(userBlobEx[i].csnCardObjs);
+                BS2.FreeMemory(userBlobEx[i].cardObjs);
                 BS2.FreeMemory(userBlobEx[i].fingerObjs);
                 BS2.FreeMemory(userBlobEx[i].faceObjs);
             }
@@ -874,7 +874,7 @@ namespace BS2Net
 			BS2Operator* ops = null;
 			uint size = (uint)list.Count;
 			if (size <= UInt32.MaxValue / sizeof(BS2Operator))
-				size *= sizeof(BS2Operator);
+				size *= (uint)sizeof(BS2Operator);
 			else
 				size = UInt32.MaxValue;
 
@@ -885,7 +885,7 @@ namespace BS2Net
                 // limited to PIN_HASH_SIZE bytes, so the operator array needs no separate string
                 // buffers to free.
                 BS2NetUtils.StringToCharArray(list[i].UserID, (ops + i)->userID, BS2NetConnection.PIN_HASH_SIZE);
-                (ops + i)->level = list[i].Level;
+                (ops + i)->level = (byte)list[i].Level;
             }
 
             var ret = BS2.BS2_SetAuthOperatorLevelEx(m_context, m_deviceId, ops, (uint)list.Count);
@@ -921,7 +921,7 @@ namespace BS2Net
 			BS2ScheduledLockUnlockZone* zoneSchedules = null;
 			uint size = (uint)scheduledLockUnlockZones.Length;
 			if (size <= UInt32.MaxValue / sizeof(BS2ScheduledLockUnlockZone))
-				size *= sizeof(BS2ScheduledLockUnlockZone);
+				size *= (uint)sizeof(BS2ScheduledLockUnlockZone);
 			else
 				size = UInt32.MaxValue;
 

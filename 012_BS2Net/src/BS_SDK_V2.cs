@@ -25,7 +25,10 @@ namespace BS2Net
 		/// 0x000F003F is bits 0 to 5 plus bits 16 to 19, which is every flag above. A new flag must
 		/// be added to this mask as well.
 		/// </summary>
-		BS2_SUPPORT_ALL				= 0x000F003F
+		BS2_SUPPORT_ALL				= 0x000F003F,
+		// Names the driver (041) uses for the same codes.
+		None = 0, Face = BS2_SUPPORT_FACE_EX, Face_Image = BS2_SUPPORT_FACE_EX, QrCode = BS2_SUPPORT_QR,
+		Support_FTP_V1 = BS2_SUPPORT_FACE_SCAN, Support_FTP_V2 = BS2_SUPPORT_FACE_EX_SCAN,
 	}
 
 	/// <summary>
@@ -188,7 +191,9 @@ namespace BS2Net
 		VERIFY_ID_FINGER_PIN = 3,
 		VERIFY_ID_FINGER = 2,
 		VERIFY_ID_PIN = 1,
-		UNDEFINED = 0
+		UNDEFINED = 0,
+		// Names the driver (041) uses for the same codes.
+		NONE = 0, BYPASS_NONE = 0, TIMEZONE_SET = 1, CSN = 2, Authentication_failed_for_not_registered_card = 2,
 	}
 
 	/// <summary>
@@ -266,12 +271,18 @@ namespace BS2Net
 		Threshold2 = 2,
 		Threshold1 = 1,
 		Threshold0 = 0,
+		// Names the driver (041) uses for the same codes.
+		EnrollThreshold_Disabled = 0, EnrollThreshold_Level1 = 1, EnrollThreshold_Level2 = 2, EnrollThreshold_Level3 = 3,
+		EnrollThreshold_Level4 = 4, EnrollThreshold_Level5 = 5, EnrollThreshold_Level6 = 6, EnrollThreshold_Level7 = 7,
+		EnrollThreshold_Level8 = 8, EnrollThreshold_Level9 = 9,
 	}
 
 	public enum BS2NetFingerprintFlag : byte
 	{
 		Normal = 0,
 		Duress = 1, /* use duress template */
+		// Names the driver (041) uses for the same codes.
+		Default = Normal, DuressFinger = Duress,
 	}
 
 	public enum BS2NetGlobalApbFailActionType : byte
@@ -283,7 +294,7 @@ namespace BS2Net
 
 	public enum BS2NetHolidayRecurrence : byte
 	{
-		None = 0,
+		NoRecurrence = 0,
 		Yearly = 1,
 		Monthly = 2,
 		Weekly = 3,
@@ -302,6 +313,8 @@ namespace BS2Net
 		Admin = 1,
 		Config = 2,
 		User = 3,
+		// Names the driver (041) uses for the same codes.
+		NONE = None, ADMIN = Admin, USER_ADMIN = User, MONITOR = Config,
 	}
 
 	/// <summary>
@@ -353,6 +366,9 @@ namespace BS2Net
 		CardAndPin = 4,
 		FingerprintOrPinAfterCard = 5,
 		CardAndFingerprintAndPin = 6,
+		// Names the driver (041) uses for the same codes.
+		Default = Undefined, CardOnly = OnlyCard, CardOrPin = OnlyCard, CardPlusPin = CardAndPin,
+		CardPlusFingerprint = CardAndFingerprint, CardFingerprintPlusPin = CardAndFingerprintAndPin, CardFingerprintOrPin = FingerprintOrPinAfterCard,
 	}
 
 	public enum BS2NetUserFingerAuthMode : byte
@@ -361,6 +377,8 @@ namespace BS2Net
 		CannotUse = 0xFE,
 		OnlyFingerprint = 0,
 		FingerprintAndPin = 1,
+		// Names the driver (041) uses for the same codes.
+		Default = Undefined, FingerprintOnly = OnlyFingerprint, FingerprintOrCard = OnlyFingerprint, FingerprintPlusPin = FingerprintAndPin,
 	}
 
 	/// <summary>
@@ -386,6 +404,9 @@ namespace BS2Net
 		PinAfterId = 8,
 		FingerprintOrPinAfterId = 9,
 		FingerprintAndPinAfterId = 10,
+		// Names the driver (041) uses for the same codes.
+		Default = Undefined, CustomMode = Undefined, IDPlusFingerprint = FingerPrintAfterId, IDPlusFingerprintOrCredential = FingerprintOrPinAfterId,
+		IDPlusFingerprintPlusCredential = FingerprintAndPinAfterId, IDPlusFingerprintPlusPin = FingerprintAndPinAfterId,
 	}
 
 	public enum BS2NetUserSecurityLevel : byte
@@ -396,6 +417,8 @@ namespace BS2Net
 		Normal = 3,
 		Hight  = 4,
 		Higher = 5,
+		// Names the driver (041) uses for the same codes.
+		Inherited = Default, Lowest = Lower, Secure = Hight, Secure_Level2 = Higher,
 	}
 	
 	/// <summary>
@@ -434,6 +457,8 @@ namespace BS2Net
 	public enum BaseBand : byte
 	{
 		Bandwidth10,	// 10 Mbps band width
-		Bandwidth100	// 100 Mbps band width
+		Bandwidth100, // 100 Mbps band width
+		// Names the driver (041) uses for the same codes.
+		BASE_BAND_10MB = Bandwidth10, BASE_BAND_100MB = Bandwidth100,
 	}
 }

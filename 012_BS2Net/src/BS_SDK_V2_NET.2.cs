@@ -239,23 +239,23 @@ namespace BS2Net
 			for (byte i = 0; i < source->numCard; ++i)		
 			{
 				BS2NetCSNCard v = new BS2NetCSNCard();
-				// Pointers are turned into an int before offsetting, so the address must fit in 32
-				// bits; e.g. the third card is at cardObjs + 2 * sizeof(BS2CSNCard).
-				BS2NetCSNCard.FromBS2CSNCard((int)source->cardObjs + (i * sizeof(BS2CSNCard)), v);
+				// The address is offset as a 64-bit number; e.g. the third card is at cardObjs + 2 *
+				// sizeof(BS2CSNCard).
+				BS2NetCSNCard.FromBS2CSNCard((BS2CSNCard*)((long)source->cardObjs + (i * sizeof(BS2CSNCard))), v);
 				result.m_cardObjs.Add(v);
 			}
 
 			for (byte i = 0; i < source->numFingerprint; ++i)
 			{
 				BS2NetFingerprint v = new BS2NetFingerprint();
-				BS2NetFingerprint.FromBS2Fingerprint((int)source->fingerObjs + (i * sizeof(BS2Fingerprint)), v);
+				BS2NetFingerprint.FromBS2Fingerprint((BS2Fingerprint*)((long)source->fingerObjs + (i * sizeof(BS2Fingerprint))), v);
 				result.m_fingerObjs.Add(v);
 			}
 
 			for (byte i = 0; i < source->numFace; ++i)
 			{
 				BS2NetFace v = new BS2NetFace();
-				BS2NetFace.FromBS2Face((int)source->faceObjs + (i * sizeof(BS2Face)), v);
+				BS2NetFace.FromBS2Face((BS2Face*)((long)source->faceObjs + (i * sizeof(BS2Face))), v);
 				result.m_faceObjs.Add(v);
 			}
 				
@@ -300,17 +300,17 @@ namespace BS2Net
 			// already hold Count entries.
 			for (byte i = 0; i < source.m_cardObjs.Count; ++i)
 			{
-				BS2NetCSNCard.ToBS2CSNCard(source.m_cardObjs[i], (int)result->cardObjs + (i * sizeof(BS2CSNCard)));
+				BS2NetCSNCard.ToBS2CSNCard(source.m_cardObjs[i], (BS2CSNCard*)((long)result->cardObjs + (i * sizeof(BS2CSNCard))));
 			}
 
 			for (byte i = 0; i < source.m_fingerObjs.Count; ++i)
 			{
-				BS2NetFingerprint.ToBS2Fingerprint(source.m_fingerObjs[i], (int)result->fingerObjs + (i * sizeof(BS2Fingerprint)));
+				BS2NetFingerprint.ToBS2Fingerprint(source.m_fingerObjs[i], (BS2Fingerprint*)((long)result->fingerObjs + (i * sizeof(BS2Fingerprint))));
 			}
 
 			for (byte i = 0; i < source.m_faceObjs.Count; ++i)
 			{
-				BS2NetFace.ToBS2Face(source.m_faceObjs[i], (int)result->faceObjs + (i * sizeof(BS2Face)));
+				BS2NetFace.ToBS2Face(source.m_faceObjs[i], (BS2Face*)((long)result->faceObjs + (i * sizeof(BS2Face))));
 			}
 
 			BS2NetJob.ToBS2Job(source.m_job, &result->job);
@@ -584,21 +584,21 @@ namespace BS2Net
 			for (byte i = 0; i < source->numCard; ++i)		
 			{
 				BS2NetCSNCard v = new BS2NetCSNCard();
-				BS2NetCSNCard.FromBS2CSNCard((int)source->cardObjs + (i * sizeof(BS2CSNCard)), v);
+				BS2NetCSNCard.FromBS2CSNCard((BS2CSNCard*)((long)source->cardObjs + (i * sizeof(BS2CSNCard))), v);
 				result.m_cardObjs.Add(v);
 			}
 
 			for (byte i = 0; i < source->numFingerprint; ++i)
 			{
 				BS2NetFingerprint v = new BS2NetFingerprint();
-				BS2NetFingerprint.FromBS2Fingerprint((int)source->fingerObjs + (i * sizeof(BS2Fingerprint)), v);
+				BS2NetFingerprint.FromBS2Fingerprint((BS2Fingerprint*)((long)source->fingerObjs + (i * sizeof(BS2Fingerprint))), v);
 				result.m_fingerObjs.Add(v);
 			}
 
 			for (byte i = 0; i < source->numFace; ++i)
 			{
 				BS2NetFace v = new BS2NetFace();
-				BS2NetFace.FromBS2Face((int)source->faceObjs + (i * sizeof(BS2Face)), v);
+				BS2NetFace.FromBS2Face((BS2Face*)((long)source->faceObjs + (i * sizeof(BS2Face))), v);
 				result.m_faceObjs.Add(v);
 			}
 
@@ -618,9 +618,7 @@ namespace BS2Net
 			for (byte i = 0; i < source->numFace; ++i)
 			{
 				BS2NetFaceEx v = new BS2NetFaceEx();
-				// ToInt32 requires the address to fit in 32 bits, as does the int cast used for
-				// the other arrays.
-				BS2NetFaceEx.FromBS2FaceEx(source->faceExObjs.ToInt32() + (i * sizeof(BS2FaceEx)), v);
+				BS2NetFaceEx.FromBS2FaceEx((BS2FaceEx*)(source->faceExObjs.ToInt64() + (i * sizeof(BS2FaceEx))), v);
 				result.m_faceExObjs.Add(v);
 			}
 		}
@@ -651,17 +649,17 @@ namespace BS2Net
 
 			for (byte i = 0; i < source.m_cardObjs.Count; ++i)
 			{
-				BS2NetCSNCard.ToBS2CSNCard(source.m_cardObjs[i], result->cardObjs.ToInt32() + (i * sizeof(BS2CSNCard)));
+				BS2NetCSNCard.ToBS2CSNCard(source.m_cardObjs[i], (BS2CSNCard*)(result->cardObjs.ToInt64() + (i * sizeof(BS2CSNCard))));
 			}
 
 			for (byte i = 0; i < source.m_fingerObjs.Count; ++i)
 			{
-				BS2NetFingerprint.ToBS2Fingerprint(source.m_fingerObjs[i], result->fingerObjs.ToInt32() + (i * sizeof(BS2Fingerprint)));
+				BS2NetFingerprint.ToBS2Fingerprint(source.m_fingerObjs[i], (BS2Fingerprint*)(result->fingerObjs.ToInt64() + (i * sizeof(BS2Fingerprint))));
 			}
 
 			for (byte i = 0; i < source.m_faceObjs.Count; ++i)
 			{
-				BS2NetFace.ToBS2Face(source.m_faceObjs[i], result->faceObjs.ToInt32() + (i * sizeof(BS2Face)));
+				BS2NetFace.ToBS2Face(source.m_faceObjs[i], (BS2Face*)(result->faceObjs.ToInt64() + (i * sizeof(BS2Face))));
 			}
 
 			BS2NetJob.ToBS2Job(source.m_job, &(result->job));
@@ -679,7 +677,7 @@ namespace BS2Net
 			// FaceObjs; reading back uses numFace, so both lists should keep the same length.
 			for (byte i = 0; i < source.m_faceExObjs.Count; ++i)
 			{
-				BS2NetFaceEx.ToBS2FaceEx(source.m_faceExObjs[i], result->faceExObjs.ToInt32() + (i * sizeof(BS2FaceEx)));
+				BS2NetFaceEx.ToBS2FaceEx(source.m_faceExObjs[i], (BS2FaceEx*)(result->faceExObjs.ToInt64() + (i * sizeof(BS2FaceEx))));
 			}
 		}
 		

@@ -70,3 +70,12 @@ namespace Salto.Run
         public const string ZONE = "SALTO_ZONE";
     }
 }
+
+namespace Salto.Run
+{
+    public static class ParamForObject
+    {
+        /// <summary>Format of the audit-trail mark kept in the root's "last_audit_trail".</summary>
+        public const string LAST_AUDIT_TRAIL_FORMAT = "dd-MM-yyyy HH:mm:ss";
+    }
+}

@@ -155,7 +155,7 @@ namespace Salto.Run
             XmlNode eofNode = xmlNode.SelectSingleNode(TAG_EOF);
             // The EOF flag counts only when the tag is present and not "0"; a missing tag means
             // more data follows.
-            return eofNode != null && Salto.Run.Types.BoolParser.Parse(eofNode.InnerText);
+            return eofNode != null && global::Salto.Run.Types.BoolParser.Parse(eofNode.InnerText);
         }
 
         internal static CommandArgs CreateCommand(string listName, string command, Dictionary<string, object> requestParams)

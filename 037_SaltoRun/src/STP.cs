@@ -27,7 +27,7 @@ namespace Salto.Run
 			{
                 throw new ArgumentException("Message is too long");
             }
-            Log.DebugFormat("{0}/{1}/{2}/{3}", PROTOCOL_NAME, PROTOCOL_VERSION, message.Length, message);
+            Salto.Log.DebugFormat("{0}/{1}/{2}/{3}", PROTOCOL_NAME, PROTOCOL_VERSION, message.Length, message);
             // The frame is "STP/00/<length>/<message>". For example, "abc" becomes "STP/00/3/abc".
             return _encoding.GetBytes(String.Format("{0}/{1}/{2}/{3}", PROTOCOL_NAME, PROTOCOL_VERSION, message.Length, message));
         }
@@ -36,7 +36,7 @@ namespace Salto.Run
 		{
             // разбор протокола
             string result = _encoding.GetString(data, 0, count);
-            Log.DebugFormat("Got {0}", result);
+            Salto.Log.DebugFormat("Got {0}", result);
             // Each header field is cut at the next '/'. If a slash is missing, IndexOf returns -1
             // and Substring throws.
             string protocolName = result.Substring(0, result.IndexOf("/"));

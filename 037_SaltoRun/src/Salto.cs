@@ -149,21 +149,22 @@ namespace Salto.Run
         }
 
         /// <summary>
-        /// Drains the command queue only while the link is up. An entry whose sender is not an
-        /// ICommandSender is dequeued and dropped, and nothing is sent for it. After reconnecting,
+        /// Drains the command queue only while the link is up. The reply goes back to the sender
+        /// when it is an ICommandSender. After reconnecting,
         /// a fresh thread takes over and this one ends, so only one drainer runs per link.
         /// </summary>
         private void sendFromQueue()
         {
-            // The loop does not sleep, so it spins while the queue is empty.
+            // The loop naps while the queue is empty.
             while (_net.IsLink)
             {
                 Tuple<object, CommandArgs> command;
-                if (_cmdToSend.TryDequeue(out command) && (command != null) && (command.Item2 != null) && (command.Item1 != null) && (command.Item1 is ICommandSender))
+                if (_cmdToSend.TryDequeue(out command) && (command != null) && (command.Item2 != null) && (command.Item1 != null))
                 {
                     CommandArgs resp = _net.sendCommand(command.Item2);
-                    (command.Item1 as ICommandSender).ProcessResponse(resp);
+                    if (command.Item1 is ICommandSender) (command.Item1 as ICommandSender).ProcessResponse(resp);
                 }
+                else Thread.Sleep(10);
             }
             while (!_net.Reconnect()) Thread.Sleep(500);
             _thSendFromQueue = new Thread(sendFromQueue);

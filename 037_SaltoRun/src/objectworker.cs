@@ -8,7 +8,7 @@ namespace Salto.Run
     using ITV.Misc;
     using ITV.Salto;
 
-    using Salto.Run.Types;
+    using global::Salto.Run.Types;
 
     internal abstract class ObjectWorker<T> : ICommandSender where T : SaltoObject, new()
     {
@@ -202,7 +202,7 @@ namespace Salto.Run
             if (SaltoException.IsException(cmdArgs))
             {
                 var e = new SaltoException(cmdArgs.CmdParam);
-                Log.ErrorFormat("Error while executing {0}: {1}", cmdArgs.CmdName, e.ToString());
+                Salto.Log.ErrorFormat("Error while executing {0}: {1}", cmdArgs.CmdName, e.ToString());
                 if (this.ServerException != null)
                 {
                     this.ServerException(this, new SaltoCommandExceptionArgs(cmdArgs.CmdName, String.Format("{0} - {1}", e.Code, e.Message)));

@@ -8,13 +8,23 @@
 //   read TYPE ID PERSON        ICardReaderExtention serving reader TYPE; prints "card FORMAT CODE EXTRA" or "card none"
 //   obj TYPE GUID PARENT NAME  an object of the core's base (parent "-" for none), for tree requests
 //   msg TYPE|ID|ACTION|p<v>    a message from the core (OnCoreMessage)
-//   ui CONTROL [VALUE]         the user on the open dialog: check box 1/0, combo index, tree node text, button click
+//   ui CONTROL [VALUE]         the user on the open dialog: check box 1/0, combo or list index, tree node text, button click, text box text
+//   text CONTROL [WAIT]        what the user reads on the open dialog: prints "text CONTROL TEXT" once it holds WAIT (or any text)
+// and, for the settings plug-ins (static int X(string) entries, given the settings window's handle):
+//   window                     the host's settings window (a Form on the UI thread); prints "hwnd N"
+//   call TYPE.METHOD ARG       the static string->int entry METHOD of TYPE, public or not, on the UI thread; prints
+//                              "return N"; "{hwnd}" in ARG stands for the settings window's handle
+//   bstr TYPE.METHOD ARG       the same, for an entry answering a BSTR address: then prints "text STRING" read from it
+//                              and frees it (values under 4096 are result codes). Run with MONO_COM=MS: Mono then takes
+//                              BSTRs from stubs/user32's oleaut32, where their addresses fit an int as in the 32-bit host
+//   ui, text                   on the settings window: the controls of the panel a plug-in put into it
 // Usage: mono PluginHost.exe path/to/Extention.dll
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using PersonExtentions;
@@ -28,6 +38,14 @@ namespace PluginHost
         private static readonly Dictionary<string, object> Params = new Dictionary<string, object>();
         private static Assembly _lib;
         private static Control _ui;
+        private static volatile int _busy; // commands running on the UI thread (a modal dialog's loop among them)
+        private static Form _window;
+
+        [DllImport("user32.dll")]
+        private static extern IntPtr GetWindow(IntPtr hwnd, int cmd);
+
+        [DllImport("oleaut32.dll")]
+        private static extern void SysFreeString(IntPtr bstr);
 
         [STAThread]
         public static void Main(string[] args)
@@ -62,6 +80,8 @@ namespace PluginHost
             }
             // The host closes: open dialogs first (as the user would), then the host itself.
             _ui.Invoke(new Action(() => { foreach (Form form in Application.OpenForms.Cast<Form>().ToArray()) form.Close(); }));
+            // Exit posted while a closed dialog's loop still runs would end only that loop.
+            while (_busy > 0) Thread.Sleep(50);
             _ui.BeginInvoke(new Action(Application.Exit));
         }
 
@@ -117,6 +137,36 @@ namespace PluginHost
                         Thread.Sleep(100);
                     }
                     break;
+                case "text":
+                    string wait = Arg(line.Split(new[] { ' ' }, 3), 2), seen = null;
+                    for (int i = 0; i < 30 && (string.IsNullOrEmpty(seen = (string)_ui.Invoke(new Func<string>(() => Text(a[1])))) || wait != null && !seen.Contains(wait)); i++)
+                        Thread.Sleep(100);
+                    Out.WriteLine("text " + a[1] + " " + seen);
+                    break;
+                case "window":
+                    _ui.Invoke(new Action(() =>
+                    {
+                        _window = new Form { Text = "Settings", ClientSize = new System.Drawing.Size(420, 340) };
+                        _window.Show();
+                        Out.WriteLine("hwnd " + _window.Handle);
+                    }));
+                    break;
+                case "call":
+                case "bstr":
+                    string[] e = line.Split(new[] { ' ' }, 3);
+                    int dot = e[1].LastIndexOf('.');
+                    MethodInfo entry = _lib.GetType(e[1].Substring(0, dot), true)
+                        .GetMethod(e[1].Substring(dot + 1), BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+                    SysFreeString(IntPtr.Zero); // loads the host's oleaut32 before a plug-in asks Mono for a BSTR
+                    int n = (int)_ui.Invoke(new Func<object>(() => entry.Invoke(null,
+                        new object[] { (Arg(e, 2) ?? "").Replace("{hwnd}", _window == null ? "0" : _window.Handle.ToString()) })));
+                    Out.WriteLine("return " + n);
+                    if (a[0] == "bstr" && n >= 4096)
+                    {
+                        Out.WriteLine("text " + Marshal.PtrToStringBSTR(new IntPtr(n)));
+                        Marshal.FreeBSTR(new IntPtr(n));
+                    }
+                    break;
                 default: Out.WriteLine("unknown " + a[0]); break;
             }
         }
@@ -132,18 +182,21 @@ namespace PluginHost
         {
             _ui.BeginInvoke(new Action(() =>
             {
+                _busy++;
                 try { action(); }
                 catch (Exception e) { Out.WriteLine("error " + e.Message); }
+                finally { _busy--; }
             }));
         }
 
         private static bool UserAction(string name, string value)
         {
-            Form form = Application.OpenForms.Cast<Form>().LastOrDefault();
-            Control c = form == null ? null : form.Controls.Find(name, true).FirstOrDefault();
+            Control c = Find(name);
             if (c == null || !c.Enabled) return false;
             if (c is CheckBox) ((CheckBox)c).Checked = value == "1";
             else if (c is ComboBox) ((ComboBox)c).SelectedIndex = int.Parse(value);
+            else if (c is ListBox) ((ListBox)c).SelectedIndex = int.Parse(value);
+            else if (c is TextBox) ((TextBox)c).Text = value;
             else if (c is Button) ((Button)c).PerformClick();
             else if (c is TreeView)
             {
@@ -153,6 +206,19 @@ namespace PluginHost
             }
             else return false;
             return true;
+        }
+
+        private static string Text(string name)
+        {
+            Control c = Find(name);
+            return c == null ? null : c.Text.Replace("\r", "").Replace('\n', '|');
+        }
+
+        private static Control Find(string name)
+        {
+            Form form = Application.OpenForms.Cast<Form>().LastOrDefault();
+            Control root = form != null && form == _window ? Control.FromHandle(GetWindow(form.Handle, 5)) : form; // GW_CHILD: the panel
+            return root == null ? null : root.Controls.Find(name, true).FirstOrDefault();
         }
 
         private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)

@@ -7,6 +7,7 @@
    program; Mono maps KERNEL32.DLL to the process (/etc/mono/config), where these functions are then found. */
 #define _GNU_SOURCE
 #include <dlfcn.h>
+#include <link.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -196,3 +197,44 @@ void *LoadLibrary(const char *name)
 void *GetProcAddress(void *module, const char *name) { return dlsym(module, name); }
 
 int FreeLibrary(void *module) { return dlclose(module) == 0; }
+
+/* KERNEL32.DLL calls of 019_CamMonitorNativeLibrary (its assembly's .config maps KERNEL32.DLL to this library).
+   LoadLibraryEx: a path that does not open as written is tried again with '\' read as the separator. */
+void *LoadLibraryEx(const char *name, void *file, DWORD flags)
+{
+    char p[4096], *c;
+    void *h = LoadLibrary(name);
+    if (h || !strchr(name, '\\') || strlen(name) >= sizeof p) return h;
+    for (c = strcpy(p, name); *c; c++) if (*c == '\\') *c = '/';
+    return dlopen(p, RTLD_NOW);
+}
+
+typedef struct { const char *name, *path; } Find;
+
+static int findModule(struct dl_phdr_info *info, size_t n, void *data)
+{
+    Find *f = data;
+    const char *base = strrchr(info->dlpi_name, '/');
+    if (strcasecmp(base ? base + 1 : info->dlpi_name, f->name)) return 0;
+    f->path = info->dlpi_name;
+    return 1;
+}
+
+/* A loaded module by its file name, without taking a reference (as on Windows). */
+void *GetModuleHandle(const char *name)
+{
+    Find f = {name, NULL};
+    void *h;
+    if (!name) return dlopen(NULL, RTLD_NOW);
+    if (!dl_iterate_phdr(findModule, &f)) return NULL;
+    if ((h = dlopen(f.path, RTLD_NOW | RTLD_NOLOAD))) dlclose(h);
+    return h;
+}
+
+DWORD GetModuleFileName(void *module, char *buf, DWORD size)
+{
+    struct link_map *l;
+    if (!size || dlinfo(module, RTLD_DI_LINKMAP, &l)) return 0;
+    snprintf(buf, size, "%s", l->l_name);
+    return strlen(buf);
+}

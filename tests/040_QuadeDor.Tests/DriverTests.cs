@@ -32,8 +32,12 @@ public class DriverTests : IDisposable
 
     public void Dispose() { In("STX1000_TRANSPORT|10|DELETE|"); }
 
-    // Delivered off the test's sync context, as DebugForm does from its reader thread.
-    void In(string text) { var m = new Msg(text); Task.Run(() => _root.OnMessage(ref m)).GetAwaiter().GetResult(); }
+    // Delivered with no sync context, as from DebugForm's reader thread (xunit's would wait for the transport's async loop).
+    void In(string text)
+    {
+        var m = new Msg(text);
+        Task.Run(() => { SynchronizationContext.SetSynchronizationContext(null); _root.OnMessage(ref m); }).GetAwaiter().GetResult();
+    }
 
     void Out(string text, int ms = 5000) { Assert.True(_out.WaitFor(m => m.ToString().Contains(text), ms) != null, text); }
 

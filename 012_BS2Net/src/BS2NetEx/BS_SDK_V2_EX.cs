@@ -35,6 +35,11 @@ namespace BS2NetEx
 		CardFaceOrFingerprintPin = 33,
 		CardFaceFingerprintOrPin = 34,
 		CardFingerprintFaceOrPin = 35,
+		// Names the driver (041) uses for the same codes.
+		Default = Undefined, CustomMode = Undefined, FingerOnly = CannotUse, CardOnly = Card, CardOrFinger = Card, CardOrPin = Card,
+		CardOrFingerOrPin = Card, CardOrFingerPlusPin = Card, CardOrFingerThenPin = Card, CardPlusFinger = CardFingerprint, CardPlusPin = CardPin,
+		CardThenPin = CardPin, CardPlusFingerOrPin = CardFingerprintOrPin, CardFingerOrPin = CardFingerprintOrPin,
+		CardPlusFingerThenPin = CardFingerprintPin, CardFingerPlusPin = CardFingerprintPin, CardFingerThenPin = CardFingerprintPin,
 	}
 
 	public enum BS2NetFaceAuthMode : byte
@@ -47,6 +52,8 @@ namespace BS2NetEx
 
 		FaceFingerprintOrPin = 14,
 		FaceFingerprintPin = 15,
+		// Names the driver (041) uses for the same codes.
+		Default = Undefined, CustomMode = Undefined, FaceOnly = Face, FaceOrCard = Face, FaceOrPin = Face, FacePlusPin = FacePin, FaceThenPin = FacePin,
 	}
 
 	public enum BS2NetFingerprintAuthMode : byte
@@ -58,6 +65,9 @@ namespace BS2NetEx
 		FingerprintPin = 18,
 		FingerprintFaceOrPin = 19,
 		FingerprintFacePin = 20,
+		// Names the driver (041) uses for the same codes.
+		Default = Undefined, CustomMode = Undefined, FingerprintOnly = Fingerprint, FingerprintOrCard = Fingerprint, FingerprintOrPin = Fingerprint,
+		FingerprintPlusPin = FingerprintPin, FingerprintThenPin = FingerprintPin,
 	}
 
 	public enum BS2NetIdAuthMode : byte
@@ -71,6 +81,11 @@ namespace BS2NetEx
 		/// above.
 		/// </summary>
 		IdFaceFingerprint = 43, IdFacePin = 44, IdFingerprintFace = 45, IdFingerprintPin = 46,
-		IdFaceOrFingerprintPin = 47, IdFaceFingerprintOrPin = 48, IdFingerprintFaceOrPin = 49
+		IdFaceOrFingerprintPin = 47, IdFaceFingerprintOrPin = 48, IdFingerprintFaceOrPin = 49,
+		// Names the driver (041) uses for the same codes.
+		Default = Undefined, CustomMode = Undefined, IdOnly = IdPin, IdPlusFinger = IdFingerprint, IdPlusFingerOrCard = IdFingerprint,
+		IdPlusFingerCardOrPin = IdFingerprintOrPin, IdPlusFingerThenCardOrPin = IdFingerprintPin, IdPlusFaceOrCard = IdFace, FaceOrCard = IdFace,
+		IdPlusFaceCardOrPin = IdFaceOrPin, FaceCardOrPin = IdFaceOrPin, IdPlusFaceThenCardOrPin = IdFacePin, FaceThenCardOrPin = IdFacePin,
+		IdPlusFaceOrFinger = IdFaceOrFingerprint, IdPlusFaceOrFingerOrCard = IdFaceOrFingerprint, IdPlusFaceOrFingerOrPin = IdFaceOrFingerprintOrPin,
 	}
 }

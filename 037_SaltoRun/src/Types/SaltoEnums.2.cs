@@ -80,7 +80,7 @@ namespace Salto.Run.Types
         KeyRemoved = 38,
         RoomPrepared = 39,
         StartOfPrivacy = 40,
-        AndOfPrivacy = 41,
+        EndOfPrivacy = 41,
         StartOfOfficeMode = 49,
         EndOfOfficeMode = 50,
         HotelGuestCancelled = 51,

@@ -18,4 +18,10 @@ namespace SharpHandlers {
         /// </summary>
         public const string NEVER_ACCESS_LEVEL_ID = "-";
     }
+
+    /// <summary>Object states a driver sets on the core (SET_STATE).</summary>
+    public static class IntellectStates {
+        public const string Normal = "NORMAL";
+        public const string Unknown = "UNKNOWN";
+    }
 }

@@ -1,4 +1,4 @@
-using BioSDK.Wrapper;
+using static BioSDK.Wrapper;
 using Microsoft.Win32;
 using System;
 

@@ -45,9 +45,9 @@ namespace ExtentionLib {
             String cfacesPro = null;
             if (extentionParams.ContainsKey("jalrofen_faces")) {
                 cfaces = extentionParams["jalrofen_faces"] as String;
-                // Read only when "jalrofen_faces" is present; a missing "jalrofen_faces_pro" key would
-                // throw here.
-                cfacesPro = extentionParams["jalrofen_faces_pro"] as String;
+                object pro;
+                extentionParams.TryGetValue("jalrofen_faces_pro", out pro);
+                cfacesPro = pro as String;
             }
             FacesForm form = new FacesForm(extentionData, cfaces, cfacesPro);
             if (form.ShowDialog() == DialogResult.OK) {

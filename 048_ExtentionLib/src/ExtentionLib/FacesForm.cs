@@ -178,13 +178,11 @@ namespace ExtentionLib
 
         private void onSetFacesButton(Object sender, EventArgs e)
         {
-            // The same request starts and stops a capture. Only the button look and the flag tell
-            // the two apart.
             if ( _captureInProgress )
             {
                 setFacesButton.Image  = Resources.face_image;
                 setFacesButton.Text   = Resources.GUI_FACE_CAPTURE_START;
-                _extentionData.CoreConnector.DoReact( "CAPTURE_FACE" );
+                _extentionData.CoreConnector.DoReact( "STOP_CAPTURE" );
             }
             else
             {

@@ -1,5 +1,5 @@
 using QuadeDor;
-using static QuadeDor.jalrofen_run;
+using QuadeDor.jalrofen_run;
 using System;
 using System.Windows.Forms;
 

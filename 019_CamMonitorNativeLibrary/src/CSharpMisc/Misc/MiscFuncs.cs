@@ -146,10 +146,10 @@ namespace CSharpMisc.Misc
 								managedProcAddress = dllManager.GetProcAddress(forManagedName);
 							}
 						}
-						// If neither name resolves, the address is zero and
-						// GetDelegateForFunctionPointer throws, which aborts loading. FieldType
+						// If neither name resolves, the field is left null (what
+						// NativeCamMonitorVersionedLoader.IsAvailable checks). FieldType
 						// must be a delegate type.
-						field.SetValue(sdk, Marshal.GetDelegateForFunctionPointer(managedProcAddress, field.FieldType));
+						field.SetValue(sdk, managedProcAddress == IntPtr.Zero ? null : Marshal.GetDelegateForFunctionPointer(managedProcAddress, field.FieldType));
 					}
 				}
 			}
