@@ -9,7 +9,7 @@ using Newtonsoft.Json;
 using QuadeDor.Interfaces;
 using QuadeDor.MorphoLite_run;
 using SharpUtils;
-using SharpUtils.Level;
+using static SharpUtils.Level;
 
 namespace QuadeDor
 {

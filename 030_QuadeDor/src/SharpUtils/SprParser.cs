@@ -1,4 +1,3 @@
-using ChangeArea;
 using System;
 using System.Collections.Generic;
 using System.Linq;
