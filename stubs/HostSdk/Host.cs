@@ -163,3 +163,4 @@ namespace ITV.COD { internal static class Imported { } }
 namespace ITV.Forms { internal static class Imported { } }
 namespace ITV.Salto { internal static class Imported { } }
 namespace INTELLECT.Logging { internal static class Imported { } }
+namespace ITVDBManager { internal static class Imported { } }

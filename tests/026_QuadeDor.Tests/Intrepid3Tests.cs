@@ -26,8 +26,10 @@ public class Intrepid3Jobs : IDisposable
     static Intrepid3Jobs()
     {
         var ready = new ManualResetEvent(false);
-        new Thread(() => { Form = new PerformanceForm(); Form.Handle.ToString(); ready.Set(); Application.Run(); }) { IsBackground = true }.Start();
+        PerformanceForm form = null;
+        new Thread(() => { form = new PerformanceForm(); form.Handle.ToString(); ready.Set(); Application.Run(); }) { IsBackground = true }.Start();
         ready.WaitOne();
+        Form = form;
         typeof(Program).GetProperty("PerformanceFormInst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Form, null);
     }
 

@@ -7,7 +7,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
-using WrapperUtils;
+using static PropWrapper.WrapperUtils;
 
 namespace PropWrapper
 {

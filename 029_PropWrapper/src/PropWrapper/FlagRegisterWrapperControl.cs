@@ -52,7 +52,7 @@ namespace PropWrapper
             _addMenu.Items.Add(Properties.Resources.OP_INVERT, Properties.Resources.shift, this.onAddInversion);
             _maskMenuItem = new ToolStripMenuItem(Properties.Resources.OP_MASK, Properties.Resources.binary_mask, this.onAddMask);
             _addMenu.Items.Add(_maskMenuItem);
-            operationsList.SetListViewDoubleBuffered();
+            GUIHelper.SetListViewDoubleBuffered(operationsList);
         }
 
         /// <summary>

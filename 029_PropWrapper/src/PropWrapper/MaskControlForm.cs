@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
-using QuadeDor.RegisterSettingsBase;
+using static QuadeDor.RegisterSettingsBase;
 using PropWrapper.Properties;
 
 namespace PropWrapper

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using WrapperUtils;
+using static PropWrapper.WrapperUtils;
 
 namespace PropWrapper
 {

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using QuadeDor.RegisterSettingsBase;
+using static QuadeDor.RegisterSettingsBase;
 using PropWrapper.Properties;
 
 namespace PropWrapper

@@ -206,7 +206,7 @@ namespace QuadeDor
                     var fing = Convert.FromBase64String(bio);
                     var json = Encoding.UTF8.GetString(fing);
                     var template = JsonConvert.DeserializeObject<List<Template>>(json);
-                    var maxCount = sigmaType == MorphoLite_run.SigmaType.Sigma ? 4 : 2;
+                    var maxCount = sigmaType == MorphoLite_run.SigmaType.MASIGMA ? 4 : 2;
                     // With fewer templates than the type needs (4 for Sigma, 2 otherwise), an
                     // error is reported and the user is left out of users.
                     if (template.Count < maxCount)

@@ -213,6 +213,11 @@ namespace SharpUtils
             send(msg);
         }
 
+        public void SendMessage(string action, DateTime time, string param0)
+        {
+            SendMessage(action, time, param0 == null ? null : new Dictionary<string, object> { { "param0", param0 } });
+        }
+
         /// <summary>Sends through the root of the running driver.</summary>
         public static void SendMessage(Msg msg)
         {
