@@ -75,7 +75,7 @@ namespace QuadeDor
         /// gives "0000123456". A code too big for ushort, or a facility too big for byte, is
         /// written whole as at least 10 hex digits. Non-numeric codes give null.
         /// </summary>
-        internal static string GetProxwayCode(this SharpUtils.User.Card card)
+        internal static string GetValvafenCode(this SharpUtils.User.Card card)
         {
             const string FORMAT_8N = "{0:X6}{1:X4}";
             if (card == null)

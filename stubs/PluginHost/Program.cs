@@ -8,8 +8,10 @@
 //   read TYPE ID PERSON        ICardReaderExtention serving reader TYPE; prints "card FORMAT CODE EXTRA" or "card none"
 //   obj TYPE GUID PARENT NAME  an object of the core's base (parent "-" for none), for tree requests
 //   msg TYPE|ID|ACTION|p<v>    a message from the core (OnCoreMessage)
-//   ui CONTROL [VALUE]         the user on the open dialog: check box 1/0, combo or list index, tree node text, button click, text box text
-//   text CONTROL [WAIT]        what the user reads on the open dialog: prints "text CONTROL TEXT" once it holds WAIT (or any text)
+//   ui CONTROL [VALUE]         the user on the open dialog: check box 1/0, combo or list index, tree node text, button click, text box text,
+//                              number box value, list view row (a click on it)
+//   text CONTROL [WAIT]        what the user reads on the open dialog: prints "text CONTROL TEXT" once it holds WAIT (or any text);
+//                              a list view's rows are joined by '|'
 // and, for the settings plug-ins (static int X(string) entries, given the settings window's handle):
 //   window                     the host's settings window (a Form on the UI thread); prints "hwnd N"
 //   call TYPE.METHOD ARG       the static string->int entry METHOD of TYPE, public or not, on the UI thread; prints
@@ -18,6 +20,7 @@
 //                              and frees it (values under 4096 are result codes). Run with MONO_COM=MS: Mono then takes
 //                              BSTRs from stubs/user32's oleaut32, where their addresses fit an int as in the 32-bit host
 //   ui, text                   on the settings window: the controls of the panel a plug-in put into it
+//   menu ITEM TEXT             clicks the item (or sub-item) of the context menu the panel shows (a panel keeps it in a field)
 // Usage: mono PluginHost.exe path/to/Extention.dll
 using System;
 using System.Collections.Generic;
@@ -128,6 +131,17 @@ namespace PluginHost
                     });
                     break;
                 case "obj": Core.AddObject(rest[1]); break;
+                case "menu":
+                    OnUi(() => // the item may open a dialog
+                    {
+                        Control panel = Control.FromHandle(GetWindow(_window.Handle, 5));
+                        ToolStripItem item = panel.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Select(f => f.GetValue(panel) as ToolStripDropDown).Where(m => m != null && m.Visible)
+                            .SelectMany(m => Items(m.Items)).FirstOrDefault(i => i.Text == rest[1] && i.Enabled);
+                        if (item == null) Out.WriteLine("menu " + rest[1] + " failed");
+                        else item.PerformClick();
+                    });
+                    break;
                 case "msg": Core.CoreMessage(rest[1]); break;
                 case "ui":
                     // Retried for a while: the dialog and what it fills in come up after the command that opens it.
@@ -198,6 +212,14 @@ namespace PluginHost
             else if (c is ListBox) ((ListBox)c).SelectedIndex = int.Parse(value);
             else if (c is TextBox) ((TextBox)c).Text = value;
             else if (c is Button) ((Button)c).PerformClick();
+            else if (c is NumericUpDown) ((NumericUpDown)c).Value = decimal.Parse(value);
+            else if (c is ListView)
+            {
+                ListViewItem row = ((ListView)c).Items[int.Parse(value)];
+                row.Selected = true;
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, row.Bounds.X + 1, row.Bounds.Y + 1, 0) });
+            }
             else if (c is TreeView)
             {
                 TreeNode node = Nodes(((TreeView)c).Nodes).FirstOrDefault(n => n.Text == value);
@@ -211,6 +233,8 @@ namespace PluginHost
         private static string Text(string name)
         {
             Control c = Find(name);
+            if (c is ListView)
+                return string.Join("|", ((ListView)c).Items.Cast<ListViewItem>().Select(r => string.Join(" ", r.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(t => t.Text))));
             return c == null ? null : c.Text.Replace("\r", "").Replace('\n', '|');
         }
 
@@ -219,6 +243,11 @@ namespace PluginHost
             Form form = Application.OpenForms.Cast<Form>().LastOrDefault();
             Control root = form != null && form == _window ? Control.FromHandle(GetWindow(form.Handle, 5)) : form; // GW_CHILD: the panel
             return root == null ? null : root.Controls.Find(name, true).FirstOrDefault();
+        }
+
+        private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+        {
+            return items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripDropDownItem ? Items(((ToolStripDropDownItem)i).DropDownItems) : new ToolStripItem[0]));
         }
 
         private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)

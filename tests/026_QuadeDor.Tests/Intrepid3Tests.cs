@@ -49,7 +49,7 @@ public class Intrepid3Jobs : IDisposable
         new Thread(() => Serve(line)) { IsBackground = true }.Start();
     }
 
-    public void Dispose() { root.Release(); done = true; line.Dispose(); }
+    public void Dispose() { root.Release(); done = true; line.Dispose(); System.IO.File.AppendAllText("/tmp/i3dbg.txt", "=====\n" + string.Join("\n", core.Sent) + "\n" + string.Join("\n", requests) + "\n"); }
 
     void Send(string text) { Msg m = new Msg(text); lock (root) root.OnMessage(ref m); }
 
@@ -69,8 +69,9 @@ public class Intrepid3Jobs : IDisposable
         while (!done)
             try
             {
-                byte?[] head = Enumerable.Range(0, 11).Select(i => pair.Read(500)).ToArray();
-                if (head[0] != 0xFF) continue;
+                byte? first = pair.Read(500);
+                if (first != 0xFF) continue;
+                byte?[] head = new[] { first }.Concat(Enumerable.Range(0, 10).Select(i => pair.Read())).ToArray();
                 byte dst = head[5].Value; ushort cmd = (ushort)(head[9] << 8 | head[10]);
                 byte[] data = Enumerable.Range(0, head[8].Value - 6).Select(i => pair.Read().Value).Take(head[8].Value - 8).ToArray();
                 lock (requests) requests.Add(string.Format("{0}:{1:X}:{2}", dst, cmd, BitConverter.ToString(data)));
@@ -171,7 +172,7 @@ public class Intrepid3Jobs : IDisposable
     {
         Device("INTREPID3_PM", 5, 0x100, 57);
         Child("INTREPID3_PM_LINE", "51", "INTREPID3_PM", 5, ",_number<1>");
-        Child("INTREPID3_PM_CS", "511", "INTREPID3_PM_LINE", 51, ",_start<10>,_end<20>,_line<1>");
+        Child("INTREPID3_PM_CS", "511", "INTREPID3_PM_LINE", 51, ",_number<1>,_start<10>,_end<20>,_line<1>");
         answers[5][27 + 1] = 0x10;
         Msg point = Wait("INTREPID3_PM_CS|511|SET_ALARM_POINT");
         Assert.Equal("B|12|255:0:0|Side B, cell 12, 13.2 m Alarm", string.Join("|", new[] { "side", "cell_number", "color", "param0" }.Select(point.GetParam)));
@@ -184,7 +185,7 @@ public class Intrepid3Jobs : IDisposable
     {
         Device("INTREPID3_MTP", 6, 0x500, 37);
         Child("INTREPID3_MTP_LINE", "61", "INTREPID3_MTP", 6, ",_number<0>");
-        Child("INTREPID3_MTP_CS", "611", "INTREPID3_MTP_LINE", 61, ",_start<0>,_end<10>,_line<0>,_aim_id<77>");
+        Child("INTREPID3_MTP_CS", "611", "INTREPID3_MTP_LINE", 61, ",_number<1>,_start<0>,_end<10>,_line<0>,_aim_id<77>");
         answers[6][0] = 1;
         Assert.Null(Wait("SET_ALARM_POINT", 1500));
         Send("INTREPID3_MTP_CS|611|AIM_ALARM|_aim_id<77>");
@@ -196,7 +197,7 @@ public class Intrepid3Jobs : IDisposable
     {
         Device("INTREPID3_MTP", 6, 0x500, 37);
         Child("INTREPID3_MTP_LINE", "61", "INTREPID3_MTP", 6, ",_number<0>");
-        Child("INTREPID3_MTP_CS", "612", "INTREPID3_MTP_LINE", 61, ",_start<0>,_end<10>,_line<0>");
+        Child("INTREPID3_MTP_CS", "612", "INTREPID3_MTP_LINE", 61, ",_number<1>,_start<0>,_end<10>,_line<0>");
         Send("INTREPID3_MTP_CS|612|ENABLE_EXT_ALARM_MODE|");
         Assert.NotNull(Wait("INTREPID3_MTP_CS|612|SYSTEM_MESSAGE|param0<External alarm mode is enabled>"));
         answers[6][1] = 1;
@@ -269,7 +270,7 @@ public class Intrepid3Rules
     {
         byte[] frame = Intrepid3Jobs.Reply(5, 0x100, 7, 8);
         IntrepidPacket p = IntrepidUtils.ParsePacket(ref frame);
-        Assert.Equal("256|5|7-8", p.PacketCommand + "|" + p.PacketSource + "|" + BitConverter.ToString(p.PacketUserData.ToArray()));
+        Assert.Equal("256|5|07-08", p.PacketCommand + "|" + p.PacketSource + "|" + BitConverter.ToString(p.PacketUserData.ToArray()));
         frame[12]++;
         Assert.Throws<IntrepidUtils.BadParseData>(() => IntrepidUtils.ParsePacket(ref frame));
     }

@@ -193,7 +193,7 @@ namespace PropWrapper
         {
             // The guard in processItemChange matters here: setupModeCombo may set SelectedItem to
             // null, and the cast would then be null.
-            processItemChange(item => item.Update((settingsModeCombo.SelectedItem as FieldModeComboItem).Mode), 1);
+            processItemChange(item => item.Update((settingsModeCombo.SelectedItem as FieldModeComboItem).Mode, null), 1);
         }
 
         private List<FieldsListItem> getSelectedItems()

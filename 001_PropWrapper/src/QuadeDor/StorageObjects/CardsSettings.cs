@@ -26,12 +26,12 @@ namespace QuadeDor.StorageObjects
         /// </summary>
         private static readonly List<CardFieldSettings> _optionDefaults = new List<CardFieldSettings>
         {
-            new CardFieldSettings(CardFieldModes.Raw, 1, 32, string.Empty),
-            new CardFieldSettings(CardFieldModes.Incremental, 0, 65535, string.Empty),
-            new CardFieldSettings(CardFieldModes.BCD, 1, 8, string.Empty),
-            new CardFieldSettings(CardFieldModes.Wiegand, 100, 0xFFFFFFFF, string.Empty),
-            new CardFieldSettings(CardFieldModes.Ascii, 0, 0, "A"),
-            new CardFieldSettings(CardFieldModes.Hikvision, 0, 255, @"^.+$"),
+            new CardFieldSettings(CardFieldModes.String, 1, 32, string.Empty),
+            new CardFieldSettings(CardFieldModes.Digital, 0, 65535, string.Empty),
+            new CardFieldSettings(CardFieldModes.HEX, 1, 8, string.Empty),
+            new CardFieldSettings(CardFieldModes.FixedDigital, 100, 0xFFFFFFFF, string.Empty),
+            new CardFieldSettings(CardFieldModes.FixedChar, 0, 0, "A"),
+            new CardFieldSettings(CardFieldModes.RegexPattern, 0, 255, @"^.+$"),
         };
 
         /// <summary>Sets default values for properties, based on mode</summary>
@@ -101,21 +101,21 @@ namespace QuadeDor.StorageObjects
         /// </summary>
         private static readonly List<FieldDefaults> _formatDefaults = new List<FieldDefaults>
         {
-            new FieldDefaults(CardFields.Facility, CardTypes.Wiegand26, new CardFieldSettings(CardFieldModes.Incremental, 0, 255, string.Empty)),
-            new FieldDefaults(CardFields.Facility, CardTypes.Wiegand32, new CardFieldSettings(CardFieldModes.Incremental, 0, 65535, string.Empty)),
-            new FieldDefaults(CardFields.Facility, CardTypes.Wiegand26CardOnly, new CardFieldSettings(CardFieldModes.Wiegand, 0, 0xFFFFFFFF, string.Empty)),
-            new FieldDefaults(CardFields.Facility, CardTypes.Wiegand32CardOnly, new CardFieldSettings(CardFieldModes.Wiegand, 0, 0xFFFFFFFF, string.Empty)),
-            new FieldDefaults(CardFields.Facility, CardTypes.TouchMemory, new CardFieldSettings(CardFieldModes.Wiegand, 0, 0, string.Empty)),
-            new FieldDefaults(CardFields.Facility, CardTypes.Hikvision, new CardFieldSettings(CardFieldModes.Ascii, 0, 0, "H")),
-            new FieldDefaults(CardFields.Facility, CardTypes.Custom, new CardFieldSettings(CardFieldModes.Incremental, 0, 0xFFFFFFFF, string.Empty)),
+            new FieldDefaults(CardFields.Facility, CardTypes.Wiegand26, new CardFieldSettings(CardFieldModes.Digital, 0, 255, string.Empty)),
+            new FieldDefaults(CardFields.Facility, CardTypes.Wiegand32, new CardFieldSettings(CardFieldModes.Digital, 0, 65535, string.Empty)),
+            new FieldDefaults(CardFields.Facility, CardTypes.Wiegand26CardOnly, new CardFieldSettings(CardFieldModes.FixedDigital, 0, 0xFFFFFFFF, string.Empty)),
+            new FieldDefaults(CardFields.Facility, CardTypes.Wiegand32CardOnly, new CardFieldSettings(CardFieldModes.FixedDigital, 0, 0xFFFFFFFF, string.Empty)),
+            new FieldDefaults(CardFields.Facility, CardTypes.TouchMemory, new CardFieldSettings(CardFieldModes.FixedDigital, 0, 0, string.Empty)),
+            new FieldDefaults(CardFields.Facility, CardTypes.Hikvision, new CardFieldSettings(CardFieldModes.FixedChar, 0, 0, "H")),
+            new FieldDefaults(CardFields.Facility, CardTypes.Custom, new CardFieldSettings(CardFieldModes.Digital, 0, 0xFFFFFFFF, string.Empty)),
 
-            new FieldDefaults(CardFields.Code, CardTypes.Wiegand26, new CardFieldSettings(CardFieldModes.Incremental, 0, 65535, string.Empty)),
-            new FieldDefaults(CardFields.Code, CardTypes.Wiegand32, new CardFieldSettings(CardFieldModes.Incremental, 0, 65535, string.Empty)),
-            new FieldDefaults(CardFields.Code, CardTypes.Wiegand26CardOnly, new CardFieldSettings(CardFieldModes.Incremental, 0, 0xFFFFFF, string.Empty)),
-            new FieldDefaults(CardFields.Code, CardTypes.Wiegand32CardOnly, new CardFieldSettings(CardFieldModes.Incremental, 0, 0xFFFFFFFF, string.Empty)),
-            new FieldDefaults(CardFields.Code, CardTypes.TouchMemory, new CardFieldSettings(CardFieldModes.BCD, 8, 8, string.Empty)),
-            new FieldDefaults(CardFields.Code, CardTypes.Hikvision, new CardFieldSettings(CardFieldModes.Raw, 1, 32, string.Empty)),
-            new FieldDefaults(CardFields.Code, CardTypes.Custom, new CardFieldSettings(CardFieldModes.Incremental, 0, 0xFFFFFFFF, string.Empty)),
+            new FieldDefaults(CardFields.Code, CardTypes.Wiegand26, new CardFieldSettings(CardFieldModes.Digital, 0, 65535, string.Empty)),
+            new FieldDefaults(CardFields.Code, CardTypes.Wiegand32, new CardFieldSettings(CardFieldModes.Digital, 0, 65535, string.Empty)),
+            new FieldDefaults(CardFields.Code, CardTypes.Wiegand26CardOnly, new CardFieldSettings(CardFieldModes.Digital, 0, 0xFFFFFF, string.Empty)),
+            new FieldDefaults(CardFields.Code, CardTypes.Wiegand32CardOnly, new CardFieldSettings(CardFieldModes.Digital, 0, 0xFFFFFFFF, string.Empty)),
+            new FieldDefaults(CardFields.Code, CardTypes.TouchMemory, new CardFieldSettings(CardFieldModes.HEX, 8, 8, string.Empty)),
+            new FieldDefaults(CardFields.Code, CardTypes.Hikvision, new CardFieldSettings(CardFieldModes.String, 1, 32, string.Empty)),
+            new FieldDefaults(CardFields.Code, CardTypes.Custom, new CardFieldSettings(CardFieldModes.Digital, 0, 0xFFFFFFFF, string.Empty)),
         };
 
         /// <summary>Get settings from predefined values</summary>

@@ -177,15 +177,15 @@ namespace QuadeDor.StorageObjects
                     isDigital = false;
                     return Tuple.Create(0, 255);
 
-                case PINInputModes.FourDigits:
-                case PINInputModes.FiveDigits:
-                case PINInputModes.SixDigits:
-                case PINInputModes.SevenDigits:
-                case PINInputModes.EightDigits:
-                case PINInputModes.NineDigits:
-                case PINInputModes.TenDigits:
+                case PINInputModes.Length3:
+                case PINInputModes.Length4:
+                case PINInputModes.Length5:
+                case PINInputModes.Length6:
+                case PINInputModes.Length7:
+                case PINInputModes.Length8:
+                case PINInputModes.Length9:
                     isDigital = true;
-                    // The digit modes' numeric values are taken as the length, so FourDigits must
+                    // The digit modes' numeric values are taken as the length, so Length4 must
                     // stay equal to 4, and so on.
                     return Tuple.Create((int)this.Mode, (int)this.Mode);
 
