@@ -9,7 +9,7 @@
 //   obj TYPE GUID PARENT NAME  an object of the core's base (parent "-" for none), for tree requests
 //   msg TYPE|ID|ACTION|p<v>    a message from the core (OnCoreMessage)
 //   ui CONTROL [VALUE]         the user on the open dialog: check box 1/0, combo or list index, tree node text, button click, text box text,
-//                              number box value, list view row (a click on it)
+//                              number box value, list view row (a click on it), tab index
 //   text CONTROL [WAIT]        what the user reads on the open dialog: prints "text CONTROL TEXT" once it holds WAIT (or any text);
 //                              a list view's rows are joined by '|'
 // and, for the settings plug-ins (static int X(string) entries, given the settings window's handle):
@@ -20,7 +20,10 @@
 //                              and frees it (values under 4096 are result codes). Run with MONO_COM=MS: Mono then takes
 //                              BSTRs from stubs/user32's oleaut32, where their addresses fit an int as in the 32-bit host
 //   ui, text                   on the settings window: the controls of the panel a plug-in put into it
-//   menu ITEM TEXT             clicks the item (or sub-item) of the context menu the panel shows (a panel keeps it in a field)
+//   menu ITEM TEXT             clicks the item (or sub-item) of the context menu the panel shows (a panel keeps it in a field),
+//                              of a menu bar in it, or of the context menu of a control in it (right-clicked first)
+//   double CONTROL VALUE       the user double-clicks a tree node (by text) or a list view row (by index)
+//   (a button click, a menu click may open a dialog: they run after the command; a tree view's text is its selected node)
 // Usage: mono PluginHost.exe path/to/Extention.dll
 using System;
 using System.Collections.Generic;
@@ -136,7 +139,8 @@ namespace PluginHost
                     {
                         Control panel = Control.FromHandle(GetWindow(_window.Handle, 5));
                         ToolStripItem item = panel.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
-                            .Select(f => f.GetValue(panel) as ToolStripDropDown).Where(m => m != null && m.Visible)
+                            .Select(f => f.GetValue(panel) as ToolStripDropDown).Where(m => m != null && m.Visible).Cast<ToolStrip>()
+                            .Concat(All(panel).OfType<ToolStrip>()).Concat(All(panel).Select(k => k.ContextMenuStrip).Where(m => m != null))
                             .SelectMany(m => Items(m.Items)).FirstOrDefault(i => i.Text == rest[1] && i.Enabled);
                         if (item == null) Out.WriteLine("menu " + rest[1] + " failed");
                         else item.PerformClick();
@@ -144,8 +148,9 @@ namespace PluginHost
                     break;
                 case "msg": Core.CoreMessage(rest[1]); break;
                 case "ui":
+                case "double":
                     // Retried for a while: the dialog and what it fills in come up after the command that opens it.
-                    for (int i = 0; !(bool)_ui.Invoke(new Func<bool>(() => UserAction(a[1], Arg(line.Split(new[] { ' ' }, 3), 2)))); i++)
+                    for (int i = 0; !(bool)_ui.Invoke(new Func<bool>(() => UserAction(a[1], Arg(line.Split(new[] { ' ' }, 3), 2), a[0] == "double"))); i++)
                     {
                         if (i == 30) { Out.WriteLine("ui " + a[1] + " failed"); break; }
                         Thread.Sleep(100);
@@ -203,15 +208,16 @@ namespace PluginHost
             }));
         }
 
-        private static bool UserAction(string name, string value)
+        private static bool UserAction(string name, string value, bool twice)
         {
             Control c = Find(name);
             if (c == null || !c.Enabled) return false;
             if (c is CheckBox) ((CheckBox)c).Checked = value == "1";
             else if (c is ComboBox) ((ComboBox)c).SelectedIndex = int.Parse(value);
             else if (c is ListBox) ((ListBox)c).SelectedIndex = int.Parse(value);
+            else if (c is TabControl) ((TabControl)c).SelectedIndex = int.Parse(value);
             else if (c is TextBox) ((TextBox)c).Text = value;
-            else if (c is Button) ((Button)c).PerformClick();
+            else if (c is Button) OnUi(((Button)c).PerformClick);
             else if (c is NumericUpDown) ((NumericUpDown)c).Value = decimal.Parse(value);
             else if (c is ListView)
             {
@@ -219,12 +225,18 @@ namespace PluginHost
                 row.Selected = true;
                 typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, row.Bounds.X + 1, row.Bounds.Y + 1, 0) });
+                foreach (string e in twice ? new[] { "OnMouseUp", "OnDoubleClick", "OnMouseDoubleClick" } : new[] { "OnMouseUp" })
+                    typeof(Control).GetMethod(e, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { e == "OnDoubleClick"
+                        ? EventArgs.Empty : new MouseEventArgs(MouseButtons.Left, twice ? 2 : 1, row.Bounds.X + 1, row.Bounds.Y + 1, 0) });
             }
             else if (c is TreeView)
             {
                 TreeNode node = Nodes(((TreeView)c).Nodes).FirstOrDefault(n => n.Text == value);
                 if (node == null) return false;
                 ((TreeView)c).SelectedNode = node;
+                if (twice)
+                    typeof(TreeView).GetMethod("OnNodeMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(c, new object[] { new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0) });
             }
             else return false;
             return true;
@@ -233,6 +245,8 @@ namespace PluginHost
         private static string Text(string name)
         {
             Control c = Find(name);
+            if (c is TreeView)
+                return ((TreeView)c).SelectedNode?.Text;
             if (c is ListView)
                 return string.Join("|", ((ListView)c).Items.Cast<ListViewItem>().Select(r => string.Join(" ", r.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(t => t.Text))));
             return c == null ? null : c.Text.Replace("\r", "").Replace('\n', '|');
@@ -243,6 +257,11 @@ namespace PluginHost
             Form form = Application.OpenForms.Cast<Form>().LastOrDefault();
             Control root = form != null && form == _window ? Control.FromHandle(GetWindow(form.Handle, 5)) : form; // GW_CHILD: the panel
             return root == null ? null : root.Controls.Find(name, true).FirstOrDefault();
+        }
+
+        private static IEnumerable<Control> All(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k)));
         }
 
         private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -49,7 +48,7 @@ public class Intrepid3Jobs : IDisposable
         new Thread(() => Serve(line)) { IsBackground = true }.Start();
     }
 
-    public void Dispose() { root.Release(); done = true; line.Dispose(); System.IO.File.AppendAllText("/tmp/i3dbg.txt", "=====\n" + string.Join("\n", core.Sent) + "\n" + string.Join("\n", requests) + "\n"); }
+    public void Dispose() { root.Release(); done = true; line.Dispose(); }
 
     void Send(string text) { Msg m = new Msg(text); lock (root) root.OnMessage(ref m); }
 
@@ -95,7 +94,7 @@ public class Intrepid3Jobs : IDisposable
 
     void Child(string type, string id, string parentType, byte parent, string extra)
     {
-        Send(string.Format("{0}|{1}|INIT|parent_type<{2}>,parent_id<{3}>{4}", type, id, parentType, parent, extra));
+        Send(string.Format("{0}|{1}|INIT|parent_type<{2}>,parent_id<{3}>,_address<{3}>{4}", type, id, parentType, parent, extra));
     }
 
     [Fact]

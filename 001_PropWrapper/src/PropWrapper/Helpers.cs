@@ -210,7 +210,7 @@ namespace PropWrapper
 			xmlSrl.OnError += (s, e) => processDeserializeError(coreObjTypePrefix, objectsData, e);
 			// A failed read yields an empty list rather than null, so callers can always iterate
 			// the result; the failure is only reported through the dump file.
-			return xmlSrl.Deserialize() ?? new CoreObjectsList();
+			return xmlSrl.Deserialize() ?? new CoreObjectsList { Objects = new List<CoreObject>() };
 		}
 		internal static void SetupSpin(NumericUpDown spin, decimal value, decimal minimum, decimal maximum)
 		{

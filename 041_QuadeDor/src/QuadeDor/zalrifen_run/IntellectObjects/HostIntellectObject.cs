@@ -1,9 +1,10 @@
 using Microsoft.Win32;
 using SharpHandlers;
 using SharpUtils;
-using TorvinixAmExtension.Fingerprints.Intellect;
+using SupremaAmExtension.Fingerprints.Intellect;
 using ITV.Misc;
 using System;
+using CSharpRunUtils;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -70,9 +71,9 @@ namespace QuadeDor.zalrifen_run.IntellectObjects
 
         private ObjectState _state;
 
-        private readonly TorvinixDataBaseAssociationStorage _deviceAssociationStorage;
+        private readonly SupremaDataBaseAssociationStorage _deviceAssociationStorage;
 
-        private readonly TorvinixDataBaseAssociationStorage _intellectAssociationStorage;
+        private readonly SupremaDataBaseAssociationStorage _intellectAssociationStorage;
 
         private readonly string _unsynchronizedKey;
 
@@ -117,15 +118,15 @@ namespace QuadeDor.zalrifen_run.IntellectObjects
             var assemblyPath = Path.Combine(AppSetting.IntellectRoot.Modules32, "zalrifen");
             var intellectDataBase = Path.Combine(assemblyPath, CoreType.ToLower() + "_" + CoreId.ToLower() + "_intellect.sdf");
             var deviceDataBase = Path.Combine(assemblyPath, CoreType.ToLower() + "_" + CoreId.ToLower() + "_device.sdf");
-            _intellectAssociationStorage = new TorvinixDataBaseAssociationStorage();
+            _intellectAssociationStorage = new SupremaDataBaseAssociationStorage();
             _intellectAssociationStorage.Error += (s, e) => onInnerModuleError(s, e.Exception);
             _intellectAssociationStorage.CreateDataBase(intellectDataBase);
-            _deviceAssociationStorage = new TorvinixDataBaseAssociationStorage();
+            _deviceAssociationStorage = new SupremaDataBaseAssociationStorage();
             _deviceAssociationStorage.Error += (s, e) => onInnerModuleError(s, e.Exception);
             _deviceAssociationStorage.CreateDataBase(deviceDataBase);
             // The registry key is unique per type, id and object guid, so each host keeps its own
             // synchronized flag.
-            _unsynchronizedKey = Path.Combine(Torvinix.Registry, "Unsynchronized", CoreType + "_" + CoreId + "_" + msg.GetParam("guid"));
+            _unsynchronizedKey = Path.Combine(Suprema.Registry, "Unsynchronized", CoreType + "_" + CoreId + "_" + msg.GetParam("guid"));
 
             AsyncConnection = new AsyncConnection(CoreType, CoreId, msg.GetParam("guid"));
             // The device storage is open only while the connection runs. The intellect storage

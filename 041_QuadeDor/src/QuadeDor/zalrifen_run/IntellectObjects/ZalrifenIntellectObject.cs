@@ -1,4 +1,5 @@
 using System;
+using CSharpRunUtils;
 using System.Collections.Generic;
 using System.Linq;
 using BS2Net;

@@ -52,7 +52,7 @@ namespace QuadeDor.zalrifen_run.Utils.AM
 
             // A fresh in-memory storage, so ids here never collide with anything stored earlier;
             // the single-item generators below instead search a passed-in storage for free ids.
-            TorvinixMemoryAssociationStorage associationStorage = new TorvinixMemoryAssociationStorage();
+            SupremaMemoryAssociationStorage associationStorage = new SupremaMemoryAssociationStorage();
 
             {
                 const string ALWAYS_ACCESS_LEVEL_NAME = "Always";
@@ -141,12 +141,12 @@ namespace QuadeDor.zalrifen_run.Utils.AM
         /// <summary>
         /// Picks the lowest schedule id of 2 or more not yet present in the storage.
         /// </summary>
-        public static AMGenerateResult<Int32, UInt32, BS2NetSchedule> GenerateTimeZone(SharpUtils.Timezone timeZone, List<DoorIntellectObject> doorIntellectObjectList, ITorvinixAssociationStorage associationStorage)
+        public static AMGenerateResult<Int32, UInt32, BS2NetSchedule> GenerateTimeZone(SharpUtils.Timezone timeZone, List<DoorIntellectObject> doorIntellectObjectList, ISupremaAssociationStorage associationStorage)
         {
             return AMGeneratorData.GenerateTimeZone(AMGeneratorData.generateScheduleId(associationStorage), timeZone, doorIntellectObjectList, associationStorage);
         }
 
-        public static AMGenerateResult<Int32, UInt32, BS2NetSchedule> GenerateTimeZone(UInt32 id, SharpUtils.Timezone timeZone, List<DoorIntellectObject> doorIntellectObjectList, ITorvinixAssociationStorage associationStorage)
+        public static AMGenerateResult<Int32, UInt32, BS2NetSchedule> GenerateTimeZone(UInt32 id, SharpUtils.Timezone timeZone, List<DoorIntellectObject> doorIntellectObjectList, ISupremaAssociationStorage associationStorage)
         {
             if (timeZone == null)
             {
@@ -175,12 +175,12 @@ namespace QuadeDor.zalrifen_run.Utils.AM
             return AMGenerateResult.Create(Association.Create(timeZone.Number, schedule.Id, name), schedule);
         }
 
-        public static AMGenerateResult<Int32, UInt32, Tuple<BS2NetAccessLevel, BS2NetAccessGroup>> GenerateAccessLevel(SharpUtils.Level accessLevel, List<DoorIntellectObject> doorIntellectObjectList, ITorvinixAssociationStorage associationStorage)
+        public static AMGenerateResult<Int32, UInt32, Tuple<BS2NetAccessLevel, BS2NetAccessGroup>> GenerateAccessLevel(SharpUtils.Level accessLevel, List<DoorIntellectObject> doorIntellectObjectList, ISupremaAssociationStorage associationStorage)
         {
             return AMGeneratorData.GenerateAccessLevel(AMGeneratorData.generateAccessGroupId(associationStorage), accessLevel, doorIntellectObjectList, associationStorage);
         }
 
-        public static AMGenerateResult<Int32, UInt32, Tuple<BS2NetAccessLevel, BS2NetAccessGroup>> GenerateAccessLevel(UInt32 id, SharpUtils.Level accessLevel, List<DoorIntellectObject> doorIntellectObjectList, ITorvinixAssociationStorage associationStorage)
+        public static AMGenerateResult<Int32, UInt32, Tuple<BS2NetAccessLevel, BS2NetAccessGroup>> GenerateAccessLevel(UInt32 id, SharpUtils.Level accessLevel, List<DoorIntellectObject> doorIntellectObjectList, ISupremaAssociationStorage associationStorage)
         {
             if (accessLevel == null)
             {
@@ -208,7 +208,7 @@ namespace QuadeDor.zalrifen_run.Utils.AM
             return AMGenerateResult.Create(Association.Create(accessLevel.Number, accessGroup.Item2.Id, name), accessGroup);
         }
 
-        public static AMGenerateResult<String, String, BS2NetUserFaceExBlob> GenerateUser(SharpUtils.User user, IUserFilter userFilter, Support userDataOptions, BS2Net.BS2Support support, List<DoorIntellectObject> doorIntellectObjectList, ITorvinixAssociationStorage associationStorage)
+        public static AMGenerateResult<String, String, BS2NetUserFaceExBlob> GenerateUser(SharpUtils.User user, IUserFilter userFilter, Support userDataOptions, BS2Net.BS2Support support, List<DoorIntellectObject> doorIntellectObjectList, ISupremaAssociationStorage associationStorage)
         {
             if (user == null)
             {
@@ -245,7 +245,7 @@ namespace QuadeDor.zalrifen_run.Utils.AM
         /// Collects users that fail the filter but are already associated with a device. Only the
         /// association is filled in; the data stays null.
         /// </summary>
-        public static void GenerateUsersForDelete(List<DoorIntellectObject> doorIntelelctObjectList, IUserFilter userFilter, Support userDataOptions, ITorvinixAssociationStorage associationStorage, out List<AMGenerateResult<String, String, BS2NetUserBlobEx>> userList)
+        public static void GenerateUsersForDelete(List<DoorIntellectObject> doorIntelelctObjectList, IUserFilter userFilter, Support userDataOptions, ISupremaAssociationStorage associationStorage, out List<AMGenerateResult<String, String, BS2NetUserBlobEx>> userList)
         {
             if (doorIntelelctObjectList == null)
             {
@@ -282,7 +282,7 @@ namespace QuadeDor.zalrifen_run.Utils.AM
         /// Adds users that pass the filter and have no association yet, so a second run over the
         /// same storage adds only newcomers. The storage is not updated here.
         /// </summary>
-        public static void GenerateUsersForAdd(List<DoorIntellectObject> doorIntelelctObjectList, IUserFilter userFilter, Support userDataOptions, BS2Net.BS2Support support, ITorvinixAssociationStorage associationStorage, out List<AMGenerateResult<String, String, BS2NetUserFaceExBlob>> userList)
+        public static void GenerateUsersForAdd(List<DoorIntellectObject> doorIntelelctObjectList, IUserFilter userFilter, Support userDataOptions, BS2Net.BS2Support support, ISupremaAssociationStorage associationStorage, out List<AMGenerateResult<String, String, BS2NetUserFaceExBlob>> userList)
         {
             if (doorIntelelctObjectList == null)
             {
@@ -320,7 +320,7 @@ namespace QuadeDor.zalrifen_run.Utils.AM
         /// Linear scan upward. If every id is taken, it returns UInt32.MaxValue, which may already
         /// be in use.
         /// </summary>
-        private static UInt32 generateScheduleId(ITorvinixAssociationStorage associationStorage)
+        private static UInt32 generateScheduleId(ISupremaAssociationStorage associationStorage)
         {
             for (UInt32 id = AMGeneratorData.SCHEDULE_START_ID; id < UInt32.MaxValue; ++id)
             {
@@ -333,7 +333,7 @@ namespace QuadeDor.zalrifen_run.Utils.AM
             return UInt32.MaxValue;
         }
 
-        private static UInt32 generateAccessGroupId(ITorvinixAssociationStorage associationStorage)
+        private static UInt32 generateAccessGroupId(ISupremaAssociationStorage associationStorage)
         {
             for (UInt32 id = AMGeneratorData.ACCESS_GROUP_START_ID; id < UInt32.MaxValue; ++id)
             {
@@ -349,7 +349,7 @@ namespace QuadeDor.zalrifen_run.Utils.AM
         /// <summary>
         /// Same scan, with user device ids kept as decimal strings, such as "2" or "3".
         /// </summary>
-        private static String generateUserId(ITorvinixAssociationStorage associationStorage)
+        private static String generateUserId(ISupremaAssociationStorage associationStorage)
         {
             for (UInt32 id = AMGeneratorData.USER_START_ID; id < UInt32.MaxValue; ++id)
             {
@@ -379,7 +379,7 @@ namespace QuadeDor.zalrifen_run.Utils.AM
         /// Only associated users with a level other than NONE are included, sorted by directory id
         /// and capped at 1000 operators.
         /// </summary>
-        public static List<BS2NetOperator> GenerateOperatorList(ITorvinixAssociationStorage associationStorage)
+        public static List<BS2NetOperator> GenerateOperatorList(ISupremaAssociationStorage associationStorage)
         {
             return SharpUtils.SprParser.Get().IntellectUsers
                 .Select(x => Tuple.Create(associationStorage.FindPersonByIntellectId(x.Key), AMGeneratorData.GetOperatorLevel(x.Value)))

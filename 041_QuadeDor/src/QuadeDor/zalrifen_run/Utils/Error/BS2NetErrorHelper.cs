@@ -18,7 +18,7 @@ namespace QuadeDor.zalrifen_run.Utils.Error
         /// callers cannot tell success from failure by the text alone and must test the code
         /// itself.
         /// </summary>
-        public static string GetString(BS2Net.BS2NetError error)
+        public static string GetString(this BS2Net.BS2NetError error)
         {
             string errorString;
 
