@@ -145,7 +145,14 @@ namespace ITV.Intellect.SDK
 }
 
 // Namespaces the parts import but take nothing from.
-namespace ITV { internal static class Imported { } }
+namespace ITV
+{
+    internal static class Imported { }
+
+    /// <summary>Day bits of a time-zone interval: Monday (bit 0) to Sunday (bit 6), and holidays (bit 7).</summary>
+    [Flags]
+    public enum Weekdays { Mon = 1, Tues = 2, Wed = 4, Thurs = 8, Fri = 16, Sat = 32, Sun = 64, Holiday = 128 }
+}
 namespace ITV.Log { internal static class Imported { } }
 namespace ITV.Logger { internal static class Imported { } }
 namespace ITV.Internals { internal static class Imported { } }

@@ -152,6 +152,7 @@ namespace SharpUtils
         protected virtual void onMessage(Msg message) { }
         protected virtual void onDelete() { }
         protected virtual void onDisable() { }
+        protected virtual void onEnable(Msg message) { }
 
         /// <summary>Releases every child, then this object.</summary>
         public override void Release()

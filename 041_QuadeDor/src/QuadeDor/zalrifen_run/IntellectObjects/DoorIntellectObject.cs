@@ -2,7 +2,6 @@ using System;
 
 using BS2Net;
 
-using CSharpRunUtils.Extensions;
 using CSharpRunUtils.IntellectTree;
 
 using QuadeDor.zalrifen_run.Connection;

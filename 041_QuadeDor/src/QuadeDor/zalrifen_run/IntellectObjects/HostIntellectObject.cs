@@ -23,6 +23,7 @@ using QuadeDor.zalrifen_run.Connection;
 using QuadeDor.zalrifen_run.Properties;
 using QuadeDor.zalrifen_run.Utils;
 using QuadeDor.zalrifen_run.Utils.AM;
+using QuadeDor.zalrifen_run.Utils.AM.UserFilters;
 using QuadeDor.zalrifen_run.Utils.AssociationStorage;
 using QuadeDor.zalrifen_run.Utils.Error;
 using QuadeDor.zalrifen_run.Utils.Event;

@@ -1,6 +1,5 @@
 using BS2Net;
 
-using CSharpRunUtils.Extensions;
 using CSharpRunUtils.IntellectTree;
 
 using QuadeDor.zalrifen_run.Connection;
