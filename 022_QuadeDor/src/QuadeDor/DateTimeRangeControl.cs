@@ -43,11 +43,13 @@ namespace QuadeDor
             DateTime min;
             DateTime max;
 
-            // A wrong part count or any parse failure falls back to the full MIN..MAX range. A
-            // null provider means the current culture.
+            // A wrong part count or any parse failure falls back to the full MIN..MAX range. The
+            // current culture, with two-digit years read as 2000..2099 (the pickers' range).
+            var culture = (CultureInfo)CultureInfo.CurrentCulture.Clone();
+            culture.DateTimeFormat.Calendar.TwoDigitYearMax = 2099;
             if (times.Length != 2 ||
-                !DateTime.TryParseExact(times[0], DATE_TIME_FORMAT, null, DateTimeStyles.None, out min) ||
-                !DateTime.TryParseExact(times[1], DATE_TIME_FORMAT, null, DateTimeStyles.None, out max))
+                !DateTime.TryParseExact(times[0], DATE_TIME_FORMAT, culture, DateTimeStyles.None, out min) ||
+                !DateTime.TryParseExact(times[1], DATE_TIME_FORMAT, culture, DateTimeStyles.None, out max))
             {
                 min = MIN_DATE_TIME;
                 max = MAX_DATE_TIME;
