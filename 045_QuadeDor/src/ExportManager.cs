@@ -270,10 +270,10 @@ namespace QuadeDor
         internal async Task WriteDepartments(IReadOnlyList<Department> departments, CancellationToken token,
             string parentDepartmentId = "0")
         {
-            // If no department has parentDepartmentId, ownerId becomes null and the roots are the
-            // departments whose OwnerId is null.
+            // If no department has parentDepartmentId, the roots are the departments whose OwnerId
+            // is empty (as ImportDepartments writes them).
             var item = departments.FirstOrDefault(d => d.Id == parentDepartmentId);
-            string ownerId = item != null ? item.Id : null;
+            string ownerId = item != null ? item.Id : string.Empty;
             var children = departments.Where(d => d.OwnerId == ownerId).ToList();
 
             foreach (var department in children)
