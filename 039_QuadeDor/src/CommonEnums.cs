@@ -18,6 +18,7 @@ namespace QuadeDor
     internal enum WorkMode
     {
         Full,
+        Autonomous = Full,
         Monitoring1,
         Monitoring2,
     }

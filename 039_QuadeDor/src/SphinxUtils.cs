@@ -159,7 +159,7 @@ namespace QuadeDor
         /// in bits 0-2. An all-ones entry ends the list; a trailing partial entry throws, and a
         /// repeated id throws on Add.
         /// </summary>
-        public static Dictionary<int, SphinxAp.ApState> ParseDevStates(SphinxPacket packet)
+        public static Dictionary<int, SphinxAp.ApState> ParseDevStates(this SphinxPacket packet)
         {
             Dictionary<int, SphinxAp.ApState> result = new Dictionary<int, SphinxAp.ApState>();
             for (int i = 0; i < packet.UserData.Count; i += 4)
@@ -196,7 +196,7 @@ namespace QuadeDor
         /// <summary>
         /// Same layout as ParseDevStates, but the low byte is kept whole as the quality value.
         /// </summary>
-        public static Dictionary<int, byte> ParseDevQualities(SphinxPacket packet)
+        public static Dictionary<int, byte> ParseDevQualities(this SphinxPacket packet)
         {
             Dictionary<int, byte> result = new Dictionary<int, byte>();
             for (int i = 0; i < packet.UserData.Count; i += 4)

@@ -92,6 +92,7 @@ namespace ITV.Misc
         }
 
         public void SetParamInt(string name, int value) { SetParam(name, value); }
+        public void SetParam<T>(string name, T value) { SetParam(name, (object)value); }
 
         public void RemoveParam(string name)
         {

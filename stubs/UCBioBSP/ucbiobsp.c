@@ -209,3 +209,88 @@ uint32_t UCBioAPI_SC_ReadSerial(uint32_t hh, uint8_t *buf, uint16_t *len, uint16
     *len = n;
     return NONE;
 }
+
+/* Matching and the fast-search DB (047_QuadeDor's UCBioBSPData). A print is compared as text: the captured print
+   (hex of its bytes) against the lines of a text FIR. Returns UNKNOWN_FORMAT for bad hex, FS_NOT_FOUND when
+   IdentifyUser finds nobody. */
+enum { FS_NOT_FOUND = 0x0502 };
+static struct { uint32_t user; char *print; } *fsdb;
+static size_t fscount;
+
+static char *unhex(const char *s)
+{
+    size_t n = s ? strlen(s) / 2 : 0;
+    char *out = malloc(n + 1);
+    unsigned int b;
+    for (size_t i = 0; i < n; i++) {
+        if (sscanf(s + i * 2, "%2X", &b) != 1) { free(out); return NULL; }
+        out[i] = (char)b;
+    }
+    out[n] = 0;
+    return out;
+}
+
+uint32_t UCBioAPI_VerifyMatch(uint32_t hh, const char *printHex, const char *textFir, int32_t *result)
+{
+    char *print = unhex(printHex), *prints = unhex(textFir), *p;
+    *result = 0;
+    if (!get(hh)) { free(print); free(prints); return INVALID_HANDLE; }
+    if (!print || !prints) { free(print); free(prints); return UNKNOWN_FORMAT; }
+    for (p = prints; *p && !*result; p = strchr(p, '\n') ? strchr(p, '\n') + 1 : p + strlen(p))
+        *result = *print && !strncmp(p, print, strlen(print)) && (p[strlen(print)] == '\n' || !p[strlen(print)]);
+    free(print); free(prints);
+    return NONE;
+}
+
+uint32_t UCBioAPI_FastSearch_RemoveUser(uint32_t hh, uint32_t user)
+{
+    size_t j = 0;
+    if (!get(hh)) return INVALID_HANDLE;
+    for (size_t i = 0; i < fscount; i++)
+        if (fsdb[i].user == user) free(fsdb[i].print); else fsdb[j++] = fsdb[i];
+    fscount = j;
+    return NONE;
+}
+
+uint32_t UCBioAPI_FastSearch_AddFIR(uint32_t hh, const char *textFir, uint32_t user)
+{
+    char *prints = unhex(textFir), *p, *end;
+    if (!get(hh)) { free(prints); return INVALID_HANDLE; }
+    if (!prints) return UNKNOWN_FORMAT;
+    for (p = prints; *p; p = end + 1) {
+        if (!(end = strchr(p, '\n'))) end = p + strlen(p);
+        fsdb = realloc(fsdb, (fscount + 1) * sizeof *fsdb);
+        fsdb[fscount].user = user;
+        fsdb[fscount++].print = strndup(p, (size_t)(end - p));
+        if (!*end) break;
+    }
+    free(prints);
+    return NONE;
+}
+
+uint32_t UCBioAPI_FastSearch_ClearDB(uint32_t hh)
+{
+    if (!get(hh)) return INVALID_HANDLE;
+    for (size_t i = 0; i < fscount; i++) free(fsdb[i].print);
+    fscount = 0;
+    return NONE;
+}
+
+uint32_t UCBioAPI_FastSearch_GetFpCount(uint32_t hh, uint32_t *count)
+{
+    if (!get(hh)) return INVALID_HANDLE;
+    *count = (uint32_t)fscount;
+    return NONE;
+}
+
+uint32_t UCBioAPI_FastSearch_IdentifyUser(uint32_t hh, const char *printHex, uint32_t securityLevel, uint32_t *user)
+{
+    char *print = unhex(printHex);
+    *user = 0;
+    if (!get(hh)) { free(print); return INVALID_HANDLE; }
+    if (!print) return UNKNOWN_FORMAT;
+    for (size_t i = 0; i < fscount && !*user; i++)
+        if (*print && !strcmp(fsdb[i].print, print)) *user = fsdb[i].user;
+    free(print);
+    return *user ? NONE : FS_NOT_FOUND;
+}

@@ -386,7 +386,7 @@ namespace QuadeDor.DeviceProtocol
                 {
                     // When the database holds several records for the user, all of them are
                     // removed.
-                    if (duplicatedEmps.ProblemType == EmpException.ProblemTypes.Duplicate)
+                    if (duplicatedEmps.ProblemType == DBError.Duplicate)
                         removePackets.AddRange(duplicatedEmps.DuplicatesIDS.Select(id => new PktDbRemove(id)));
                 }
                 catch (Exception)
@@ -538,7 +538,7 @@ namespace QuadeDor.DeviceProtocol
                 if (!checkOnError(res))
                     throw new Exception(Resources.DevSyncFail);
 
-                return parseDbRows<AccessPoint>(res.GetInternalData());
+                return parseDbRows<AccessPoint>(res.GetInternalData(12));
             }
             catch (Exception ex)
             {
@@ -580,7 +580,7 @@ namespace QuadeDor.DeviceProtocol
                 if (!checkOnError(res))
                     throw new Exception(Resources.UserSyncFail);
 
-                var users = parseDbRows<Employee>(res.GetInternalData());
+                var users = parseDbRows<Employee>(res.GetInternalData(12));
                 foreach (var empl in users)
                 {
                     try

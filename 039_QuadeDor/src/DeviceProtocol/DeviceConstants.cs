@@ -50,6 +50,7 @@ namespace QuadeDor.DeviceProtocol
         TZRemoved,
         Done,
         Disposed,
+        TZChanged,
     }
 
     /// <summary>

@@ -8,7 +8,7 @@ namespace QuadeDor.DeviceProtocol
     using System.Threading;
     using System.Threading.Tasks;
     using SharpUtils;
-    using AccessPoint = SharpUtils.Level.AccessPoint;
+    using LevelAccessPoint = SharpUtils.Level.AccessPoint;
 
     /// <summary>
     /// Registry of time-zone modes; each mode holds the access points bound to one time zone and
@@ -49,7 +49,7 @@ namespace QuadeDor.DeviceProtocol
 
         static object _myLock;
 
-        IList<AccessPoint> _aps;
+        IList<LevelAccessPoint> _aps;
 
         int _timeZoneID, _timeZoneIDCastle;
 
@@ -97,24 +97,24 @@ namespace QuadeDor.DeviceProtocol
         /// </summary>
         internal int DRA { get { return (_arm ? 2 : 0) + (_disarm ? 1 : 0); } }
 
-        internal ReadOnlyCollection<AccessPoint> Aps { get; private set; }
+        internal ReadOnlyCollection<LevelAccessPoint> Aps { get; private set; }
 
         public string Name { get; private set; }
 
         public Mode() { }
 
-        private Mode(int tzID, bool arm, bool disarm, IList<AccessPoint> aps)
+        private Mode(int tzID, bool arm, bool disarm, IList<LevelAccessPoint> aps)
         {
             // A null list becomes an empty one so Aps is never null and the + and - operators can
             // change it.
-            _aps = aps ?? new List<AccessPoint>();
-            Aps = new ReadOnlyCollection<AccessPoint>(_aps);
+            _aps = aps ?? new List<LevelAccessPoint>();
+            Aps = new ReadOnlyCollection<LevelAccessPoint>(_aps);
             _timeZoneID = tzID;
             _arm = arm;
             _disarm = disarm;
         }
 
-        internal static Mode AddMode(int tzID, bool arm, bool disarm, IList<AccessPoint> aps)
+        internal static Mode AddMode(int tzID, bool arm, bool disarm, IList<LevelAccessPoint> aps)
         {
             // Time-zone IDs are unique in the registry; a duplicate returns null and adds nothing.
             if (!_mods.Exists((x) => x._timeZoneID == tzID))
@@ -130,14 +130,14 @@ namespace QuadeDor.DeviceProtocol
         /// Runs the same duplicate check as AddMode but does not register the new mode, so it stays
         /// outside Mods.
         /// </summary>
-        internal static Mode CreateMode(int tzID, bool arm, bool disarm, IList<AccessPoint> aps)
+        internal static Mode CreateMode(int tzID, bool arm, bool disarm, IList<LevelAccessPoint> aps)
         {
             return !_mods.Exists((x) => x._timeZoneID == tzID)
            ? new Mode(tzID, arm, disarm, aps)
            : null;
         }
 
-        public static Mode operator -(Mode mode, AccessPoint ap)
+        public static Mode operator -(Mode mode, LevelAccessPoint ap)
         {
             // Matches by Id, but Remove uses the list's own equality, so the instance passed in
             // decides what is actually removed.
@@ -149,7 +149,7 @@ namespace QuadeDor.DeviceProtocol
             return mode;
         }
 
-        public static Mode operator +(Mode mode, AccessPoint ap)
+        public static Mode operator +(Mode mode, LevelAccessPoint ap)
         {
             if (mode != null && mode.Aps != null && !mode.Aps.Contains(ap))
             {
@@ -209,7 +209,7 @@ namespace QuadeDor.DeviceProtocol
             return new PktDbInsert(7, TimezoneID.ToString(), _timeZoneID == 0 ? null : ruleName, DRA);
         }
 
-        internal static void InitTimeZoneCollections(SprParser spr, IEqualityComparer<AccessPoint> ec)
+        internal static void InitTimeZoneCollections(SprParser spr, IEqualityComparer<LevelAccessPoint> ec)
         {
             if (Mods.Count > 0)
             {
@@ -231,10 +231,10 @@ namespace QuadeDor.DeviceProtocol
             AddMode(0, false, false, null);
         }
 
-        internal static void UpdateMods(Timezone tz, IEqualityComparer<AccessPoint> ec)
+        internal static void UpdateMods(Timezone tz, IEqualityComparer<LevelAccessPoint> ec)
         {
             Mode curMod = Mods.FirstOrDefault((x) => x.TimezoneID == tz.Number);
-            List<AccessPoint> apsForCurTz = SprParser.Get().IntellectLevels
+            List<LevelAccessPoint> apsForCurTz = SprParser.Get().IntellectLevels
                 .SelectMany((x) => x.Value.AccessPoints.Where((y) => y.TimeZone == tz.Number))
                 .Distinct(ec).ToList();
 
@@ -243,7 +243,7 @@ namespace QuadeDor.DeviceProtocol
                 // The list is replaced rather than edited, and Aps is wrapped again so it shows
                 // the new list.
                 curMod._aps = apsForCurTz;
-                curMod.Aps = new ReadOnlyCollection<AccessPoint>(curMod._aps);
+                curMod.Aps = new ReadOnlyCollection<LevelAccessPoint>(curMod._aps);
                 onChangeMode(curMod, ChangesType.TZChanged, tz.Number.ToString());
             }
             else
@@ -277,7 +277,7 @@ namespace QuadeDor.DeviceProtocol
             return mods;
         }
 
-        internal static void ChangeAPs(List<Tuple<ChangesType, AccessPoint>> changeList)
+        internal static void ChangeAPs(List<Tuple<ChangesType, LevelAccessPoint>> changeList)
         {
             int pktCount = 0;
             foreach (var change in changeList)
@@ -285,7 +285,7 @@ namespace QuadeDor.DeviceProtocol
                 Mode curMode = Mods.FirstOrDefault((x) => x.TimezoneID == change.Item2.TimeZone);
                 if (curMode == null)
                 {
-                    Mode newMode = AddMode(change.Item2.TimeZone, false, false, new List<AccessPoint>() { change.Item2 });
+                    Mode newMode = AddMode(change.Item2.TimeZone, false, false, new List<LevelAccessPoint>() { change.Item2 });
                     if (newMode != null)
                     {
                         onChangeMode(newMode, ChangesType.TZAdded, newMode.TimezoneID.ToString());

@@ -3,7 +3,6 @@ using System;
 using System.Runtime.CompilerServices;
 using QuadeDor.jalrofen_run.SDK.Data;
 using QuadeDor.jalrofen_run.Errors;
-using SharpUtils.Level;
 
 namespace SharpUtils
 {

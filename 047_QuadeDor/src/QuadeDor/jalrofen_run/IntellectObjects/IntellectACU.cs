@@ -16,7 +16,6 @@ using QuadeDor.jalrofen_run.SDK;
 using QuadeDor.jalrofen_run.SDK.Data;
 using QuadeDor.jalrofen_run.SDK.Server;
 using QuadeDor.jalrofen_run.SprHelper;
-using QuadeDor.jalrofen_run.Utils;
 using SharpUtils;
 
 using ITV.Misc;
@@ -464,8 +463,9 @@ namespace QuadeDor.jalrofen_run.IntellectObjects
 				return false;
 			}
 
+			var userGuid = user.UserGUID;
 			var dbUser = _syncDBContext.Users.FirstOrDefault(
-				u => u.IntellectGuid == user.UserGUID);
+				u => u.IntellectGuid == userGuid);
 			if (dbUser != null && dbUser.State != SyncStates.Remove)
 			{
 				dbUser.State = SyncStates.Remove;
@@ -492,8 +492,9 @@ namespace QuadeDor.jalrofen_run.IntellectObjects
 				return false;
 			}
 
+			var userGuid = user.UserGUID;
 			var dbUser = _syncDBContext.Users.FirstOrDefault(
-				u => u.IntellectGuid == user.UserGUID);
+				u => u.IntellectGuid == userGuid);
 
 			// check access
 			if (user.IsBlocked || user.IsNeverLevel ||

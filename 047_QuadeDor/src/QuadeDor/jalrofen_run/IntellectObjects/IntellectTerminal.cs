@@ -13,7 +13,6 @@ using QuadeDor.jalrofen_run.IntellectObjects.Base;
 using QuadeDor.jalrofen_run.SDK.Server;
 using SharpHandlers;
 using SharpUtils;
-using SharpUtils.Level;
 
 namespace QuadeDor.jalrofen_run.IntellectObjects
 {

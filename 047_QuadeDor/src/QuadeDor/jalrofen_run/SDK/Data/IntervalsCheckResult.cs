@@ -4,7 +4,8 @@ namespace QuadeDor.jalrofen_run.SDK.Data {
     /// extending.
     /// </summary>
     enum IntervalsCheckResult {
-        Different,
+        Nothing,
+        Match,
         ThisIncludesThat,
         ThatIncludesThis,
         ThisProlongsThat,
