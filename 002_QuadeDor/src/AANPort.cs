@@ -1,5 +1,5 @@
 using System;
-using SDK;
+using static QuadeDor.SDK;
 using System.Runtime.InteropServices;
 using System.Net.Sockets;
 using QuadeDor.Menus;
@@ -20,7 +20,7 @@ namespace QuadeDor
         {
             // The configuration object is created through COM from its class id, so the matching
             // type library must be registered on the machine.
-            var result = (AplSDKCntrs.AplPortDuplexConfigCmd)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("0B24C9A0-2E5E-11E2-8589-0002A5D5C51B")));
+            var result = (AplSDKCntrs.AplPortDuplexConfigCmd)Activator.CreateInstance(AplSDKCore.ComClasses.FromCLSID(new Guid("0B24C9A0-2E5E-11E2-8589-0002A5D5C51B")));
             result.PortNumber = Number;
             // The byte and ushort casts keep only the low bits, so an out-of-range setting wraps
             // rather than failing here.

@@ -608,7 +608,7 @@ namespace QuadeDor
                     this.CoreId, this.CoreType, true, true, this.ItvParams.GetParam("region_in"));
                 Utils.DebugInfo("host access", String.Format(
                     "User: {0}, state: {1}", user.Id, state.ToString()));
-                if (state == AccessState.AcsGranted)
+                if (state == AccessState.AccessAllowed)
                 {
                     cmd.Command = (byte)SDK.OperatorAccessCommands.Grant;
                     Area a;

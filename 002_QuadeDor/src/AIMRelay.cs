@@ -6,7 +6,7 @@ using ITV.DB;
 using ITV.Misc;
 using ITV.Security;
 using QuadeDor.apl2_run;
-using SDK;
+using static QuadeDor.SDK;
 using AplSDKCntrs;
 using ProtocolLibrary;
 using ProtocolLibrary.Xagent;

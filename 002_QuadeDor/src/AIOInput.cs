@@ -1,5 +1,5 @@
 using ITV.Misc;
-using SDK;
+using static QuadeDor.SDK;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,7 +12,7 @@ namespace QuadeDor
 	/// <summary>
 	/// Класс, представляющий AIO Input.
 	/// </summary>
-	internal class AIOInput : InputBase
+	internal partial class AIOInput : InputBase
 	{
 		#region InputBase                
 
@@ -47,7 +47,7 @@ namespace QuadeDor
             };
             // Sent through the AAN root, which runs the command and reports failure under the
             // given resource text.
-            root.ExecuteAndCheck((AplSDKCntrs.AplMsg)cmd, Properties.Resources.AIOInputMaskControl);
+            root.ExecuteAndCheck((AplSDKCntrs.AplMsg)cmd, apl2_run.Properties.Resources.AIOInputMaskControl);
         }
 
 		/// <summary>

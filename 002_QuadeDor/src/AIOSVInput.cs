@@ -1,5 +1,5 @@
 using ITV.Misc;
-using SDK;
+using static QuadeDor.SDK;
 using SharpUtils;
 
 namespace QuadeDor {

@@ -6,7 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using SDK;
+using static QuadeDor.SDK;
 using SharpUtils;
 using QuadeDor.apl2_run;
 using ControlCntrs;
@@ -17,7 +17,7 @@ namespace QuadeDor
 	/// <summary>
 	/// Класс, представляющий Area.
 	/// </summary>
-	internal class Area : AplTreeBase, IAplNumbered, IReportObject
+	internal partial class Area : AplTreeBase, IAplNumbered, IReportObject
 	{
         /// <summary>
         /// Последняя наполненность зоны.
@@ -75,7 +75,7 @@ namespace QuadeDor
             if (!_lastAreaOccupancy.HasValue || _lastAreaOccupancy.Value != ev.CardCount)
             {
                 _lastAreaOccupancy = ev.CardCount;
-                var analogValues = new Msg(SourceType, SourceID, PARAMETERS_ACTION_ANALOG, string.Empty);
+                var analogValues = new Msg(CoreType, CoreId, PARAMETERS_ACTION_ANALOG, string.Empty);
                 // Replaces previously shown analog values rather than appending to them.
                 analogValues.SetParamInt("delete_previous", 1);
                 analogValues.SetParamInt("ANALOG.count", 1);
@@ -109,7 +109,7 @@ namespace QuadeDor
                         Decrement = false
                     };
 
-                    root.ExecuteAndCheck((AplSDKCntrs.AplMsg)cmd, Properties.Resources.SetOccupancyEcho);
+                    root.ExecuteAndCheck((AplSDKCntrs.AplMsg)cmd, apl2_run.Properties.Resources.SetOccupancyEcho);
                 }
             }
             else if (message.Action == MSG_ACTION_SET_OPEN || message.Action == MSG_ACTION_SET_CLOSE)
@@ -122,7 +122,7 @@ namespace QuadeDor
                     OpenedForAccess = (byte)(message.Action == MSG_ACTION_SET_OPEN ? 1 : 0)
                 };
 
-                root.ExecuteAndCheck((AplSDKCntrs.AplMsg)cmd, Properties.Resources.CtrlSetAreaAccess);
+                root.ExecuteAndCheck((AplSDKCntrs.AplMsg)cmd, apl2_run.Properties.Resources.CtrlSetAreaAccess);
             }
 		}
 

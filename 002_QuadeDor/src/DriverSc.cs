@@ -2,7 +2,7 @@ using AplSDKCore;
 using CoreProtocol;
 using ITV.Misc;
 using QuadeDor.Sc;
-using SDK;
+using static QuadeDor.SDK;
 
 namespace QuadeDor
 {

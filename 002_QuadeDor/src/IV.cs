@@ -1,5 +1,5 @@
 using AplSDKCntrs;
-using SDK;
+using static QuadeDor.SDK;
 using System;
 using System.Collections;
 using System.Linq;
@@ -15,7 +15,7 @@ namespace QuadeDor
     /// <summary>
     /// Класс, представляющий IV Device.
     /// </summary>
-    internal class IV : AplTreeBase, IAplNumbered
+    internal partial class IV : AplTreeBase, IAplNumbered
     {
         /// <summary>
         /// Количество возможных функций.
@@ -344,7 +344,7 @@ namespace QuadeDor
                 // Only commands 0..4 are accepted; anything else is reported and not sent.
                 if(command < 0 || command > 4)
                 {
-                    SendSysMessage(Properties.Resources.IVExecutionError);
+                    SendSysMessage(apl2_run.Properties.Resources.IVExecutionError);
                     return;
                 }
                 var alterTerms = Enumerable.Repeat(false, 24).Cast<object>().ToArray();
@@ -377,7 +377,7 @@ namespace QuadeDor
                     AlterTerms = alterTerms,
                     Terms = terms
                 };
-                root.ExecuteAndCheck((AplSDKCntrs.AplMsg)cmd, Properties.Resources.IVExecuteEcho);
+                root.ExecuteAndCheck((AplSDKCntrs.AplMsg)cmd, apl2_run.Properties.Resources.IVExecuteEcho);
             }
 		}
         #endregion

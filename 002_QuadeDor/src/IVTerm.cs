@@ -3,7 +3,7 @@ using DebugForm;
 using ITV.Misc;
 using QuadeDor.Sc;
 using System.Windows.Forms;
-using SDK;
+using static QuadeDor.SDK;
 using SharpUtils;
 
 namespace QuadeDor

@@ -3,14 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using AplSDKCntrs;
 using ITV.Misc;
-using SDK;
+using static QuadeDor.SDK;
 using SharpUtils;
 
 namespace QuadeDor {
   /// <summary>
   /// Base for panel inputs; Activated is derived from the state strings held in _currentStates.
   /// </summary>
-  abstract class InputBase : AplTreeBase, IAplNumbered {
+  abstract partial class InputBase : AplTreeBase, IAplNumbered {
     static readonly List<string> _activeStates;
 
     public abstract int GetMaxCount();

@@ -108,7 +108,7 @@ namespace QuadeDor
     /// Codes and enums used by the vendor core for the main controller line. The numeric values are
     /// wire or API values, so they must not be renumbered.
     /// </summary>
-    internal static class SDK
+    internal static partial class SDK
     {
         /// <summary>
         /// Upper bound on readers as a byte.
@@ -142,7 +142,10 @@ namespace QuadeDor
             AIM4SL = 10,
             AIM2SL_FAKE = 11,
             AIM1SL_FAKE = 12,
-            AMS102103 = 103
+            AMS102103 = 103,
+            AMS320 = AIM4SL,
+            AMS321 = AIM2SL_FAKE,
+            AMS322 = AIM1SL_FAKE
         }
         #endregion
 
@@ -177,7 +180,15 @@ namespace QuadeDor
             FaultOpenLine    = 8,
             CommLossWrongRpl = FaultOpenLine,
 
-            FaultGroundLoop  = 9
+            FaultGroundLoop  = 9,
+
+            ActivatedOTS = Active,
+            AlarmOS = Alarm,
+            AlarmHWF = 6,
+            AlarmLE = 7,
+            AlarmTRBL = 8,
+            AlarmLT = 9,
+            AlarmST = 10
         }
         
 
@@ -369,7 +380,8 @@ namespace QuadeDor
             ReadError = 12,
             CRC = 13,
             CanNotExecute = 14,
-            LicenceError = 128
+            LicenceError = 128,
+            ANSPU_CMD_NOT_EXECUTE = CanNotExecute
         }
         #endregion
 
@@ -396,7 +408,10 @@ namespace QuadeDor
             LUNAPBZone       = 0xFC,// Чувствительная зона 
             LUNIV            = 0xFD,// Интервал времени 
             LUNDZV           = 0xFE,// ДЗВ 
-            LUNPlaceHolder   = 0xFF //Заглушка                
+            LUNPlaceHolder   = 0xFF, //Заглушка                
+            LUNAlarmZone     = LUNRemoteContr,
+            LUNAccess        = 22,  // compared with event types: ModeRelayChange
+            LUNSecurity      = 0x80 // compared with event types: StateReport
         }
         #endregion
 
@@ -454,12 +469,13 @@ namespace QuadeDor
     /// The same idea as SDK, but for the SC line. The codes overlap SDK in part but are not
     /// identical, so the two sets of enums must not be mixed up.
     /// </summary>
-    internal static class SDKSC
+    internal static partial class SDKSC
     {
 
         internal enum Answers
         {
             Ok = 0,
+            OK = Ok,
             WrongMsg = 1,
             Offline = 2,
             ControllerBusy = 3,
@@ -490,7 +506,8 @@ namespace QuadeDor
             AccReqFCAv = 3,
             AccReqCardAv = 4,
             StChange = 5,
-            ModeRelayChange = 22
+            ModeRelayChange = 22,
+            SystemEvent = 1
         }
         #endregion
 

@@ -49,7 +49,7 @@ namespace QuadeDor
 
             // The core is a COM object created by CLSID. If it is not registered, type is null,
             // CreateInstance throws, and the catch shows the "not installed" message.
-            Type type = Type.GetTypeFromCLSID(new Guid("C5800050-76B9-4704-B49C-A8AC22A0848C"));
+            Type type = ComClasses.FromCLSID(new Guid("C5800050-76B9-4704-B49C-A8AC22A0848C"));
 
             try
             {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using SDK;
+using static QuadeDor.SDK;
 using ITV.Misc;
 using System.Resources;
 using System.Linq;

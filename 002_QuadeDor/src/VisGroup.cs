@@ -1,7 +1,7 @@
 using CoreProtocol;
 using ITV.Misc;
 using QuadeDor.Sc;
-using SDK;
+using static QuadeDor.SDK;
 using SharpUtils;
 using QuadeDor.apl2_run;
 using ControlCntrs;

@@ -2,7 +2,7 @@ using ControlCntrs;
 using CoreProtocol;
 using ITV.Misc;
 using QuadeDor.Sc;
-using SDK;
+using static QuadeDor.SDK;
 using SharpUtils;
 using QuadeDor.apl2_run;
 

@@ -6,7 +6,7 @@ using ITV.Misc;
 using System.Resources;
 using QuadeDor.apl2_run.Properties;
 using SharpUtils;
-using SDK;
+using static QuadeDor.SDK;
 
 namespace QuadeDor {
   class ZoneGroup : AplTreeBase, IAplNumbered, IReportObject {

@@ -1,6 +1,6 @@
 using System;
 
-using SDK;
+using static QuadeDor.SDK;
 using DevItems;
 using DBOServ;
 

@@ -179,11 +179,11 @@ namespace QuadeDor
         public static Dictionary<int, bool> ParseDeviceVariable(SphinxPacket packet)
         {
             Dictionary<int, bool> result = new Dictionary<int, bool>();
-            // The 32-bit value sits at offset 8. Reversing the bytes puts the least significant
-            // byte first for BitArray, so bit 0 of the value is key 0 on little-endian hosts.
+            // The 32-bit value sits at offset 8; BitArray takes its bytes least significant first,
+            // so bit 0 of the value is key 0 on little-endian hosts.
             var value = SphinxUtils.GetInt32(packet, 8);
             var str = "debug variable: ";
-            var ba = new BitArray(BitConverter.GetBytes(value).Reverse().ToArray());
+            var ba = new BitArray(BitConverter.GetBytes(value));
             for (int i = 0; i < 32; i++)
             {
                 str += ba[i] ? "+" : "o";

@@ -347,8 +347,8 @@ namespace QuadeDor
 				return;
 			}
 
-			// The card scan is reported on the device before the door publishes its own event.
-			if (!String.IsNullOrEmpty(ev.CardCode))
+			// A valid card scan is reported on the device before the door publishes its own event.
+			if (ev.CardCode.IsValidCardCode())
 			{
 				device.SendMessage("SCAN_CARD_SUCCESS",
 					new Dictionary<string, object>()

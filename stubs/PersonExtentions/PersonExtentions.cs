@@ -55,7 +55,7 @@ namespace PersonExtentions
         CardOperationResult AddCard(string format, string code);
     }
 
-    public enum CardOperationErrors { AccessDenied, ConnectionError, UnknownError, BadInputData, CardLimitExceeded, NoRights }
+    public enum CardOperationErrors { AccessDenied, ConnectionError, UnknownError, BadInputData, CardLimitExceeded, NoRights, CardAlreadyExists }
 
     public class CardOperationResult
     {

@@ -4,8 +4,11 @@
 //   short PARAM [VALUE]        CreateShortStringValue
 //   dialog PARAM [VALUE]       GetExtentionDialogForm, shown modally; prints "result DIALOGRESULT VALUE" when closed
 //   set NAME VALUE             a stored param of the person (passed to process)
-//   process TYPE ID PERSON     IPersonExtention serving reader TYPE; prints "process BOOL" and "param NAME VALUE"
+//   process TYPE ID PERSON [CLASS]  IPersonExtention serving reader TYPE (of that class name where several do); prints
+//                              "process BOOL" and "param NAME VALUE"
 //   read TYPE ID PERSON        ICardReaderExtention serving reader TYPE; prints "card FORMAT CODE EXTRA" or "card none"
+//   cards TYPE ID PERSON [ANSWER..]  ICardManagerExtension serving reader TYPE with the person's card store (CardManager.cs);
+//                              prints "cards BOOL"
 //   obj TYPE GUID PARENT NAME  an object of the core's base (parent "-" for none), for tree requests
 //   msg TYPE|ID|ACTION|p<v>    a message from the core (OnCoreMessage)
 //   ui CONTROL [VALUE]         the user on the open dialog: check box 1/0, combo or list index, tree node text, button click, text box text,
@@ -122,7 +125,9 @@ namespace PluginHost
                     {
                         var d = Data(a);
                         var p = Params;
-                        Out.WriteLine("process " + Create<IPersonExtention>().First(x => x.SuiatableReaders.Contains(a[1])).ProcessExtention(d, ref p));
+                        var ext = Create<IPersonExtention>().First(x => x.SuiatableReaders.Contains(a[1]) && (a.Length < 5 || x.GetType().Name == a[4]));
+                        ext.IsNotifySessionStatus(a[1]); // asked first, as the host does, whether the reader's session status comes
+                        Out.WriteLine("process " + ext.ProcessExtention(d, ref p));
                         foreach (var kv2 in p) Out.WriteLine("param " + kv2.Key + " " + kv2.Value);
                     });
                     break;
@@ -132,6 +137,10 @@ namespace PluginHost
                         ReadCardData c = Create<ICardReaderExtention>().First(x => x.SuiatableReaders.Contains(a[1])).ProcessExtention(Data(a));
                         Out.WriteLine("card " + (c == null ? "none" : c.Format + " " + c.CardCode + " " + c.Extra));
                     });
+                    break;
+                case "cards":
+                    OnUi(() => Out.WriteLine("cards " + Create<ICardManagerExtension>().First(x => x.SuiatableReaders.Contains(a[1]))
+                        .ProcessCardsManagementExtension(Data(a), new CardManager(Out, a.Skip(4)))));
                     break;
                 case "obj": Core.AddObject(rest[1]); break;
                 case "menu":

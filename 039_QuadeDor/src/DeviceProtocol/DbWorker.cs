@@ -666,12 +666,12 @@ namespace QuadeDor.DeviceProtocol
 
         /// <summary>
         /// Rows are length-prefixed: each starts with a four-byte length that counts the prefix
-        /// itself, and a zero byte or zero length ends the list.
+        /// itself, and a zero length ends the list.
         /// </summary>
         private IList<T> parseDbRows<T>(List<byte> rawData) where T : class, IDateBaseObject<T>, new()
         {
             var resultList = new List<T>();
-            for (var i = 0; i < rawData.Count && rawData[i] != 0;)
+            for (var i = 0; i < rawData.Count;)
             {
                 if (rawData.Count - i < sizeof(int))
                     throw new InvalidDataException("Truncated item length in database response");

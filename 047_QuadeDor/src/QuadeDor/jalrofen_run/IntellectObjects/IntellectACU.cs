@@ -287,7 +287,7 @@ namespace QuadeDor.jalrofen_run.IntellectObjects
 					catch (Exception ex)
 					{
 						Trace.WriteLine(
-							"Jalrofen pusher fatal error: " + ex.Message);
+							"Jalrofen pusher fatal error: " + ex.Message);Console.Error.WriteLine("DBGX " + ex);
 					}
 				}
 				finally
@@ -791,8 +791,9 @@ namespace QuadeDor.jalrofen_run.IntellectObjects
 					});
 				_syncDBContext.SaveChanges();
 			}
-			catch (Exception)
+			catch (Exception DBGX)
 			{
+				Console.Error.WriteLine("DBGX " + DBGX);
 				_writeAllDataFlag = false;
 				return;
 			}
