@@ -797,13 +797,13 @@ namespace JalmeMex.run
 
         private async Task sendImg(User objNew, PhotographedUser aeosCarrierId, bool rewrite = false)
         {
-            string imgDirectoryPath = AppSetting.IntellectRoot.Root + @"\Bmp\Person";
+            string imgDirectoryPath = Path.Combine(AppSetting.IntellectRoot.Root, "Bmp", "Person");
 
             string[] files = Directory.GetFiles(imgDirectoryPath);
 
             // The photo is expected to be named after the user id with a .bmp extension. Matching
             // against the full path is case sensitive.
-            var fullImgAddress = $@"{imgDirectoryPath}\{objNew.Id}.{"bmp"}";
+            var fullImgAddress = Path.Combine(imgDirectoryPath, $"{objNew.Id}.bmp");
             if (files.Contains(fullImgAddress))
             {
                 try

@@ -1,8 +1,8 @@
-using TorlaRel.DeviceSDK;
+using static TorlaRel.DeviceSDK;
 using ITV.Misc;
 using System;
 using System.Collections.Generic;
-using TorlaRel.BS4Params;
+using static TorlaRel.BS4Params;
 
 namespace QuadeDor
 {

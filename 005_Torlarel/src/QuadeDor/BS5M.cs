@@ -1,5 +1,5 @@
-using TorlaRel.BS5MParams;
-using TorlaRel.DeviceSDK;
+using static TorlaRel.BS5MParams;
+using static TorlaRel.DeviceSDK;
 using ITV.Misc;
 using System;
 using System.Collections.Generic;
@@ -166,7 +166,7 @@ namespace QuadeDor
 				new DSDK_SYS_PARAMETER 
                 {
                     id = (int)SystemParametersKeys.SYS_KEY_CARD_PASSWORD, 
-                    value = (uint)ItvParams.GetParamAsIn64("card_password")
+                    value = (uint)ItvParams.GetParamAs("card_password", long.Parse)
                 },
 
 				new DSDK_SYS_PARAMETER 

@@ -11,9 +11,9 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Xml.Linq;
 using TorlaRel;
-using TorlaRel.DeviceSDK;
+using static TorlaRel.DeviceSDK;
 using ExtentionLib;
-using ExtentionLib.PVSWrapper;
+using static ExtentionLib.PVSWrapper;
 using Torlarel.FaceMathSDK;
 using ITV.Misc;
 using Newtonsoft.Json.Linq;
@@ -21,6 +21,7 @@ using QuadeDor.dorranor_run.Properties;
 using SharpHandlers;
 using SharpUtils;
 using SharpUtils.Visitor;
+using BSSDKErrors = TorlaRel.DeviceSDK.BSSDKErrors;
 
 namespace QuadeDor
 {
@@ -624,7 +625,7 @@ namespace QuadeDor
                     _currentStates.Add(_link.HasValue && _link.Value ? "LINK_OK" : "LINK_LOST");
                 }
 
-                this.SendMessage(CoreMessageHelper.GetSetStateMessage(this.CoreType, this.CoreId, _currentStates.ToArray()));
+                SendMessage(CoreMessageHelper.GetSetStateMessage(this.CoreType, this.CoreId, _currentStates.ToArray()));
                 this.SendSysMessage(Resources.UnipassAlarmHandled);
             }
         }

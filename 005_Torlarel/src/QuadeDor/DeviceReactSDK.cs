@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Net;
-using TorlaRel.DeviceSDK;
+using static TorlaRel.DeviceSDK;
 
 namespace QuadeDor
 {

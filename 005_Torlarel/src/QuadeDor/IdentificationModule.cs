@@ -9,7 +9,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using DebugForm;
 using SharpUtils;
-using SharpUtils.User;
+using static SharpUtils.User;
 using QuadeDor.dorranor_run;
 
 namespace QuadeDor

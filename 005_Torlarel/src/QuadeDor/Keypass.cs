@@ -1,6 +1,6 @@
-using TorlaRel.DeviceSDK;
+using static TorlaRel.DeviceSDK;
 using ITV.Misc;
-using TorlaRel.UniPassProParams;
+using static TorlaRel.UniPassProParams;
 using System.Collections.Generic;
 
 namespace QuadeDor

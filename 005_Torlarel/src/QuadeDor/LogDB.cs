@@ -9,7 +9,8 @@ namespace QuadeDor
         BlockStudio = 0x1,
         BlockSchedule = 0x2,
         BlockHoliday = 0x2 << 1,
-        BlockAntiPassBack = 0x2 << 2
+        BlockAntiPassBack = 0x2 << 2,
+        BlockAccessPoint = 0x2 << 3
     };
     internal enum AccessStatus : byte
     {

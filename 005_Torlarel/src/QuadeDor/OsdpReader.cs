@@ -65,7 +65,7 @@ namespace QuadeDor
 		{
 			Controller l_parent = GetParent<Controller>();
 			// The request is queued on the parent controller; without one, GET_INFO does nothing.
-			if (l_parent != null) l_parent.AddReact(new DeviceReactSDK(this, DeviceCommands.BRIO_GET_USER_COUNT, ""));
+			if (l_parent != null) l_parent.AddReact(new DeviceReactSDK(this, DeviceCommands.GET_DB_INFO, ""));
 		}
 
 		internal void InitAbstarctDevice(TorlaRel.AbstractDevice abstractReader)

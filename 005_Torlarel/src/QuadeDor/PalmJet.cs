@@ -1,5 +1,5 @@
 using TorlaRel;
-using TorlaRel.DeviceSDK;
+using static TorlaRel.DeviceSDK;
 using ITV.Misc;
 using SharpHandlers;
 using SharpUtils;
@@ -76,7 +76,7 @@ namespace QuadeDor
             // ancestor, and nothing happens if there is none.
             var parentProtect = base.GetParent<Controller>();
             if (parentProtect != null)
-                parentProtect.AddReact(new DeviceReactSDK(this, DeviceCommands.BS4_GET_USER_COUNT, ""));
+                parentProtect.AddReact(new DeviceReactSDK(this, DeviceCommands.GET_DB_INFO, ""));
         }
         #endregion
 

@@ -110,7 +110,7 @@ namespace QuadeDor
 
             // Must run before any native library is loaded: the face-matching DLL and other device
             // libraries are found through these directories.
-            bool success = Kernel32.SetDefaultDllDirectories(LOAD_LIBRARY_SEARCH_SYSTEM32 | LOAD_LIBRARY_SEARCH_USER_DIRS);
+            bool success = Kernel32.SetDefaultDllDirectories((int)(LOAD_LIBRARY_SEARCH_SYSTEM32 | LOAD_LIBRARY_SEARCH_USER_DIRS));
             IntPtr result1 = Kernel32.AddDllDirectory(torlarelLibs);
             IntPtr result2 = Kernel32.AddDllDirectory(pvscrLibs);
 

@@ -1,6 +1,6 @@
 using System;
 using System.Text;
-using TorlaRel.DeviceSDK;
+using static TorlaRel.DeviceSDK;
 
 namespace QuadeDor
 {

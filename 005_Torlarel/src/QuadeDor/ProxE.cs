@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using TorlaRel.DeviceSDK;
+using static TorlaRel.DeviceSDK;
 
 using ITV.Misc;
 

@@ -4,7 +4,7 @@ using System.Linq;
 using ITV.Misc;
 using SharpUtils;
 using TorlaRel;
-using TorlaRel.DeviceSDK;
+using static TorlaRel.DeviceSDK;
 
 namespace QuadeDor
 {
@@ -68,7 +68,7 @@ namespace QuadeDor
                     // not stay on the reader under the old one.
                     if (parent.tryGetUserData(e.ObjOld, out Ud, this.CoreId, this.CoreType))
                     {
-                        parent.AddReact(new DeviceReactSDK(this, DeviceCommands.DELETE_USER, Ud, ""));
+                        parent.AddReact(new DeviceReactSDK(this, DeviceCommands.REMOVE_USER, Ud, ""));
                     }
                 }
                 if (parent.tryGetUserData(e.ObjNew, out Ud, this.CoreId, this.CoreType))
@@ -83,7 +83,7 @@ namespace QuadeDor
                     // already been deleted and nothing replaces it.
                     if (!(e.ObjNew.Begin.HasValue && DateTime.Now < e.ObjNew.Begin) && !(e.ObjNew.Expired.HasValue && DateTime.Now > e.ObjNew.Expired))
                     {
-                        parent.AddReact(new DeviceReactSDK(this, DeviceCommands.SET_USER, Ud, Fingers,""));
+                        parent.AddReact(new DeviceReactSDK(this, DeviceCommands.ADD_USER, Ud, Fingers,""));
                     }
                 }
             }
@@ -92,7 +92,7 @@ namespace QuadeDor
                 DSDK_USER_DATA Ud = new DSDK_USER_DATA();
                 if (parent.tryGetUserData(e.ObjOld, out Ud, this.CoreId, this.CoreType))
                 {
-                    parent.AddReact(new DeviceReactSDK(this, DeviceCommands.DELETE_USER, Ud, ""));
+                    parent.AddReact(new DeviceReactSDK(this, DeviceCommands.REMOVE_USER, Ud, ""));
                 }
             }
         }
@@ -130,7 +130,7 @@ namespace QuadeDor
                         List<DSDK_USER_TEMPLATE> Fingers = new List<DSDK_USER_TEMPLATE>();
                         if (_abstractReader.Type == DSDKTypes.DSDK_Type_Torlarel_Mini)
                             Fingers = parent.getUserFingerSDK(User);
-                        Reacts.Add(new DeviceReactSDK(this, DeviceCommands.SET_USER, Ud, Fingers,""));
+                        Reacts.Add(new DeviceReactSDK(this, DeviceCommands.ADD_USER, Ud, Fingers,""));
                     }
                     else if (e.ObjOld != null)
                     {
@@ -152,7 +152,7 @@ namespace QuadeDor
                                 Ud.uid = ((uint)Facility << 16) | Code;
                             }
                         }
-                        Reacts.Add(new DeviceReactSDK(this, DeviceCommands.DELETE_USER, Ud,""));
+                        Reacts.Add(new DeviceReactSDK(this, DeviceCommands.REMOVE_USER, Ud,""));
                     }
                 }
                 // All reactions are collected first and then queued together on the controller.
@@ -234,7 +234,7 @@ namespace QuadeDor
             Controller parent = this.GetParent<Controller>();
             if (parent != null)
             {
-                parent.AddReact(new DeviceReactSDK(this, DeviceCommands.GET_INFO,""));
+                parent.AddReact(new DeviceReactSDK(this, DeviceCommands.GET_DB_INFO,""));
             }
         }
 
@@ -253,7 +253,7 @@ namespace QuadeDor
             Controller parent = this.GetParent<Controller>();
             if (parent != null)
             {
-                parent.AddReact(new DeviceReactSDK(this, DeviceCommands.INIT_CONTROLLER,""));
+                parent.AddReact(new DeviceReactSDK(this, DeviceCommands.INITIALIZE,""));
             }
         }
         /// <summary>
@@ -393,22 +393,22 @@ namespace QuadeDor
             // address the same parameters.
             var base_id = (Number + 1) * 128;
             List<DSDK_SYS_PARAMETER> DataPack = new List<DSDK_SYS_PARAMETER>();
-            DataPack.Add((DataPackElement = default(DSDK_SYS_PARAMETER), DataPackElement.id = (uint)(base_id + 10), DataPackElement.value = (uint)ItvParams.GetParamAsInt32("serial"), DataPackElement));
-            DataPack.Add((DataPackElement = default(DSDK_SYS_PARAMETER), DataPackElement.id = (uint)(base_id + 11), DataPackElement.value = (uint)ItvParams.GetParamAsInt32("type"), DataPackElement));
-            DataPack.Add((DataPackElement = default(DSDK_SYS_PARAMETER), DataPackElement.id = (uint)(base_id + 12), DataPackElement.value = (uint)ItvParams.GetParamAsInt32("direction"), DataPackElement));
-            DataPack.Add((DataPackElement = default(DSDK_SYS_PARAMETER), DataPackElement.id = (uint)(base_id + 13), DataPackElement.value = (uint)ItvParams.GetParamAsInt32("pass_sensor"), DataPackElement));
-            DataPack.Add((DataPackElement = default(DSDK_SYS_PARAMETER), DataPackElement.id = (uint)(base_id + 15), DataPackElement.value = (uint)ItvParams.GetParamAsInt32("card_length"), DataPackElement));
-            DataPack.Add((DataPackElement = default(DSDK_SYS_PARAMETER), DataPackElement.id = (uint)(base_id + 16), DataPackElement.value = (uint)ItvParams.GetParamAsInt32("close_mode"), DataPackElement));
-            DataPack.Add((DataPackElement = default(DSDK_SYS_PARAMETER), DataPackElement.id = (uint)(base_id + 17), DataPackElement.value = (uint)ItvParams.GetParamAsInt32("trigger_mode"), DataPackElement));
+            DataPack.Add(new DSDK_SYS_PARAMETER { id = (uint)(base_id + 10), value = (uint)ItvParams.GetParamAsInt32("serial") });
+            DataPack.Add(new DSDK_SYS_PARAMETER { id = (uint)(base_id + 11), value = (uint)ItvParams.GetParamAsInt32("type") });
+            DataPack.Add(new DSDK_SYS_PARAMETER { id = (uint)(base_id + 12), value = (uint)ItvParams.GetParamAsInt32("direction") });
+            DataPack.Add(new DSDK_SYS_PARAMETER { id = (uint)(base_id + 13), value = (uint)ItvParams.GetParamAsInt32("pass_sensor") });
+            DataPack.Add(new DSDK_SYS_PARAMETER { id = (uint)(base_id + 15), value = (uint)ItvParams.GetParamAsInt32("card_length") });
+            DataPack.Add(new DSDK_SYS_PARAMETER { id = (uint)(base_id + 16), value = (uint)ItvParams.GetParamAsInt32("close_mode") });
+            DataPack.Add(new DSDK_SYS_PARAMETER { id = (uint)(base_id + 17), value = (uint)ItvParams.GetParamAsInt32("trigger_mode") });
             if (_abstractReader.Type == DSDKTypes.DSDK_Type_Torlarel_Mini)
             {
-                DataPack.Add((DataPackElement = default(DSDK_SYS_PARAMETER), DataPackElement.id = (uint)(base_id + 19), DataPackElement.value = (uint)ItvParams.GetParamAsInt32("ident_type"),  DataPackElement ));
-                DataPack.Add((DataPackElement = default(DSDK_SYS_PARAMETER), DataPackElement.id = (uint)(base_id + 20), DataPackElement.value = (uint)ItvParams.GetParamAsInt32("scan_type"),  DataPackElement ));
-                DataPack.Add((DataPackElement = default(DSDK_SYS_PARAMETER), DataPackElement.id = (uint)(base_id + 21), DataPackElement.value = (uint)ItvParams.GetParamAsInt32("scan_far"),  DataPackElement ));
-                DataPack.Add((DataPackElement = default(DSDK_SYS_PARAMETER), DataPackElement.id = (uint)(base_id + 22), DataPackElement.value = (uint)ItvParams.GetParamAsInt32("scan_finger_rotate"),  DataPackElement ));
-                DataPack.Add((DataPackElement = default(DSDK_SYS_PARAMETER), DataPackElement.id = (uint)(base_id + 23), DataPackElement.value = (uint)ItvParams.GetParamAsInt32("scan_speed"),  DataPackElement ));
-                DataPack.Add((DataPackElement = default(DSDK_SYS_PARAMETER), DataPackElement.id = (uint)(base_id + 24), DataPackElement.value = (uint)ItvParams.GetParamAsInt32("scan_sensitivity"),  DataPackElement ));
-                DataPack.Add((DataPackElement = default(DSDK_SYS_PARAMETER), DataPackElement.id = (uint)(base_id + 25), DataPackElement.value = (uint)ItvParams.GetParamAsInt32("rfid_enabled"),  DataPackElement ));
+                DataPack.Add(new DSDK_SYS_PARAMETER { id = (uint)(base_id + 19), value = (uint)ItvParams.GetParamAsInt32("ident_type") });
+                DataPack.Add(new DSDK_SYS_PARAMETER { id = (uint)(base_id + 20), value = (uint)ItvParams.GetParamAsInt32("scan_type") });
+                DataPack.Add(new DSDK_SYS_PARAMETER { id = (uint)(base_id + 21), value = (uint)ItvParams.GetParamAsInt32("scan_far") });
+                DataPack.Add(new DSDK_SYS_PARAMETER { id = (uint)(base_id + 22), value = (uint)ItvParams.GetParamAsInt32("scan_finger_rotate") });
+                DataPack.Add(new DSDK_SYS_PARAMETER { id = (uint)(base_id + 23), value = (uint)ItvParams.GetParamAsInt32("scan_speed") });
+                DataPack.Add(new DSDK_SYS_PARAMETER { id = (uint)(base_id + 24), value = (uint)ItvParams.GetParamAsInt32("scan_sensitivity") });
+                DataPack.Add(new DSDK_SYS_PARAMETER { id = (uint)(base_id + 25), value = (uint)ItvParams.GetParamAsInt32("rfid_enabled") });
             }
             return DataPack;
         }
@@ -424,7 +424,7 @@ namespace QuadeDor
             for (int i=0;i<count;i++)
             {
                 DSDK_IO_EVENT DataPackElement;
-                DataPack.Add((DataPackElement = default(DSDK_IO_EVENT), DataPackElement.event_code = (ushort)ItvParams.GetParamAsInt32(string.Format("IO.event.{0}",i)), DataPackElement.out_code = (ushort)ItvParams.GetParamAsInt32(string.Format("IO.out.{0}",i)), DataPackElement.period = (ushort)ItvParams.GetParamAsInt32(string.Format("IO.delay.{0}",i)), DataPackElement.count = (ushort)ItvParams.GetParamAsInt32(string.Format("IO.count.{0}",i)), DataPackElement.start_value = (ushort)ItvParams.GetParamAsInt32(string.Format("IO.active_lvl.{0}",i)), DataPackElement ));
+                DataPack.Add(new DSDK_IO_EVENT { event_code = (ushort)ItvParams.GetParamAsInt32(string.Format("IO.event.{0}",i)), out_code = (ushort)ItvParams.GetParamAsInt32(string.Format("IO.out.{0}",i)), period = (ushort)ItvParams.GetParamAsInt32(string.Format("IO.delay.{0}",i)), count = (ushort)ItvParams.GetParamAsInt32(string.Format("IO.count.{0}",i)), start_value = (ushort)ItvParams.GetParamAsInt32(string.Format("IO.active_lvl.{0}",i)) });
             }
             return DataPack;
         }
@@ -476,7 +476,7 @@ namespace QuadeDor
                 foreach (Timezone tz in SprParser.Get().IntellectTimeZones.Values)
                 {
                     DSDK_SCHEDULE_DATA Sd = parent.timezoneToScheduleSDK(tz);
-                    parent.AddReact(new DeviceReactSDK(this, DeviceCommands.SET_SCHEDULE, Sd, ""));
+                    parent.AddReact(new DeviceReactSDK(this, DeviceCommands.ADD_TZ_INTERVAL, Sd, ""));
                 }
             }
             
@@ -488,7 +488,7 @@ namespace QuadeDor
                     List<DSDK_USER_TEMPLATE> Fingers = new List<DSDK_USER_TEMPLATE>();
                     if (_abstractReader.Type == DSDKTypes.DSDK_Type_Torlarel_Mini)
                         Fingers = parent.getUserFingerSDK(User);
-                    Reacts.Add(new DeviceReactSDK(this, DeviceCommands.SET_USER, Ud, Fingers,""));
+                    Reacts.Add(new DeviceReactSDK(this, DeviceCommands.ADD_USER, Ud, Fingers,""));
                 }
             }
             // The first and last user reactions carry the start and end echo messages. With a
@@ -503,7 +503,7 @@ namespace QuadeDor
                 Reacts.Last().Echo = dorranor_run.Properties.Resources.UnipassSPRMsgUsersEnd;
             }
 
-            Reacts.Add(new DeviceReactSDK(this, DeviceCommands.GET_INFO,""));
+            Reacts.Add(new DeviceReactSDK(this, DeviceCommands.GET_DB_INFO,""));
             Reacts.ForEach(delegate (DeviceReactSDK r)
             {
                 parent.AddReact(r);

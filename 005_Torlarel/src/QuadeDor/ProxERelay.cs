@@ -1,4 +1,4 @@
-using TorlaRel.DeviceSDK;
+using static TorlaRel.DeviceSDK;
 
 namespace QuadeDor
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
-using TorlaRel.DeviceSDK;
-using TorlaRel.QuasarParams;
+using static TorlaRel.DeviceSDK;
+using static TorlaRel.QuasarParams;
 
 namespace QuadeDor
 {
@@ -116,6 +116,13 @@ namespace QuadeDor
             }
 
             return currentParams;
+        }
+        protected override List<DSDK_IO_EVENT> getIoEventNative()
+        {
+            return new List<DSDK_IO_EVENT>();
+        }
+        protected override void setIoEvents(List<DSDK_IO_EVENT> ioEventList, ref Dictionary<string, object> paramList)
+        {
         }
     }
 }

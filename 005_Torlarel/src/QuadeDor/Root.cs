@@ -7,7 +7,7 @@ using System.Threading;
 
 using SharpHandlers;
 using SharpUtils;
-using TorlaRel.DeviceSDK;
+using static TorlaRel.DeviceSDK;
 
 namespace QuadeDor
 {

@@ -74,6 +74,8 @@ namespace QuadeDor
     /// Result bytes from a device. Zero alone means success, so a simple non-zero test treats BUSY
     /// and SKIPPED as failures too.
     /// </summary>
+    internal enum ActionStates { ACTIVATED, DEACTIVATED }
+
     enum ResultCodes : byte {
         SUCCESS = 0x00,
         FAIL = 0x01,

@@ -22,7 +22,7 @@ namespace QuadeDor
 		{
 			_sdkHandle = IntPtr.Zero;
 			_sync = new ConcurrentDictionary<User,PVSWrapper.TemplateDataPrivate[]>();
-			if (PVSWrapper.pbpvssdk5_init_library(out _sdkHandle) != PVSWrapper.PBPVSSDK_STATUS.PBPVSSDK_STATUS_OK)
+			if (PVSWrapper.pbpvssdk5_init_library(out _sdkHandle) != PVSWrapper.Errors.OK)
 			{
 				_sdkHandle = IntPtr.Zero;
 			}

@@ -1,6 +1,6 @@
 using TorlaRel;
-using TorlaRel.DeviceSDK;
-using TorlaRel.UniPassProParams;
+using static TorlaRel.DeviceSDK;
+using static TorlaRel.UniPassProParams;
 using ITV.Misc;
 using SharpUtils;
 using System;

@@ -8,7 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using TorlaRel.DeviceSDK;
+using static TorlaRel.DeviceSDK;
 using TorlaRel.PalmVein6;
 using Torlarel.FaceMathSDK;
 using ExtentionLib;
@@ -196,8 +196,8 @@ namespace QuadeDor
                     if (_detector.ExtractTemplate(rgbImage, detection, out faceTemplate))
                     {
                         result.data = faceTemplate;
-                        result.finger_id = (uint)TorlaRel.Interop.enumFinger.FIX_FINGER_NONE;
-                        result.format = (uint)TorlaRel.Interop.enumTemplateFormat.FORMAT_FACE;
+                        result.finger_id = (int)TorlaRel.Interop.enumFinger.FIX_FINGER_NONE;
+                        result.format = (int)TorlaRel.Interop.enumTemplateFormat.FORMAT_FACE;
 
                         stopwatch.Stop();
                         var time = stopwatch.ElapsedMilliseconds;
@@ -499,8 +499,8 @@ namespace QuadeDor
                 if (data == null)
                     throw new ArgumentNullException("Template data is null");
                 template.data = data;
-                template.finger_id = (uint)TorlaRel.Interop.enumFinger.FIX_FINGER_NONE;
-                template.format = (uint)TorlaRel.Interop.enumTemplateFormat.FORMAT_JPEG;
+                template.finger_id = (int)TorlaRel.Interop.enumFinger.FIX_FINGER_NONE;
+                template.format = (int)TorlaRel.Interop.enumTemplateFormat.FORMAT_JPEG;
             }
             return template;
         }

@@ -1,6 +1,6 @@
 using TorlaRel;
-using TorlaRel.DeviceSDK;
-using TorlaRel.PVWTC2Params;
+using static TorlaRel.DeviceSDK;
+using static TorlaRel.PVWTC2Params;
 using ITV.Misc;
 using SharpUtils;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using static DeviceSDK;
+using static TorlaRel.DeviceSDK;
 
 namespace TorlaRel
 {

@@ -6,7 +6,7 @@ using System.Collections.Generic;
  
 namespace TorlaRel
 {
-	public class DeviceSDK
+	public partial class DeviceSDK
 	{
 		#region DSDK Constants
 		/// <summary>

@@ -1,4 +1,4 @@
-using DeviceSDK;
+using static TorlaRel.DeviceSDK;
 using System;
 using System.Collections.Generic;
 

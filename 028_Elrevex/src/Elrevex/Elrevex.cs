@@ -1,7 +1,6 @@
-using System = global::System;
-
 namespace Elrevex
 {
+    using System = global::System;
     using System.Collections.Generic;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("NJsonSchema", "10.1.23.0 (Newtonsoft.Json v11.0.0.0)")]

@@ -2,6 +2,7 @@ namespace QuadeDor
 {
     using Elrevex;
     using Microsoft.AspNet.SignalR.Client;
+    using Newtonsoft.Json.Linq;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;

@@ -11,7 +11,7 @@ namespace QuadeDor
     interface IElrevexSession
     {
         Task<Elrevex.Response9> GetInstancesCountAsync(string typeName);
-        Task<Elrevex.PagedInstances> GetInstancesAsync(string typeName, string filter, int? pageNumber);
+        Task<Elrevex.PagedInstances> GetInstancesAsync(string typeName, string filter, int? pageNumber = null);
         /// <summary>
         /// Parameters are dynamic, so property and parameter shapes are not checked at compile
         /// time; prms may be omitted.

@@ -287,7 +287,7 @@ namespace QuadeDor.jalrofen_run.IntellectObjects
 					catch (Exception ex)
 					{
 						Trace.WriteLine(
-							"Jalrofen pusher fatal error: " + ex.Message);Console.Error.WriteLine("DBGX " + ex);
+							"Jalrofen pusher fatal error: " + ex.Message);
 					}
 				}
 				finally
@@ -791,9 +791,8 @@ namespace QuadeDor.jalrofen_run.IntellectObjects
 					});
 				_syncDBContext.SaveChanges();
 			}
-			catch (Exception DBGX)
+			catch (Exception)
 			{
-				Console.Error.WriteLine("DBGX " + DBGX);
 				_writeAllDataFlag = false;
 				return;
 			}
