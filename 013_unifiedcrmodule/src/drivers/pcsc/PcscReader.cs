@@ -195,19 +195,19 @@ public class PcscReader : IReader
             // order the request lists its outputs in.
             var results = new Param[]
             {
-                nameParam with { Value = mykadData.PersonData.OrgName },
-                genderParam with { Value = mykadData.PersonData.Gender == true ? 1 : 0 },
-                externalIdParam with { Value = mykadData.PersonData.IdNum },
-                citizenshipParam with { Value = mykadData.PersonData.Citizenship },
-                raceParam with { Value = mykadData.PersonData.Race },
-                religionParam with { Value = mykadData.PersonData.Religion },
-                issuedDateParam with { Value = mykadData.PersonData.DateIssued },
-                birthDateParam with { Value = mykadData.PersonData.BirthDate },
-                visitBirthplace with { Value = mykadData.PersonData.BirthPlace },
+                nameParam with { Value = mykadData.PersonData.NAME },
+                genderParam with { Value = mykadData.PersonData.SEX == true ? 1 : 0 },
+                externalIdParam with { Value = mykadData.PersonData.ICNO_NEW },
+                citizenshipParam with { Value = mykadData.PersonData.NATIONALITY },
+                raceParam with { Value = mykadData.PersonData.RACE },
+                religionParam with { Value = mykadData.PersonData.RELIGION },
+                issuedDateParam with { Value = mykadData.PersonData.CARD_ISSUANCE_DATE },
+                birthDateParam with { Value = mykadData.PersonData.DOB_REGISTERED },
+                visitBirthplace with { Value = mykadData.PersonData.ADDRESS_LINE_1 },
                 addressParam with { Value = mykadData.LocationData.Address1 },
-                photoParam with { Value = mykadData.VisualData.Photo },
-                rightThumprint with { Value = mykadData.BiometricData.RightThumprint },
-                leftThumprint with { Value = mykadData.BiometricData.LeftThumprint }
+                photoParam with { Value = mykadData.VisualData.PHOTO },
+                rightThumprint with { Value = mykadData.BiometricData.BIOMETRICS1 },
+                leftThumprint with { Value = mykadData.BiometricData.BIOMETRICS2 }
             };
 
             return new Result<Param[]>("", results);

@@ -18,6 +18,8 @@ public class PercoApi(string port, ILogger logger): IPercoApi, IDisposable
     /// </summary>
     private readonly Memory<byte> _memory = new (new byte[512]) ;
     
+    public string[] GetPorts() => SerialPort.GetPortNames();
+
     public void Connect()
     {
         _port.Open();

@@ -5,7 +5,7 @@ namespace unifiedcr.module.drivers.morpho.models;
 /// <summary>
 /// Defines configurable options for the driver module.
 /// </summary>
-public record MorphoMsoOptions
+public partial class MorphoMsoOptions
 {
     /// <summary>
     /// List of Morpho device IDs or serial numbers to use for testing or specific operations.

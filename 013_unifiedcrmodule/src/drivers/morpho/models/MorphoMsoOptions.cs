@@ -13,7 +13,7 @@ public class BioOption
 /// <summary>
 /// Timeouts are in milliseconds, for example 20000 for 20 seconds of acquisition.
 /// </summary>
-public class MorphoMsoOptions : MagneticReaderOptions
+public partial class MorphoMsoOptions : MagneticReaderOptions
 {
     public int MinScore { get; set; } = 200;
     public int MoreAccurate { get; set; } = 1;
