@@ -37,6 +37,9 @@ namespace ExtentionLib.FingerprintsCapture
     public void SetViewModel( object viewModel )
     {
       bindingSourceMain.DataSource = viewModel;
+      // Mono's BindingSource takes up the DataMember only when it is set anew once the source holds an object.
+      bindingSourceFingers.DataMember = "";
+      bindingSourceFingers.DataMember = "FingerData";
     }
 
     /// <summary>

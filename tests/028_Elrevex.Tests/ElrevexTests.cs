@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
+using ITV.Misc;
+using QuadeDor;
+using SharpUtils;
+using Tests.Shared;
+using Xunit;
+
+// The driver as DebugForm joins it: messages in through root.OnMessage, events out of the MessageSender.
+// The server is the stand-in stubs/Elrevex on 127.0.0.1 (HTTPS REST + SignalR hub); its log shows what it was asked.
+public class ElrevexJobs : IDisposable
+{
+    const string Password = "uX5cY/ubOp5mEPtjhm6BLA=="; // "secret" under guid 1111...5555
+    readonly CollectingSender sent = new CollectingSender();
+    readonly List<string> log = new List<string>();
+    readonly Process server;
+    readonly Root root;
+    readonly int port;
+
+    static ElrevexJobs()
+    {
+        // This process alone trusts the stand-in's certificate: Mono reads trusted roots from $XDG_CONFIG_HOME/.mono/new-certs/Trust.
+        var config = Path.Combine(Path.GetTempPath(), "028-trust-" + Guid.NewGuid());
+        var trust = Directory.CreateDirectory(Path.Combine(config, ".mono", "new-certs", "Trust")).FullName;
+        var der = new X509Certificate2(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "elrevex.pfx"), "").Export(X509ContentType.Cert);
+        File.WriteAllText(Path.Combine(trust, "88d0bdcb.0"), "-----BEGIN CERTIFICATE-----\n" + Convert.ToBase64String(der, Base64FormattingOptions.InsertLineBreaks) + "\n-----END CERTIFICATE-----\n");
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+    }
+
+    public ElrevexJobs()
+    {
+        var l = new TcpListener(IPAddress.Loopback, 0); l.Start(); port = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop();
+        var store = Path.GetTempFileName();
+        File.WriteAllText(store, @"{""user"":""admin"",""password"":""secret"",""LNL_Panel"":[{""A"":5,""Status"":9}],
+            ""LNL_Reader"":[{""boardID"":5,""readerID"":2,""Status"":33}],""LNL_ReaderInput1"":[{""A"":5,""B"":2,""Status"":0}],
+            ""Lnl_IntrusionArea"":[{""A"":5,""AP"":4,""Status"":1}]}");
+        server = Process.Start(new ProcessStartInfo("mono", $"ElrevexServer.exe {port} {store}")
+            { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
+        server.OutputDataReceived += (s, e) => { lock (log) log.Add(e.Data); };
+        server.BeginOutputReadLine();
+        while (!Logged("listening")) System.Threading.Thread.Sleep(100);
+        var create = typeof(Root).Assembly.GetType("QuadeDor.Program").GetMethod("createDelegate", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+        root = new Root("r" + port, (CreateChildDelegate)Delegate.CreateDelegate(typeof(CreateChildDelegate), create)) { MessageSender = sent };
+    }
+
+    public void Dispose() { root.Release(); server.Kill(); }
+
+    bool Logged(string text) { lock (log) return log.Any(x => x != null && x.Contains(text)); }
+    void Send(string text) { var m = new Msg(text); root.OnMessage(ref m); }
+    Msg Wait(string action, string id, string value = null) => sent.WaitFor(m => m.Action == action
+        && (m.SourceId == id || m.GetParam("objid") == id) && (value == null || m.ToString().Contains(value)), 10000);
+    static string Api(string json) => Convert.ToBase64String(Encoding.Default.GetBytes(json));
+
+    void Start(string password = Password)
+    {
+        Send($"LENELOG|r{port}|INIT|server<127.0.0.1>,server_port<{port}>,login<admin>,password<{password}>,guid<11111111-2222-3333-4444-555555555555>");
+        Send($"LENELOG_PANEL|5|INIT|parent_type<LENELOG>,parent_id<r{port}>");
+        Send($"LENELOG_READER|5.2|INIT|parent_type<LENELOG_PANEL>,parent_id<5>,initial_state<ONLINE>,api_data<{Api("{\"ReaderID\":2,\"AccessMode\":3}")}>");
+    }
+
+    [Fact]
+    public void PanelCommandAndStatusUpdate()
+    {
+        Start();
+        Assert.NotNull(Wait("SET_STATE", "5", "state<LINK_LOST>,objtype<LENELOG_PANEL>,objid<5>,reason<onInit>"));
+        Send("LENELOG_PANEL|5|DOWNLOAD_FW|");
+        Assert.NotNull(Wait("SYSTEM_MESSAGE", "5", "Command 'DownloadFirmware' executed"));
+        Assert.NotNull(Wait("SET_STATE", "r" + port, "LINK_OK"));
+        Send("LENELOG_PANEL|5|UPDATE_STATUS|");
+        Assert.NotNull(Wait("SET_STATE", "5", "state<LINK_OK+POWER_FAIL>"));
+        Assert.NotNull(Wait("SET_STATE", "5.2", "state<FORCED>")); // the children are refreshed: 0x21 is ONLINE+FORCED
+        Assert.True(Logged("UpdateHardwareStatus"));
+    }
+
+    [Fact]
+    public void ReaderCommands()
+    {
+        Start();
+        Send("LENELOG_READER|5.2|OPEN_DOOR|");
+        Assert.NotNull(Wait("SYSTEM_MESSAGE", "5.2", "Method 'OpenDoor' executed"));
+        Send("LENELOG_READER|5.2|MODE_DEF|");
+        Assert.NotNull(Wait("SYSTEM_MESSAGE", "5.2", "Method 'SetMode' executed"));
+        Assert.True(Logged("{\"boardID\":5,\"readerID\":2},\"in_parameter_value_map\":{\"Mode\":3}")); // MODE_DEF: the configured mode
+    }
+
+    [Fact]
+    public void ReaderInputMaskAndIntrusionArm()
+    {
+        Start();
+        Send($"LENELOG_READER_INPUT1|5.2.1|INIT|parent_type<LENELOG_READER>,parent_id<5.2>,initial_state<SECURE>,api_data<{Api("{\"ReaderID\":2}")}>");
+        Send("LENELOG_READER_INPUT1|5.2.1|MASK|");
+        Assert.NotNull(Wait("SYSTEM_MESSAGE", "5.2.1", "Method 'Mask' executed"));
+        Assert.NotNull(Wait("SET_STATE", "5.2.1", "state<MASKED>"));
+        Send($"LENELOG_INTR_AREA|5.4|INIT|parent_type<LENELOG_PANEL>,parent_id<5>,initial_state<LINK_OK>,api_data<{Api("{}")}>");
+        Send("LENELOG_INTR_AREA|5.4|ARM_8|");
+        Send("LENELOG_INTR_AREA|5.4|ARM_3|");
+        Assert.NotNull(Wait("SYSTEM_MESSAGE", "5.4", "Method 'Arm' executed"));
+        Assert.True(Logged("{\"ArmMode\":3}") && !Logged("{\"ArmMode\":8}"));
+    }
+
+    [Fact]
+    public void ServerEventsBecomeStates()
+    {
+        Start();
+        Send("LENELOG_READER|5.2|GET_STATUS|");
+        Assert.NotNull(Wait("SET_STATE", "5.2", "state<FORCED>"));
+        System.Threading.Thread.Sleep(3000); // the hub subscription is made after login
+        server.StandardInput.WriteLine("event {\"controller_id\":5,\"device_id\":2,\"subdevice_id\":0,\"event_subtype\":10}");
+        Assert.NotNull(Wait("SET_STATE", "5.2", "state<FORCED+HELD>"));
+        server.StandardInput.WriteLine("event {\"controller_id\":5,\"device_id\":0,\"event_subtype\":77}");
+        Assert.NotNull(Wait("SET_STATE", "5", "state<LINK_OK>,objtype<LENELOG_PANEL>,objid<5>,reason<preProcessEvent>"));
+        Assert.True(Logged("CreateSubscription") && Logged("ConnectionHeartbeat"));
+    }
+
+    [Fact]
+    public void FailuresAreReported()
+    {
+        Start(password: "HLEpGd9ctqu+1Dtso2CQ9w=="); // "wrong"
+        Send("LENELOG_PANEL|5|SET_CLOCK|");
+        Assert.NotNull(Wait("SET_STATE", "r" + port, "state<LINK_LOST>")); // refused login
+        Send($"LENELOG|r{port}|SET_PARAMS|server<127.0.0.1>,server_port<{port}>,login<admin>,password<{Password}>,guid<11111111-2222-3333-4444-555555555555>");
+        Send("LENELOG_PANEL|9|INIT|parent_type<LENELOG>,parent_id<r" + port + ">");
+        Send("LENELOG_PANEL|9|SET_CLOCK|");
+        Assert.NotNull(Wait("SYSTEM_MESSAGE", "9", "Fail to execute 'SetClock'"));
+        Send("LENELOG_READER|9.7|INIT|parent_type<LENELOG_PANEL>,parent_id<9>,api_data<" + Api("{\"ReaderID\":7}") + ">");
+        Send("LENELOG_READER|9.7|OPEN_DOOR|");
+        Assert.NotNull(Wait("SYSTEM_MESSAGE", "9.7", "instance not found"));
+    }
+}
