@@ -178,15 +178,19 @@ namespace FenbeRen
         /// Returns the HRESULT as an int. The results array is In/Out, so each entry's interface
         /// pointer and status are copied back.
         /// </summary>
-        [DllImport("ole32.dll", EntryPoint = "CoCreateInstanceEx")]
-        private static extern int CoCreateInstanceEx(
+        // No ole32 here: activation goes to the COM stand-in (stubs/Ole32), which fills each MULTI_QI entry.
+        private static int CoCreateInstanceEx(
             ref Guid clsid,
-            [MarshalAs(UnmanagedType.IUnknown)]
             object punkOuter,
             [In] uint dwClsCtx,
             [In] ref COSERVERINFO pServerInfo,
             [In] uint dwCount,
-            [In] [Out] MULTI_QI[] pResults);
+            [In] [Out] MULTI_QI[] pResults)
+        {
+            int hr = Ole32.ComClasses.CoCreateInstanceEx(clsid, pServerInfo.pwszName, out var obj);
+            for (var i = 0; i < dwCount; i++) { pResults[i].pItf = obj; pResults[i].hr = hr; }
+            return hr;
+        }
 
         [DllImport("ole32.dll", EntryPoint = "CoInitializeSecurity")]
         private static extern uint CoInitializeSecurity([In] [Optional] IntPtr pSecDesc, [In] int cAuthSvc,
@@ -383,12 +387,12 @@ namespace FenbeRen
                 // The as-cast queries the COM object for T and yields null when T is not
                 // supported. The object is then released at once so no reference is left behind.
                 result = qi[0].pItf as T;
-                if (result == null) Marshal.FinalReleaseComObject(qi[0].pItf);
+                if (result == null) Ole32.Marshal.FinalReleaseComObject(qi[0].pItf);
             }
             catch (Exception ex)
             {
                 // A failed cast also releases the object and reports null instead of throwing.
-                Marshal.FinalReleaseComObject(qi[0].pItf);
+                Ole32.Marshal.FinalReleaseComObject(qi[0].pItf);
                 result = default(T);
                 Log(LogLevel.Critical, $"CoCreateInstanceEx. Failed to cast to '{typeof(T)}'", ex);
             }
@@ -623,12 +627,12 @@ namespace FenbeRen
                 // through.
                 if (enumerator != null)
                 {
-                    Marshal.ReleaseComObject(enumerator);
+                    Ole32.Marshal.ReleaseComObject(enumerator);
                 }
 
                 if (serverList != null)
                 {
-                    Marshal.ReleaseComObject(serverList);
+                    Ole32.Marshal.ReleaseComObject(serverList);
                 }
             }
         }

@@ -63,6 +63,23 @@ public class MyServer : MyTask
         return res;
     }
 
+    // Hands each waiting connection to OnClientAccepted; ends when the listener is stopped.
+    protected override bool Loop(object param)
+    {
+        try
+        {
+            if (tcpListener.Pending())
+                this.f_OnClientAccepted(this, tcpListener.AcceptTcpClient());
+            else
+                Thread.Sleep(1);
+            return true;
+        }
+        catch (System.Exception)
+        {
+            return false;
+        }
+    }
+
     //---------------------------------------------------
     //  konstruktory i destruktory
     //---------------------------------------------------

@@ -151,8 +151,8 @@ namespace FenbeRen.Objects
         {
             Disable();
             if (_icp != null)
-                Marshal.FinalReleaseComObject(_icp);
-            Marshal.FinalReleaseComObject(_group);
+                Ole32.Marshal.FinalReleaseComObject(_icp);
+            Ole32.Marshal.FinalReleaseComObject(_group);
         }
         #endregion
         #region Group methods

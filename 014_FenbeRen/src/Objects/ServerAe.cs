@@ -118,7 +118,7 @@ namespace FenbeRen.Objects
 						IEnumString enumerator;
 						areaBrowser.BrowseOPCAreas(OPCAEBROWSETYPE.AREA, String.Empty, out enumerator);
 						var areaNames = Utils.CollectStrings(enumerator, 10);
-						Marshal.ReleaseComObject(enumerator);
+						Ole32.Marshal.ReleaseComObject(enumerator);
 						foreach (var areaName in areaNames)
 						{
 							String qualName;
@@ -131,7 +131,7 @@ namespace FenbeRen.Objects
 						IEnumString enumerator;
 						areaBrowser.BrowseOPCAreas(OPCAEBROWSETYPE.SOURCE, String.Empty, out enumerator);
 						var sourceNames = Utils.CollectStrings(enumerator, 10);
-						Marshal.ReleaseComObject(enumerator);
+						Ole32.Marshal.ReleaseComObject(enumerator);
 						foreach (var sourceName in sourceNames)
 						{
 							String qualName;
@@ -184,13 +184,13 @@ namespace FenbeRen.Objects
 					var ifId = typeof(T).GUID;
 					server.CreateEventSubscription(evenTypesBitMask, 0, 0, 1000, ref ifId, out manager, out subscriptionHandle, out revisedBufferTime);
 					var res = (T)manager;
-					if (res == null) { Marshal.FinalReleaseComObject(manager); return null; }
+					if (res == null) { Ole32.Marshal.FinalReleaseComObject(manager); return null; }
 					return res;
 				}
 				catch (Exception ex)
 				{
 					Utils.Log(LogLevel.Warning, String.Format("AE. Failed to create Subscription ({0})", typeof(T).Name), ex);
-					if (manager != null) { Marshal.FinalReleaseComObject(manager); }
+					if (manager != null) { Ole32.Marshal.FinalReleaseComObject(manager); }
 					return default(T);
 				}
 			}
@@ -246,18 +246,18 @@ namespace FenbeRen.Objects
 			if (_shutdownCookie != -1 && _shutdownIcp != null)
 			{
 				_shutdownIcp.Unadvise(_shutdownCookie);
-				Marshal.FinalReleaseComObject(_shutdownIcp);
+				Ole32.Marshal.FinalReleaseComObject(_shutdownIcp);
 			}
 			// Sink
 			if (_sinkCookie != -1 && _sinkIcp != null)
 			{
 				_sinkIcp.Unadvise(_sinkCookie);
-				Marshal.FinalReleaseComObject(_sinkIcp);
+				Ole32.Marshal.FinalReleaseComObject(_sinkIcp);
 			}
 			// Manager
-			if (_manager != null) { Marshal.FinalReleaseComObject(_manager); }
+			if (_manager != null) { Ole32.Marshal.FinalReleaseComObject(_manager); }
 			// Server
-			if (_server != null) { Marshal.FinalReleaseComObject(_server); }
+			if (_server != null) { Ole32.Marshal.FinalReleaseComObject(_server); }
 		}
 
 		void IOPCShutdown.ShutdownRequest(String szReason)

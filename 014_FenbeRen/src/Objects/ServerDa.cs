@@ -179,10 +179,10 @@ namespace FenbeRen.Objects
 			// Now browsing for branches/leaves at the current context
 			bsas.BrowseOPCItemIDs(OPCBROWSETYPE.OPC_BRANCH, String.Empty, 0, 0, out enumerator);
 			var branches = Utils.CollectStrings(enumerator, 10);
-			Marshal.ReleaseComObject(enumerator);
+			Ole32.Marshal.ReleaseComObject(enumerator);
 			bsas.BrowseOPCItemIDs(OPCBROWSETYPE.OPC_LEAF, String.Empty, 0, 0, out enumerator);
 			var leaves = Utils.CollectStrings(enumerator, 10);
-			Marshal.ReleaseComObject(enumerator);
+			Ole32.Marshal.ReleaseComObject(enumerator);
 			// Merge
 			var result = new List<IBrowseElementDa>();
 			result.AddRange(branches.Select(branchId => new BrowseElementDa(branchId)));
@@ -217,10 +217,10 @@ namespace FenbeRen.Objects
 			if (_shutdownCookie != -1 && _shutdownIcp != null)
 			{
 				_shutdownIcp.Unadvise(_shutdownCookie);
-				Marshal.FinalReleaseComObject(_shutdownIcp);
+				Ole32.Marshal.FinalReleaseComObject(_shutdownIcp);
 			}
 			// Release server
-			if (_server != null) { Marshal.FinalReleaseComObject(_server); }
+			if (_server != null) { Ole32.Marshal.FinalReleaseComObject(_server); }
 		}
 
 		/// <summary>

@@ -40,6 +40,9 @@ namespace ExtentionLib.FingerprintsCapture
       // Mono's BindingSource takes up the DataMember only when it is set anew once the source holds an object.
       bindingSourceFingers.DataMember = "";
       bindingSourceFingers.DataMember = "FingerData";
+      // Nor do Mono's bindings follow PropertyChanged: the sources are read anew on each change.
+      ( (INotifyPropertyChanged)viewModel ).PropertyChanged += ( s, e ) => bindingSourceMain.ResetBindings( false );
+      ( (FPCViewModel)viewModel ).FingerData.PropertyChanged += ( s, e ) => bindingSourceFingers.ResetBindings( false );
     }
 
     /// <summary>

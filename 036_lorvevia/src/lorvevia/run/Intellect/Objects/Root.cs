@@ -167,8 +167,9 @@ namespace lorvevia.run.Intellect.Objects
 						SendState("CONNECTED");
 						await this.SendMessageAsync("CONNECTED", "");
 						await process(_provider, _cancellation.Token);
-						break;
 					}
+					// A failed connect (bad address, cancelled or abandoned wait) ends the loop too.
+					break;
 				}
 				catch (CommunicationException e)
 				{
