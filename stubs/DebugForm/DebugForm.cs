@@ -44,6 +44,12 @@ namespace DebugForm
         }
     }
 
+    /// <summary>A handler with a service routine the window can start.</summary>
+    public interface ICustomService
+    {
+        void DoServiceRoutine();
+    }
+
     public class DebugForm : Form, IMessageSender
     {
         private readonly IntellectMessageHandler _handler;

@@ -186,7 +186,7 @@ namespace SharpUtils.Synchronization
         private static Dictionary<string, object> getObjProps(IntermediateObject intermediateObject, IEnumerable<IntermediateObject> allIntermediateObjects)
         {
             bool newObject = intermediateObject.TreeStatus == IntermediateObject.Status.RightOnly;
-            PropModes mode = newObject ? PropModes.Create : PropModes.Sync;
+            PropModes mode = newObject ? PropModes.Create : PropModes.Update;
             var result = intermediateObject.Right.GetProps(mode).ToDictionary(p => p.Key, p => p.Value);
             // Deferred properties refer to other synced objects. The resolver looks for the
             // intermediate entry whose right SyncElement is the same instance and returns its type

@@ -8,7 +8,7 @@ using System.Runtime.Serialization;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using System.ComponentModel.DataAnnotations;
-using FileParameter = IO.Swagger.Client.FileParameter;
+using FileParameter = RestSharp.FileParameter;
 using OpenAPIDateConverter = IO.Swagger.Client.OpenAPIDateConverter;
 
 namespace IO.Swagger.Model

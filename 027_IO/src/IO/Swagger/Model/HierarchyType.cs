@@ -21,6 +21,8 @@ namespace IO.Swagger.Model
         /// Enum Extern for Extern
         /// </summary>
         [EnumMember(Value = "Extern")]
-        Extern = 2
+        Extern = 2,
+        [EnumMember(Value = "TimeAttendance")]
+        TimeAttendance = 3
     }
 }
