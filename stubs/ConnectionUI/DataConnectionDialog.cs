@@ -14,6 +14,16 @@ namespace Microsoft.Data.ConnectionUI
         public string DisplayName { get; private set; }
     }
 
+    public class DataProvider
+    {
+        public static readonly DataProvider SqlDataProvider = new DataProvider(".NET Framework Data Provider for SQL Server");
+        public static readonly DataProvider OleDBDataProvider = new DataProvider(".NET Framework Data Provider for OLE DB");
+
+        private DataProvider(string name) { DisplayName = name; }
+
+        public string DisplayName { get; private set; }
+    }
+
     public class DataConnectionDialog : Form
     {
         private readonly TextBox _connectionString = new TextBox { Name = "connectionString", Dock = DockStyle.Top };
@@ -30,6 +40,8 @@ namespace Microsoft.Data.ConnectionUI
         }
 
         public List<DataSource> DataSources { get; } = new List<DataSource>();
+        public DataSource SelectedDataSource { get; set; }
+        public DataProvider SelectedDataProvider { get; set; }
 
         public string ConnectionString { get { return _connectionString.Text; } }
 

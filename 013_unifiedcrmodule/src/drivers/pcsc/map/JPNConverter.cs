@@ -151,7 +151,7 @@ namespace unifiedcr.module.drivers.pcsc.map
         /// ASCII decoding, so bytes above 127 become '?'; Trim removes the space and NUL padding at
         /// the ends.
         /// </summary>
-        private string getTrimString(byte[] data) => Encoding.ASCII.GetString(data).Trim();
+        private string getTrimString(byte[] data) => Encoding.ASCII.GetString(data).Trim('\0', ' ');
 
         /// <summary>
         /// For example, 0x50 0x45 0x0F gives "50450F", which is cut to "50450"; this needs at least
