@@ -1,0 +1,8 @@
+CREATE TABLE IF NOT EXISTS Configurations (
+  Id TEXT NOT NULL PRIMARY KEY,
+  Driver TEXT NULL,
+  ActionId TEXT NULL,
+  AutoRead INTEGER NOT NULL DEFAULT 0,
+  ActionConfig TEXT NULL,
+  Properties TEXT NULL
+);
