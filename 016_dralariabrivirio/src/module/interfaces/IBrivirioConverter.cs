@@ -7,7 +7,7 @@ namespace dralaria.brivirio.module.interfaces;
 /// </summary>
 /// <typeparam name="TIn">Тип входного объекта</typeparam>
 /// <typeparam name="TOut">Тип выходного объекта</typeparam>
-internal interface IBrivirioConverter<in TIn, TOut> : ITypeConverter<TIn, TOut>
+internal interface IBrivirioConverter<TIn, TOut> : ITypeConverter<TIn, TOut>
 {
     /// <summary>
     /// Проверка конвертируемости входного объекта
