@@ -12,7 +12,8 @@
 //   obj TYPE GUID PARENT NAME  an object of the core's base (parent "-" for none), for tree requests
 //   msg TYPE|ID|ACTION|p<v>    a message from the core (OnCoreMessage)
 //   ui CONTROL [VALUE]         the user on the open dialog: check box 1/0, combo or list index, tree node text, button click, text box text,
-//                              number box value, list view row (a click on it), tab index
+//                              number box value, list view row (a click on it), tab index; "+TEXT"/"-TEXT" checks/unchecks
+//                              a check-box tree's node
 //   text CONTROL [WAIT]        what the user reads on the open dialog: prints "text CONTROL TEXT" once it holds WAIT (or any text);
 //                              a list view's rows are joined by '|'
 // and, for the settings plug-ins (static int X(string) entries, given the settings window's handle):
@@ -240,8 +241,10 @@ namespace PluginHost
             }
             else if (c is TreeView)
             {
-                TreeNode node = Nodes(((TreeView)c).Nodes).FirstOrDefault(n => n.Text == value);
+                bool mark = ((TreeView)c).CheckBoxes && value.Length > 1 && (value[0] == '+' || value[0] == '-');
+                TreeNode node = Nodes(((TreeView)c).Nodes).FirstOrDefault(n => n.Text == (mark ? value.Substring(1) : value));
                 if (node == null) return false;
+                if (mark) node.Checked = value[0] == '+';
                 ((TreeView)c).SelectedNode = node;
                 if (twice)
                     typeof(TreeView).GetMethod("OnNodeMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
@@ -44,8 +45,32 @@ public class RuleTests
     public void EnableRule_OnlyOneOrZero()
     {
         Assert.Equal(1, MiroNor.LoadRule("0|"));
-        MiroNor.LoadRule("1|"); // makes the control (here user32 is missing, so it then returns EXCEPTION)
+        MiroNor.LoadRule("1|"); // makes the control
         Assert.Equal(1, MiroNor.EnableRule("yes"));
         Assert.Equal(0, MiroNor.EnableRule("0"));
+    }
+
+    static string B64(string ids) { return Convert.ToBase64String(Encoding.UTF8.GetBytes("{\"EventIOIDs\":[" + ids + "]}")); }
+
+    // Through PluginHost, the native host's stand-in: its settings window, the entries by name, the BSTR read and freed.
+    [Fact]
+    public void HostLoadsRuleIntoItsWindow_UserChecks_SavesAndExits()
+    {
+        var start = new ProcessStartInfo("mono", "PluginHost.exe SharpHandlers.dll")
+        {
+            WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory,
+            UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true
+        };
+        start.EnvironmentVariables["MONO_COM"] = "MS";
+        var p = Process.Start(start);
+        const string M = "QuadeDor.MiroNor.";
+        p.StandardInput.Write($"window\ncall {M}LoadRule {{hwnd}}|{B64("239,24")}\nbstr {M}SaveRule _\nui paramsTree +Movement\n" +
+            $"ui paramsTree -Speed\nbstr {M}SaveRule _\ncall {M}ExitRule _\nbstr {M}SaveRule _\n");
+        p.StandardInput.Close();
+        var output = p.StandardOutput.ReadToEndAsync();
+        if (!p.WaitForExit(60000)) p.Kill();
+        Assert.True(p.HasExited && output.Wait(5000));
+        Assert.Equal(new[] { "return 0", "text " + B64("24,239"), "text " + B64("239,240"), "return 0", "return 2" },
+            output.Result.Split('\n').Where(l => l.StartsWith("text ") || l.StartsWith("return ") && l.Length < 10));
     }
 }
