@@ -1,8 +1,8 @@
 /* Stands in for the terminal SDK devicesdk5.dll and the matcher libraries palmveinsdk5.dll,
    palmveinsdk6.dll, facebsmathsdk.dll (005_Torlarel), the calls the driver makes only.
    A terminal is reached over TCP at the address the driver gives; the wire is text lines:
-   terminal -> SDK: "HELLO <serial> <firmware>" on connect, "LOG <event> <user> <card>", "CARD <code>";
-   SDK -> terminal: "TIME ...", "RELAY <n> ON|OFF", "INIT", "USER ADD|DEL <uid>", "SCAN CARD".
+   terminal -> SDK: "HELLO <serial> <firmware>" on connect, "LOG <event> <user> <card>", "CARD <code>", "BIO <quality> <hex template>";
+   SDK -> terminal: "TIME ...", "RELAY <n> ON|OFF", "INIT", "RESET", "USER ADD|DEL <uid>", "SCAN CARD", "SCAN BIO <finger id>", "IDENT CARD <card>", "PASS <mode>".
    Users, parameters, IO config and schedules are kept per device as the driver writes them. */
 #include <stdint.h>
 #include <stdio.h>
@@ -143,6 +143,27 @@ int dsdk_scan_card(void *h, uint32_t id, uint64_t *card) {
   for (int i = 0; i < 100; i++) { int k = line(d, l, sizeof l, 100); if (k < 0) return E_NOTCONN; if (k && sscanf(l, "CARD %llu", &c) == 1) { *card = c; return OK; } }
   return E_TIMEOUT;
 }
+int dsdk_connect_opt(void *h, uint32_t id, const char *addr, uint16_t port, const uint16_t *opt) { return dsdk_connect(h, id, addr, port, opt[0] / 1000); }
+int dsdk_reset_device(void *h, uint32_t id) { Dev *d = dev(h, id); if (!d) return E_NOTFOUND; return say(d, "RESET\n"); }
+int dsdk_set_network_config(void *h, uint32_t id, const char *addr, uint16_t port) { return dsdk_set_network_config_full(h, id, addr, port, NULL, NULL, NULL); }
+int dsdk_set_pass_mode(void *h, uint32_t id, int mode) { Dev *d = dev(h, id); char l[32]; if (!d) return E_NOTFOUND; snprintf(l, sizeof l, "PASS %d\n", mode); return say(d, l); }
+int dsdk_identify_card(void *h, uint32_t id, uint64_t card) { Dev *d = dev(h, id); char l[64]; if (!d) return E_NOTFOUND; snprintf(l, sizeof l, "IDENT CARD %llu\n", (unsigned long long)card); return say(d, l); }
+/* Biometric capture on the terminal: "SCAN BIO <finger id>" out, "BIO <quality> <hex template>" back. */
+typedef struct { int size; uint8_t *data; int finger_id, format, id, quality; } UTempl;
+int dsdk_scan_biometric(void *h, uint32_t id, const int *set, UTempl *out, int count, int *read) {
+  Dev *d = dev(h, id); static char l[8192]; char cmd[32]; int q, n; *read = 0; if (!d) return E_NOTFOUND; if (count < 1) return E_ARG;
+  snprintf(cmd, sizeof cmd, "SCAN BIO %d\n", set[0]); int r = say(d, cmd); if (r) return r;
+  for (int i = 0; i < 100; i++) {
+    int k = line(d, l, sizeof l, 100); if (k < 0) return E_NOTCONN;
+    if (!k || sscanf(l, "BIO %d %n", &q, &n) < 1) continue;
+    char *x = l + n; int sz = strlen(x) / 2; if (!sz) return E_TIMEOUT;
+    memset(out, 0, sizeof *out); out->data = malloc(sz); out->size = sz; out->finger_id = set[0]; out->quality = q;
+    for (int j = 0; j < sz; j++) sscanf(x + 2 * j, "%2hhx", &out->data[j]);
+    *read = 1; return OK;
+  }
+  return E_TIMEOUT;
+}
+int dsdk_free_biometric(UTempl *t, int count) { for (int i = 0; i < count; i++) { free(t[i].data); t[i].data = NULL; } return OK; }
 int dsdk_get_identification_mode(void *h, uint32_t id, int *server, char *addr, int len, uint16_t *port) {
   Dev *d = dev(h, id); if (!d) return E_NOTFOUND; if (d->fd < 0) return E_NOTCONN;
   *server = d->identServer; snprintf(addr, len, "%s", d->identAddr); *port = d->identPort; return OK;
@@ -183,6 +204,31 @@ int pbpvssdk5_identify_candidates(void *h, const PalmTempl *t, const PalmTempl *
 int pvsdk6_init_library(void **h) { *h = calloc(1, sizeof(Matcher)); return *h ? OK : 7; }
 int pvsdk6_uninit_library(void *h) { free(h); return OK; }
 int pvsdk6_set_matching_level(void *h, int level) { Matcher *m = h; if (!m) return 12; m->level = level; return OK; }
+typedef struct { uint8_t *data; int size; } P6Templ;
+typedef struct { int index; float score; } P6Cand;
+int pvsdk6_get_matching_level(void *h, int *level) { Matcher *m = h; if (!m) return 12; *level = m->level; return OK; }
+int pvsdk6_set_extractor_algo(void *h, int algo) { Matcher *m = h; if (!m) return 12; m->algo = algo; return OK; }
+int pvsdk6_get_extractor_algo(void *h, int *algo) { Matcher *m = h; if (!m) return 12; *algo = m->algo; return OK; }
+/* score: share of equal bytes; a match is within the level's allowed distance, as above */
+static float score(const P6Templ *a, const P6Templ *b) { int n = a->size > b->size ? a->size : b->size; return n ? 1.0f - (float)distance(a->data, a->size, b->data, b->size) / n : 0; }
+int pvsdk6_compare_templates(void *h, P6Templ a, P6Templ b, int *res) {
+  Matcher *m = h; if (!m) return 12; float s = score(&a, &b); res[0] = (1 - s) * 100 <= m->level * 5; memcpy(&res[1], &s, 4); return OK;
+}
+int pvsdk6_identify_candidates(void *h, const P6Templ *t, const P6Templ *all, int n, P6Cand *out, int max, int *count) {
+  Matcher *m = h; if (!m || !t) return 12; *count = 0;
+  for (int i = 0; i < n; i++) {
+    float s = score(t, &all[i]); int j;
+    if ((1 - s) * 100 > m->level * 5) continue;
+    for (j = *count; j > 0 && out[j - 1].score < s; j--) if (j < max) out[j] = out[j - 1];
+    if (j < max) { out[j].index = i; out[j].score = s; if (*count < max) (*count)++; }
+  }
+  return OK;
+}
+int facesdk5_math_identify_candidates(void *h, const PalmTempl *t, const PalmTempl *all, int n, Candidate *out, int max, int *count) {
+  Matcher *m = h; if (!m || !t) return 12; return candidates(m->level, t, all, n, out, max, count);
+}
+int facesdk5_math_get_matching_level(void *h, int *level) { Matcher *m = h; if (!m) return 12; *level = m->level; return OK; }
+int facesdk5_math_get_extractor_algo(void *h, int *algo) { Matcher *m = h; if (!m) return 12; *algo = m->algo; return OK; }
 int facesdk5_math_init_library(void **h, const char *path, int role) { (void)path; (void)role; *h = calloc(1, sizeof(Matcher)); return *h ? OK : 7; }
 int facesdk5_math_uninit_library(void *h) { free(h); return OK; }
 int facesdk5_math_set_extractor_algo(void *h, int algo) { Matcher *m = h; if (!m) return 12; m->algo = algo; return OK; }
