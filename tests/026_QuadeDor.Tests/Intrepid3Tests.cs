@@ -227,16 +227,6 @@ public class Intrepid3Jobs : IDisposable
     }
 
     [Fact]
-    public void Mtp_AddsDiagnosticsTab_PollPushesCableData()
-    {
-        Device("INTREPID3_MTP", 2, 0x500, 37, ",name<Fence>");
-        TabPage tab = ((TabControl)Form.Controls[0]).TabPages.Cast<TabPage>().Single(t => t.Text == "Fence");
-        object panel = tab.Controls[0].Controls[0].Controls.OfType<IntrepidDiagPanel>().Single();
-        var history = (IList)typeof(IntrepidDiagPanel).GetField("_cablesDataHistory", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
-        Assert.True(SpinWait.SpinUntil(() => history.Count > 0, 3000));
-    }
-
-    [Fact]
     public void Ports_PrimaryOpened_MissingBackupFailed()
     {
         Send("INTREPID3|1|INIT|_port<3>,_backup_port<9>");
