@@ -2,16 +2,15 @@ using System;
 using System.Linq;
 using ITV.Misc;
 using NoderEw2.NoderEw2Run;
-using NoderEw2.NoderEw2Run.Packets;
 using Tests.Shared;
 using Xunit;
 
-// Jobs through the driver's handler as DebugForm joins it; the controller line is a FakeController on 127.0.0.1.
+// Jobs through the driver's handler as DebugForm joins it; the controller line is the stand-in (stubs/NoderEw2) on 127.0.0.1.
 public class NoderEw2Jobs : IDisposable
 {
     const string CTRL = "_address<1>,parent_id<1>,_delay_time<5>,_0x304041<207>,_0x304043_6_7<0>,_0x304045_0_1<0>,_0x30404C<246>,_0x30404D<55>,_0x30404E<90>,_0x30404F<150>,_0x30405B_0_3_5<35>,_apb<0>";
     const string RDR = "parent_id<1.1>,_0x304033<1>,_0x304035<10>,_0x30400C<1>,_0x304016<2>,_0x304043_0_2_4<5>,_0x304044_4_6<0>,_0x304045_2_6<0>,_0x304050<10>,_0x304051<150>,_0x30405A<1>,_0x3040BD<1>,_0x3040C7<2>,_0x304039<15>,_0x30403D<5>,_use_pin<0>,_suppress_no_access<0>";
-    readonly FakeController line = new FakeController();
+    readonly NoderEw2.Line line = new NoderEw2.Line("0", new byte[] { 1 });
     readonly CollectingSender core = new CollectingSender();
     readonly NoderEw2Handler driver;
 
@@ -25,6 +24,8 @@ public class NoderEw2Jobs : IDisposable
     }
 
     public void Dispose() { driver.Release(); line.Dispose(); }
+
+    byte[] Read(int at, int n) => line.Controllers[1].Read(at, n);
 
     void Send(string text) { var m = new Msg(text); driver.OnMessage(ref m); }
 
@@ -43,7 +44,7 @@ public class NoderEw2Jobs : IDisposable
     {
         Assert.NotNull(Wait("NODER_EW2", "1", "LINK_SET"));
         Assert.NotNull(core.WaitFor(m => m.Action == "SET_STATE" && m.GetParam("objid") == "1.1" && m.GetParam("state") == "LINK_SET"));
-        Assert.Contains(line.Got, p => p.Command[0] == 0x1C);
+        Assert.Contains(line.Received, p => p.Item2[0] == 0x1C);
     }
 
     [Fact]
@@ -59,7 +60,7 @@ public class NoderEw2Jobs : IDisposable
     [Fact]
     public void FindControllers_CreatesControllerReadersOutputs()
     {
-        line.Addresses.Add(3);
+        line.Controllers[3] = new NoderEw2.Controller();
         Assert.Equal("CMD_DONE", Cmd("NODER_EW2", "1", "FIND_CONTROLLERS", "start<2>,end<3>,timeout<200>").Action);
         var created = core.Sent.Where(m => m.Action == "CREATE_OBJECT").Select(m => m.GetParam("objtype") + " " + m.GetParam("objid")).ToList();
         Assert.Contains("NODER_EW2_CONTROLLER 1.3", created);
@@ -72,24 +73,25 @@ public class NoderEw2Jobs : IDisposable
     {
         Wait("NODER_EW2", "1", "LINK_SET");
         Assert.Equal("CMD_DONE", Cmd("NODER_EW2", "1", "SEND_TIME").Action);
-        Assert.Equal(DateTime.Now.Year - 2000, line.Got.Last(p => p.Command[0] == 0x1C).Command[6]);
+        Assert.Equal(DateTime.Now.Year - 2000, line.Received.Last(p => p.Item2[0] == 0x1C).Item2[6]);
     }
 
     [Fact]
     public void Poll_AccessEvent_ComesFromReaderWithCard()
     {
-        line.Events.Enqueue(FakeController.Event(0x01, 2, new DateTime(2024, 5, 17, 12, 30, 15), (7UL << 16) | 1234));
+        Wait("NODER_EW2", "1", "LINK_SET");
+        line.Command("card 1 2 " + ((7UL << 16) | 1234));
         var e = Wait("NODER_EW2_READER", "1.1.2", "ACCESS_IN");
         Assert.Equal("1234", e.GetParam("card"));
         Assert.Equal("7", e.GetParam("facility_code"));
-        Assert.Equal("17-05-24 12:30:15", e.GetParam("date") + " " + e.GetParam("time"));
-        Assert.Contains(line.Got, p => p.Command[0] == 0x23);
+        Assert.Equal(DateTime.Now.ToString("dd-MM-yy"), e.GetParam("date"));
+        Assert.Contains(line.Received, p => p.Item2[0] == 0x23);
     }
 
     [Fact]
     public void Poll_ControllerEvent_UpdatesTamperState()
     {
-        line.Events.Enqueue(FakeController.Event(0xC3, 0, new DateTime(2024, 5, 17, 12, 30, 15)));
+        line.Command("event 1 195");
         Assert.NotNull(Wait("NODER_EW2_CONTROLLER", "1.1", "195"));
         Assert.NotNull(core.WaitFor(m => m.Action == "SET_STATE" && m.GetParam("state") == "LINK_SET+TAMPER"));
     }
@@ -99,7 +101,7 @@ public class NoderEw2Jobs : IDisposable
     {
         Wait("NODER_EW2", "1", "LINK_SET");
         Assert.Equal("CMD_DONE", Cmd("NODER_EW2_CONTROLLER", "1.1", "SEND_CFG").Action);
-        Assert.Equal(new byte[] { 34, 0xF6, 0x37, 0x5A, 0x96 }, line.Read(0x304030, 1).Concat(line.Read(0x30404C, 4)));
+        Assert.Equal(new byte[] { 34, 0xF6, 0x37, 0x5A, 0x96 }, Read(0x304030, 1).Concat(Read(0x30404C, 4)));
     }
 
     [Fact]
@@ -108,7 +110,7 @@ public class NoderEw2Jobs : IDisposable
         Wait("NODER_EW2", "1", "LINK_SET");
         Assert.Equal("CMD_DONE", Cmd("NODER_EW2_CONTROLLER", "1.1", "SEND_ACCOUNTS").Action);
         Assert.NotNull(core.WaitFor(m => m.Action == "UPDATE_OBJECT" && m.ContainsParam("_cards")));
-        Assert.NotEqual(0, line.Read(0x204855, 1)[0] + line.Read(0x204854, 1)[0]);
+        Assert.NotEqual(0, Read(0x204855, 1)[0] + Read(0x204854, 1)[0]);
     }
 
     [Fact]
@@ -116,9 +118,9 @@ public class NoderEw2Jobs : IDisposable
     {
         Wait("NODER_EW2", "1", "LINK_SET");
         Assert.Equal("CMD_DONE", Cmd("NODER_EW2_CONTROLLER", "1.1", "RESTART").Action);
-        Assert.Equal(1, line.Read(0x304000, 1)[0]);
+        Assert.Equal(1, Read(0x304000, 1)[0]);
         Assert.Equal("CMD_DONE", Cmd("NODER_EW2_CONTROLLER", "1.1", "REMOVE_ALL_EVENTS").Action);
-        Assert.Contains(line.Got, p => p.Command[0] == 0x24);
+        Assert.Contains(line.Received, p => p.Item2[0] == 0x24);
     }
 
     [Fact]
@@ -127,8 +129,8 @@ public class NoderEw2Jobs : IDisposable
         Wait("NODER_EW2", "1", "LINK_SET");
         var image = Enumerable.Range(0, 300).Select(i => (byte)(i * 7)).ToArray();
         Assert.Equal("CMD_DONE", Cmd("NODER_EW2_CONTROLLER", "1.1", "UPDATE_APPLICATION", "data<" + Convert.ToBase64String(image) + ">").Action);
-        Assert.Equal(image, line.Read(0x400000, 300));
-        Assert.Equal(0x80, line.Read(0x20FF00, 1)[0]);
+        Assert.Equal(image, Read(0x400000, 300));
+        Assert.Equal(0x80, Read(0x20FF00, 1)[0]);
         Assert.Equal("CMD_FAIL", Cmd("NODER_EW2_CONTROLLER", "1.1", "UPDATE_APPLICATION", "data<>").Action);
     }
 
@@ -137,7 +139,7 @@ public class NoderEw2Jobs : IDisposable
     {
         Wait("NODER_EW2", "1", "LINK_SET");
         Assert.Equal("CMD_DONE", Cmd("NODER_EW2_READER", "1.1.2", "OPEN").Action);
-        Assert.Equal(176, line.Read(0x3040DF + 4, 1)[0]);
+        Assert.Equal(176, Read(0x3040DF + 4, 1)[0]);
     }
 
     [Fact]
@@ -145,9 +147,9 @@ public class NoderEw2Jobs : IDisposable
     {
         Wait("NODER_EW2", "1", "LINK_SET");
         Assert.Equal("CMD_DONE", Cmd("NODER_EW2_OUTPUT", "1.1.3", "ON").Action);
-        Assert.Equal(4, line.Read(0x203100, 1)[0]);
+        Assert.Equal(4, Read(0x203100, 1)[0]);
         Assert.Equal("CMD_DONE", Cmd("NODER_EW2_OUTPUT", "1.1.3", "ON_PERIOD").Action);
-        Assert.Equal(new byte[] { 0x82, 0, 9, 1, 0, 9, 0, 0, 9, 2, 0, 0, 0, 0x82 }, line.Read(0x203840, 14));
+        Assert.Equal(new byte[] { 0x82, 0, 9, 1, 0, 9, 0, 0, 9, 2, 0, 0, 0, 0x82 }, Read(0x203840, 14));
     }
 
     [Fact]
