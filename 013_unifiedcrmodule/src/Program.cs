@@ -88,7 +88,7 @@ internal static class AppExtension {
                                                                        await repository.SetConfiguration(id, readerRequest, token);
                                                                    });
         app.MapMethods("/{lang}/unifiedcr/reader/{id}/configuration", new[] { "PATCH" }, async (HttpContext context, string lang, string id, [FromBody] ConfigurationPayload readerRequest, IRepository repository, CancellationToken token) => {
-                                                                                             await repository.SetConfiguration(id, readerRequest, token);
+                                                                                             await repository.UpdateConfiguration(id, readerRequest, token);
                                                                                          });
         app.MapGet("/{lang}/unifiedcr/reader/{id}/configuration", async (HttpContext context, string lang, string id, IRepository repository, CancellationToken token) => await repository.GetConfiguration(id, lang, token));
         app.MapGet("/{lang}/unifiedcr/reader/configuration", async (HttpContext context, string lang, IRepository repository, CancellationToken token) => await repository.GetConfigurations(lang, token));

@@ -11,6 +11,8 @@ using unifiedcr.module.drivers.morpho.models;
 using unifiedcr.module.drivers.morpho.readers;
 using unifiedcr.module.drivers.pcsc.map;
 using unifiedcr.module.drivers.pcsc.models;
+using unifiedcr.module.drivers.virtual_driver;
+using unifiedcr.module.drivers.virtual_driver.models;
 using unifiedcr.module.model;
 using Xunit;
 
@@ -63,6 +65,39 @@ public class DriverTests(Server s) : IClassFixture<Server>
         Assert.Equal(new[] { 7, 8, 9, 10 }, templates.EnumerateArray().Select(t => t.GetProperty("fingerprintnumber").GetInt32()));
         Assert.Contains(sent.Data, d => d.Contains("Finger accepted"));
         Directory.Delete(sensors, true);
+    }
+
+    [Fact]
+    public async Task Morpho_reads_again_and_on_the_sensor_asked()
+    {
+        var sensors = Path.Combine(Path.GetTempPath(), "mso-" + Guid.NewGuid().ToString("N"));
+        foreach (var (sn, n) in new[] { ("MSO-A", 8), ("MSO-B", 4) })
+        {
+            Directory.CreateDirectory(Path.Combine(sensors, sn));
+            for (var i = 0; i < n; i++) File.WriteAllBytes(Path.Combine(sensors, sn, $"{i}.raw"), Enumerable.Range(0, 64).Select(b => (byte)(b * 4 + i)).ToArray());
+        }
+        Environment.SetEnvironmentVariable("MORPHOKIT_SENSORS", sensors);
+        var en = CultureInfo.GetCultureInfo("en");
+        var reader = new MorphoMsoReader(NullLogger<MorphoMsoReader>.Instance, (d, c) => new Configuration(d, c),
+            new MorphoFactory(NullLogger<MorphoFactory>.Instance, Options.Create(new MorphoMsoOptions()), new Sent()));
+        await reader.GetReaders(en, default);
+        var action = new Reaction { Id = "read_template", Input = [new Param { Id = "time_out_seconds", Value = 2 }], Output = [new Param { Id = "template" }] };
+        foreach (var sn in new[] { "MSO-A", "MSO-B", "MSO-A" })
+            Assert.Equal("", (await reader.UseFunction(new ReaderRequest("morpho_mso", action, [new Param { Id = "serial_number", Value = sn }]), en, default)).Error);
+        Directory.Delete(sensors, true);
+    }
+
+    [Fact]
+    public async Task Virtual_progress_stops_when_the_request_ends()
+    {
+        var sent = new Sent();
+        var reader = new Virtual(NullLogger<Virtual>.Instance, Options.Create(new VirtualOptions { MessengerSendingInterval = "00:00:00.05", RequestDelay = "00:00:00.3" }), (d, c) => new Configuration(d, c), sent);
+        var action = new Reaction { Id = "uid", Input = [new Param { Id = "format", Value = 1 }], Output = [new Param { Id = "card" }, new Param { Id = "facility" }] };
+        await reader.UseFunction(new ReaderRequest("virtual", action, []), CultureInfo.GetCultureInfo("en"), default);
+        await Task.Delay(100);
+        var count = sent.Data.Count;
+        await Task.Delay(300);
+        Assert.Equal((true, count), (count > 0, sent.Data.Count));
     }
 
     [Fact]

@@ -56,7 +56,30 @@ public class ServiceTests(Server s) : IClassFixture<Server>
         (_, r) = await s.Post("/reader", new { driver = "pcsc", action = Uid(0), properties = props });
         Assert.Equal(new[] { "3283263748", "m" }, Values(r));
         (code, r) = await s.Post("/reader", new { driver = "pcsc", action = new { id = "read_mykad", output = Array.Empty<object>() }, properties = props });
-        Assert.Equal((500, "Card answered (6D00)"), (code, r.GetProperty("error").GetString()));
+        Assert.Equal((500, "Card answered (6A82)"), (code, r.GetProperty("error").GetString()));
+    }
+
+    [Fact]
+    public async Task Pcsc_read_data_returns_the_block_read()
+    {
+        File.WriteAllText("readers.txt", "ACR 0|3B8180018080|04A1B2C3|key=A0A1A2A3A4A5|block5=00112233445566778899AABBCCDDEEFF\n");
+        var action = new { id = "read_data", input = new object[] { new { id = "key", value = "A0A1A2A3A4A5" }, new { id = "block", value = 5 } }, output = new[] { new { id = "data" } } };
+        var (code, r) = await s.Post("/reader", new { driver = "pcsc", action, properties = new[] { new { id = "name", value = "ACR 0" } } });
+        Assert.Equal((200, "00112233445566778899AABBCCDDEEFF"), (code, Values(r)[0]));
+    }
+
+    [Fact]
+    public async Task Pcsc_read_mykad_parses_the_card_files()
+    {
+        var f1 = new byte[459];
+        "ALI BIN ABU"u8.CopyTo(f1.AsSpan(183));
+        f1[286] = (byte)'P';
+        var f4 = new byte[171];
+        "JALAN 1"u8.CopyTo(f4.AsSpan(3));
+        File.WriteAllText("readers.txt", $"MyKad|3B6700002920006F789000|00|jpn1={Convert.ToHexString(f1)}|jpn2=|jpn3=|jpn4={Convert.ToHexString(f4)}\n");
+        var output = "name gender external_id citizenship race religion issued_date birth_date visit_birthplace address photo right_thumprint left_thumprint".Split(' ').Select(id => new { id });
+        var (code, r) = await s.Post("/reader", new { driver = "pcsc", action = new { id = "read_mykad", output }, properties = new[] { new { id = "name", value = "MyKad" } } });
+        Assert.Equal((200, "ALI BIN ABU", "1", "JALAN 1"), (code, Values(r)[0], Values(r)[1], Values(r)[9]));
     }
 
     [Fact]
@@ -81,6 +104,16 @@ public class ServiceTests(Server s) : IClassFixture<Server>
         var all = JsonDocument.Parse(await s.Http.GetStringAsync(Server.Base + "/reader/configuration")).RootElement.GetProperty("configurations");
         Assert.Contains(all.EnumerateArray(), c => c.GetProperty("autoRead").GetProperty("value").GetBoolean() == false);
         Assert.Equal(500, (int)(await s.Http.GetAsync(Server.Base + "/reader/none/configuration")).StatusCode);
+    }
+
+    [Fact]
+    public async Task Configuration_patch_changes_only_what_it_names()
+    {
+        var body = new { driver = "virtual", actionId = "uid", autoRead = new { id = "auto_read", value = false }, action = Uid(3), properties = Array.Empty<object>() };
+        await s.Http.PostAsJsonAsync(Server.Base + "/reader/t2/configuration", body);
+        await s.Http.PatchAsJsonAsync(Server.Base + "/reader/t2/configuration", new { autoRead = new { id = "auto_read", value = true } });
+        var one = JsonDocument.Parse(await s.Http.GetStringAsync(Server.Base + "/reader/t2/configuration")).RootElement;
+        Assert.Equal(("virtual", "uid", true), (one.GetProperty("driver").GetString(), one.GetProperty("actionId").GetString(), one.GetProperty("autoRead").GetProperty("value").GetBoolean()));
     }
 
     [Fact]

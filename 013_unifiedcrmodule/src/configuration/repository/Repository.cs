@@ -153,10 +153,10 @@ public class Repository : IRepository
             configuration.ActionId = configurationRequest.ActionId;
 
 
-        // Only a boxed bool is applied here; a JsonElement value, as produced by JSON binding, is
-        // ignored, so AutoRead stays unchanged.
+        // A boxed bool or a JSON true/false, as produced by JSON binding, is applied; any other
+        // value leaves AutoRead unchanged.
         if (configurationRequest.AutoRead is { } _autoRead &&
-            _autoRead.Value is bool b)
+            (_autoRead.Value is JsonElement { ValueKind: JsonValueKind.True or JsonValueKind.False } j ? j.GetBoolean() : _autoRead.Value) is bool b)
             configuration.AutoRead = b;
 
         // An empty Properties array is non-null and is stored as "[]".

@@ -18,6 +18,8 @@ internal static class PcscEntry
         services.AddSingleton<Func<string,IMapper,ILogger,IPcscApi>>((readerName,mapper,logger)=> new PcscApi(readerName,mapper,logger));
 
         services.AddAutoMapper(cfg=>cfg.AddProfile<PcscProfile>());
+        // The mapper builds the profile's type converter through the container.
+        services.AddTransient<JPNConverter>();
 
         return services;
     }

@@ -156,17 +156,15 @@ public class PcscReader : IReader
         CancellationToken token)
     {
         var keyValue = function.Action.Input.FirstOrDefault(x => x.Id == "key");
-        var blockValue = function.Action.Input.FirstOrDefault(x => x.Id == "block");
         var formatValue = function.Action.Input.FirstOrDefault(x => x.Id == "format");
         var keyTypeValue = function.Action.Input.FirstOrDefault(x => x.Id == "key_type");
         var name = function.Properties.GetStringById("name");
 
-        // Unboxing to byte only succeeds when "block" holds a boxed byte; any other numeric type
-        // throws InvalidCastException. A request without "key" or "block" fails here with a
-        // NullReferenceException.
-        var bytes = await pcscApi.ReadData(keyValue.Value!.ToString() ?? "", (byte)blockValue.Value!, token);
-        var _ = new Identifier(bytes);
-        return new Result<Param[]>("", function.Action.Output);
+        // A request without "key" fails here with a NullReferenceException. The block read comes
+        // back in Output[0] as hex.
+        var bytes = await pcscApi.ReadData(keyValue.Value!.ToString() ?? "", (byte)function.Action.Input.GetIntById("block"), token);
+        var identifier = new Identifier(bytes);
+        return new Result<Param[]>("", [function.Action.Output[0] with { Value = identifier.GetHexNumber().Card }]);
     }
 
     private async ValueTask<Result<Param[]>> readMykadData(IPcscApi pcscApi, ReaderRequest function,

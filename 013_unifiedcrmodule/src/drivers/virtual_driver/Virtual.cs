@@ -50,11 +50,12 @@ public class Virtual : IReader
     public async ValueTask<Result<Param[]>> UseFunction(ReaderRequest function, CultureInfo culture, CancellationToken token)
     {
         // Started before the selected function runs, so progress messages go out while the request
-        // waits. Nothing stops this loop except cancellation of the token.
-        var sending = runMessageSending($"Driver: {function.Driver}. Function: {function.Action.Id}", token);
+        // waits. The loop stops when this request ends (or its token is canceled).
+        var ended = CancellationTokenSource.CreateLinkedTokenSource(token);
+        using var defer = new Defer(delegate { ended.Cancel(); ended.Dispose(); });
+        var sending = runMessageSending($"Driver: {function.Driver}. Function: {function.Action.Id}", ended.Token);
 
-        // An unknown action id throws here, before any wait; the message loop started above keeps
-        // running until the token is canceled.
+        // An unknown action id throws here, before any wait, which also ends the message loop.
         var task = function.Action.Id switch
         {
             "uid" => getUid(function.Action, culture, token),
@@ -67,7 +68,7 @@ public class Virtual : IReader
         // canceled token ends the delay with an exception. The selected task already runs
         // meanwhile, so the delay only holds back the response. TimeSpan.Parse throws on an
         // unparsable option.
-        await Task.WhenAny(sending, Task.Delay(TimeSpan.Parse(_options.Value.RequestDelay), token));
+        await Task.WhenAny(sending, Task.Delay(TimeSpan.Parse(_options.Value.RequestDelay), ended.Token));
 
         return await task;
     }

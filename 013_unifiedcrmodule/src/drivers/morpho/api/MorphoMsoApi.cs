@@ -68,6 +68,8 @@ internal sealed class MorphoMsoApi : IMorphoApi, IDisposable
 		// start.
 		await Task.Yield();
 		_logger.LogDebug("MorphoMsoApi: read template");
+		// Each read streams its events through a channel of its own, completed when the read ends.
+		_channel = Channel.CreateBounded<string>(50);
 		// The reader is started before capture so that hints raised during the first acquisition
 		// are already being forwarded.
 		var getEventsTask = getEvents(token);
@@ -189,8 +191,7 @@ internal sealed class MorphoMsoApi : IMorphoApi, IDisposable
 		finally
 		{
 			// Completing the writer ends getEvents, so the await cannot hang. This covers every
-			// path, including early returns. After this the channel takes no more writes, so a
-			// second ReadTemplate on the same instance will not stream events.
+			// path, including early returns; the next ReadTemplate makes a new channel.
 			_channel.Writer.Complete();
 			await getEventsTask;
 		}

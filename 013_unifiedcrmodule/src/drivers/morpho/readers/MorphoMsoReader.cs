@@ -20,7 +20,7 @@ internal class MorphoMsoReader : IReader, IDisposable
     private readonly MorphoFactory _morphoFactory;
     private readonly ILogger _logger;
     private Dictionary<string, Param[]> _readerProps = new();
-    private IMorphoApi? _api;
+    private readonly System.Collections.Concurrent.ConcurrentDictionary<string, IMorphoApi> _apis = new();
     public string Driver => "morpho_mso";
     
     public MorphoMsoReader(ILogger<MorphoMsoReader> logger,
@@ -45,8 +45,8 @@ internal class MorphoMsoReader : IReader, IDisposable
     
     public void Dispose()
     {
-        // Releases the cached API, if one was created by UseFunction.
-        _api?.Dispose();
+        // Releases the cached APIs, one per sensor used by UseFunction.
+        foreach (var api in _apis.Values) api.Dispose();
     }
     public virtual async ValueTask<ReaderResponse[]> GetReaders(System.Globalization.CultureInfo culture, CancellationToken token)
     {
@@ -90,9 +90,8 @@ internal class MorphoMsoReader : IReader, IDisposable
         }
         
         var localizer = getLocalizer(culture);
-        // The API is created once from the first requested sensor's properties and reused
-        // afterwards, even when a later request names a different serial number.
-        if (_api == null)
+        // One API per sensor, created from its properties on first use and reused afterwards.
+        if (!_apis.TryGetValue(serialNumber, out var _api))
         {
             var api = _morphoFactory.CreateMorphoMsoApi(props, localizer);
             if (!api.Success)
@@ -100,7 +99,7 @@ internal class MorphoMsoReader : IReader, IDisposable
                 _logger.LogWarning("Api is not created. Error: {0}", api.ErrorMessage);
                 return new Result<Param[]>(api.ErrorMessage, Array.Empty<Param>());
             }
-            _api = api.Data;
+            _apis[serialNumber] = _api = api.Data;
         }
         
         return request.Action.Id switch
