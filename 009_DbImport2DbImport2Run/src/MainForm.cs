@@ -537,7 +537,7 @@ namespace DbImport2.DbImport2Run
                     break;
                 case LongOperationResultCode.Failed:
                     cleanDataAndRulesGridViews();
-                    System.Windows.Forms.MessageBox.Show(Resources.Resources.ErrorHappenedAndN + _longOperationResult.Message);
+                    System.Windows.Forms.MessageBox.Show(string.Format(Resources.Resources.ErrorHappenedAndN, _longOperationResult.Message));
                     break;
             }
         }

@@ -50,7 +50,6 @@ namespace IM1100URW
                 FindIM1100U.doGetHID(ref info);
                 try
                 {
-                    dev.Open(info);
                     if (dev.Open(info))
                     {
                         //do jobs
@@ -321,12 +320,12 @@ namespace IM1100URW
                 Thread.Sleep(0);
                 byte[] bSendHID = doHIDSendData(bsend);
                 serialPort1.Write(bSendHID);
+                bSendHID = new byte[64];
                 //waiting for response
                 imTimer.Start(jobobj.FunctionTimeout);
                 while (!imTimer.timedout)
                 {
-                    // The frame is reused as the read buffer, so the reply can never be longer
-                    // than the command that was sent plus one byte.
+                    // The reply is read into a fresh 64-byte report, not into the sent frame.
                     serialPort1.Read(bSendHID);
                     if (bSendHID.Length > 0)
                     {
@@ -341,10 +340,9 @@ namespace IM1100URW
                 {
                     if( bSendHID[0]==2)
                     {
-                        // The marker byte is dropped, and bread receives all of the remaining
-                        // bytes of the frame.
-                        System.Array.Copy(bSendHID, 1, bread, 0, bSendHID.Length - 1);
-                        retLen = bSendHID.Length - 1;
+                        // Byte 1 of the report is the payload length; bread receives the payload.
+                        System.Array.Copy(bSendHID, 2, bread, 0, bSendHID[1]);
+                        retLen = bSendHID[1];
                     }
                 }
             }
@@ -352,14 +350,15 @@ namespace IM1100URW
 
         }
         /// <summary>
-        /// Prefixes the command with report type byte 1. For example, "r0b"+CR of 4 bytes becomes a
-        /// 5-byte frame starting with 1.
+        /// Builds the 64-byte report: type byte 1, the command length, then the command. For example,
+        /// "r0b"+CR of 4 bytes becomes 1, 4, "r0b"+CR.
         /// </summary>
         private byte[] doHIDSendData( byte[] bSend)
         {
-            byte[] bHID = new byte[(bSend.Length + 1)];
+            byte[] bHID = new byte[64];
             bHID[0] = 1;
-            System.Array.Copy(bSend, 0, bHID, 1, bSend.Length);
+            bHID[1] = System.Convert.ToByte(bSend.Length);
+            System.Array.Copy(bSend, 0, bHID, 2, bSend.Length);
             // This resizes only the local copy of the bSend reference, so the returned frame does
             // not change.
             System.Array.Resize(ref bSend, bSend.Length + 1);     //增加一個TYPE1_DATA

@@ -26,7 +26,7 @@ static class Db
         // HKLM\SOFTWARE\ITV\Intellect\InstallPath, which SyncRoutine reads, in a registry of the test's own (Mono).
         Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Dir, "reg"));
         Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\ITV\Intellect").SetValue("InstallPath", Dir);
-        Directory.CreateDirectory(SyncRoutine.IntellectImgDir);
+        Directory.CreateDirectory(Path.Combine(Dir, "Bmp", "Person"));
         Directory.CreateDirectory(Path.Combine(Dir, "img"));
         System.IO.File.WriteAllText(Path.Combine(Dir, "img", "usuario-5.jpg"), "jpeg");
         using (var c = new SQLiteConnection("Data Source=" + File)) { c.Open(); Seed(c); }
@@ -184,7 +184,7 @@ public class BrileDexJobs : Driver
         Person("101", "cid_42");
         Assert.NotNull(Wait("SYSTEM_MESSAGE", value: "Удаление 1 (старше 1 0)"));
         Assert.Single(core.Sent, m => m.Action == "CREATE_OBJECT"); // auto_only: Bruno has no car plate
-        Assert.Equal("jpeg", File.ReadAllText(Path.Combine(SyncRoutine.IntellectImgDir, "101.bmp")));
+        Assert.Equal("jpeg", File.ReadAllText(Path.Combine(Db.Dir, "Bmp", "Person", "101.bmp")));
     }
 
     [Fact]

@@ -159,7 +159,7 @@ public class DbImportJobs : IClassFixture<Tool>
         });
         Assert.Equal("Не указан файл CSV", t.Click("btnReceiveData_Click"));
         t.UI(() => { t.Ctl<TextBox>("tbCsvFilePath").Text = t.P("none.csv"); t.Ctl<TextBox>("tbCsvDelimiter").Text = ";"; });
-        Assert.Equal("Произошла ошибка №:  {0}Не удалось прочитать данные из файла CSV", t.Click("btnReceiveData_Click"));
+        Assert.Equal("Произошла ошибка №:  Не удалось прочитать данные из файла CSV", t.Click("btnReceiveData_Click"));
         t.UI(() =>
         {
             t.Ctl<TabControl>("tabControlSource").SelectedIndex = (int)TabIdx.SqlServerDatabase;
@@ -167,7 +167,7 @@ public class DbImportJobs : IClassFixture<Tool>
             t.Ctl<RadioButton>("rbSqlSelect").Checked = true;
             t.Ctl<TextBox>("tbSqlSelectQuery").Text = "select * from nosuch";
         });
-        Assert.Equal("Произошла ошибка №:  {0}Не удалось получить данные из источника", t.Click("btnReceiveData_Click"));
+        Assert.Equal("Произошла ошибка №:  Не удалось получить данные из источника", t.Click("btnReceiveData_Click"));
         t.UI(() => t.Ctl<RadioButton>("rbTableName").Checked = true);
     }
 }

@@ -128,10 +128,9 @@ public class Loading
     }
 
     [Fact]
-    public void No_library_in_the_install_loads_nothing()
+    public void No_library_in_the_install_gives_the_not_found_exception()
     {
-        Host.Use(Host.Install(null));
-        Assert.Null(CamMonitorControl.TryLoadNativeLib());
+        Assert.Throws<CamMonitorControl.CamMonitorLibNotFoundException>(() => new Monitor(root: Host.Install(null)));
     }
 
     [Fact]

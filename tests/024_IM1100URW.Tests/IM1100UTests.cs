@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
+using System.Threading;
 using IM1100URW;
 using WCLHidDevice;
 using WCLHidDevice.HID;
@@ -85,6 +88,20 @@ public class IM1100UJobs
         Im1100UReader.Card = null;
         Assert.False(dev.LoginSector(mp));
         Assert.False(dev.Beep(mp));
+    }
+
+    [Fact]
+    public void Batch_SelectLoginWriteRead_ThroughIM1100UDevice()
+    {
+        var jobs = new List<Job> { new Job { functionType = "SelectCard" }, new Job { functionType = "LoginKey", sectorNo = 1, keyType = "AA", keyValue = "FFFFFFFFFFFF" },
+            new Job { functionType = "WriteBlock", blockNo = 5, blockValue = Encoding.ASCII.GetBytes("30303030343200000000000000000000") }, new Job { functionType = "ReadBlock", blockNo = 5 } };
+        var batch = new IM1100UDevice("", jobs);
+        var done = new ManualResetEventSlim();
+        batch.DLSyncCompleted += (s, e) => done.Set();
+        batch.DLSyncAsync();
+        Assert.True(done.Wait(10000));
+        Assert.Equal(new[] { "0065057725", "Select Success", "Login Sector 01 OK\r\n", "Write Block05 OK\r\n", "Read Block05 OK\r\n", "OK." }, new[] { jobs[0].uid }.Concat(jobs.Select(j => j.Info)).Concat(new[] { batch.smsg }));
+        Assert.Equal("30303030343200000000000000000000", Encoding.ASCII.GetString(jobs[3].retblockValue));
     }
 
     [Fact]

@@ -105,6 +105,13 @@ public class ExtentionJobs : IDisposable
     }
 
     [Fact]
+    public void CardIsReadFromTheChosenReader()
+    {
+        Devices("0x16|FOH02|00123456|\n0x13|FOH02RF|00ABCDEF|\n");
+        Assert.Contains("card 0 00ABCD \n", Host("read JALROFEN_SERVER 1\nui readerCombo 1\nui readCardButton\nui okButton\n?card"));
+    }
+
+    [Fact]
     public void ReaderOptionsAreKeptForTheNextRead()
     {
         Assert.Contains("card 18 13398 \n", Host("read JALROFEN_SERVER 1\nui interpretationCombo 7\nui beginReadOnOpenCheck 1\nui closeOnSuccessCheck 1\nui readCardButton\n?card"));

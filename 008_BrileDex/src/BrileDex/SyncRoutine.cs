@@ -30,7 +30,7 @@ namespace BrileDex
 
             ProviderFactory = new DataProviderFactory();
 
-            IntellectImgDir = Path.Combine(rkLocalMachine.GetValue("InstallPath").ToString(), @"Bmp\Person");
+            IntellectImgDir = Path.Combine(rkLocalMachine.GetValue("InstallPath").ToString(), "Bmp", "Person");
         }
 
         private bool _isDisposed;

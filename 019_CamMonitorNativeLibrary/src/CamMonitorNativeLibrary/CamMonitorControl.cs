@@ -19,7 +19,7 @@ namespace CamMonitorNativeLibrary
         
         /// <summary>
         /// Thrown by LoadDLL when neither the plain name nor the modules folder yields the library.
-        /// TryLoadNativeLib and LoadNativeLibByRegPath catch it, so it does not leave this class.
+        /// LoadNativeLibByRegPath lets it through, so the control's constructor throws it.
         /// </summary>
         public class CamMonitorLibNotFoundException : Exception
         {
@@ -677,8 +677,8 @@ namespace CamMonitorNativeLibrary
         }
 
         /// <summary>
-        /// Registry fallback. Any failure, including a missing library, yields null instead of an
-        /// exception.
+        /// Registry fallback. A missing library throws CamMonitorLibNotFoundException; any other
+        /// failure yields null.
         /// </summary>
         private static INativeCamMonitor LoadNativeLibByRegPath()
         {
@@ -688,7 +688,7 @@ namespace CamMonitorNativeLibrary
                 var modulesPath = GetModulesPath(instPath);
                 return LoadNativeLib(modulesPath);
             }
-            catch (Exception)
+            catch (Exception e) when (!(e is CamMonitorLibNotFoundException))
             {
                 return null;
             }
@@ -719,8 +719,8 @@ namespace CamMonitorNativeLibrary
         }
 
         /// <summary>
-        /// The native library is loaded only at run time. If every lookup fails, _nativeCamMonitor
-        /// ends up null.
+        /// The native library is loaded only at run time. If no lookup finds it,
+        /// CamMonitorLibNotFoundException reaches the caller.
         /// </summary>
         public void InitWork()
         {

@@ -137,6 +137,7 @@ namespace ExtentionLib
                 _selectedDeviceId = (readerCombo.SelectedItem as ReaderComboItem).ID;
             }
 
+            readerCombo.SelectedIndexChanged += (s, a) => _selectedDeviceId = (readerCombo.SelectedItem as ReaderComboItem).ID;
             // With only one reader there is nothing to choose, so the list is disabled.
             readerCombo.Enabled = (readers.Count > 1);
             readerCombo.ResumeLayout();
