@@ -60,6 +60,14 @@ public class ServiceTests(Server s) : IClassFixture<Server>
     }
 
     [Fact]
+    public async Task Pcsc_each_request_releases_its_reader_connection()
+    {
+        File.WriteAllText("readers.txt", "ACR 0|3B8180018080|04A1B2C3\n");
+        for (int i = 0; i < 70; i++)
+            Assert.Equal(200, (await s.Post("/reader", new { driver = "pcsc", action = Uid(1), properties = new[] { new { id = "name", value = "ACR 0" } } })).Item1);
+    }
+
+    [Fact]
     public async Task Pcsc_read_data_returns_the_block_read()
     {
         File.WriteAllText("readers.txt", "ACR 0|3B8180018080|04A1B2C3|key=A0A1A2A3A4A5|block5=00112233445566778899AABBCCDDEEFF\n");

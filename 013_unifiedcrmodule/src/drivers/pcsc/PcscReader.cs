@@ -217,7 +217,7 @@ public class PcscReader : IReader
         }
     }
 
-    public ValueTask<Result<Param[]>> UseFunction(ReaderRequest function, CultureInfo culture,
+    public async ValueTask<Result<Param[]>> UseFunction(ReaderRequest function, CultureInfo culture,
         CancellationToken token)
     {
         _logger.LogDebug("PCSC request function: {0}", function.Action.Id);
@@ -229,13 +229,13 @@ public class PcscReader : IReader
             _logger.LogDebug("Establishing connection with reader {readerName}", name);
             // Dispatch is on the action id. An unknown id throws ArgumentException, which is not a
             // CExceptionHandler, so it propagates without being logged here.
-            return function.Action.Id switch
+            return await (function.Action.Id switch
             {
                 "uid" => getUid(pcscApi, function, token),
                 "read_data" => readData(pcscApi, function, token),
                 "read_mykad" => readMykadData(pcscApi, function, token),
                 _ => throw new ArgumentException(function.Action.Id)
-            };
+            });
         }
         catch (CExceptionHandler ex)
         {
