@@ -1,7 +1,8 @@
 // Stand-in for the vendor COM core (AplSDKCore interop: AplCore, the network/serial drivers) and for the
 // system's COM class registration (ComClasses). A driver carries text lines to a controller peer:
 // TCP to IPName:IPPortName, or the serial device file PortName (a socat pty). The core has no hardlock:
-// it licenses nothing (every limit 0), so registerContr answers LicenceLimit (131).
+// it licenses nothing (every limit 0), so registerContr answers LicenceLimit (131) and neither adds the
+// controller nor opens its line. Only a test attaches a controller to a line (AttachLine, internal to the tests).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -50,9 +51,14 @@ namespace AplSDKCore
         public int registerContr(AplContr contr)
         {
             if (Core == null) return 2;
+            return 131;
+        }
+
+        /// <summary>Test use only: what a licensed registration would do, the controller added and the line opened.</summary>
+        internal void AttachLine(AplContr contr)
+        {
             lock (_contrs) { _contrs.Add(contr); contr.Drv = this; }
             if (_conn == null) Connect();
-            return 131;
         }
 
         public void unregisterContr(AplContr contr)
@@ -61,7 +67,8 @@ namespace AplSDKCore
             contr.Drv = null;
         }
 
-        internal bool Online => _out != null;
+        /// <summary>A line that dropped is reopened on the next use while controllers are on it.</summary>
+        internal bool Online { get { lock (_contrs) if (_conn == null && _contrs.Count > 0) Connect(); return _out != null; } }
 
         private void Connect()
         {
@@ -75,7 +82,7 @@ namespace AplSDKCore
                 {
                     try { string line; while ((line = reader.ReadLine()) != null) lock (_contrs) _contrs.ForEach(c => c.Feed(line.Trim())); }
                     catch (Exception) { }
-                    _out = null;
+                    if (_conn == s) Close();
                 }) { IsBackground = true }.Start();
             }
             catch (Exception e) { Console.Error.WriteLine("AplSDK: " + e.Message); _out = null; }

@@ -3,7 +3,8 @@
    A terminal is reached over TCP at the address the driver gives; the wire is text lines:
    terminal -> SDK: "HELLO <serial> <firmware>" on connect, "LOG <event> <user> <card>", "CARD <code>", "BIO <quality> <hex template>";
    SDK -> terminal: "TIME ...", "RELAY <n> ON|OFF", "INIT", "RESET", "USER ADD|DEL <uid>", "SCAN CARD", "SCAN BIO <finger id>", "IDENT CARD <card>", "PASS <mode>".
-   Users, parameters, IO config and schedules are kept per device as the driver writes them. */
+   Users, parameters, IO config and schedules are kept per device as the driver writes them.
+   Face photos (RGB24 images the driver hands over) are read from their pixels: see facesdk5_math_detect_face. */
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -12,6 +13,7 @@
 #include <time.h>
 #include <poll.h>
 #include <errno.h>
+#include <math.h>
 #include <arpa/inet.h>
 #include <sys/socket.h>
 
@@ -233,3 +235,99 @@ int facesdk5_math_init_library(void **h, const char *path, int role) { (void)pat
 int facesdk5_math_uninit_library(void *h) { free(h); return OK; }
 int facesdk5_math_set_extractor_algo(void *h, int algo) { Matcher *m = h; if (!m) return 12; m->algo = algo; return OK; }
 int facesdk5_math_set_matching_level(void *h, int level) { Matcher *m = h; if (!m) return 12; m->level = level; return OK; }
+
+/* Face calls on a photo (RGB24, rows bytesPerLine apart). A face is a blob of skin-coloured 8x8 cells
+   (more than half of a cell's pixels skin-coloured) of at least 4x4 cells; its box is the blob's, at least
+   5/4 as tall as wide. Head pose from where the skin lies in the box, quality from the box's pixels, a mask
+   from skin missing in the box's lower third; the template is the box's brightness on a 16x16 grid. */
+typedef struct { int32_t width, height, bytesPerLine, format; uint8_t *data; } FImage;
+typedef struct { int32_t x, y, width, height, landmark_count, landmarks[136]; } FDetection;
+typedef struct { float colorless, blurriness, blockiness, illumination; } FQuality;
+typedef struct { float pitch, yaw, roll; } FPose;
+typedef struct { int32_t present; float score; } FMask;
+#define CELL 8
+#define PX(im, px, py) ((im)->data + (size_t)(py) * (im)->bytesPerLine + (size_t)(px) * 3)
+static int skin(const uint8_t *p) {
+  int r = p[0], g = p[1], b = p[2], mx = r > g ? (r > b ? r : b) : (g > b ? g : b), mn = r < g ? (r < b ? r : b) : (g < b ? g : b);
+  return r > 95 && g > 40 && b > 20 && mx - mn > 15 && abs(r - g) > 15 && r > g && r > b;
+}
+static int luma(const uint8_t *p) { return (p[0] * 77 + p[1] * 150 + p[2] * 29) >> 8; }
+static int image_ok(const FImage *im) { return im && im->data && im->format == 1 && im->width > 0 && im->height > 0 && im->bytesPerLine >= im->width * 3; }
+static int box_ok(const FImage *im, const FDetection *d) {
+  return image_ok(im) && d && d->x >= 0 && d->y >= 0 && d->width >= 16 && d->height >= 16 && d->x + d->width <= im->width && d->y + d->height <= im->height;
+}
+int facesdk5_math_detect_face(void *h, const FImage *im, FDetection *out, int max, int *count) {
+  if (!h || !image_ok(im) || !out || max < 0 || !count) return 12;
+  int gw = im->width / CELL, gh = im->height / CELL, n = gw * gh; *count = 0;
+  uint8_t *cell = calloc(n ? n : 1, 1); int *stack = malloc((n ? n : 1) * sizeof(int));
+  for (int i = 0; i < n; i++) {
+    int k = 0, cx = i % gw * CELL, cy = i / gw * CELL;
+    for (int y = 0; y < CELL; y++) for (int x = 0; x < CELL; x++) k += skin(PX(im, cx + x, cy + y));
+    cell[i] = k * 2 > CELL * CELL;
+  }
+  for (int i = 0; i < n; i++) {
+    if (cell[i] != 1) continue;
+    int top = 0, cells = 0, x0 = gw, y0 = gh, x1 = -1, y1 = -1; stack[top++] = i; cell[i] = 2;
+    while (top) { /* flood fill over the 4 neighbours */
+      int c = stack[--top], cx = c % gw, cy = c / gw; cells++;
+      x0 = cx < x0 ? cx : x0; x1 = cx > x1 ? cx : x1; y0 = cy < y0 ? cy : y0; y1 = cy > y1 ? cy : y1;
+      int nb[4] = { cx > 0 ? c - 1 : -1, cx < gw - 1 ? c + 1 : -1, cy > 0 ? c - gw : -1, cy < gh - 1 ? c + gw : -1 };
+      for (int j = 0; j < 4; j++) if (nb[j] >= 0 && cell[nb[j]] == 1) { cell[nb[j]] = 2; stack[top++] = nb[j]; }
+    }
+    if (cells < 16 || *count >= max) continue;
+    FDetection *d = &out[(*count)++]; memset(d, 0, sizeof *d);
+    d->x = x0 * CELL; d->y = y0 * CELL; d->width = (x1 - x0 + 1) * CELL; d->height = (y1 - y0 + 1) * CELL;
+    if (d->height < d->width * 5 / 4) d->height = d->width * 5 / 4;
+    if (d->y + d->height > im->height) d->height = im->height - d->y;
+  }
+  free(cell); free(stack); return OK;
+}
+int facesdk5_math_estimate_head_pose(void *h, const FImage *im, const FDetection *d, FPose *pose) {
+  if (!h || !box_ok(im, d) || !pose) return 12;
+  double n = 0, sx = 0, sy = 0, sxx = 0, syy = 0, sxy = 0;
+  for (int y = 0; y < d->height; y++) for (int x = 0; x < d->width; x++)
+    if (skin(PX(im, d->x + x, d->y + y))) { n++; sx += x; sy += y; sxx += (double)x * x; syy += (double)y * y; sxy += (double)x * y; }
+  if (n == 0) return 12;
+  double cx = sx / n, cy = sy / n, mu20 = sxx / n - cx * cx, mu02 = syy / n - cy * cy, mu11 = sxy / n - cx * cy;
+  pose->yaw = (float)((cx - d->width / 2.0) / (d->width / 2.0) * 90);   /* skin off the box's middle: head turned */
+  pose->pitch = (float)((cy - d->height / 2.0) / (d->height / 2.0) * 90);
+  pose->roll = (float)(0.5 * atan2(2 * mu11, mu02 - mu20) * 180 / M_PI); /* the blob's long axis against the vertical */
+  return OK;
+}
+int facesdk5_math_estimate_quality(void *h, const FImage *im, const FDetection *d, FQuality *q) {
+  if (!h || !box_ok(im, d) || !q) return 12;
+  double n = 0, grey = 0, lum = 0, grad = 0, edge = 0, ne = 0;
+  for (int y = 0; y < d->height - 1; y++) for (int x = 0; x < d->width - 1; x++) {
+    const uint8_t *p = PX(im, d->x + x, d->y + y); int l = luma(p), gx = abs(luma(PX(im, d->x + x + 1, d->y + y)) - l);
+    int mx = p[0] > p[1] ? (p[0] > p[2] ? p[0] : p[2]) : (p[1] > p[2] ? p[1] : p[2]), mn = p[0] < p[1] ? (p[0] < p[2] ? p[0] : p[2]) : (p[1] < p[2] ? p[1] : p[2]);
+    n++; lum += l; grey += mx - mn < 16; grad += gx + abs(luma(PX(im, d->x + x, d->y + y + 1)) - l);
+    if ((d->x + x) % 8 == 7) { edge += gx; ne++; }
+  }
+  double g = grad / n, b = ne ? (edge / ne) / (grad / n / 2 + 1e-6) - 1 : 0;
+  q->illumination = (float)(lum / n / 255); q->colorless = (float)(grey / n);
+  q->blurriness = (float)(g / (g + 2));   /* sharpness: 0 flat or smeared, towards 1 sharp */
+  q->blockiness = (float)(b < 0 ? 0 : b > 1 ? 1 : b);
+  return OK;
+}
+int facesdk5_math_estimate_mask_present(void *h, const FImage *im, const FDetection *d, FMask *m) {
+  if (!h || !box_ok(im, d) || !m) return 12;
+  int low = d->height * 2 / 3; double up = 0, down = 0;
+  for (int y = 0; y < d->height; y++) for (int x = 0; x < d->width; x++) if (skin(PX(im, d->x + x, d->y + y))) { if (y < low) up++; else down++; }
+  up /= (double)low * d->width; down /= (double)(d->height - low) * d->width;
+  double s = up > 0 ? 1 - down / up : 1; m->score = (float)(s < 0 ? 0 : s); m->present = m->score > 0.5f;
+  return OK;
+}
+int facesdk5_math_extract_template(void *h, const FImage *im, const FDetection *d, PalmTempl *t) {
+  Matcher *mt = h; if (!mt || !box_ok(im, d) || !t) return 12;
+  enum { G = 16 }; int cell[G * G], lo = 255, hi = 0;
+  for (int i = 0; i < G * G; i++) {
+    int x0 = d->x + i % G * d->width / G, x1 = d->x + (i % G + 1) * d->width / G, y0 = d->y + i / G * d->height / G, y1 = d->y + (i / G + 1) * d->height / G, s = 0;
+    for (int y = y0; y < y1; y++) for (int x = x0; x < x1; x++) s += luma(PX(im, x, y));
+    cell[i] = s / ((x1 - x0) * (y1 - y0)); if (cell[i] < lo) lo = cell[i]; if (cell[i] > hi) hi = cell[i];
+  }
+  memset(t, 0, sizeof *t); t->size = 1 + G * G; t->data = malloc(t->size); t->quality = (hi - lo) * 100 / 255;
+  t->data[0] = (uint8_t)mt->algo; /* the extractor algorithm the driver set */
+  for (int i = 0; i < G * G; i++) t->data[1 + i] = (uint8_t)(hi > lo ? (cell[i] - lo) * 15 / (hi - lo) : 0);
+  return OK;
+}
+int facesdk5_math_free_template(PalmTempl *t) { if (!t) return 12; free(t->data); t->data = NULL; t->size = 0; return OK; }

@@ -27,16 +27,19 @@ sealed class Peer : IDisposable
         listener.Start();
         new Thread(() =>
         {
-            try
+            while (true)
             {
-                client = listener.AcceptTcpClient();
+                try { client = listener.AcceptTcpClient(); } catch (Exception) { return; }
                 writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\n" };
                 Connected.Set();
-                var r = new StreamReader(client.GetStream());
-                string l;
-                while ((l = r.ReadLine()) != null) lines.Add(l);
+                try
+                {
+                    var r = new StreamReader(client.GetStream());
+                    string l;
+                    while ((l = r.ReadLine()) != null) lines.Add(l);
+                }
+                catch (Exception) { }
             }
-            catch (Exception) { }
         }) { IsBackground = true }.Start();
     }
 
@@ -47,6 +50,8 @@ sealed class Peer : IDisposable
         while (lines.TryTake(out l, 5000)) if (l.StartsWith("CMD " + name + " ") && l.Contains(with)) return l;
         return null;
     }
+    // The controller drops the line and takes the next connection.
+    public void Drop() { Connected.Reset(); client.Close(); }
     public void Dispose() { client?.Close(); listener.Stop(); }
 }
 
@@ -86,15 +91,31 @@ public class AplJobs : IDisposable
 
     void In(string text) { Msg m = new Msg(text); root.OnMessage(ref m); }
     Msg Wait(string type, string action, int ms = 5000) => core.WaitFor(m => m.SourceType == type && m.Action == action, ms);
-    void Online() { In("APL2|1|CHECK_PASSED|"); Assert.NotNull(Wait("APL2_AAN", "LINK_OK")); }
+    // Behind the licence gate: the core registers no controller, so the test attaches the node's controller to its driver's line.
+    static void Attach(object node, object drv) =>
+        ((AplSDKCore.AplDrvBase)drv).AttachLine((AplSDKCntrs.AplContr)node.GetType().GetField("_ctrl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(node));
+    void AttachAan() { var aan = root.FindFirstChild<AAN>(a => true, true); Attach(aan, aan.GetParent<DriverAan>().Driver); }
+
+    // The refused controller polls offline; once attached, the panel reports itself up.
+    void Online()
+    {
+        In("APL2|1|CHECK_PASSED|");
+        Assert.NotNull(Wait("APL2_AAN", "LINK_LOST"));
+        AttachAan();
+        peer.Write("EV Type=128 SubType=0 UType=0 UNumber=0 ZoneNumber=255 NewStatus=1");
+        Assert.NotNull(Wait("APL2_AAN", "LINK_OK"));
+    }
 
     [Fact]
-    public void RootInit_WritesCoreLimitsThenPollsOnline()
+    public void RootInit_WritesCoreLimits_UnlicensedControllerGetsNoLine()
     {
         Assert.NotNull(Wait("APL2", "CHECK_INIT"));
         Assert.Equal("0", core.WaitFor(m => m.Action == "UPDATE_OBJECT").GetParam("lim_aan"));
-        Online();
+        In("APL2|1|CHECK_PASSED|");
         Assert.Equal("Core limited", Wait("APL2_AAN", "SYSTEM_MESSAGE").GetParam("param0"));
+        Assert.NotNull(Wait("APL2_AAN", "LINK_LOST"));
+        Assert.False(peer.Connected.Wait(1000));
+        Assert.Null(core.WaitFor(m => m.Action == "LINK_OK", 500));
     }
 
     [Fact]
@@ -104,6 +125,8 @@ public class AplJobs : IDisposable
         using (var other = new Peer())
         {
             In($"APL2_DRV|2|SET_PARAMS|drv_type<1>,net_ip<127.0.0.1>,net_port<{other.Port}>");
+            Assert.True(SpinWait.SpinUntil(() => core.Sent.Count(m => m.GetParam("param0") == "Core limited") == 2, 5000));
+            AttachAan();
             Assert.True(other.Connected.Wait(5000));
         }
     }
@@ -122,10 +145,21 @@ public class AplJobs : IDisposable
     public void LineDown_SendsLinkLostOnce()
     {
         Online();
+        core.Clear();
         peer.Dispose();
         Assert.NotNull(Wait("APL2_AAN", "LINK_LOST"));
         Thread.Sleep(600);
         Assert.Single(core.Sent, m => m.Action == "LINK_LOST");
+    }
+
+    [Fact]
+    public void LineDropped_IsReopenedAndCarriesCommands()
+    {
+        Online();
+        peer.Drop();
+        Assert.True(peer.Connected.Wait(5000));
+        In("APL2_AAN|3|RESET|");
+        Assert.NotNull(peer.Cmd("AplResetContrCmd"));
     }
 
     [Fact]
@@ -211,6 +245,10 @@ public class AplJobs : IDisposable
             In($"APL2_DRV_SC|10|INIT|parent_type<APL2>,parent_id<1>,drv_type<1>,net_ip<127.0.0.1>,net_port<{sc.Port}>");
             In("APL2_AIM_SC|11|INIT|parent_type<APL2_DRV_SC>,parent_id<10>,number<0>,max_cards<10>,pin_type<0>");
             In("APL2|1|CHECK_PASSED|");
+            Assert.NotNull(Wait("APL2_AIM_SC", "LINK_LOST"));
+            var aim = root.FindFirstChild<AIMSc>(a => true, true);
+            Attach(aim, aim.GetParent<DriverSc>().Driver);
+            sc.Write("EV Type=128 SubType=0 ZoneNumber=255 NewStatus=1");
             Assert.NotNull(Wait("APL2_AIM_SC", "LINK_OK"));
             In("APL2_AIM_SC|11|RESET|");
             Assert.NotNull(sc.Cmd("AplSCResetContrCmd", ""));

@@ -1,9 +1,13 @@
 using System;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
+using ITV;
+using ITV.AppSetting;
 using ITV.Misc;
 using QuadeDor;
 using SharpUtils;
@@ -42,6 +46,69 @@ public class DorranorJobs : IDisposable
         w[0] = new StreamWriter(s, Encoding.ASCII) { AutoFlush = true, NewLine = "\n" };
         w[0].WriteLine("HELLO 7001 TORLAREL4_2_15b");
         return new StreamReader(s, Encoding.ASCII);
+    }
+
+    // A terminal that takes every connection (the driver reconnects after INIT), greets it and reads what it is sent.
+    void Terminal(string type, string pars)
+    {
+        new System.Threading.Thread(() =>
+        {
+            try
+            {
+                while (true)
+                {
+                    var s = terminal.AcceptTcpClient().GetStream();
+                    new StreamWriter(s, Encoding.ASCII) { AutoFlush = true, NewLine = "\n" }.WriteLine("HELLO 7003 FW_1_0");
+                    new System.Threading.Thread(() => { try { s.CopyTo(Stream.Null); } catch (Exception) { } }) { IsBackground = true }.Start();
+                }
+            }
+            catch (Exception) { }
+        }) { IsBackground = true }.Start();
+        Send($"{type}|13|INIT|parent_type<DORRANOR>,parent_id<1>,ip<127.0.0.1>,ip_port<{((IPEndPoint)terminal.LocalEndpoint).Port}>,serial<7003>,system_mode<0>{pars}");
+    }
+
+    // A photo as the host keeps it (InstallPath\Bmp\Person\<id>.bmp): a textured skin-coloured oval on a blue wall.
+    static void Photo(string id, int shift)
+    {
+        string dir = Path.Combine(ITVRegInfo.GetValue("InstallPath", IntellectRoot.Root), "Bmp", "Person");
+        Directory.CreateDirectory(dir);
+        var rnd = new Random(shift);
+        using (var b = new Bitmap(200, 240, PixelFormat.Format24bppRgb)) // 24-bit, as the face SDK reads it (Mono's Bitmap.Clone does not convert 32-bit)
+        {
+            for (int y = 0; y < 240; y++)
+                for (int x = 0; x < 200; x++)
+                {
+                    double dx = (x - 100 - shift) / 60.0, dy = (y - 120) / 80.0;
+                    int n = rnd.Next(-10, 11);
+                    b.SetPixel(x, y, dx * dx + dy * dy <= 1 ? Color.FromArgb(220 + n, 170 + n, 140 + n) : Color.FromArgb(60, 90, 150));
+                }
+            b.Save(Path.Combine(dir, id + ".bmp"), ImageFormat.Bmp);
+        }
+    }
+
+    [Fact]
+    public void WriteSpr_QuasarTwoPhotoUsers_BothWrittenWithFaceTemplates()
+    {
+        foreach (var id in new[] { "931", "932" })
+        {
+            Photo(id, id == "931" ? -12 : 12);
+            Send($"DORRANOR|1|SETUP_PERSON|person_id<{id}>,name<P{id}>,parent_id<1>,is_locked<0>,is_apb<0>,level_id<*>");
+        }
+        Terminal("DORRANOR_QUASAR", ",create_template<1>,algo_type<1>");
+        Assert.NotNull(Wait("SYSTEM_MESSAGE")); // the clock set once the link is up
+        Send("DORRANOR_QUASAR|13|WRITE_SPR|");
+        Msg info = Wait("INFO", 20000);
+        Assert.Equal("2", info.GetParam("users_count"));
+        Assert.Equal("2", info.GetParam("palms_count"));
+        Assert.Null(core.WaitFor(m => m.Action == "TEMPL_EXTRACT_FAIL", 10));
+    }
+
+    [Fact]
+    public void Messages_FillTheirPlaceholders()
+    {
+        Terminal("DORRANOR_BS4", "");
+        Assert.Equal("Controller data requested. Firmware: FW_1_0. Users: 0.", Wait("LINK_OK").GetParam("param0"));
+        Assert.Equal("System time of controller successfully updated. succesfully done.", Wait("SYSTEM_MESSAGE").GetParam("param0"));
     }
 
     [Fact]
