@@ -14,9 +14,12 @@ namespace Salto.Run
     {
         private readonly Dictionary<string, SaltoEncoder> _objects = new Dictionary<string, SaltoEncoder>();
         private List<SaltoEncoder> _server = new List<SaltoEncoder>();
+        private readonly Queue<Msg> _sent = new Queue<Msg>();
 
         public event EventHandler<CommandArgs> SendCommand;
         internal event EventHandler<SaltoCommandExceptionArgs> ServerException;
+        /// <summary>A key command done: the event for the core, on the encoder, named after the command.</summary>
+        internal event EventHandler<ContainingEventArgs<Msg>> KeyDone;
 
         internal void ProcessIntellectMessage(Msg msg)
         {
@@ -42,7 +45,7 @@ namespace Salto.Run
                     UpdateKey(msg.SourceId, msg.GetParam("person_id"));
                     break;
                 case IntellectEvents.CANCEL_KEY:
-                    send(SaltoEncoder.CMD_CANCEL_KEY, new SaltoEncoder(), msg.GetParam("person_id"));
+                    send(SaltoEncoder.CMD_CANCEL_KEY, new SaltoEncoder { IntellectId = msg.SourceId }, msg.GetParam("person_id"));
                     break;
             }
         }
@@ -78,7 +81,14 @@ namespace Salto.Run
 
         public void ProcessResponse(CommandArgs cmdArgs)
         {
-            if (!SaltoException.IsException(cmdArgs)) return;
+            Msg done;
+            lock (_sent) done = _sent.Dequeue();
+            if (!SaltoException.IsException(cmdArgs))
+            {
+                var k = KeyDone;
+                if (cmdArgs.CmdName != string.Empty && k != null) k(this, new ContainingEventArgs<Msg>(done));
+                return;
+            }
             var e = new SaltoException(cmdArgs.CmdParam);
             var h = ServerException;
             if (h != null) h(this, new SaltoCommandExceptionArgs(cmdArgs.CmdName, String.Format("{0} - {1}", e.Code, e.Message)));
@@ -96,6 +106,10 @@ namespace Salto.Run
         {
             var h = SendCommand;
             if (enc == null || h == null) return;
+            var done = Utils.CreateMsg(SaltoObjects.ENCODER, enc.IntellectId, command == SaltoEncoder.CMD_ASSIGN_KEY ? IntellectEvents.ASSIGN_KEY
+                : command == SaltoEncoder.CMD_UPDATE_KEY ? IntellectEvents.UPDATE_KEY : IntellectEvents.CANCEL_KEY, DateTime.Now);
+            done.SetParam("person_id", saltoUserId);
+            lock (_sent) _sent.Enqueue(done);
             var inp = new InEncoder { ExtUserId = saltoUserId, EncoderId = enc.EncoderId, Timeout = enc.Timeout };
             // An encoder waits for the key up to its timeout before it answers.
             h(this, new CommandArgs(command, SHIP.CreateNewParamNode(inp.GetParams())) { ReceiveTimeout = (enc.Timeout + 10) * 1000 });

@@ -106,6 +106,7 @@ namespace Salto.Run
             _levelWorker.ServerException += new EventHandler<SaltoCommandExceptionArgs>(workerServerException);
             _userWorker.ServerException += new EventHandler<SaltoCommandExceptionArgs>(workerServerException);
             _encoders.ServerException += new EventHandler<SaltoCommandExceptionArgs>(workerServerException);
+            _encoders.KeyDone += encoderKeyDone;
 
             _cmdToSend = new ConcurrentQueue<Tuple<object, CommandArgs>>();
 
@@ -359,6 +360,7 @@ namespace Salto.Run
             _levelWorker.ServerException -= workerServerException;
             _userWorker.ServerException -= workerServerException;
             _encoders.ServerException -= workerServerException;
+            _encoders.KeyDone -= encoderKeyDone;
 
             Log.Debug("<");
         }
@@ -952,6 +954,12 @@ namespace Salto.Run
             {
                 return false;
             }
+        }
+
+        private void encoderKeyDone(object sender, ContainingEventArgs<ITV.Misc.Msg> e)
+        {
+            var msg = e.Data;
+            base.SendMsg(ref msg);
         }
 
         private void workerServerException(object sender, SaltoCommandExceptionArgs e)

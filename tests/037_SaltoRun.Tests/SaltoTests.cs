@@ -144,6 +144,20 @@ public class SaltoJobs
     }
 
     [Fact]
+    public void EncoderKeyCommands_AnswerOnTheEncoder()
+    {
+        using (var r = new Rig())
+        {
+            r.In("SALTO|1|REAL_SETUP_PERSON|person_id<6>,first_name<Bo>,last_name<Kim>,is_locked<0>");
+            r.In("SALTO_ENCODER|1.9|ASSIGN_KEY|person_id<6>");
+            r.Wait("SALTO_ENCODER", "1.9", "ASSIGN_KEY", x => x.GetParam("person_id") == "6");
+            r.In("SALTO_ENCODER|1.9|CANCEL_KEY|person_id<6>");
+            r.Wait("SALTO_ENCODER", "1.9", "CANCEL_KEY", x => x.GetParam("person_id") == "6");
+            Assert.DoesNotContain(r.Core.Sent, x => x.Action == "SERVER_ERROR");
+        }
+    }
+
+    [Fact]
     public void Levels_SetupWritesGroupAndIdMap_DeleteRemovesIt()
     {
         using (var r = new Rig())

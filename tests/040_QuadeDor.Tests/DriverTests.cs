@@ -160,6 +160,21 @@ public class DriverTests : IDisposable
     }
 
     [Fact]
+    public void RefusedLinkDisconnectsControllers()
+    {
+        Tree();
+        Out("objtype<STX1000_CNTR>,objid<5>");
+        var closed = new TcpListener(IPAddress.Loopback, 0);
+        closed.Start();
+        int port = ((IPEndPoint)closed.LocalEndpoint).Port;
+        closed.Stop();
+        In($"STX1000_TRANSPORT|10|SET_PARAMS|ip<127.0.0.1>,port<{port}>");
+        Out("STX1000_CNTR|5|DISCONNECT");
+        In("STX1000_CNTR|5|SET_OK_INFINITE|");
+        Out("STX1000_CNTR|5|SYSTEM_MESSAGE|param0<Not connected>");
+    }
+
+    [Fact]
     public void ControllerReactsQueueLockRelay()
     {
         Tree();

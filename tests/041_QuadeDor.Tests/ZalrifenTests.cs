@@ -148,6 +148,17 @@ public class ZalrifenJobs : IDisposable
     }
 
     [Fact]
+    public void SecondExtensionSession_IsRejectedToTheNewSession()
+    {
+        Start();
+        string Ext(string guid) => $"ZALRIFEN_HOST|h1|PEXT_RUN_REACT|pext_action<PEXT_SESSION_STARTED>,pext_session_guid<{guid}>,pext_src_type<PERSON>,pext_src_id<{guid}>";
+        Send(Ext("g1"));
+        Assert.Equal("g1", Wait("ZALRIFEN_HOST", "PEXT_RUN_EVENT", m => m.GetParam("pext_action") == "PEXT_SESSION_ACCEPTED").GetParam("pext_session_guid"));
+        Send(Ext("g2"));
+        Assert.Equal("g2", Wait("ZALRIFEN_HOST", "PEXT_RUN_EVENT", m => m.GetParam("pext_action") == "PEXT_SESSION_REJECTED").GetParam("pext_session_guid"));
+    }
+
+    [Fact]
     public void KeepAliveTimeout_IsClampedAndSetOnChange()
     {
         Start();

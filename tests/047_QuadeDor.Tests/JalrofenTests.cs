@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Text;
 using ITV.Misc;
@@ -43,7 +44,7 @@ public class JalrofenJobs : IDisposable
         SprParser.InitUserPostParseFunc(User.JalrofenPostParseFunc);
         SprParser.InitReaderTypes("JALROFEN_TERMINAL", "JALROFEN_ACU_DOOR");
         server = new IntellectServer("1", m => m.SourceType == "JALROFEN_ACU" ? new IntellectACU(m) : m.SourceType == "JALROFEN_ACU_DOOR" ? new IntellectACUDoor(m) : (TreeBase)new IntellectTerminal(m)) { MessageSender = core };
-        Send("JALROFEN_SERVER|1|INIT|guid<11111111-1111-1111-1111-111111111111>,acs_dynamic<1>,def_auth<3>,def_secl<5>");
+        Send("JALROFEN_SERVER|1|INIT|guid<11111111-1111-1111-1111-111111111111>,acs_dynamic<1>,def_auth<3>,def_secl<5>,_port<9870>");
         Send("JALROFEN_SERVER|1|INITS_PASSED|");
     }
 
@@ -69,6 +70,16 @@ public class JalrofenJobs : IDisposable
         Send("JALROFEN_SERVER|1|RESTART|");
         Assert.NotNull(Wait("SERVER_STOP"));
         Assert.NotNull(Wait("SERVER_START_SUCCESS"));
+    }
+
+    [Fact]
+    public void Init_PortIsTheOneTheServerStartsOn()
+    {
+        Send("JALROFEN_SERVER|1|INIT|guid<11111111-1111-1111-1111-111111111111>,acs_dynamic<1>,def_auth<3>,def_secl<5>,_port<9874>");
+        core.Clear();
+        Send("JALROFEN_SERVER|1|RESTART|");
+        Assert.NotNull(Wait("SERVER_START_SUCCESS"));
+        using (new TcpClient("127.0.0.1", 9874)) { }
     }
 
     [Fact]
@@ -253,6 +264,24 @@ public class JalrofenJobs : IDisposable
             Assert.NotNull(Wait("SET_STATE", m => m.GetParam("state") == "OPENED" && m.GetParam("objid") == "9"));
             t.Write("ALARM|1|135|2|0");
             Assert.Equal("Partition: 2; Sensor activated", Param0("BURGLAR_ALARM"));
+        }
+    }
+
+    [Fact]
+    public void Acu_ConfigRead_WritesBack_StoreInItsFolder()
+    {
+        var guid = Guid.NewGuid();
+        using (var t = new Terminal("6|MCP040 2.0"))
+        {
+            Send("JALROFEN_ACU|8|INIT|parent_type<JALROFEN_SERVER>,parent_id<1>,_id<6>,guid<" + guid + ">");
+            Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(typeof(IntellectACU).Assembly.Location), "acfa_storages", guid.ToString("N") + ".db")));
+            Wait("CONNECTED");
+            t.Write("ACU_OPTION|{\"NetSettings\":{\"ACU_Ip\":83886090},\"SystemOptions\":{\"ForceArm\":1}}");
+            var read = Wait("UPDATE_OBJECT", m => m.GetParam("acu_ip") != "");
+            Assert.Equal("1", read.GetParam("acu_force_arm"));
+            Send("JALROFEN_ACU|8|SET_PARAMS|_id<6>,guid<" + guid + ">," + string.Join(",", read.Where(p => p.Key.StartsWith("acu_")).Select(p => p.Key + "<" + p.Value + ">")));
+            Send("JALROFEN_ACU|8|WRITE_CFG_DEV|");
+            Assert.Contains("\"ForceArm\":1", t.Expect("SET_ACU_OPTION"));
         }
     }
 }

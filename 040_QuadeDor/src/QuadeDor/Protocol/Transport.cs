@@ -276,6 +276,9 @@ namespace QuadeDor.Protocol {
                     if(firstTryError) {
                         OnLinkChanged.Raise(this, new LinkArgs(false, ex.Message));
                         firstTryError = false;
+                        foreach(var pair in _pollSync) {
+                            pair.Key.ProcessLinkLost();
+                        }
                     }
                 } catch(OperationCanceledException) {
                     OnLinkChanged.Raise(this, new LinkArgs(false, "Canceled"));

@@ -202,7 +202,7 @@ namespace QuadeDor.zalrifen_run.IntellectObjects
             else
             {
                 Log.Debug(string.Format("EVENT {0} method={1} msg={2}", "PEXT_SESSION_REJECTED", "onExtentionSessionStarted", message));
-                sendExtentionMessage(_extSession, "PEXT_SESSION_REJECTED");
+                sendExtentionMessage(session, "PEXT_SESSION_REJECTED");
             }
         }
 

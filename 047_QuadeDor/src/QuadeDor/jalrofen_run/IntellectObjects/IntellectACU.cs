@@ -42,13 +42,12 @@ namespace QuadeDor.jalrofen_run.IntellectObjects
 		public IntellectACU(Msg message)
 			: base(message)
 		{
-			// One database file per device, named by the device guid in 32-digit "N" form next to
-			// the executing assembly. Guid.Parse throws here if the "guid" parameter is missing or
-			// malformed.
-			var storageName = string.Format(
-				"{0}\\acfa_storages\\{1:N}.db",
-				Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location),
-				Guid.Parse(message.GetParam("guid")));
+			// One database file per device, named by the device guid in 32-digit "N" form, in
+			// acfa_storages next to the executing assembly. Guid.Parse throws here if the "guid"
+			// parameter is missing or malformed.
+			var storageName = Path.Combine(
+				Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "acfa_storages")).FullName,
+				string.Format("{0:N}.db", Guid.Parse(message.GetParam("guid"))));
 			// Synchronous=Off trades durability for speed, so a crash can lose the last writes; a
 			// full rewrite via WriteAccessData rebuilds the store anyway.
 			_syncDBConnection = new SQLiteConnection(string.Format(
@@ -689,7 +688,7 @@ namespace QuadeDor.jalrofen_run.IntellectObjects
 						{"acu_dhcp_ip", intToIPAddrString(option.NetSettings.DHCP_Ip)},
 						{"acu_dhcp_subnet", intToIPAddrString(option.NetSettings.DHCP_Subnet)},
 						{"acu_dhcp_gateway", intToIPAddrString(option.NetSettings.DHCP_Gateway)},
-						{"acu_force_arm", intToIPAddrString(option.SystemOptions.ForceArm)},
+						{"acu_force_arm", option.SystemOptions.ForceArm},
 						{"acu_card_format1", option.SystemOptions.CardFormat1},
 						{"acu_card_format2", option.SystemOptions.CardFormat2},
 						{"acu_time_sync", option.SystemOptions.TimeSync},

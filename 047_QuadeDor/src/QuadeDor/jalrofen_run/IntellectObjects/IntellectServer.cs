@@ -70,6 +70,7 @@ namespace QuadeDor.jalrofen_run.IntellectObjects
             ACSDynamic = ItvParams.GetParam("acs_dynamic") == "1";
             DefaultAuthType = JalrofenAuthType.Create(message.GetParamAsInt32("def_auth"));
             DefaultSecurityLevel = message.GetParamAsInt32("def_secl");
+            _port = ItvParams.GetParamAsInt32("_port");
 
             SendMessage("CHECK_INITS", "");
         }
