@@ -3,7 +3,7 @@ using System.Text.Json;
 
 namespace dralaria.primitives
 {
-    public enum CoreError { REQUEST, NotFound, INVALID_CONFIGURATION }
+    public enum CoreError { REQUEST, NotFound, INVALID_CONFIGURATION, Exception }
 }
 
 namespace dralaria.primitives.server.exceptions
@@ -60,23 +60,9 @@ namespace dralaria.primitives.extension
             JsonValueKind.Null or JsonValueKind.Undefined => null,
             _ => e.GetRawText()
         };
+
+        /// <summary>The property's value (as for a Param).</summary>
+        public static object? ToValue(this UnitProperty p) => new Param { Value = p.Value }.ToValue();
     }
 }
 
-namespace dralaria.boilerplate.data.model
-{
-    public class SmartCard
-    {
-        public string Card { get; set; } = "";
-        public int Block { get; set; }
-        public string KeyA { get; set; } = "";
-        public string KeyB { get; set; } = "";
-    }
-
-    public class Wiegand
-    {
-        public uint Card { get; set; }
-        public uint Facility { get; set; }
-        public int Size { get; set; }
-    }
-}

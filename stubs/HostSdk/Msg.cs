@@ -8,7 +8,7 @@ using System.Text;
 
 namespace ITV.Misc
 {
-    public class Msg : IEnumerable<KeyValuePair<string, string>>, ICloneable
+    public partial class Msg : IEnumerable<KeyValuePair<string, string>>, ICloneable
     {
         /// <summary>Characters that cannot stand in a parameter name or value.</summary>
         public static readonly char[] FORBIDDEN_CHARACTERS = { '<', '>', '|' };
@@ -89,6 +89,9 @@ namespace ITV.Misc
             string text = value is bool ? ((bool)value ? "1" : "0") : Convert.ToString(value, CultureInfo.InvariantCulture) ?? string.Empty;
             if (!_values.ContainsKey(name)) _names.Add(name);
             _values[name] = text;
+#if NETSTANDARD2_0
+            _objects[name] = value;
+#endif
         }
 
         public void SetParamInt(string name, int value) { SetParam(name, value); }
@@ -97,6 +100,9 @@ namespace ITV.Misc
         public void RemoveParam(string name)
         {
             if (_values.Remove(name)) _names.Remove(name);
+#if NETSTANDARD2_0
+            _objects.Remove(name);
+#endif
         }
 
         public IEnumerable<string> GetParamNames() { return _names.ToArray(); }

@@ -81,6 +81,7 @@ public class DiscoveryViewViewModel : ReactiveObject, IDisposable
             var btype = Environment.GetCommandLineArgs().Last();
 
             ITV.Misc.Msg validationResult = CoreMessageHelper.GetCreateObjectMessage(internalMessage, btype, new Dictionary<string, object?>(pr));
+            await _assyncScope.ServiceProvider.GetRequiredService<IContextBRIVIRIO>().Send(validationResult);
 
         }
     }

@@ -290,7 +290,7 @@ internal abstract class BaseProvider<T> : IDataProvider<T>
         return level;
     }
 
-    internal static Level CreateLevel(string uid, string name, services.Level level, SprParser data, ILogger logger)
+    internal static Level CreateLevel(string uid, string name, services.models.Level level, SprParser data, ILogger logger)
     {
         return CreateLevel(
             uid: uid,
@@ -300,7 +300,7 @@ internal abstract class BaseProvider<T> : IDataProvider<T>
         );
     }
 
-    internal static Level CreateLevel(services.Level level, SprParser data, ILogger logger)
+    internal static Level CreateLevel(services.models.Level level, SprParser data, ILogger logger)
     {
         return CreateLevel(
             uid: $"level.{level.Number}",
@@ -323,7 +323,7 @@ internal abstract class BaseProvider<T> : IDataProvider<T>
         return timezone;
     }
 
-    internal static Timezone CreateTimezone(string uid, string name, services.Timezone tz, ILogger logger)
+    internal static Timezone CreateTimezone(string uid, string name, services.models.Timezone tz, ILogger logger)
     {
         return CreateTimezone(
             uid: uid,
@@ -334,7 +334,7 @@ internal abstract class BaseProvider<T> : IDataProvider<T>
         );
     }
 
-    internal static Timezone CreateTimezone(services.Timezone tz, ILogger logger)
+    internal static Timezone CreateTimezone(services.models.Timezone tz, ILogger logger)
     {
         return CreateTimezone(
             uid: $"timezone.{tz.Number}",
@@ -344,7 +344,7 @@ internal abstract class BaseProvider<T> : IDataProvider<T>
         );
     }
 
-    internal static TimezoneInterval CreateInterval(string uid, int index, services.Interval interval, ILogger logger)
+    internal static TimezoneInterval CreateInterval(string uid, int index, services.models.Interval interval, ILogger logger)
     {
         var obj = new TimezoneInterval(
             uid: $"{uid}/interval.{index}",
@@ -357,7 +357,7 @@ internal abstract class BaseProvider<T> : IDataProvider<T>
         return obj;
     }
 
-    internal static TimezoneShiftworkInterval CreateShiftworkInterval(string uid, int index, services.ShiftworkInterval interval, ILogger logger)
+    internal static TimezoneShiftworkInterval CreateShiftworkInterval(string uid, int index, services.models.ShiftworkInterval interval, ILogger logger)
     {
         var obj = new TimezoneShiftworkInterval(
             uid: $"{uid}/shiftwork_interval.{index}",
@@ -387,7 +387,7 @@ internal abstract class BaseProvider<T> : IDataProvider<T>
     /// This recurses through getChildrenDepartments, so the OwnerId links must form a tree. A
     /// department that is its own ancestor would recurse without end.
     /// </summary>
-    internal static Department CreateDepartment(services.Department department, SprParser data, ILogger logger)
+    internal static Department CreateDepartment(services.models.Department department, SprParser data, ILogger logger)
     {
         string id = department.Id.ToString();
         // ToArray forces the lazy queries now, building every person and sub-department before

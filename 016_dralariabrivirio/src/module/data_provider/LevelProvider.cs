@@ -17,7 +17,7 @@ internal class LevelProvider(ILogger<LevelProvider> logger, DataService spr) : B
         // Yields first so the caller gets control back before the dictionary is walked.
         await Task.Yield();
 
-        foreach (dralaria.brivirio.module.services.Level s in Data.IntellectLevels.Values)
+        foreach (dralaria.brivirio.module.services.models.Level s in Data.IntellectLevels.Values)
         {
             // Cancellation returns null, the same result as finding no match.
             if (token.IsCancellationRequested)
@@ -42,7 +42,7 @@ internal class LevelProvider(ILogger<LevelProvider> logger, DataService spr) : B
     {
         await Task.Yield();
 
-        foreach (dralaria.brivirio.module.services.Level s in Data.IntellectLevels.Values)
+        foreach (dralaria.brivirio.module.services.models.Level s in Data.IntellectLevels.Values)
         {
             // Cancellation ends the sequence quietly, without an exception.
             if (token.IsCancellationRequested)
@@ -67,7 +67,7 @@ internal class LevelProvider(ILogger<LevelProvider> logger, DataService spr) : B
     {
         await Task.Yield();
 
-        foreach (dralaria.brivirio.module.services.Level s in Data.IntellectLevels.Values)
+        foreach (dralaria.brivirio.module.services.models.Level s in Data.IntellectLevels.Values)
         {
             if (token.IsCancellationRequested)
             {
@@ -91,7 +91,7 @@ internal class LevelProvider(ILogger<LevelProvider> logger, DataService spr) : B
         await Task.Yield();
         // Identifiers have the form "level." followed by the dictionary key, so key 7 answers to
         // "level.7". With no match FirstOrDefault gives a default pair whose Value is null.
-        dralaria.brivirio.module.services.Level? s = Data.IntellectLevels
+        dralaria.brivirio.module.services.models.Level? s = Data.IntellectLevels
             .FirstOrDefault(x => { return $@"level.{x.Key}" == uid; })
             .Value;
         if (s == null)
@@ -109,7 +109,7 @@ internal class LevelProvider(ILogger<LevelProvider> logger, DataService spr) : B
     {
         await Task.Yield();
 
-        foreach (dralaria.brivirio.module.services.Level s in Data.IntellectLevels.Values)
+        foreach (dralaria.brivirio.module.services.models.Level s in Data.IntellectLevels.Values)
         {
             if (token.IsCancellationRequested)
             {

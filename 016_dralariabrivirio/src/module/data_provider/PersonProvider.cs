@@ -2,6 +2,7 @@ using System.Runtime.CompilerServices;
 using Microsoft.Extensions.Logging;
 using dralaria.boilerplate.data.model;
 using dralaria.brivirio.module.services;
+using dralaria.brivirio.module.services.models;
 using dralaria.brivirio.module.services.handlers;
 
 namespace dralaria.brivirio.module.data_provider;

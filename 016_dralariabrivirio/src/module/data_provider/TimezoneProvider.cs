@@ -73,7 +73,7 @@ internal class TimezoneProvider(ILogger<TimezoneProvider> logger, DataService sp
         return data is null ? null : CreateTimezone(data, Logger);
     }
 
-    private Timezone? ToModel(dralaria.brivirio.module.services.Timezone x)
+    private Timezone? ToModel(dralaria.brivirio.module.services.models.Timezone x)
     {
         return CreateTimezone(x.Number, (SprParser)Data, Logger);
     }

@@ -9,6 +9,7 @@ using AutoMapper;
 using ITV.Misc;
 
 using SharpUtils;
+using Timezone = dralaria.boilerplate.data.model.Timezone;
 
 namespace dralaria.brivirio.module.mapper;
 

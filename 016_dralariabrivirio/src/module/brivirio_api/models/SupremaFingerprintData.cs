@@ -8,7 +8,7 @@ namespace dralaria.brivirio.module.brivirio_api.models;
 /// Each property is declared again only to attach its JSON name, and is initialised from the
 /// matching positional parameter.
 /// </summary>
-internal record SupremaFingerprintData(String Guid, Int32 Type, Int32 Flag, String? Template1, String? Template2, Boolean IsVerify, Boolean HasVerifyScore, Single VerifyScore)
+internal record SupremaFingerprintData(String Guid, Int32 Type, Int32 Flag, String? Template1, String? Template2, Boolean IsVerify = false, Boolean HasVerifyScore = false, Single VerifyScore = 0)
 {
     [JsonPropertyName("guid")]
     public String Guid { get; init; } = Guid;

@@ -20,9 +20,9 @@ using Microsoft.Extensions.Options;
 /// the core does not answer, or when the reply names an unknown department.
 /// </summary>
 internal sealed class DepartmentDataImporter
-    : BaseDataImporter<DepartmentImportData, Department>
+    : BaseDataImporter<DepartmentImportData, models.Department>
 {
-    private readonly IDataImporter<PersonImportData, User>
+    private readonly IDataImporter<PersonImportData, models.User>
         _personDataImporter;
 
     /// <summary>
@@ -37,7 +37,7 @@ internal sealed class DepartmentDataImporter
         IMapper mapper,
         IDriverContext driverContext,
         ILogger<DepartmentDataImporter> logger,
-        IDataImporter<PersonImportData, User> personDataImporter
+        IDataImporter<PersonImportData, models.User> personDataImporter
     ) : base(
         spr,
         brivirioOptions,
@@ -47,7 +47,7 @@ internal sealed class DepartmentDataImporter
     ) =>
         _personDataImporter = personDataImporter;
 
-    public override async ValueTask<Department>
+    public override async ValueTask<models.Department>
         Import(
             string          asmName,
             DepartmentImportData data,

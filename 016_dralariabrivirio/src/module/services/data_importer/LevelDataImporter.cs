@@ -33,7 +33,7 @@ internal sealed class LevelDataImporter
     : BaseDataImporter<Level, dralaria.brivirio.entity.access_level.Level>
 {
     private readonly
-        IDataImporter<Timezone, dralaria.brivirio.entity.timezone.Timezone>
+        IDataImporter<Timezone, ITV.Misc.Timezone>
         _timezoneDataImporter;
 
     private
@@ -46,7 +46,7 @@ internal sealed class LevelDataImporter
         IMapper mapper,
         IDriverContext driverContext,
         ILogger<LevelDataImporter> logger,
-        IDataImporter<Timezone, dralaria.brivirio.entity.timezone.Timezone>
+        IDataImporter<Timezone, ITV.Misc.Timezone>
                timezoneDataImporter
     ) : base(
         spr,

@@ -28,7 +28,7 @@ internal record struct PersonListeners(
 
 // NOTE: person importer needs department name to mapping purposes.
 internal sealed class PersonDataImporter
-    : BaseDataImporter<PersonImportData, User>
+    : BaseDataImporter<PersonImportData, models.User>
 {
     private readonly
         IDataImporter<Level, dralaria.brivirio.entity.access_level.Level>
@@ -54,7 +54,7 @@ internal sealed class PersonDataImporter
         _levelDataImporter =
             levelDataImporter;
 
-    public override async ValueTask<User>
+    public override async ValueTask<models.User>
         Import(
             string          asmName,
             PersonImportData data,

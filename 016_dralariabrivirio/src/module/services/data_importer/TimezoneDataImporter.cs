@@ -8,6 +8,7 @@ using dralaria.brivirio.module.services.handlers;
 using dralaria.primitives.service.interfaces;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
+using Timezone = dralaria.boilerplate.data.model.Timezone;
 
 namespace dralaria.brivirio.module.services.data_importer;
 

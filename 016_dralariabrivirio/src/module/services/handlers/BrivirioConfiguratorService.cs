@@ -216,7 +216,7 @@ namespace dralaria.brivirio.module.services.handlers
         {
             var uid = message.GetParam("uid");
             // A running download or upload for this uid is cancelled before the unit is deleted.
-            if (_configTasks.TryRemove(uid, out ConfigTask? task))
+            if (_configTasks.TryRemove(uid, out ConfigTask task))
             {
                 task.CancellationSource.Cancel();
                 task.CancellationSource.Dispose();

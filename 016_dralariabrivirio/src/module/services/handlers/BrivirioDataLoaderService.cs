@@ -24,10 +24,10 @@ using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Threading.Channels;
 using System.Threading.Tasks;
-using Department = dralaria.brivirio.module.services.data_importer.Department;
-using Level = dralaria.brivirio.module.services.data_importer.Level;
-using Timezone = dralaria.brivirio.module.services.data_importer.Timezone;
-using User = dralaria.brivirio.module.services.data_importer.User;
+using Department = dralaria.brivirio.module.services.models.Department;
+using Level = dralaria.brivirio.module.services.models.Level;
+using Timezone = dralaria.brivirio.module.services.models.Timezone;
+using User = dralaria.brivirio.module.services.models.User;
 
 namespace dralaria.brivirio.module.services.handlers;
 /// <summary>
@@ -49,19 +49,19 @@ internal class BrivirioDataLoaderService : BrivirioHandler, IIDKHandler, IDispos
     /// removing an entry must cancel and dispose that source.
     /// </summary>
     private readonly ConcurrentDictionary<string, DynamicProcess> _dataDynamicTasks = new();
-    private readonly IDataImporter<DepartmentImportData, data_importer.Department> _departmentImporter;
-    private readonly IDataImporter<PersonImportData, data_importer.User> _personImporter;
-    private readonly IDataImporter<boilerplate.data.model.Level, data_importer.Level> _levelImporter;
-    private readonly IDataImporter<boilerplate.data.model.Timezone, data_importer.Timezone> _timezoneImporter;
+    private readonly IDataImporter<DepartmentImportData, Department> _departmentImporter;
+    private readonly IDataImporter<PersonImportData, User> _personImporter;
+    private readonly IDataImporter<boilerplate.data.model.Level, entity.access_level.Level> _levelImporter;
+    private readonly IDataImporter<boilerplate.data.model.Timezone, ITV.Misc.Timezone> _timezoneImporter;
     private readonly BrivirioOptions _options;
     /// <summary>
     /// Set only by INIT or SET_PARAMS from the root source; while false, change events are dropped
     /// and nothing is queued.
     /// </summary>
     private bool _dynamicEnabled = true;
-    public BrivirioDataLoaderService(ILogger<DataService> logger, DataService dataService, IDataImporter<DepartmentImportData, data_importer.Department> departmentImporter,
-        IDataImporter<PersonImportData, data_importer.User> personImporter, IDataImporter<boilerplate.data.model.Level, data_importer.Level> levelImporter,
-        IDataImporter<boilerplate.data.model.Timezone, data_importer.Timezone> timezoneImporter, IDriverContext context, IOptions<BrivirioOptions> options, IStringLocalizer<BrivirioDataLoaderService> stringLocalizer) : base(stringLocalizer)
+    public BrivirioDataLoaderService(ILogger<DataService> logger, DataService dataService, IDataImporter<DepartmentImportData, Department> departmentImporter,
+        IDataImporter<PersonImportData, User> personImporter, IDataImporter<boilerplate.data.model.Level, entity.access_level.Level> levelImporter,
+        IDataImporter<boilerplate.data.model.Timezone, ITV.Misc.Timezone> timezoneImporter, IDriverContext context, IOptions<BrivirioOptions> options, IStringLocalizer<BrivirioDataLoaderService> stringLocalizer) : base(stringLocalizer)
     {
         _logger = logger;
         _context = context;

@@ -50,7 +50,7 @@ namespace dralaria.brivirio.module.services.handlers
             // last sent value; repeated or falling percentages are dropped. For example last sent
             // 40 and new 40 sends nothing, new 55 sends and 55 is returned.
             if ((progress.Percentage == 0) || (currentProgress < progress.Percentage))
-                await processMessage(context, message, "personal_data", progress.ToString(), currentProgress, progress.Error == DataError.Ok);
+                await processMessage(context, message, "personal_data", progress.ToString(), progress.Percentage, progress.Error == DataError.Ok);
             // Returned even when nothing was sent, so the caller's current progress always tracks
             // the latest report.
             return progress.Percentage;
@@ -68,7 +68,7 @@ namespace dralaria.brivirio.module.services.handlers
         {
             // Any change in percent is sent, including a drop; only an exact repeat is suppressed.
             if (currentProgress != progress.Percent)
-                await processMessage(context, message, "config_data", $"{progress.Percent}%", currentProgress, progress.Error == "");
+                await processMessage(context, message, "config_data", $"{progress.Percent}%", progress.Percent, progress.Error == "");
             return progress.Percent;
         }
 

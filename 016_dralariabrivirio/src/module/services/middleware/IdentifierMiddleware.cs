@@ -1,3 +1,9 @@
+using System.Text;
+using dralaria.boilerplate.data.model;
+using dralaria.brivirio.module.services.handlers;
+using dralaria.brivirio.module.services.models;
+using dralaria.lib.driver.extension;
+
 namespace dralaria.brivirio.module.services.middleware;
 internal readonly record struct Card(string Facility, string Code);
 internal class IdentifierMiddleware : IBrivirioMiddleware

@@ -1,3 +1,5 @@
+using dralaria.brivirio.module.services.handlers;
+
 namespace dralaria.brivirio.module.services.middleware;
 internal class PersonMiddleware : IBrivirioMiddleware
 {

@@ -1,3 +1,4 @@
+// Stands in for dralaria.boilerplate.common.localization (the module framework's .resx string localizer; 013 and 016 use it).
 using dralaria.primitives;
 using dralaria.primitives.server.exceptions;
 using Microsoft.Extensions.Localization;
@@ -6,7 +7,7 @@ using System.Xml;
 using System.Xml.Linq;
 using System.Xml.XPath;
 
-namespace unifiedcr.module.configuration;
+namespace dralaria.boilerplate.common.localization;
 
 /// <summary>
 /// Looks strings up in &lt;BaseDirectory&gt;/&lt;language&gt;/&lt;name&gt;.resx.

@@ -1,0 +1,148 @@
+using ITV.Misc;
+using dralaria.boilerplate.data.model;
+using dralaria.boilerplate.data.service;
+using dralaria.brivirio.module.services.handlers;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+/// <summary>The module's jobs, driven as the core drives them: Msg lines through the core link into the handlers Startup composes, with the Brivirio stand-in device.</summary>
+public class ModuleTests : IDisposable
+{
+    const char R = '\x0001', F = '\x0002';
+    readonly TestModule _m = new();
+    TestCore core => _m.Core;
+
+    public void Dispose() => _m.Dispose();
+
+    static bool eventually(Func<bool> condition) => SpinWait.SpinUntil(condition, 5000);
+
+    /// <summary>The root's INIT with the core's full configuration: time zone 4, level 1 (reader 10), department 3, account 5 in it.</summary>
+    void initRoot() => core.Send("DRALARIA_ROOT|NAME|INIT|acs_dynamic<1>,"
+        + $"time_zones<4{F}Day{F}127{F}08:00:00{F}18:00:00>,access_levels<1{F}Main{F}READER{F}10{F}4>,departments<3{F}Staff{F}>,"
+        + $"accounts<5{F}Ivan{F}12{F}345{F}{F}{F}{F}0{F}0{F}1{F}{F}{F}3{F}{F}Petrov{R}>");
+
+    [Fact]
+    public void ConfiguratorActivatesCreatesSetsAndDeletesUnits()
+    {
+        _m.InitDriver();
+        core.Send("BRIVIRIO_DOOR|2|INIT|uid<bd1/door.1>,driver<BRIVIRIO>,parent_uid<bd1>,name<Front>");
+        core.Send("BRIVIRIO_DOOR|2|SET_PARAMS|uid<bd1/door.1>,lock$open_time<5>");
+        Assert.True(eventually(() => _m.Device.Contains("bd1/door.1") && _m.Device.GetElement("bd1/door.1").Result.Properties.Any(p => p.Value is dralaria.primitives.poco.interfaces.ISettings s && "5".Equals(s["open_time"]))));
+        core.Send("BRIVIRIO_DOOR|2|DELETE|uid<bd1/door.1>");
+        core.Send("BRIVIRIO|1|DISABLE_OBJ|uid<bd1>");
+        Assert.True(eventually(() => !_m.Device.Contains("bd1/door.1") && !_m.Device.Contains("bd1")));
+    }
+
+    [Fact]
+    public void DownloadConfigCreatesTheDevicesDoorAndReaderInTheCore()
+    {
+        _m.InitDriver();
+        core.Send("BRIVIRIO|1|download_config_from_device|uid<bd1>,dralaria_nodes<>");
+        var door = core.Until("CREATE_OBJECT");
+        Assert.Contains("CORE||CREATE_OBJECT|name<1.Door>,uid<bd1/door.1>,objtype<BRIVIRIO_DOOR>,objid<>,parent_id<1>", door.Last());
+        core.Send("BRIVIRIO_DOOR|7|INIT|uid<bd1/door.1>,driver<BRIVIRIO>,parent_uid<bd1>");
+        Assert.Contains("CORE||CREATE_OBJECT|name<1.1.Reader>,uid<bd1/door.1/reader.1>,objtype<BRIVIRIO_READER>,objid<>,parent_id<7>", core.Until("CREATE_OBJECT").Last());
+        core.Send("BRIVIRIO_READER|8|INIT|uid<bd1/door.1/reader.1>,driver<BRIVIRIO>,parent_uid<bd1/door.1>");
+        Assert.Equal("BRIVIRIO|1|ECHO|", core.Until("ECHO").Last());
+        Assert.True(_m.Device.Contains("bd1/door.1/reader.1"));
+    }
+
+    [Fact]
+    public void UploadConfigReportsProgressPerUnit()
+    {
+        _m.InitDriver();
+        core.Send("BRIVIRIO_DOOR|2|INIT|uid<bd1/door.1>,driver<BRIVIRIO>,parent_uid<bd1>,name<Front>");
+        core.Send("BRIVIRIO|1|upload_config|uid<bd1>");
+        var lines = core.Until("upload_config_ended");
+        Assert.Contains(lines, l => l.StartsWith("BRIVIRIO|1|SYS_INFO|param0<[") && l.Contains("50%"));
+        Assert.Contains(lines, l => l.StartsWith("BRIVIRIO|1|SYS_INFO|param0<[") && l.EndsWith(") 100%>"));
+    }
+
+    [Fact]
+    public void UnitActionIsPerformedByTheDeviceAndUnknownOneIgnored()
+    {
+        _m.InitDriver();
+        core.Send("BRIVIRIO_DOOR|2|INIT|uid<bd1/door.1>,driver<BRIVIRIO>,parent_uid<bd1>,name<Front>");
+        core.Send("BRIVIRIO_DOOR|2|FLY|uid<bd1/door.1>");
+        core.Send("BRIVIRIO_DOOR|2|OPEN|uid<bd1/door.1>");
+        var reply = core.Next();
+        Assert.StartsWith("BRIVIRIO_DOOR|2|SYS_INFO|state<OPENED>,date<", reply);
+        Assert.EndsWith(",param0<OPEN: OPENED>", reply);
+    }
+
+    [Fact]
+    public void SprCacheServesPersonsAndAsksTheCoreBeforeRemovingOne()
+    {
+        initRoot();
+        var persons = _m.Services.GetRequiredService<IDataProvider<Person>>();
+        Assert.True(eventually(() => persons.GetAll(default).ToListAsync().Result.Count == 1));
+        var ivan = persons.GetAll(default).ToListAsync().Result.Single();
+        Assert.Equal(("Petrov", "Ivan"), (ivan.Bio.Surname, ivan.Bio.Name));
+        Assert.Equal((12u, 345u), ivan.AccessData.Identifiers.OfType<Identifier<Wiegand>>().Select(w => (w.Id.Facility, w.Id.Card)).Single());
+        Assert.Equal("Main", ivan.AccessData.Levels.Single().Name);
+        core.Send("DRALARIA_ROOT|NAME|SETUP_DELPERSON|person_id<5>");
+        Assert.Equal("DRALARIA_ROOT|NAME|IS_USER_REMOVED|person_id<5>", core.Next());
+        core.Send("DRALARIA_ROOT|NAME|USER_REMOVED|person_id<5>");
+        Assert.True(eventually(() => persons.GetAll(default).ToListAsync().Result.Count == 0));
+    }
+
+    [Fact]
+    public void DynamicPersonChangeReachesTheDevice()
+    {
+        initRoot();
+        _m.InitDriver();
+        core.Send("DRALARIA_ROOT|NAME|SETUP_PERSON|person_id<6>,name<Olga>,surname<Sidorova>,parent_id<3>,level_id<*>,card<77>,facility_code<1>");
+        Assert.StartsWith("BRIVIRIO|1|SYS_INFO|param0<", core.Until("Sidorova").Last());
+        Assert.Equal("Olga", _m.Device.Users["user.6"].Bio.Name);
+    }
+
+    [Fact]
+    public void UploadDataWritesTheCorePersonsToTheDevice()
+    {
+        initRoot();
+        _m.InitDriver();
+        core.Send("BRIVIRIO|1|upload_data|uid<bd1>");
+        Assert.EndsWith(") 100%>", core.Until("100%").Last());
+        Assert.Equal("Petrov", _m.Device.Users["user.5"].Bio.Surname);
+    }
+
+    [Fact]
+    public void ImportDataCreatesTheDevicesUsersInTheCore()
+    {
+        _m.InitDriver();
+        _m.Device.Input("user 9 Orlov Petr 555 2");
+        core.Send("BRIVIRIO|1|import_data|uid<bd1>");
+        var dep = new Msg(core.Until("CREATE_OBJECT").Last());
+        Assert.Equal(("DEPARTMENT", "Brivirio Pro 1"), (dep.GetParam("objtype"), dep.GetParam("name")));
+        core.Send($"DRALARIA_ROOT|NAME|SETUP_DEPARTMENT|department<8>,name<Brivirio Pro 1>,parent_id<>,guid<{dep.GetParam("guid")}>");
+        var person = new Msg(core.Until("CREATE_OBJECT").Last());
+        Assert.Equal(("PERSON", "8", "555", "2"), (person.GetParam("objtype"), person.GetParam("parent_id"), person.GetParam("card"), person.GetParam("facility_code")));
+        core.Send($"DRALARIA_ROOT|NAME|SETUP_PERSON|person_id<11>,name<Petr>,surname<Orlov>,parent_id<8>,guid<{person.GetParam("guid")}>");
+        Assert.StartsWith("BRIVIRIO|1|SYS_INFO|param0<", core.Until("SYS_INFO").Last());
+    }
+
+    [Fact]
+    public void ReaderSessionAnswersGetOptions()
+    {
+        var g = Guid.NewGuid();
+        _m.InitDriver();
+        core.Send("BRIVIRIO_READER|3|INIT|uid<bd1/door.1/reader.1>,driver<BRIVIRIO>,parent_uid<bd1>");
+        core.Send($"BRIVIRIO_READER|3|PEXT_RUN_REACT|pext_session_guid<{g}>,pext_action<PEXT_SESSION_STARTED>,pext_src_type<OPER>,pext_src_id<1>,uid<bd1/door.1/reader.1>");
+        core.Send($"BRIVIRIO_READER|3|PEXT_RUN_REACT|pext_session_guid<{g}>,pext_action<GET_OPTIONS>");
+        Assert.Equal($"BRIVIRIO_READER|3|PEXT_RUN_EVENT|pext_action<SUPPORTED>,pext_session_guid<{g}>,pext_src_id<1>,pext_src_type<OPER>,supported_types<3>", core.Until("SUPPORTED").Last());
+    }
+
+    [Theory]
+    [InlineData("VERIFICATION_ALLOWED", VerificationResult.Allowed)]
+    [InlineData("VERIFICATION_DENIED", VerificationResult.Denied)]
+    public async Task VerificationWaitsForTheCoresAnswer(string answer, VerificationResult expected)
+    {
+        _m.InitDriver();
+        core.Send("BRIVIRIO_DOOR|2|INIT|uid<bd1/door.1>,driver<BRIVIRIO>,parent_uid<bd1>,name<Front>");
+        Assert.True(eventually(() => _m.Device.Contains("bd1/door.1")));
+        var reply = _m.Services.GetRequiredService<IVerificationLogic>().SendRequest(new VerificationRequest<Identifier<Pin>, int> { UnitUid = "bd1/door.1", RequestId = "r1", PersonUid = "p1", Timeout = 5000 }, default);
+        Assert.Equal("BRIVIRIO_DOOR|2|VERIFICATION_REQUEST|request_id<r1>,timeout<4000>,person_uid<p1>", core.Until("VERIFICATION_REQUEST").Last());
+        core.Send($"BRIVIRIO_DOOR|2|{answer}|uid<bd1/door.1>,request_id<r1>");
+        Assert.Equal(expected, (await reply).VerificationResult);
+    }
+}
