@@ -366,7 +366,8 @@ namespace QuadeDor
                 {
                     if (_subStates.Get((int)substate))
                     {
-                        events.Add(alarmEvent);
+                        if (alarmEvent != null)
+                            events.Add(alarmEvent);
                         subStates.Add(alarmState);
                         return;
                     }
@@ -379,7 +380,8 @@ namespace QuadeDor
                 if (_subStates.Get((int)substate))
                 {
                     subStates.Add(alarmState);
-                    events.Add(alarmEvent);
+                    if (alarmEvent != null)
+                        events.Add(alarmEvent);
                     return;
                 }
                 if (normalEvent != null)

@@ -159,10 +159,12 @@ namespace FSI.DeviceSDK.FiberDefenderDevice
         public event EventHandler<AlarmEventArgs> AlarmEvent;
         public event EventHandler NetDisconnectedEvent;
 
+        /// <summary>A unit that does not answer leaves IsConnected false (callers retry on it); such an attempt takes a second, as on a network.</summary>
         public void NetConnect()
         {
             if (!IsConnected)
-                _link = new ApuLink(IPAddress, ListeningPort, 8000, onEvent, () => NetDisconnectedEvent?.Invoke(this, EventArgs.Empty));
+                try { _link = new ApuLink(IPAddress, ListeningPort, 8000, onEvent, () => NetDisconnectedEvent?.Invoke(this, EventArgs.Empty)); }
+                catch (Exception) { Thread.Sleep(1000); }
         }
 
         public void NetDisconnect() { _link?.Close(); }

@@ -72,9 +72,17 @@ public class FenceJobs : IDisposable
         InitDevice();
         Send("FIBERSENSYS|1|INITS_PASSED|ID_CHILD<2>");
         Assert.Equal(apu.Port.ToString(), Core("UPDATE_OBJECT", DEV, "2").GetParam("port"));
-        Assert.NotNull(Ev("FIBERSENSYS", "SYS_INFO", R.AddConnDevice));
+        Assert.NotNull(Ev("FIBERSENSYS", "SYS_INFO", string.Format(R.AddConnDevice, "127.0.0.1")));
         Msg zone2 = Core("CREATE_OBJECT", CH, null, m => m.GetParam("channel_name") == "Zone2");
         Assert.Equal(new[] { "2", "10", "5", "Buried" }, new[] { "parent_id", "gain", "wind_rejection_value", "sensor_location" }.Select(zone2.GetParam));
+    }
+
+    [Fact]
+    public void InitsPassed_SaysConnectedUnitAdded()
+    {
+        InitDevice();
+        Send("FIBERSENSYS|1|INITS_PASSED|ID_CHILD<2>");
+        Assert.NotNull(Ev("FIBERSENSYS", "SYS_INFO", "Добавлено подключенное устройство: 127.0.0.1"));
     }
 
     [Fact]
@@ -158,6 +166,20 @@ public class FenceJobs : IDisposable
     }
 
     [Fact]
+    public void UnitLost_ReconnectsEachTime()
+    {
+        Bind();
+        for (int i = 0; i < 2; i++)
+        {
+            core.Clear();
+            apu.Drop();
+            Assert.NotNull(Ev(DEV, "CONNECTED"));
+        }
+        apu.Alarm("Tamper", true);
+        Assert.NotNull(Ev(DEV, "TAMPER"));
+    }
+
+    [Fact]
     public void NewAddress_DisconnectsAndChecksAgain_InvalidIgnored()
     {
         Bind();
@@ -206,7 +228,7 @@ public class FenceJobs : IDisposable
     public void UnitOffline_ReadAndSendConfigReportNotConnect()
     {
         Bind();
-        apu.Drop();
+        apu.Stop();
         Assert.NotNull(Ev(DEV, "DISCONNECTED"));
         Send("FIBERSENSYS_DEVICE|2|READ_CONFIG|");
         Send("FIBERSENSYS_DEVICE|2|SEND_CONFIG|");

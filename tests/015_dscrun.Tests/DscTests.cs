@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -40,6 +41,9 @@ public class DscJobs : IDisposable
     void Send(string text) { Msg m = new Msg(text); root.OnMessage(ref m); }
 
     Msg Wait(string id, string action, int ms = 5000) { return core.WaitFor(m => m.SourceId == id && m.Action == action, ms); }
+
+    // The state follows its event: wait for it rather than read the last one.
+    Msg WaitState(string id, string state) { return core.WaitFor(m => m.Action == "SET_STATE" && m.GetParam("objid") == id && m.GetParam("state") == state); }
 
     string State(string id) { return core.Sent.Last(m => m.Action == "SET_STATE" && m.GetParam("objid") == id).GetParam("state"); }
 
@@ -89,6 +93,29 @@ public class DscJobs : IDisposable
         Panel("500001");
         Assert.NotNull(Wait("1", "CONNECTION_LOSS_TRIG"));
         Assert.Equal("CONNECTION_LOSS", State("1.1.1"));
+    }
+
+    [Fact]
+    public void StandInPanel_AnswersStatusWithZoneAndPartitionStates()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "dsc-" + Guid.NewGuid().ToString("N")), repo = AppDomain.CurrentDomain.BaseDirectory;
+        while (!File.Exists(Path.Combine(repo, "QuadeDor.sln"))) repo = Path.GetDirectoryName(repo.TrimEnd('/'));
+        Environment.CurrentDirectory = Directory.CreateDirectory(dir).FullName;
+        Process socat = Process.Start("socat", "pty,raw,echo=0,link=COM3 pty,raw,echo=0,link=panel"), stand = null;
+        try
+        {
+            for (int i = 0; i < 100 && !File.Exists("panel"); i++) System.Threading.Thread.Sleep(50);
+            stand = Process.Start(new ProcessStartInfo("mono", Path.Combine(repo, "stubs/DscPanel/bin/Debug/net48/DscPanel.exe") + " panel") { UseShellExecute = false, RedirectStandardInput = true });
+            Send("DSC|1|INITS_PASSED|");
+            Assert.NotNull(core.WaitFor(m => m.GetParam("objid") == "1.1" && m.GetParam("state") == "READY", 10000));
+            Assert.NotNull(core.WaitFor(m => m.GetParam("objid") == "1.1.1" && m.GetParam("state") == "RESTORED", 0));
+        }
+        finally
+        {
+            root.Release();
+            stand?.Kill();
+            socat.Kill();
+        }
     }
 
     [Fact]
@@ -163,7 +190,7 @@ public class DscJobs : IDisposable
         Connect();
         Panel("621");
         Assert.NotNull(Wait("1", "KEY_F_ALARM_ON"));
-        Assert.Equal("CONNECTION_RESTORED|KEY_F_ALARM", State("1"));
+        Assert.NotNull(WaitState("1", "CONNECTION_RESTORED|KEY_F_ALARM"));
         Panel("502017");
         Assert.Equal("System error Keypad bus busy in installer mode", Wait("1", "SYSTEM_ERROR").GetParam("param0"));
     }
@@ -174,7 +201,7 @@ public class DscJobs : IDisposable
         Connect();
         Panel("65210");
         Assert.Equal("Mode Away", Wait("1.1", "ARMED_TRIG").GetParam("param0"));
-        Assert.Equal("ARMED|AWAY", State("1.1"));
+        Assert.NotNull(WaitState("1.1", "ARMED|AWAY"));
         Panel("70010005");
         Assert.Equal("User Code 5", Wait("1.1", "USER_CLOSING").GetParam("param0"));
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -168,6 +169,21 @@ public class VelocityJobs : IDisposable
         foreach (var a in new[] { "LOCK", "UNLOCK", "RELOCK", "MOMENTARY_ACCESS" }) Send("VELOCITY_DOOR|1.7.3|" + a + "|");
         string[] want = { "DOOR\tLockOpen\t3", "DOOR\tUnlock\t3", "DOOR\tRelock\t3", "DOOR\tMomentaryAccess\t3" };
         Assert.True(SpinWait.SpinUntil(() => { lock (server.Requests) return want.All(server.Requests.Contains); }, 3000));
+    }
+
+    [Fact]
+    public void DoorReaction_ResultIsLogged()
+    {
+        var log = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(TextWriter.Synchronized(log));
+        try
+        {
+            Track();
+            Send("VELOCITY_DOOR|1.7.3|UNLOCK|");
+            Assert.True(SpinWait.SpinUntil(() => log.ToString().Contains("Reaction result: True"), 3000));
+        }
+        finally { Console.SetOut(console); }
     }
 
     [Fact]

@@ -180,6 +180,17 @@ public class Intrepid3Jobs : IDisposable
     }
 
     [Fact]
+    public void PmSegment_CellAlarm_SendsNoEventWithoutAction()
+    {
+        Device("INTREPID3_PM", 5, 0x100, 57);
+        Child("INTREPID3_PM_LINE", "51", "INTREPID3_PM", 5, ",_number<1>");
+        Child("INTREPID3_PM_CS", "511", "INTREPID3_PM_LINE", 51, ",_number<1>,_start<10>,_end<20>,_line<1>");
+        answers[5][27 + 1] = 0x10;
+        Assert.NotNull(Wait("INTREPID3_PM_CS|511|SET_ALARM_POINT"));
+        Assert.Null(Wait("INTREPID3_PM_CS|511||", 1500));
+    }
+
+    [Fact]
     public void MtpSegmentWithAim_AlarmsOnlyWhileAimInAlarm()
     {
         Device("INTREPID3_MTP", 6, 0x500, 37);

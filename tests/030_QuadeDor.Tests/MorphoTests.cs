@@ -137,10 +137,19 @@ public class MorphoJobs : IDisposable
         Assert.Equal(new[] { "4", "T1[1.2]" }, new[] { dep.GetParam("objid"), dep.GetParam("name") });
         var person = Ev("UPDATE_OBJECT", m => m.GetParam("objtype") == "PERSON");
         Assert.Equal(new[] { "Eve", "Ray", "4" }, new[] { person.GetParam("name"), person.GetParam("surname"), person.GetParam("parent_id") });
-        Assert.NotNull(Sys(Resources.GetUsersEnd));
+        Assert.NotNull(Sys(string.Format(Resources.GetUsersEnd, 1)));
         SprParser.Get().IntellectDepartments.Clear();
         In("MORPHOLITE_SRV|2|READ_USER|");
         Assert.NotNull(Sys(Resources.GetUsersError));
+    }
+
+    [Fact]
+    public void ReadUser_EndGivesCount_NoEmptyMessage()
+    {
+        At(t => t.Users["7"] = new User_DB_record { Name_UTF8 = "Eve", First_name_UTF8 = "Ray" });
+        In("MORPHOLITE_SRV|2|READ_USER|");
+        Assert.NotNull(Sys(string.Format(Resources.GetUsersEnd, 1)));
+        Assert.Null(core.WaitFor(m => m.Action == "", 1000));
     }
 
     [Fact]

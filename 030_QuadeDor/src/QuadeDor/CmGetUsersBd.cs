@@ -89,9 +89,8 @@ namespace QuadeDor
                     }                   
                     TreeBase.SendMessage(msg);
                 }
-                _sendMsg.SendMessage("SYSTEM_MESSAGE", Resources.GetUsersEnd);
-                // An empty Msg, not null, signals success here.
-                return new Msg("");
+                _sendMsg.SendMessage("SYSTEM_MESSAGE", string.Format(Resources.GetUsersEnd, record.Count));
+                return null;
             }
             catch (System.Exception)
             {

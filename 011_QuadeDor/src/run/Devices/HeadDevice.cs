@@ -218,9 +218,10 @@ namespace QuadeDor.run.Devices
         {
             GetParent<Root>().APUs.Remove(APUDevice);
             SendMessage("DISCONNECTED", "");
-            // taskReconnect is created but never started in this class, so this await waits until
-            // some other code starts it.
-            await taskReconnect;
+            Task reconnect = taskReconnect;
+            taskReconnect = new Task(reconnectAPU);
+            reconnect.Start();
+            await reconnect;
         }
 
         private void alarmEvent(object sender, AlarmEventArgs e)

@@ -48,7 +48,7 @@ namespace QuadeDor.run.Properties {
         }
         
         /// <summary>
-        ///   Ищет локализованную строку, похожую на Ошибка добавления устройства.
+        ///   Ищет локализованную строку, похожую на Добавлено подключенное устройство: {0}.
         /// </summary>
         internal static string AddConnDevice {
             get {
