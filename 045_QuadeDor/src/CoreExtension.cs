@@ -95,6 +95,16 @@ namespace QuadeDor
             };
         }
 
+        internal static Dictionary<string, object> GetParams(this DeviceDetails deviceDetails)
+        {
+            return new Dictionary<string, object>
+            {
+                { "token", deviceDetails.Token },
+                { "name", deviceDetails.Name },
+                { "serial", deviceDetails.Serial },
+            };
+        }
+
         internal static Dictionary<string, object> GetParams(this DoorDetails doorDetails)
         {
             if (doorDetails == null)
@@ -105,6 +115,12 @@ namespace QuadeDor
                 { "name", doorDetails.Name },
                 { "entrancetoken", doorDetails.EntranceToken },
                 { "exittoken", doorDetails.ExitToken },
+                { "pintime", doorDetails.PINTime },
+                { "doortime", doorDetails.DoorTime },
+                { "unknowncardsalarm", doorDetails.UnknownCardsAlarm },
+                { "antipassbackmode", doorDetails.AntipassbackMode },
+                { "doorforcedalarmenabled", doorDetails.DoorForcedAlarmEnabled.GetBoolParam() },
+                { "doorleftopenalarmenabled", doorDetails.DoorLeftOpenAlarmEnabled.GetBoolParam() },
             };
         }
 

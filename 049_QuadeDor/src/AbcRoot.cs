@@ -101,6 +101,7 @@ namespace QuadeDor
 
 						SharpUtils.SprParser.Get().ParseSPRConfig(msg, "time_zones", "access_levels", "accounts", "departments", "holidays");
 					}
+					_sdkWorker?.Stop();
 					_sdkWorker = new HTTPWorker(msg.GetParam("server_ip"), msg.GetParamAsInt32("server_port"));
 					_sdkWorker.OnEventReceived += this.onEventReceived;
 					_dynamic = msg.GetParamAsBool("dynamic");
@@ -277,7 +278,7 @@ namespace QuadeDor
 				// A failed change is reported on the target object, not on the root.
 				if (!_sdkWorker.ChangeState(Hardware.LID, state))
 				{
-					CoreSenderSingleton.SendToCore(new Msg(msg.SourceType, msg.SourceId, "SYSTEM_MESSAGE", "param0<" + Resources.ReactionRuntimeError + ">"));
+					CoreSenderSingleton.SendToCore(new Msg(msg.SourceType, msg.SourceId, "SYSTEM_MESSAGE", "param0<" + string.Format(Resources.ReactionRuntimeError, msg.Action, Resources.UnknownError) + ">"));
 				}
 			}
 			else if (msg.Action != "PING")

@@ -9,6 +9,7 @@ using System.Text;
 using System.Threading;
 using System.Timers;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using QuadeDor.JsonObjects;
 using QuadeDor.xabc_run.Properties;
 using SharpUtils;
@@ -50,6 +51,17 @@ namespace QuadeDor
 		}
 		
 		#region Public methods
+
+		/// <summary>
+		/// Stops the reconnect timer for good and ends the /online/ stream, freeing its connection.
+		/// </summary>
+		internal void Stop()
+		{
+			_reconnectTimer.Elapsed -= onReconnect;
+			_reconnectTimer.Stop();
+			_poolActive = false;
+			_onlineRequest?.Abort();
+		}
 
 		/// <summary>
 		/// Null members of the state are left out of the body, so the server receives only the
@@ -420,6 +432,7 @@ namespace QuadeDor
 					request.Connection = "Open";
 					request.Proxy = null;
 					request.Timeout = 1000;
+					_onlineRequest = request;
 				}
 				catch( Exception ) { return; }
 
@@ -465,7 +478,12 @@ namespace QuadeDor
 						}
 						else
 							if( count < _bufSize )
-								OnEventReceived( Encoding.GetEncoding( 1251 ).GetString( buf, 0, count ) );
+							{
+								// One read may hold several messages back to back; each is handed on alone.
+								var messages = new JsonTextReader( new StringReader( Encoding.GetEncoding( 1251 ).GetString( buf, 0, count ) ) ) { SupportMultipleContent = true, DateParseHandling = DateParseHandling.None };
+								while( messages.Read() )
+									OnEventReceived( JToken.ReadFrom( messages ).ToString( Formatting.None ) );
+							}
 					}
 					catch( Exception ex ) 
 					{
@@ -511,6 +529,7 @@ namespace QuadeDor
 		private bool? _online = null;
 		private bool _poolActive = false;
 		private Thread _eventPoolThread;
+		private HttpWebRequest _onlineRequest;
 		private System.Timers.Timer _reconnectTimer = new System.Timers.Timer( 1000 ) { AutoReset = false };
 
 		#endregion

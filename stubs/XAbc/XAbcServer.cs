@@ -68,10 +68,10 @@ namespace XAbc
             return new JObject { [outer] = new JObject { [inner] = value } };
         }
 
-        /// <summary>Sends one message to every open /online/ stream.</summary>
-        public void Push(JObject message)
+        /// <summary>Sends the messages, back to back in one write, to every open /online/ stream.</summary>
+        public void Push(params JObject[] messages)
         {
-            byte[] data = Cp1251.GetBytes(message.ToString(Newtonsoft.Json.Formatting.None));
+            byte[] data = Cp1251.GetBytes(string.Concat(messages.Select(m => m.ToString(Newtonsoft.Json.Formatting.None))));
             lock (_online)
                 foreach (var s in _online.ToList())
                     try { s.Write(data, 0, data.Length); s.Flush(); } catch (Exception) { _online.Remove(s); }

@@ -76,6 +76,24 @@ public class VelrenoJobs : IDisposable
     }
 
     [Fact]
+    public void PushChangeMessage_CarriesItsJson()
+    {
+        Start();
+        Assert.NotNull(Wait("SYS_MSG", "PushAPI connected (push)"));
+        server.StandardInput.WriteLine(@"push {""Values"":{""UID"":""0a1b2c3d-0000-1111-2222-333344445555"",""Action"":""Modified"",""EntityType"":""Person""}}");
+        var m = Wait("SYS_MSG", "param0<Modified of Person>");
+        Assert.Contains("\"Action\":\"Modified\"", System.Text.Encoding.Default.GetString(Convert.FromBase64String(m.GetParam("value"))));
+    }
+
+    [Fact]
+    public void GetCfg_WithoutLogin_SaysItCannotReadPassageways()
+    {
+        Start("wrong");
+        Send($"VELRENO|r{port}|GET_CFG|");
+        Assert.Equal("Unable to read passageways", sent.WaitFor(m => m.Action == "SYS_MSG" && m.ContainsParam("ex"), 15000)?.GetParam("param0"));
+    }
+
+    [Fact]
     public void FailuresAreReported()
     {
         Start("wrong");

@@ -20,9 +20,10 @@ public class ElrevexJobs : IDisposable
     const string Password = "uX5cY/ubOp5mEPtjhm6BLA=="; // "secret" under guid 1111...5555
     readonly CollectingSender sent = new CollectingSender();
     readonly List<string> log = new List<string>();
-    readonly Process server;
+    Process server;
     readonly Root root;
     readonly int port;
+    readonly string store;
 
     static ElrevexJobs()
     {
@@ -37,20 +38,26 @@ public class ElrevexJobs : IDisposable
     public ElrevexJobs()
     {
         var l = new TcpListener(IPAddress.Loopback, 0); l.Start(); port = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop();
-        var store = Path.GetTempFileName();
+        store = Path.GetTempFileName();
         File.WriteAllText(store, @"{""user"":""admin"",""password"":""secret"",""LNL_Panel"":[{""A"":5,""Status"":9}],
             ""LNL_Reader"":[{""boardID"":5,""readerID"":2,""Status"":33}],""LNL_ReaderInput1"":[{""A"":5,""B"":2,""Status"":0}],
             ""Lnl_IntrusionArea"":[{""A"":5,""AP"":4,""Status"":1}]}");
-        server = Process.Start(new ProcessStartInfo("mono", $"ElrevexServer.exe {port} {store}")
-            { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
-        server.OutputDataReceived += (s, e) => { lock (log) log.Add(e.Data); };
-        server.BeginOutputReadLine();
-        while (!Logged("listening")) System.Threading.Thread.Sleep(100);
+        StartServer();
         var create = typeof(Root).Assembly.GetType("QuadeDor.Program").GetMethod("createDelegate", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
         root = new Root("r" + port, (CreateChildDelegate)Delegate.CreateDelegate(typeof(CreateChildDelegate), create)) { MessageSender = sent };
     }
 
     public void Dispose() { root.Release(); server.Kill(); }
+
+    void StartServer()
+    {
+        lock (log) log.Clear();
+        server = Process.Start(new ProcessStartInfo("mono", $"ElrevexServer.exe {port} {store}")
+            { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
+        server.OutputDataReceived += (s, e) => { lock (log) log.Add(e.Data); };
+        server.BeginOutputReadLine();
+        while (!Logged("listening")) System.Threading.Thread.Sleep(100);
+    }
 
     bool Logged(string text) { lock (log) return log.Any(x => x != null && x.Contains(text)); }
     void Send(string text) { var m = new Msg(text); root.OnMessage(ref m); }
@@ -117,6 +124,26 @@ public class ElrevexJobs : IDisposable
         server.StandardInput.WriteLine("event {\"controller_id\":5,\"device_id\":0,\"event_subtype\":77}");
         Assert.NotNull(Wait("SET_STATE", "5", "state<LINK_OK>,objtype<LENELOG_PANEL>,objid<5>,reason<preProcessEvent>"));
         Assert.True(Logged("CreateSubscription") && Logged("ConnectionHeartbeat"));
+    }
+
+    [Fact]
+    public void ServerRestart_LosesTheLinkAndLogsInAgain()
+    {
+        Start();
+        Send("LENELOG_READER|5.2|GET_STATUS|");
+        Assert.NotNull(Wait("SET_STATE", "r" + port, "state<LINK_OK>"));
+        server.Kill(); server.WaitForExit();
+        sent.Clear();
+        Send("LENELOG_READER|5.2|GET_STATUS|");
+        Assert.NotNull(Wait("SET_STATE", "r" + port, "state<LINK_LOST>"));
+        StartServer();
+        sent.Clear();
+        Send("LENELOG_READER|5.2|GET_STATUS|");
+        Assert.NotNull(Wait("SET_STATE", "r" + port, "state<LINK_OK>"));
+        Assert.True(Logged("/authentication"));
+        System.Threading.Thread.Sleep(5000); // the new login's event channel subscribes
+        server.StandardInput.WriteLine("event {\"controller_id\":5,\"device_id\":2,\"subdevice_id\":0,\"event_subtype\":10}");
+        Assert.NotNull(Wait("SET_STATE", "5.2", "state<FORCED+HELD>"));
     }
 
     [Fact]

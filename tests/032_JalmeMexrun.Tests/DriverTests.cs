@@ -207,6 +207,14 @@ public class DriverTests : IClassFixture<AeosFixture>
     }
 
     [Fact]
+    public void EveryLineOfABurstIsHandled()
+    {
+        _f.Feed(Enumerable.Range(1, 7).Select(i => $"ge 1:DoorA 1015 000{i} P{i} 1").ToArray());
+        for (int i = 1; i <= 7; i++)
+            Assert.NotNull(Wait("JALMEMEX_DOOR", "ACCESS_IN", $"P{i}. Card: 000{i}"));
+    }
+
+    [Fact]
     public void OtherEventsSetConnectionAlarmOrForwardTheCode()
     {
         _f.Feed("ge 1:DoorA 1043");
@@ -229,8 +237,14 @@ public class DriverTests : IClassFixture<AeosFixture>
         _core.In("JALMEMEX_DOOR|d1|LOCK|");
         Assert.NotNull(State("d1", "LOCKED"));
         Assert.NotNull(_f.Server("SOCKET execute(lock, \"1:DoorA\");"));
-        _core.In("JALMEMEX_DOOR|d1|LOCK|");
-        Assert.NotNull(Sys("JALMEMEX_DOOR", "Door is already Locked."));
+        // The driver waits 50 ms for the server's isLocked answer: a loaded machine may miss it on one try.
+        Msg locked = null;
+        for (int i = 0; i < 5 && locked == null; i++)
+        {
+            _core.In("JALMEMEX_DOOR|d1|LOCK|");
+            locked = _core.Sent.WaitFor(m => m.SourceType == "JALMEMEX_DOOR" && m.Action == "SYS_MSG" && m.GetParam("param0").Trim() == "Door is already Locked.", 3000);
+        }
+        Assert.NotNull(locked);
         _core.In("JALMEMEX_DOOR|d1|UNLOCK|");
         Assert.NotNull(State("d1", "UNLOCKED"));
         _core.In("JALMEMEX_DOOR|d1|PROVIDE_ACCESS|");

@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using ITV.Misc;
+using MySql.Data.MySqlClient;
 using QuadeDor;
 using Tests.Shared;
 using Xunit;
@@ -10,24 +13,46 @@ using Xunit;
 // The driver's root joined as the driver window joins it, linked to the server stand-in on 127.0.0.1:3308.
 public sealed class Link : IDisposable
 {
-    public readonly Sphinx.Server Device = new Sphinx.Server { Login = "admin", Password = "secret" };
+    public readonly Sphinx.Server Device = new Sphinx.Server { Login = "admin", Password = "secret", DbPort = 20390, DbUser = "root" };
+    // The controller's MariaDB (TC-DB-MAIN) on 127.0.0.1:20390, a server of the test's own, holding the personal row of user 7.
+    public const string Db = "server=127.0.0.1;port=20390;user id=root;database=TC-DB-MAIN";
+    readonly string data = Path.Combine(Path.GetTempPath(), "sphinx-db-" + Guid.NewGuid().ToString("N"));
+    readonly Process mariadb;
     public readonly CollectingSender Sent = new CollectingSender();
     readonly List<string> seen = new List<string>();
     readonly SphinxServer root;
 
     public Link()
     {
+        Start("mariadb-install-db", "--no-defaults --user=root --auth-root-authentication-method=normal --datadir=" + data).WaitForExit();
+        mariadb = Start("mariadbd", "--no-defaults --user=root --skip-name-resolve --port=20390 --bind-address=127.0.0.1 --socket=" + data + "/sock --datadir=" + data);
+        using (var c = new MySqlConnection("server=127.0.0.1;port=20390;user id=root"))
+        {
+            for (int i = 0; ; i++)
+                try { c.Open(); break; }
+                catch (MySqlException) when (i < 60) { Thread.Sleep(500); }
+            new MySqlCommand("CREATE DATABASE `TC-DB-MAIN`; CREATE TABLE `TC-DB-MAIN`.personal (NAME varchar(100), CODEKEY_DISP_FORMAT varchar(10));"
+                + " INSERT INTO `TC-DB-MAIN`.personal (NAME) VALUES ('ITV7|John Smith')", c).ExecuteNonQuery();
+        }
         Device.Log += s => { lock (seen) { seen.Add(s); Monitor.PulseAll(seen); } };
         Device.Command("ap 5 Door");
         Device.Command("ap 6 Gate");
         Device.Start();
         Program.InitSpr();
         root = new SphinxServer("1", Program.CreateChild) { MessageSender = Sent };
-        Send("SPHINX_SRV|1|INIT|ip<127.0.0.1>,login<admin>,passw<secret>,dbpassw<x>,work_mode<0>,card_type<32>,include_day<0>,acs_dynamic<0>,port<3306>,dbver<0>");
+        const char S = '\u0002';
+        Send("SPHINX_SRV|1|INIT|ip<127.0.0.1>,login<admin>,passw<secret>,dbpassw<x>,work_mode<0>,card_type<32>,include_day<0>,acs_dynamic<0>,port<3306>,dbver<0>"
+            + ",access_levels_ex_params_count<0>,access_levels<3" + S + "SPHINX_AP" + S + "5" + S + "*" + S + "0" + S + "0" + S + "0>"
+            + ",accounts_params_count<14>,accounts_ex_params_count<2>,accounts<" + string.Join(S.ToString(), "7", "John", "20", "777", "", "", "", "0", "0", "3", "", "", "2", "", "Smith", "W58") + ">");
         Send("SPHINX_SRV|1|CHECK|");
         Send("SPHINX_AP|5|INIT|parent_type<SPHINX_SRV>,parent_id<1>,ap_id<5>,auto_acs_entry<0>,auto_acs_exit<0>,acs_ctrl_entry<1>,acs_ctrl_exit<0>");
         Send("SPHINX_OUTPUT|5.3|INIT|parent_type<SPHINX_AP>,parent_id<5>,number<3>");
         Saw("subscribe from");
+    }
+
+    static Process Start(string exe, string args)
+    {
+        return Process.Start(new ProcessStartInfo(exe, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
     }
 
     public void Send(string text)
@@ -56,6 +81,9 @@ public sealed class Link : IDisposable
     {
         root.Release();
         Device.Stop();
+        mariadb.Kill();
+        mariadb.WaitForExit();
+        Directory.Delete(data, true);
     }
 }
 
@@ -163,6 +191,19 @@ public class SphinxDriver : IClassFixture<Link>
         link.Saw("ITVFullAccess -> ");
         link.Wait("SYSTEM_MESSAGE", "param0", "Success");
         link.Saw("sync");
+        Assert.Contains("ITV7|John Smith", link.Device.Employees.Values);
+    }
+
+    [Fact]
+    public void WriteSpr_SetsTheCardFormatOfTheUsersRow()
+    {
+        link.Send("SPHINX_SRV|1|WRITE_SPR|");
+        link.Wait("SYSTEM_MESSAGE", "param0", "Success");
+        using (var c = new MySqlConnection(Link.Db))
+        {
+            c.Open();
+            Assert.Equal("W58", new MySqlCommand("SELECT CODEKEY_DISP_FORMAT FROM personal WHERE NAME = 'ITV7|John Smith'", c).ExecuteScalar());
+        }
     }
 
     [Fact]

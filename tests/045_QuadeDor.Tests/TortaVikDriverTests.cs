@@ -161,6 +161,19 @@ namespace QuadeDor.Tests
         }
 
         [Fact]
+        public void Write_cfg_after_read_cfg_keeps_the_servers_settings()
+        {
+            connect(tree: false);
+            lock (Srv.Store) { Srv.Find("Device", _dev)["Serial"] = "S-7"; Srv.Find("Door", _door)["DoorTime"] = 9; }
+            send("TORTAVIK_ROOT|1|READ_CFG|_react_description<Read config>");
+            Assert.NotNull(wait("SYSTEM_MESSAGE", "Read config: done"));
+            send("TORTAVIK_ROOT|1|WRITE_CFG|_react_description<Write config>");
+            Assert.NotNull(wait("SYSTEM_MESSAGE", "Write config: done"));
+            Assert.Equal("S-7", (string)Srv.Find("Device", _dev)["Serial"]);
+            Assert.Equal(9, (int)Srv.Find("Door", _door)["DoorTime"]);
+        }
+
+        [Fact]
         public void Server_events_become_device_and_door_events()
         {
             connect();

@@ -116,7 +116,7 @@ public class AbcRootJobs : IDisposable
         Assert.Throws<ArgumentException>(() => Send("XABC_ANCG_LINE|1.6|ON|"));
         server.Stop();
         Send("XABC_ANCG_LINE|1.6|ARM|");
-        Assert.Equal("XABC_ANCG_LINE", Said(Resources.ReactionRuntimeError).SourceType);
+        Assert.Equal("XABC_ANCG_LINE", Said(string.Format(Resources.ReactionRuntimeError, "ARM", Resources.UnknownError)).SourceType);
     }
 
     [Fact]
@@ -185,6 +185,30 @@ public class AbcRootJobs : IDisposable
         Send(Person + "5>");
         Send("XABC_ROOT|1|SET_PARAMS|server_ip<127.0.0.1>,dynamic<1>,LEVELLINK.id.count<1>,LEVELLINK.id.0<3>,LEVELLINK.lid.0<11>,server_port<" + server.Port + ">");
         Assert.Equal(11, (int)Get("Card", "131077")["AccesslevelLID"]);
+    }
+
+    [Fact]
+    public void SetParams_ReplacesTheOnlineStream_AndTheNextCommandGoesThrough()
+    {
+        Send("XABC_ROOT|1|SET_PARAMS|server_ip<127.0.0.1>,dynamic<1>,LEVELLINK.id.count<1>,LEVELLINK.id.0<3>,LEVELLINK.lid.0<10>,server_port<" + server.Port + ">");
+        Assert.True(SpinWait.SpinUntil(() => core.Sent.Count(m => m.Action == "SERVER_ONLINE") == 2, 5000));
+        InitChild("XABC_ANCG_LINE", "6");
+        Send("XABC_ANCG_LINE|1.6|DISARM|");
+        Assert.Equal("False", (string)Get("Hardware", "6")["HardwareStat"]["OnGuard"]);
+        server.Stop();
+        Assert.NotNull(core.WaitFor(m => m.Action == "SERVER_LOST", 10000));
+        Thread.Sleep(4000);
+        Assert.Equal(1, core.Sent.Count(m => m.Action == "SERVER_LOST"));
+    }
+
+    [Fact]
+    public void OnlineStream_BackToBackPushes_AreAllHandled()
+    {
+        Func<string, JObject> ev = kind => JObject.Parse("{'Event':{'DateTime':'01.01.2026 10:00:00','message':{'LID':'999','Kind':'" + kind + "','Name':'" + kind + "','Comment':''}}}");
+        server.Push(ev("FirstKind"), ev("SecondKind"), ev("ThirdKind"));
+        Assert.NotNull(Wait("XABC_ROOT", "FirstKind"));
+        Assert.NotNull(Wait("XABC_ROOT", "SecondKind"));
+        Assert.NotNull(Wait("XABC_ROOT", "ThirdKind"));
     }
 
     [Fact]

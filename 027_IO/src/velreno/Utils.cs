@@ -71,6 +71,8 @@ namespace velreno
             [JsonProperty]
             internal readonly string RoutingKey;
             #endregion properties
+
+            public override string ToString() => JsonConvert.SerializeObject(this);
         }
         /// <summary>
         /// The same envelope with a different Values body; which one to deserialize is decided from

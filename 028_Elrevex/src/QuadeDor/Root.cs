@@ -76,8 +76,8 @@ namespace QuadeDor
                 catch (Exception ex)
                 {
                     Trace.WriteLine($"lenelog: task failed: {ex.Message}");
-                    if (_session == null)
-                        CompareAndSendNewStates(new List<string> { "LINK_LOST" }, APIUtils.PrepareElrevexMessage(ex.Message));
+                    _session = null;
+                    CompareAndSendNewStates(new List<string> { "LINK_LOST" }, APIUtils.PrepareElrevexMessage(ex.Message));
                 }
             }
         }

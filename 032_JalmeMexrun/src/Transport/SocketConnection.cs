@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -107,17 +108,21 @@ namespace JalmeMex.run.Transport
 					}
 					break;
 				}
-				if (!commandResult.Contains("Response:"))
+				// One read may hold several lines; each is an event or a response of its own.
+				foreach (var line in commandResult.Split('\n').Where(l => l.Length > 0).Select(l => l + "\n"))
 				{
-					var handler = OnEventMessage;
-					if (handler != null)
+					if (!line.Contains("Response:"))
 					{
-						handler(commandResult);
+						var handler = OnEventMessage;
+						if (handler != null)
+						{
+							handler(line);
+						}
 					}
-				}
-				else
-				{
-					_commandResponse = commandResult;
+					else
+					{
+						_commandResponse = line;
+					}
 				}
 				Send(commandResult, "Process event via socket");
 			}

@@ -474,9 +474,9 @@ namespace QuadeDor.DeviceProtocol
                     if (connection.State != ConnectionState.Open)
                         throw new ArgumentException("Connection was not opened");
 
-                    // The row is matched by a name of the form DRAREREX, the user id, a bar, then
+                    // The row is matched by the name the insert stores: ITV, the user id, a bar, then
                     // name and surname; a user with another stored name updates no row.
-                    var dbUsername = $"DRAREREX{user.Id}|{user.Name} {user.ExtendedParams["surname"]}";
+                    var dbUsername = $"ITV{user.Id}|{user.Name} {user.ExtendedParams["surname"]}";
                     var extendedWieganFormat = user.ExtendedParams["norrinix_wtype"];
                     // Card types 24, 32, 56 and 57 map to W26, W34, W58 and W58DEC; any other
                     // value falls back to W26.

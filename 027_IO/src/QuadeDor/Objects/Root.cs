@@ -258,7 +258,8 @@ namespace QuadeDor.Objects
                     }
                     catch(Exception ex)
                     {
-                        var msg = new Msg(CoreType, CoreId, "SYS_MSG", "Unable to read passageways");
+                        var msg = new Msg(CoreType, CoreId, "SYS_MSG");
+                        msg.SetParam("param0", "Unable to read passageways");
                         msg.SetParam("ex", ex.Message);
                         TreeBase.SendMessage(msg);
                         break;
