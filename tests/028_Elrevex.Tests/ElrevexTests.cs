@@ -137,13 +137,20 @@ public class ElrevexJobs : IDisposable
         Send("LENELOG_READER|5.2|GET_STATUS|");
         Assert.NotNull(Wait("SET_STATE", "r" + port, "state<LINK_LOST>"));
         StartServer();
+        System.Threading.Thread.Sleep(5000); // the event channel of the old login finds the server again
         sent.Clear();
         Send("LENELOG_READER|5.2|GET_STATUS|");
         Assert.NotNull(Wait("SET_STATE", "r" + port, "state<LINK_OK>"));
         Assert.True(Logged("/authentication"));
         System.Threading.Thread.Sleep(5000); // the new login's event channel subscribes
+        int mark;
+        lock (log) mark = log.Count;
         server.StandardInput.WriteLine("event {\"controller_id\":5,\"device_id\":2,\"subdevice_id\":0,\"event_subtype\":10}");
         Assert.NotNull(Wait("SET_STATE", "5.2", "state<FORCED+HELD>"));
+        System.Threading.Thread.Sleep(2000);
+        // One event channel is left to carry the event: one left from before would deliver it again.
+        lock (log) Assert.Single(log.Skip(mark).Where(x => x != null && x.Contains("/signalr/poll"))
+            .Select(x => System.Text.RegularExpressions.Regex.Match(x, "connectionToken=([^&\\s]+)").Groups[1].Value).Distinct());
     }
 
     [Fact]

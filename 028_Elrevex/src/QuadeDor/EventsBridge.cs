@@ -104,6 +104,7 @@ namespace QuadeDor
             // Starts true so the first failure before any connection still raises OnChannelFailed
             // once; later failures are not reported again until a subscription succeeds.
             Boolean hubEstablished = true;
+            HubConnection connection = null;
             
             while (!token.IsCancellationRequested)
             {
@@ -117,6 +118,7 @@ namespace QuadeDor
 
                     var webEventBridgeProxyTuple = await getWebEventBridgeProxy(webEventBridgeUri);
                     var proxy = webEventBridgeProxyTuple?.Item1;
+                    connection = webEventBridgeProxyTuple?.Item2;
                     if (proxy == null)
                     {
                         hubEstablished     = false;
@@ -211,6 +213,14 @@ namespace QuadeDor
                     System.Diagnostics.Trace.WriteLine($"lenelog: Events bridge failed: {ex.Message}");
                     onFailInitialize = true;
                     hubEstablished = false;
+                }
+                finally
+                {
+                    // A pass's connection ends with it, or it would go on delivering events beside the next one's.
+                    // Dispose waits for the open long poll, so it runs off this loop.
+                    var ended = connection;
+                    connection = null;
+                    if (ended != null) Task.Run(() => ended.Dispose());
                 }
             }
         }
