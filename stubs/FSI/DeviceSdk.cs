@@ -84,7 +84,8 @@ namespace FSI.DeviceSDK.Connect
             }
         }
 
-        public void Close() { _client.Close(); }
+        // Shutdown first: under Mono a bare Close may leave the reading thread blocked, and the link would never report its end.
+        public void Close() { try { _client.Client.Shutdown(SocketShutdown.Both); } catch (Exception) { } _client.Close(); }
     }
 }
 

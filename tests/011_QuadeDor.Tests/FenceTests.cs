@@ -174,6 +174,7 @@ public class FenceJobs : IDisposable
             core.Clear();
             apu.Drop();
             Assert.NotNull(Ev(DEV, "CONNECTED"));
+            Assert.NotNull(Ev(DEV, "SYS_INFO", R.ReadConfigCompleted)); // the unit serves the new link before the next drop
         }
         apu.Alarm("Tamper", true);
         Assert.NotNull(Ev(DEV, "TAMPER"));
