@@ -80,7 +80,8 @@ public class Intrepid3Jobs : IDisposable
                 else if (cmd == type) pair.Write(Reply(dst, cmd, answers[dst]));
                 else if (cmd == 8) pair.Write(Reply(dst, 8, 3, 15, 24, 5, 10, 30, 0));
             }
-            catch (InvalidOperationException) { }
+            // A short read, or an answer written after the pair was closed (its socat ended): the next request.
+            catch (Exception e) when (e is InvalidOperationException || e is System.IO.IOException || e is ObjectDisposedException) { }
     }
 
     void Device(string type, byte addr, ushort poll, int size, string extra = "")
