@@ -142,7 +142,7 @@ public class SphinxDriver : IClassFixture<Link>
         Assert.Contains("(1) 2", link.Wait("ACCESS_DENIED").GetParam("param0"));
         link.Device.Command("event 5 FE08 0 0");
         link.Wait("FIRE_BEGIN");
-        Assert.Contains("FIRE", link.Wait("SET_STATE").GetParam("state"));
+        Assert.NotNull(link.Sent.WaitFor(m => m.Action == "SET_STATE" && m.GetParam("state").Contains("FIRE"), 10000)); // a state of the test before may come first
         link.Sent.Clear();
         link.Send("SPHINX_AP|5|PROCESS_ALARM|");
         Assert.DoesNotContain("FIRE", link.Wait("SET_STATE").GetParam("state"));
