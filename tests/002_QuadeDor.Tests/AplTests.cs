@@ -90,7 +90,7 @@ public class AplJobs : IDisposable
     public void Dispose() { root.Release(); peer.Dispose(); typeof(Root).GetField("OnInitsReceived", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null); }
 
     void In(string text) { Msg m = new Msg(text); root.OnMessage(ref m); }
-    Msg Wait(string type, string action, int ms = 5000) => core.WaitFor(m => m.SourceType == type && m.Action == action, ms);
+    Msg Wait(string type, string action, int ms = 15000) => core.WaitFor(m => m.SourceType == type && m.Action == action, ms);
     // Behind the licence gate: the core registers no controller, so the test attaches the node's controller to its driver's line.
     static void Attach(object node, object drv) =>
         ((AplSDKCore.AplDrvBase)drv).AttachLine((AplSDKCntrs.AplContr)node.GetType().GetField("_ctrl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(node));

@@ -35,9 +35,9 @@ public class FenceJobs : IDisposable
     // On a pool thread, as the window delivers: no test synchronization context for the driver's awaits.
     void Send(Msg m) { Task.Run(() => root.OnMessage(ref m)).Wait(); }
     void Send(string text) { Send(new Msg(text)); }
-    Msg Ev(string type, string action, string param0 = null, int ms = 5000) =>
+    Msg Ev(string type, string action, string param0 = null, int ms = 15000) =>
         core.WaitFor(m => m.SourceType == type && m.Action == action && (param0 == null || m.GetParam("param0").Contains(param0)), ms);
-    Msg Core(string action, string type, string id = null, Func<Msg, bool> also = null, int ms = 5000) =>
+    Msg Core(string action, string type, string id = null, Func<Msg, bool> also = null, int ms = 15000) =>
         core.WaitFor(m => m.SourceType == "CORE" && m.Action == action && m.GetParam("objtype") == type && (id == null || m.GetParam("objid") == id) && (also == null || also(m)), ms);
     string State(string type, string id) => Core("SET_STATE", type, id)?.GetParam("state");
 

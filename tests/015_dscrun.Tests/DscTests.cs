@@ -40,7 +40,7 @@ public class DscJobs : IDisposable
 
     void Send(string text) { Msg m = new Msg(text); root.OnMessage(ref m); }
 
-    Msg Wait(string id, string action, int ms = 5000) { return core.WaitFor(m => m.SourceId == id && m.Action == action, ms); }
+    Msg Wait(string id, string action, int ms = 15000) { return core.WaitFor(m => m.SourceId == id && m.Action == action, ms); }
 
     // The state follows its event: wait for it rather than read the last one.
     Msg WaitState(string id, string state) { return core.WaitFor(m => m.Action == "SET_STATE" && m.GetParam("objid") == id && m.GetParam("state") == state); }

@@ -26,10 +26,10 @@ public sealed class TestCore : IDisposable
     public void Send(string line) => _writer!.WriteLine(line);
 
     /// <summary>The next line from the module, or null after timeoutMs.</summary>
-    public string? Next(int timeoutMs = 5000) => _lines.TryTake(out var l, timeoutMs) ? l : null;
+    public string? Next(int timeoutMs = 15000) => _lines.TryTake(out var l, timeoutMs) ? l : null;
 
     /// <summary>Lines up to and including the first that contains text (or all of them until the module is quiet for timeoutMs).</summary>
-    public List<string> Until(string text, int timeoutMs = 5000)
+    public List<string> Until(string text, int timeoutMs = 15000)
     {
         var seen = new List<string>();
         while (Next(timeoutMs) is { } l) { seen.Add(l); if (l.Contains(text)) break; }

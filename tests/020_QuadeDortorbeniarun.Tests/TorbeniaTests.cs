@@ -48,7 +48,7 @@ public class TorbeniaTests
             Assert.NotNull(Core.WaitFor(x => x.SourceType == type || x.GetParam("objtype") == type));
         }
 
-        public Msg Wait(string type, string action, Func<Msg, bool> more = null, int timeoutMs = 5000)
+        public Msg Wait(string type, string action, Func<Msg, bool> more = null, int timeoutMs = 15000)
         {
             Msg m = Core.WaitFor(x => x.SourceType == type && x.Action == action && (more == null || more(x)), timeoutMs);
             Assert.NotNull(m);

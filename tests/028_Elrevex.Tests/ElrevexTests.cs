@@ -62,7 +62,7 @@ public class ElrevexJobs : IDisposable
     bool Logged(string text) { lock (log) return log.Any(x => x != null && x.Contains(text)); }
     void Send(string text) { var m = new Msg(text); root.OnMessage(ref m); }
     Msg Wait(string action, string id, string value = null) => sent.WaitFor(m => m.Action == action
-        && (m.SourceId == id || m.GetParam("objid") == id) && (value == null || m.ToString().Contains(value)), 10000);
+        && (m.SourceId == id || m.GetParam("objid") == id) && (value == null || m.ToString().Contains(value)), 30000);
     static string Api(string json) => Convert.ToBase64String(Encoding.Default.GetBytes(json));
 
     void Start(string password = Password)

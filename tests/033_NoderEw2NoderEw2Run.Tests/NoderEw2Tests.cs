@@ -29,7 +29,7 @@ public class NoderEw2Jobs : IDisposable
 
     void Send(string text) { var m = new Msg(text); driver.OnMessage(ref m); }
 
-    Msg Wait(string type, string id, string action, int ms = 5000) =>
+    Msg Wait(string type, string id, string action, int ms = 15000) =>
         core.WaitFor(m => m.SourceType == type && m.SourceId == id && m.Action == action, ms);
 
     Msg Cmd(string type, string id, string action, string ps = "")

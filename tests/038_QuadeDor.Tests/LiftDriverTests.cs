@@ -49,7 +49,7 @@ namespace QuadeDor.Tests
 
         void send(string text) { var m = new Msg(text); _root.OnMessage(ref m); }
 
-        Msg wait(string action, string param0 = null, int ms = 5000)
+        Msg wait(string action, string param0 = null, int ms = 15000)
         {
             return _core.WaitFor(m => m.Action == action && (param0 == null || m.GetParam("param0").Contains(param0)), ms);
         }

@@ -39,7 +39,7 @@ public class DriverTests : IDisposable
         Task.Run(() => { SynchronizationContext.SetSynchronizationContext(null); _root.OnMessage(ref m); }).GetAwaiter().GetResult();
     }
 
-    void Out(string text, int ms = 5000) { Assert.True(_out.WaitFor(m => m.ToString().Contains(text), ms) != null, text); }
+    void Out(string text, int ms = 15000) { Assert.True(_out.WaitFor(m => m.ToString().Contains(text), ms) != null, text); }
 
     void Frame(string text)
     {

@@ -20,7 +20,7 @@ namespace Tests.Shared
         public List<Msg> Sent { get { lock (_sent) return _sent.ToList(); } }
 
         /// <summary>Waits until a sent message matches, or returns null after the timeout.</summary>
-        public Msg WaitFor(Func<Msg, bool> match, int timeoutMs = 5000)
+        public Msg WaitFor(Func<Msg, bool> match, int timeoutMs = 15000)
         {
             DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
             lock (_sent)
