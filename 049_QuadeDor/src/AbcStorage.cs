@@ -88,7 +88,7 @@ namespace QuadeDor
 			// from no state.
 			if (_storage.TryGetValue(intellectObject, out hw) && hw != null)
 			{
-				_stateStorage.Remove(hw.LID);
+				lock (_stateStorage) _stateStorage.Remove(hw.LID);
 				_storage.Remove(intellectObject);
 			}
 		}
@@ -96,14 +96,15 @@ namespace QuadeDor
 		internal JStateList.JHardwareStat GetState(string lid)
 		{
 			JStateList.JHardwareStat hw = null;
-			_stateStorage.TryGetValue(lid, out hw);
+			lock (_stateStorage) _stateStorage.TryGetValue(lid, out hw);
 
 			return hw;
 		}
 
 		internal void SetState(JStateList.JHardware hw)
 		{
-			_stateStorage[hw.LID] = hw.HardwareStat;
+			// The online stream's thread and the core's messages both store states.
+			lock (_stateStorage) _stateStorage[hw.LID] = hw.HardwareStat;
 		}
 	}
 }
