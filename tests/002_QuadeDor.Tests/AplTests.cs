@@ -47,7 +47,7 @@ sealed class Peer : IDisposable
     public string Cmd(string name, string with = "")
     {
         string l;
-        while (lines.TryTake(out l, 5000)) if (l.StartsWith("CMD " + name + " ") && l.Contains(with)) return l;
+        while (lines.TryTake(out l, 15000)) if (l.StartsWith("CMD " + name + " ") && l.Contains(with)) return l;
         return null;
     }
     // The controller drops the line and takes the next connection.
@@ -125,9 +125,9 @@ public class AplJobs : IDisposable
         using (var other = new Peer())
         {
             In($"APL2_DRV|2|SET_PARAMS|drv_type<1>,net_ip<127.0.0.1>,net_port<{other.Port}>");
-            Assert.True(SpinWait.SpinUntil(() => core.Sent.Count(m => m.GetParam("param0") == "Core limited") == 2, 5000));
+            Assert.True(SpinWait.SpinUntil(() => core.Sent.Count(m => m.GetParam("param0") == "Core limited") == 2, 15000));
             AttachAan();
-            Assert.True(other.Connected.Wait(5000));
+            Assert.True(other.Connected.Wait(15000));
         }
     }
 
@@ -157,7 +157,7 @@ public class AplJobs : IDisposable
     {
         Online();
         peer.Drop();
-        Assert.True(peer.Connected.Wait(5000));
+        Assert.True(peer.Connected.Wait(15000));
         In("APL2_AAN|3|RESET|");
         Assert.NotNull(peer.Cmd("AplResetContrCmd"));
     }

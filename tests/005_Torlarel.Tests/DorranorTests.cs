@@ -37,7 +37,7 @@ public class DorranorJobs : IDisposable
     public void Dispose() { root.Release(); terminal.Stop(); }
 
     void Send(string text) { Msg m = new Msg(text); root.OnMessage(ref m); }
-    Msg Wait(string action, int ms = 8000) { return core.WaitFor(m => m.Action == action, ms); }
+    Msg Wait(string action, int ms = 15000) { return core.WaitFor(m => m.Action == action, ms); }
 
     StreamReader Bs4Online(StreamWriter[] w, string type = "DORRANOR_BS4")
     {

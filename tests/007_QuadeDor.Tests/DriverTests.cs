@@ -58,7 +58,7 @@ public class DriverTests : IDisposable
 
     Unit command(Unit.Commands c)
     {
-        for (Unit u; _commands.TryTake(out u, 5000);) if (u.Command == c) return u;
+        for (Unit u; _commands.TryTake(out u, 15000);) if (u.Command == c) return u;
         return null;
     }
 

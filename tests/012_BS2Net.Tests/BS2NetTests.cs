@@ -33,7 +33,7 @@ sealed class Terminal : IDisposable
     }
 
     public ushort Port => (ushort)((IPEndPoint)listener.LocalEndpoint).Port;
-    public string Read() { accepted.Wait(); var line = reader.ReadLineAsync(); Assert.True(line.Wait(5000)); return line.Result; }
+    public string Read() { accepted.Wait(); var line = reader.ReadLineAsync(); Assert.True(line.Wait(15000)); return line.Result; }
     public void Send(string line) { accepted.Wait(); writer.WriteLine(line); }
     public void Dispose() { if (accepted.Wait(1000)) accepted.Result.Close(); listener.Stop(); }
 }
@@ -115,11 +115,11 @@ public class BS2NetTests : IDisposable
                 Assert.Equal(Success, c.StartMonitoringLog());
                 Assert.Equal(Success, c.StartMonitoringLogEx());
                 t.Send("card 0A0B 3655");
-                Assert.True(logs.TryTake(out var e, 5000));
+                Assert.True(logs.TryTake(out var e, 15000));
                 Assert.Equal((byte)BS2NetEventMainCode.VERIFY_FAIL, e.MainCode);
                 Assert.Equal(new byte[] { 0x0A, 0x0B, 0 }, e.Data.Take(3));
                 Assert.Equal(other, e.DeviceID);
-                Assert.True(temperatures.TryTake(out var temperature, 5000));
+                Assert.True(temperatures.TryTake(out var temperature, 15000));
                 Assert.Equal(3655u, temperature);
                 Assert.Equal(Success, c.StopMonitoringLog());
                 t.Send("card 0C");

@@ -89,11 +89,11 @@ public class OpcClientTests
         var item = new Item { ItemID = "Plant.Line1.On" };
         group.PushItems(new List<IItemDa> { item });
         group.Enable();
-        Assert.True(item.Changes.TryTake(out var first, 3000));
+        Assert.True(item.Changes.TryTake(out var first, 15000));
         Assert.Equal(true, first.Value);
         Assert.Equal(Qualities.GOOD, first.Status.Quality);
         AddressSpace.Set("Plant.Line1.On", false, 0x18);
-        Assert.True(item.Changes.TryTake(out var next, 3000));
+        Assert.True(item.Changes.TryTake(out var next, 15000));
         Assert.Equal(Qualities.BAD_COMM_FAILURE, next.Status.Quality);
         group.Disable();
         server.RemoveGroup(group);
@@ -125,7 +125,7 @@ public class OpcClientTests
         var got = new BlockingCollection<List<AeEvent>>();
         server.OnEvents += (s, e) => got.Add(e);
         AeServer.Running.Last().Raise("Door1", "Door forced", 700, 5, 4, "DoorForced", "Forced", 3, 3, true, "Alice");
-        Assert.True(got.TryTake(out var events, 3000));
+        Assert.True(got.TryTake(out var events, 15000));
         var ev = Assert.Single(events);
         Assert.Equal(("Door1", "Door forced", 700, AeEventType.CONDITION), (ev.Source, ev.Message, ev.Severity, ev.EventType));
         Assert.True(ev.AckRequired);

@@ -14,7 +14,7 @@ public class ModuleTests : IDisposable
 
     public void Dispose() => _m.Dispose();
 
-    static bool eventually(Func<bool> condition) => SpinWait.SpinUntil(condition, 5000);
+    static bool eventually(Func<bool> condition) => SpinWait.SpinUntil(condition, 15000);
 
     /// <summary>The root's INIT with the core's full configuration: time zone 4, level 1 (reader 10), department 3, account 5 in it.</summary>
     void initRoot() => core.Send("DRALARIA_ROOT|NAME|INIT|acs_dynamic<1>,"

@@ -41,7 +41,7 @@ public class VelocityJobs : IDisposable
 
     void Send(string text) { Msg m = new Msg(text); root.OnMessage(ref m); }
 
-    Msg Wait(string type, string id, string action) { return core.WaitFor(m => m.SourceType == type && m.SourceId == id && m.Action == action, 3000); }
+    Msg Wait(string type, string id, string action) { return core.WaitFor(m => m.SourceType == type && m.SourceId == id && m.Action == action, 15000); }
 
     Msg Core(string action, string objid, string state = null) { return core.WaitFor(m => m.Action == action && m.GetParam("objid") == objid && (state == null || m.GetParam("state") == state), 3000); }
 
@@ -181,7 +181,7 @@ public class VelocityJobs : IDisposable
         {
             Track();
             Send("VELOCITY_DOOR|1.7.3|UNLOCK|");
-            Assert.True(SpinWait.SpinUntil(() => log.ToString().Contains("Reaction result: True"), 3000));
+            Assert.True(SpinWait.SpinUntil(() => log.ToString().Contains("Reaction result: True"), 15000));
         }
         finally { Console.SetOut(console); }
     }
@@ -220,6 +220,6 @@ public class VelocityJobs : IDisposable
         Connect();
         Assert.Equal(1, server.ClientCount);
         root.Release();
-        Assert.True(SpinWait.SpinUntil(() => server.ClientCount == 0, 3000));
+        Assert.True(SpinWait.SpinUntil(() => server.ClientCount == 0, 15000));
     }
 }

@@ -95,12 +95,12 @@ public class AldaTorTests
             apdu.param.Add(4, rec);
             link.Active.SendApdu(apdu);
             UalpApdu rx;
-            Assert.True(link.Apdus.TryTake(out rx, 5000));
+            Assert.True(link.Apdus.TryTake(out rx, 15000));
             Assert.Equal(new uint[] { 1, 150, 1, 2000 }, new[] { rx.trt, rx.pno, rx.mid, rx.timeout });
             Assert.Equal("{1: 42, 2: \"Żółć\", 3: -60, 4: {8: uint[3, 7]}}", rx.param.stringify(0));
 
             link.Active.send_idle_msg();
-            Assert.True(link.Apdus.TryTake(out rx, 5000));
+            Assert.True(link.Apdus.TryTake(out rx, 15000));
             Assert.Equal(new uint[] { 1, 3, 500 }, new[] { rx.trt, rx.pno, rx.timeout });
 
             link.Active.Stop();

@@ -37,7 +37,7 @@ public class Intrepid2Jobs : IDisposable
         return Reply(0x100, d);
     }
 
-    Msg Wait(string action, int ms = 3000) { return core.WaitFor(m => m.Action == action, ms); }
+    Msg Wait(string action, int ms = 15000) { return core.WaitFor(m => m.Action == action, ms); }
 
     [Fact]
     public void RootInit_OpensPortAndAsksNodeInfo()

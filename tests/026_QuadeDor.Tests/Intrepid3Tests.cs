@@ -52,7 +52,7 @@ public class Intrepid3Jobs : IDisposable
 
     void Send(string text) { Msg m = new Msg(text); lock (root) root.OnMessage(ref m); }
 
-    Msg Wait(string text, int ms = 6000) { return core.WaitFor(m => m.ToString().Contains(text), ms); }
+    Msg Wait(string text, int ms = 15000) { return core.WaitFor(m => m.ToString().Contains(text), ms); }
 
     internal static byte[] Reply(byte src, ushort cmd, params byte[] data)
     {

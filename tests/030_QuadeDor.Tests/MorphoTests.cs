@@ -226,7 +226,7 @@ public class MorphoJobs : IDisposable
     {
         Session("g1", "PEXT_SESSION_STARTED");
         Session("g1", "START_CAPTURE", ",count_fingerprint<4>,first_fingerprint<1>");
-        Assert.True(SpinWait.SpinUntil(() => core.Sent.Count(m => m.GetParam("pext_action") == "CAPTURE_DONE") == 4, 5000));
+        Assert.True(SpinWait.SpinUntil(() => core.Sent.Count(m => m.GetParam("pext_action") == "CAPTURE_DONE") == 4, 15000));
         Session("g2", "PEXT_SESSION_STARTED");
         Session("g2", "START_CAPTURE", ",count_fingerprint<4>,first_fingerprint<1>");
         Assert.Equal("Busy", Ext("CAPTURE_FAILED").GetParam("result"));

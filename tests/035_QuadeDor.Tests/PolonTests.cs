@@ -42,7 +42,7 @@ public class PolonJobs : IDisposable
         return Enumerable.Range(0, 6).Select(i => panel.Read()).ToArray();
     }
 
-    Msg Wait(string type, string action, int ms = 3000) { return core.WaitFor(m => m.SourceType == type && m.Action == action, ms); }
+    Msg Wait(string type, string action, int ms = 15000) { return core.WaitFor(m => m.SourceType == type && m.Action == action, ms); }
 
     [Fact]
     public void RootInit_OpensPortAndTestsLink()

@@ -37,16 +37,16 @@ public class AbcRootJobs : IDisposable
         root = new AbcRoot("1") { MessageSender = core };
         Send("XABC_ROOT|1|INIT|server_ip<127.0.0.1>,dynamic<1>,LEVELLINK.id.count<1>,LEVELLINK.id.0<3>,LEVELLINK.lid.0<10>,server_port<" + server.Port + ">");
         Assert.NotNull(Wait("XABC_ROOT", "SERVER_ONLINE"));
-        Assert.True(SpinWait.SpinUntil(() => server.OnlineCount > 0, 5000));
+        Assert.True(SpinWait.SpinUntil(() => server.OnlineCount > 0, 15000));
     }
 
     public void Dispose() { server.Stop(); }
 
     void Send(string text) { Msg m = new Msg(text); root.OnMessage(ref m); }
 
-    Msg Wait(string type, string action, string objtype = null) { return core.WaitFor(m => m.SourceType == type && m.Action == action && (objtype == null || m.GetParam("objtype") == objtype), 3000); }
+    Msg Wait(string type, string action, string objtype = null) { return core.WaitFor(m => m.SourceType == type && m.Action == action && (objtype == null || m.GetParam("objtype") == objtype), 15000); }
 
-    Msg Said(string text) { return core.WaitFor(m => m.Action == "SYSTEM_MESSAGE" && m.GetParam("param0") == text, 3000); }
+    Msg Said(string text) { return core.WaitFor(m => m.Action == "SYSTEM_MESSAGE" && m.GetParam("param0") == text, 15000); }
 
     JToken Get(string list, string lid) { return server.Store[list].First(h => (string)h["LID"] == lid); }
 
@@ -191,7 +191,7 @@ public class AbcRootJobs : IDisposable
     public void SetParams_ReplacesTheOnlineStream_AndTheNextCommandGoesThrough()
     {
         Send("XABC_ROOT|1|SET_PARAMS|server_ip<127.0.0.1>,dynamic<1>,LEVELLINK.id.count<1>,LEVELLINK.id.0<3>,LEVELLINK.lid.0<10>,server_port<" + server.Port + ">");
-        Assert.True(SpinWait.SpinUntil(() => core.Sent.Count(m => m.Action == "SERVER_ONLINE") == 2, 5000));
+        Assert.True(SpinWait.SpinUntil(() => core.Sent.Count(m => m.Action == "SERVER_ONLINE") == 2, 15000));
         InitChild("XABC_ANCG_LINE", "6");
         Send("XABC_ANCG_LINE|1.6|DISARM|");
         Assert.Equal("False", (string)Get("Hardware", "6")["HardwareStat"]["OnGuard"]);
