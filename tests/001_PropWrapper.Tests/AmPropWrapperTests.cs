@@ -25,7 +25,7 @@ public class AmPropWrapperJobs
         B($"<FoldersData><TimezoneFolder name=\"Shifts\" guid=\"{G(9)}\"/></FoldersData>") + ">,timezones_data<" + // '&' as the host leaves it
         B($"<AccessToTimezoneGuidDataRoot Note=\"R&D\" NeverTimeZone=\"true\"><TimezoneFolder>{G(9)}</TimezoneFolder></AccessToTimezoneGuidDataRoot>") + ">";
 
-    static string[] Host(string script, int tries = 3)
+    static string[] Host(string script)
     {
         var start = new ProcessStartInfo("mono", "PluginHost.exe PropWrapper.dll")
         {
@@ -39,7 +39,6 @@ public class AmPropWrapperJobs
         var output = p.StandardOutput.ReadToEndAsync();
         if (!p.WaitForExit(90000)) p.Kill();
         Assert.True(p.HasExited && output.Wait(5000));
-        if (!output.Result.Contains("hwnd ") && tries > 1) return Host(script, tries - 1); // the X server refused the host at its start
         return output.Result.Split('\n').Where(l => new[] { "text ", "menu ", "ui " }.Any(l.StartsWith) || l.StartsWith("return ") && l.Length < 10)
             .Select(l => Regex.Replace(l, "<([A-Za-z0-9+/]{40,}=*)>", m => "<" + Encoding.UTF8.GetString(Convert.FromBase64String(m.Groups[1].Value)) + ">")).ToArray();
     }
