@@ -176,19 +176,9 @@ public class Intrepid3Jobs : IDisposable
         answers[5][27 + 1] = 0x10;
         Msg point = Wait("INTREPID3_PM_CS|511|SET_ALARM_POINT");
         Assert.Equal("B|12|255:0:0|Side B, cell 12, 13.2 m Alarm", string.Join("|", new[] { "side", "cell_number", "color", "param0" }.Select(point.GetParam)));
+        Assert.Null(Wait("INTREPID3_PM_CS|511||", 1500)); // no event without an action
         Send("INTREPID3_PM_CS|511|PROCESS_ALARM|param0<seen>");
         Assert.NotNull(Wait("INTREPID3_PM_CS|511|DEL_ALL_AP|all_params_to_map<1>,param0<seen>"));
-    }
-
-    [Fact]
-    public void PmSegment_CellAlarm_SendsNoEventWithoutAction()
-    {
-        Device("INTREPID3_PM", 5, 0x100, 57);
-        Child("INTREPID3_PM_LINE", "51", "INTREPID3_PM", 5, ",_number<1>");
-        Child("INTREPID3_PM_CS", "511", "INTREPID3_PM_LINE", 51, ",_number<1>,_start<10>,_end<20>,_line<1>");
-        answers[5][27 + 1] = 0x10;
-        Assert.NotNull(Wait("INTREPID3_PM_CS|511|SET_ALARM_POINT"));
-        Assert.Null(Wait("INTREPID3_PM_CS|511||", 1500));
     }
 
     [Fact]
