@@ -53,11 +53,9 @@ public class ElrevexJobs : IDisposable
     {
         lock (log) log.Clear();
         server = Process.Start(new ProcessStartInfo("mono", $"ElrevexServer.exe {port} {store}")
-            { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true });
+            { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
         server.OutputDataReceived += (s, e) => { lock (log) log.Add(e.Data); };
-        server.ErrorDataReceived += (s, e) => { lock (log) log.Add(e.Data); }; // not left on the test host's own stream
         server.BeginOutputReadLine();
-        server.BeginErrorReadLine();
         while (!Logged("listening")) System.Threading.Thread.Sleep(100);
     }
 
