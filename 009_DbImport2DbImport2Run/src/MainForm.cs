@@ -626,9 +626,9 @@ namespace DbImport2.DbImport2Run
                             break;
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
-                    MessageBox.Show(Resources.Resources.ErrorHappened);
+                    MessageBox.Show(string.Format(Resources.Resources.ErrorHappened, ex.Message));
                     return;
                 }
             }
@@ -1411,9 +1411,9 @@ namespace DbImport2.DbImport2Run
                             break;
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
-                    MessageBox.Show(Resources.Resources.ErrorHappened);
+                    MessageBox.Show(string.Format(Resources.Resources.ErrorHappened, ex.Message));
                     return;
                 }
             }

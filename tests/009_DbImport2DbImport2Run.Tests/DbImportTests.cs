@@ -88,6 +88,16 @@ public class DbImportJobs : IClassFixture<Tool>
     }
 
     [Fact]
+    public void LevelRule_HostWithoutLevels_ShowsTheError()
+    {
+        t.Send("DB_IMPORT2|1|INIT|conn_string<" + Convert.ToBase64String(System.Text.Encoding.Default.GetBytes("Driver=SQLite3;Database=" + t.P("empty.db"))) + ">");
+        string text = t.Click("rulesGridView_CellBeginEdit", null, new DataGridViewCellCancelEventArgs(1, 7));
+        t.Send("DB_IMPORT2|1|INIT|conn_string<" + Convert.ToBase64String(System.Text.Encoding.Default.GetBytes("Driver=SQLite3;Database=" + t.P("host.db"))) + ">");
+        Assert.StartsWith("Произошла ошибка:  ", text);
+        Assert.Contains("OBJ_LEVEL", text);
+    }
+
+    [Fact]
     public void Import_CreatesDepartmentTreeThenPersons_DuplicateCardWrittenEmpty()
     {
         t.LoadCsvAndRules();

@@ -103,13 +103,13 @@ public sealed class Tool : IDisposable
 
     /// <summary>Runs a handler of the form on its thread as a click does; a dialog it opens gets <paramref name="answer"/>,
     /// a message box is read and closed. Returns the message box text (null when none came).</summary>
-    public string Click(string handler, Action<Form> answer = null)
+    public string Click(string handler, Action<Form> answer = null, EventArgs args = null)
     {
         Exception error = null;
         MethodInfo m = typeof(MainForm).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
         IAsyncResult done = Form.BeginInvoke(new Action(() =>
         {
-            try { m.Invoke(Form, new object[] { Form, EventArgs.Empty }); } catch (TargetInvocationException e) { error = e.InnerException; }
+            try { m.Invoke(Form, new object[] { Form, args ?? EventArgs.Empty }); } catch (TargetInvocationException e) { error = e.InnerException; }
         }));
         string text = null;
         for (int i = 0; i < 600 && !done.IsCompleted; i++)
