@@ -2,6 +2,7 @@
    struct layouts the wrapper declares (packed to 1 byte). The SDK keeps, per connected terminal, what a terminal keeps:
    users with their cards, schedules, holiday groups, access levels and groups, operators, auth settings, scheduled
    lock/unlock zones, door states and an event log; each call checks its input against that data as a terminal does.
+   A terminal that connects again (the same id) finds them again, all but its door states.
    The terminal itself is reached over TCP (127.0.0.1 in runs and tests): on connect it sends one line
      id=<n> type=<n> doors=<a,b> readers=<a,b> slaves=<a,b> support=<hex> pin=1 card=1 finger=1 face=1
    then may send at any time: "card <hex> [temperature]" (a card held to it), "door <id> open|close|held".
@@ -12,6 +13,7 @@
 #include <errno.h>
 #include <poll.h>
 #include <pthread.h>
+#include <stddef.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -82,7 +84,7 @@ typedef struct Device {
     uint32_t support; int pin, card, finger, face;
     uint32_t doors[32], readers[32], slaves[32]; int ndoors, nreaders, nslaves;
     DoorStatus status[32];
-    DevUser *users; int nusers;
+    DevUser *users; int nusers;                  /* from here to timeOffset: what it keeps across its connections */
     Set schedules[MAXN], holidays[MAXN], levels[MAXN], groups[MAXN], zones[MAXN]; int nsch, nhol, nlev, ngrp, nzone;
     Operator ops[MAXN]; int nops; AuthConfig auth;
     LogEntry *log; int nlog; uint32_t lastId; long timeOffset;
@@ -93,7 +95,7 @@ typedef struct Device {
     uint8_t lastImage[65536]; uint32_t lastW, lastH;
 } Device;
 
-#define MAXD 64   /* connections of a context; a closed one's slot is taken by the next connection */
+#define MAXD 64   /* connections of a context; a closed one's slot is kept for its terminal, another takes it only when all are used */
 typedef struct Context { int initialized, keepAlive, ndev; DeviceCb found, accepted, connected, disconnected; Device *devices[MAXD]; } Context;
 
 static pthread_mutex_t mu = PTHREAD_MUTEX_INITIALIZER;
@@ -280,6 +282,8 @@ static void *readLoop(void *arg)
     return NULL;
 }
 
+static void waitFinished(Device *d);
+
 int BS2_ConnectDeviceViaIP(Context *c, const char *address, uint16_t port, uint32_t *deviceId)
 {
     if (!c || !address || !deviceId) return E_NULL;
@@ -323,11 +327,18 @@ int BS2_ConnectDeviceViaIP(Context *c, const char *address, uint16_t port, uint3
     int rc, added = 0, known, slot = 0;
     pthread_mutex_lock(&mu);
     known = device(c, d->id, &rc) != NULL;   /* already connected: the same terminal */
-    while (slot < c->ndev && !c->devices[slot]->finished) slot++;   /* a closed connection's slot, or a new one */
+    while (slot < c->ndev && (c->devices[slot]->connected || c->devices[slot]->id != d->id)) slot++;   /* the terminal's closed connection, */
+    if (slot == MAXD) for (slot = 0; slot < c->ndev && !c->devices[slot]->finished; slot++) { }    /* or a new one, or another's closed one */
     rc = !d->id ? E_READ : known ? OK : slot >= MAXD ? E_NOT_CONNECTED : OK;
     if (rc == OK && !known) {
         for (int i = 0; i < d->ndoors; i++) d->status[i].id = d->doors[i];
-        if (slot < c->ndev) { free(c->devices[slot]->users); free(c->devices[slot]->log); free(c->devices[slot]); } else c->ndev++;
+        if (slot < c->ndev) {
+            Device *old = c->devices[slot];
+            waitFinished(old);
+            if (old->id == d->id) { free(d->users); memcpy(&d->users, &old->users, offsetof(Device, logCb) - offsetof(Device, users)); }   /* it keeps its users, settings, log and clock */
+            else { free(old->users); free(old->log); }
+            free(old);
+        } else c->ndev++;
         c->devices[slot] = d;
         d->connected = added = 1;
         logEvent(d, 0x3B, 0, 0, NULL, 0, 0);   /* DEV_TCP_CONNECTED */

@@ -20,7 +20,7 @@ public class ZalrifenJobs : IDisposable
     static int serial = 600;
     readonly int id = ++serial;
     readonly TcpListener listener = new TcpListener(IPAddress.Parse("127.0.0.2"), 0);
-    readonly Task<StreamWriter> terminal;
+    Task<StreamWriter> terminal;
     StreamReader fromSdk;
     readonly CollectingSender sent = new CollectingSender();
     readonly ZalrifenIntellectObject root;
@@ -32,7 +32,13 @@ public class ZalrifenJobs : IDisposable
         Environment.SetEnvironmentVariable("INTELLECT_ROOT", dir);
         SprParser.Init(new Dictionary<int, string>(), null, null);
         listener.Start();
-        terminal = Task.Run(() =>
+        terminal = Link();
+        var factory = typeof(Program).GetMethod("treeFactory", BindingFlags.NonPublic | BindingFlags.Static);
+        root = new ZalrifenIntellectObject("1", (CreateChildDelegate)Delegate.CreateDelegate(typeof(CreateChildDelegate), factory)) { MessageSender = sent };
+    }
+
+    // The terminal takes the next connection and says what it is.
+    Task<StreamWriter> Link() => Task.Run(() =>
         {
             var stream = listener.AcceptTcpClient().GetStream();
             fromSdk = new StreamReader(stream);
@@ -40,9 +46,6 @@ public class ZalrifenJobs : IDisposable
             w.WriteLine($"id={id} type=8 doors=1 readers=7 pin=1 card=1 finger=1 face=0");
             return w;
         });
-        var factory = typeof(Program).GetMethod("treeFactory", BindingFlags.NonPublic | BindingFlags.Static);
-        root = new ZalrifenIntellectObject("1", (CreateChildDelegate)Delegate.CreateDelegate(typeof(CreateChildDelegate), factory)) { MessageSender = sent };
-    }
 
     // The hosts are deleted first: the root's Release ends the SDK before its children stop their connections.
     public void Dispose() { Send("ZALRIFEN_HOST|h1|DELETE|"); root.Release(); listener.Stop(); }
@@ -125,6 +128,24 @@ public class ZalrifenJobs : IDisposable
         terminal.Result.WriteLine("card 31323334");
         var access = Wait("ZALRIFEN_HOST", "ACCESS_IN");
         Assert.Equal("7", access.GetParam("param1"));
+    }
+
+    [Fact]
+    public void TerminalKeepsUsersAndLog_AcrossDropAndRelink()
+    {
+        string Person(string id, string card) => string.Join("\u0002", id, "P" + id, "suprema_csn", card, "", "", "", "0", "0", "*", "", "", "3", "");
+        Start(init: ",accounts<" + Person("7", "1234") + "\u0001" + Person("8", "5678") + ">");
+        Wait("ZALRIFEN_HOST", "CONNECTED");
+        Send("ZALRIFEN|1|WRITE_USERS|");
+        Assert.NotNull(Wait("ZALRIFEN_HOST", "WRITE_USERS_SUCCESS"));
+        var first = terminal.Result;
+        terminal = Link();
+        first.Close();
+        Assert.NotNull(Wait("ZALRIFEN_HOST", "DISCONNECTED"));
+        terminal.Result.WriteLine("card 31323334");
+        terminal.Result.WriteLine("card 35363738");
+        Assert.NotNull(Wait("ZALRIFEN_HOST", "ACCESS_IN", m => m.GetParam("param1") == "7"));
+        Assert.NotNull(Wait("ZALRIFEN_HOST", "ACCESS_IN", m => m.GetParam("param1") == "8"));
     }
 
     [Fact]
