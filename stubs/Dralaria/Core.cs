@@ -96,8 +96,17 @@ namespace dralaria.common.module.services
             lock (_writeLock)
             {
                 if (_writer == null) { _logger.LogWarning("No core connected, not sent: {msg}", msg); return; }
-                try { _writer.WriteLine(msg.ToString()); } catch (IOException e) { _logger.LogWarning("Core write failed: {error}", e.Message); }
+                try { _writer.WriteLine(line(msg)); } catch (IOException e) { _logger.LogWarning("Core write failed: {error}", e.Message); }
             }
+        }
+
+        /// <summary>The message's line; a param holding nested settings goes out as $-separated params (lock$open_time&lt;5&gt;), the form the core gave them in.</summary>
+        private static string line(Msg msg)
+        {
+            var flat = new Msg(msg.SourceType, msg.SourceId, msg.Action);
+            void add(string name, object? value) { if (value is dralaria.primitives.poco.interfaces.ISettings s) foreach (var n in s.Names) add(name + "$" + n, s[n]); else flat.SetParam(name, value); }
+            foreach (var name in msg.Names) add(name, msg[name]);
+            return flat.ToString();
         }
 
         /// <summary>Writes the request and waits for the first message from the core that the predicate accepts; null when the token ends the wait.</summary>

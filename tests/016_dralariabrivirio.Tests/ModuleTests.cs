@@ -48,6 +48,15 @@ public class ModuleTests : IDisposable
     }
 
     [Fact]
+    public void DownloadConfigGivesNestedSettingsBackInTheFormSetParamsGaveThem()
+    {
+        _m.InitDriver();
+        core.Send("BRIVIRIO|1|SET_PARAMS|uid<bd1>,lock$open_time<5>");
+        core.Send("BRIVIRIO|1|download_config_from_device|uid<bd1>,dralaria_nodes<>");
+        Assert.Equal("CORE||UPDATE_OBJECT|uid<bd1>,driver<BRIVIRIO>,doors<1>,objtype<BRIVIRIO>,objid<1>,lock$open_time<5>", core.Until("UPDATE_OBJECT").Last());
+    }
+
+    [Fact]
     public void UploadConfigReportsProgressPerUnit()
     {
         _m.InitDriver();
@@ -119,6 +128,27 @@ public class ModuleTests : IDisposable
         Assert.Equal(("PERSON", "8", "555", "2"), (person.GetParam("objtype"), person.GetParam("parent_id"), person.GetParam("card"), person.GetParam("facility_code")));
         core.Send($"DRALARIA_ROOT|NAME|SETUP_PERSON|person_id<11>,name<Petr>,surname<Orlov>,parent_id<8>,guid<{person.GetParam("guid")}>");
         Assert.StartsWith("BRIVIRIO|1|SYS_INFO|param0<", core.Until("SYS_INFO").Last());
+    }
+
+    /// <summary>A core that never answers the import's CREATE_OBJECT of a department, a person or (a device person's level the core has dropped) a level: each wait ends after CoreTimeout and the import ends.</summary>
+    [Theory]
+    [InlineData("DEPARTMENT")]
+    [InlineData("PERSON", "SETUP_DEPARTMENT|department<8>,name<Brivirio Pro 1>,parent_id<>")]
+    [InlineData("LEVEL", "SETUP_DEPARTMENT|department<8>,name<Brivirio Pro 1>,parent_id<>", "SETUP_LEVEL|level<1>,name<Main>", "SETUP_PERSON|person_id<6>,name<Olga>,parent_id<8>,level_id<1>")]
+    public void ImportDataEndsWhenTheCoreDoesNotAnswer(string objtype, params string[] rootLines)
+    {
+        _m.InitDriver();
+        foreach (var line in rootLines) core.Send("DRALARIA_ROOT|NAME|" + line);
+        if (objtype != "LEVEL") _m.Device.Input("user 9 Orlov Petr 555 2");
+        else
+        {
+            Assert.True(eventually(() => _m.Device.Users.ContainsKey("user.6")));
+            core.Send("DRALARIA_ROOT|NAME|SETUP_DELLEVEL|level<1>");
+        }
+        core.Send("BRIVIRIO|1|import_data|uid<bd1>");
+        var lines = core.Until("Data import ended");
+        Assert.Contains(lines, l => l.StartsWith("CORE||CREATE_OBJECT|") && l.Contains($"objtype<{objtype}>"));
+        Assert.Equal("BRIVIRIO|1|SYS_INFO|param0<Data import ended>", lines.Last());
     }
 
     [Fact]

@@ -91,7 +91,7 @@ internal sealed class DepartmentDataImporter
             await context.Push(
                 msg,
                 x => x.GetParam("guid") == guid,
-                token
+                cts.Token
             );
 
         if (response is null)

@@ -104,7 +104,7 @@ internal sealed class LevelDataImporter
             await context.Push(
                 msg,
                 x => x.GetParam("guid") == guid,
-                token
+                cts.Token
             );
 
         if (response is null)

@@ -130,7 +130,7 @@ internal sealed class PersonDataImporter
             await context.Push(
                 msg,
                 x => x.GetParam("guid") == guid,
-                token
+                cts.Token
             );
 
         if (response is null)
