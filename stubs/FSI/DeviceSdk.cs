@@ -1,10 +1,12 @@
 // Stands in for the FiberDefender device SDK (FSI.DeviceSDK.*) and for the APU controller it talks to.
 // SDK side: the factory, APU devices and their channels reach a controller over TCP at IP:DevicePort (10011, or
-// env FSI_APU_PORT); a scan asks 127.0.0.1. Lines are tab-separated: INFO -> =NAME CH...; GET CH -> =NAME VALUE...;
+// env FSI_APU_PORT); a scan asks 127.0.0.1. Lines are tab-separated: INFO -> =NAME CH...; OPEN (a session) -> =OK
+// (=ERR: refused); GET CH -> =NAME VALUE...;
 // SET CH NAME VALUE -> =OK (=ERR: unknown channel or setting, empty value). The controller pushes
 // !ALARM CH TYPE STATUS TICKS (CH empty: the unit itself) and !SET CH NAME VALUE (changed by someone else).
 // GetAllSettings/GetSetting give null when the unit cannot be read.
-// Usage: FSI.DeviceSDK [PORT] [NAME] [CH,CH...]; stdin: "alarm TYPE on|off [CH]", "set CH NAME=VALUE", "drop", "quit".
+// Usage: FSI.DeviceSDK [PORT] [NAME] [CH,CH...] [ADDRESS]; stdin: "alarm TYPE on|off [CH]", "set CH NAME=VALUE", "drop",
+// "refuse N" (the next N sessions), "quit".
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -160,12 +162,18 @@ namespace FSI.DeviceSDK.FiberDefenderDevice
         public event EventHandler<AlarmEventArgs> AlarmEvent;
         public event EventHandler NetDisconnectedEvent;
 
-        /// <summary>A unit that does not answer leaves IsConnected false (callers retry on it); such an attempt takes a second, as on a network.</summary>
+        /// <summary>Throws when the unit does not answer or refuses the session; such an attempt takes a second, as on a network.</summary>
         public void NetConnect()
         {
-            if (!IsConnected)
-                try { _link = new ApuLink(IPAddress, ListeningPort, 8000, onEvent, () => NetDisconnectedEvent?.Invoke(this, EventArgs.Empty)); }
-                catch (Exception) { Thread.Sleep(1000); }
+            if (IsConnected) return;
+            ApuLink link = null;
+            try
+            {
+                link = new ApuLink(IPAddress, ListeningPort, 8000, onEvent, () => { if (_link == link) NetDisconnectedEvent?.Invoke(this, EventArgs.Empty); });
+                link.Request("OPEN");
+                _link = link;
+            }
+            catch (Exception) { link?.Close(); Thread.Sleep(1000); throw; }
         }
 
         public void NetDisconnect() { _link?.Close(); }
@@ -257,8 +265,12 @@ namespace FsiApu
         private readonly List<StreamWriter> _sessions = new List<StreamWriter>();
         public readonly string Name;
         public readonly Dictionary<string, Dictionary<string, string>> Channels = new Dictionary<string, Dictionary<string, string>>();
+        /// <summary>How many of the next sessions the unit refuses (as one busy with another client).</summary>
+        public int Refuse;
 
-        public ApuController(int port, string name, params string[] channels)
+        public ApuController(int port, string name, params string[] channels) : this(IPAddress.Loopback, port, name, channels) { }
+
+        public ApuController(IPAddress address, int port, string name, params string[] channels)
         {
             Name = name;
             foreach (string ch in channels)
@@ -273,7 +285,7 @@ namespace FsiApu
                     for (int i = 0; i < Proc.Length; i++) s["Proc " + p + " " + Proc[i]] = (10 * (i + 1)).ToString();
                 Channels[ch] = s;
             }
-            _listener = new TcpListener(IPAddress.Loopback, port);
+            _listener = new TcpListener(address, port);
             _listener.Start();
             new Thread(() => { try { while (true) { var c = _listener.AcceptTcpClient(); new Thread(() => serve(c)) { IsBackground = true }.Start(); } } catch (Exception) { } }) { IsBackground = true }.Start();
         }
@@ -302,6 +314,7 @@ namespace FsiApu
         private string answer(string[] f, StreamWriter from)
         {
             if (f[0] == "INFO") return string.Join("\t", new[] { Name }.Concat(Channels.Keys));
+            if (f[0] == "OPEN") lock (Channels) { if (Refuse <= 0) return "OK"; Refuse--; return "ERR"; }
             Dictionary<string, string> s;
             if (f.Length < 2 || !Channels.TryGetValue(f[1], out s)) return "ERR";
             if (f[0] == "GET") lock (s) return string.Join("\t", s.SelectMany(p => new[] { p.Key, p.Value }));
@@ -349,9 +362,10 @@ namespace FsiApu
 
         private static void Main(string[] args)
         {
-            var apu = new ApuController(args.Length > 0 ? int.Parse(args[0]) : FiberDefenderAPUDeviceFactory.DevicePort,
+            var apu = new ApuController(args.Length > 3 ? IPAddress.Parse(args[3]) : IPAddress.Loopback,
+                args.Length > 0 ? int.Parse(args[0]) : FiberDefenderAPUDeviceFactory.DevicePort,
                 args.Length > 1 ? args[1] : "APU1", (args.Length > 2 ? args[2] : "Zone1,Zone2").Split(','));
-            Console.WriteLine("APU " + apu.Name + " on 127.0.0.1:" + apu.Port);
+            Console.WriteLine("APU " + apu.Name + " on " + (args.Length > 3 ? args[3] : "127.0.0.1") + ":" + apu.Port);
             for (string l; (l = Console.ReadLine()) != null && l.Trim() != "quit";)
             {
                 string[] w = l.Trim().Split(new[] { ' ' }, 3);
@@ -360,6 +374,7 @@ namespace FsiApu
                     if (w[0] == "alarm") { string[] a = w[2].Split(' '); apu.Alarm(w[1], a[0] == "on", a.Length > 1 ? a[1] : ""); }
                     else if (w[0] == "set") { string[] v = w[2].Split(new[] { '=' }, 2); Console.WriteLine(apu.Set(w[1], v[0], v[1]) ? "set" : "refused"); }
                     else if (w[0] == "drop") apu.Drop();
+                    else if (w[0] == "refuse") apu.Refuse = int.Parse(w[1]);
                 }
                 catch (Exception e) { Console.WriteLine(e.Message); }
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Threading.Tasks;
 using FSI.DeviceSDK.FiberDefenderDevice;
@@ -40,6 +41,8 @@ public class FenceJobs : IDisposable
     Msg Core(string action, string type, string id = null, Func<Msg, bool> also = null, int ms = 15000) =>
         core.WaitFor(m => m.SourceType == "CORE" && m.Action == action && m.GetParam("objtype") == type && (id == null || m.GetParam("objid") == id) && (also == null || also(m)), ms);
     string State(string type, string id) => Core("SET_STATE", type, id)?.GetParam("state");
+    // The last message of the device's binding (SetSetupDevice).
+    Msg Zone2() => Core("CREATE_OBJECT", CH, null, m => m.GetParam("channel_name") == "Zone2");
 
     void InitDevice() { Send("FIBERSENSYS_DEVICE|2|INIT|address<127.0.0.1>,device_name<APU1>,dynamic_read_cnfg<1>"); }
 
@@ -53,6 +56,7 @@ public class FenceJobs : IDisposable
         foreach (var p in Core("CREATE_OBJECT", CH, null, m => m.GetParam("channel_name") == "Zone1").Where(p => !p.Key.StartsWith("obj")))
             chan.SetParam(p.Key, p.Value);
         chan.SetParam("parent_type", DEV);
+        Assert.NotNull(Zone2());
         Send(chan);
         core.Clear();
         Send("FIBERSENSYS_DEVICE|2|INITS_PASSED|ID_CHILD<3>");
@@ -73,7 +77,7 @@ public class FenceJobs : IDisposable
         Send("FIBERSENSYS|1|INITS_PASSED|ID_CHILD<2>");
         Assert.Equal(apu.Port.ToString(), Core("UPDATE_OBJECT", DEV, "2").GetParam("port"));
         Assert.NotNull(Ev("FIBERSENSYS", "SYS_INFO", string.Format(R.AddConnDevice, "127.0.0.1")));
-        Msg zone2 = Core("CREATE_OBJECT", CH, null, m => m.GetParam("channel_name") == "Zone2");
+        Msg zone2 = Zone2();
         Assert.Equal(new[] { "2", "10", "5", "Buried" }, new[] { "parent_id", "gain", "wind_rejection_value", "sensor_location" }.Select(zone2.GetParam));
     }
 
@@ -83,6 +87,19 @@ public class FenceJobs : IDisposable
         InitDevice();
         Send("FIBERSENSYS|1|INITS_PASSED|ID_CHILD<2>");
         Assert.NotNull(Ev("FIBERSENSYS", "SYS_INFO", "Добавлено подключенное устройство: 127.0.0.1"));
+        Assert.NotNull(Zone2());
+    }
+
+    [Fact]
+    public void RefusedUnit_ErrorAndNotAdded()
+    {
+        apu.Refuse = 1;
+        InitDevice();
+        Send("FIBERSENSYS|1|INITS_PASSED|ID_CHILD<2>");
+        Assert.NotNull(Ev("FIBERSENSYS", "ERROR", R.NotConnect));
+        Send("FIBERSENSYS_DEVICE|2|READ_CONFIG|");
+        Assert.NotNull(Ev(DEV, "SYS_INFO", R.NotConnect));
+        Assert.DoesNotContain(core.Sent, m => m.Action.EndsWith("_OBJECT") || m.GetParam("param0") == string.Format(R.AddDevice, "127.0.0.1"));
     }
 
     [Fact]
@@ -163,6 +180,7 @@ public class FenceJobs : IDisposable
         Bind();
         apu.Drop();
         Assert.NotNull(Ev(DEV, "DISCONNECTED"));
+        Assert.NotNull(Ev(DEV, "SYS_INFO", R.ReadConfigCompleted)); // the reconnect has ended
     }
 
     [Fact]
@@ -181,6 +199,32 @@ public class FenceJobs : IDisposable
     }
 
     [Fact]
+    public void UnitLost_ReconnectGoesOnAfterRefusals()
+    {
+        Bind();
+        apu.Refuse = 2;
+        apu.Drop();
+        Assert.NotNull(Ev(DEV, "CONNECTED"));
+        Assert.NotNull(Ev(DEV, "SYS_INFO", R.ReadConfigCompleted));
+        Assert.Equal(0, apu.Refuse);
+    }
+
+    [Fact]
+    public void UnitBack_RebindGivesEachEventOnce()
+    {
+        Bind();
+        apu.Drop();
+        Assert.NotNull(Ev(DEV, "SYS_INFO", R.ReadConfigCompleted));
+        Send("FIBERSENSYS|1|INITS_PASSED|ID_CHILD<2>");
+        Assert.NotNull(Zone2());
+        Assert.DoesNotContain(core.Sent, m => m.SourceType == "FIBERSENSYS"); // no second search and session
+        apu.Alarm("Tamper", true);
+        apu.Alarm("Fault", true);
+        Assert.NotNull(Ev(DEV, "FAULT"));
+        Assert.Single(core.Sent, m => m.Action == "TAMPER");
+    }
+
+    [Fact]
     public void NewAddress_DisconnectsAndChecksAgain_InvalidIgnored()
     {
         Bind();
@@ -189,6 +233,20 @@ public class FenceJobs : IDisposable
         Assert.NotNull(Ev(DEV, "DISCONNECTED"));
         Assert.Single(core.Sent, m => m.Action == "CHECK_INITS");
         Assert.Null(Ev(DEV, "ERROR", null, 200));
+    }
+
+    [Fact]
+    public void NewAddress_LinksUnitThere_OldNotReconnected()
+    {
+        var apu2 = new ApuController(IPAddress.Parse("127.0.0.2"), apu.Port, "APU2", "Zone1", "Zone2");
+        Bind();
+        Send("FIBERSENSYS_DEVICE|2|SET_PARAMS|address<127.0.0.2>,device_name<APU1>");
+        Assert.NotNull(Ev(DEV, "DISCONNECTED"));
+        Send("FIBERSENSYS|1|INITS_PASSED|ID_CHILD<2>");
+        Assert.NotNull(Zone2());
+        Assert.Equal(new[] { "127.0.0.2" }, core.Sent.Where(m => m.Action == "UPDATE_OBJECT" && m.GetParam("objtype") == DEV).Select(m => m.GetParam("address")));
+        Assert.DoesNotContain(core.Sent, m => m.Action == "CONNECTED");
+        apu2.Stop();
     }
 
     [Theory]

@@ -61,13 +61,14 @@ namespace QuadeDor.run.Devices
             try
             {
                 // Reconnects only when the new address is valid and different; an invalid address
-                // is silently ignored.
+                // is silently ignored. The address is stored first, so the disconnect is not
+                // reconnected to the old unit (see netDisconnect).
                 if (IPAddress.TryParse(address, out newIPAddress) &&
                     !newIPAddress.Equals(IPAddress))
                 {
+                    IPAddress = newIPAddress;
                     if (APUDevice != null)
                         APUDevice.NetDisconnect();
-                    IPAddress = newIPAddress;
                     SendMessage("CHECK_INITS", "");
                 }
             }
@@ -124,7 +125,10 @@ namespace QuadeDor.run.Devices
         internal async Task SetSetupDevice(IFiberDefenderAPUDevice device)
         {
             APUDevice = device;
+            // A unit bound again keeps one subscription of each.
+            APUDevice.AlarmEvent -= alarmEvent;
             APUDevice.AlarmEvent += alarmEvent;
+            APUDevice.NetDisconnectedEvent -= netDisconnect;
             APUDevice.NetDisconnectedEvent += netDisconnect;
             // Assumes every child of the unit is a channel; the cast throws otherwise.
             Channels = APUDevice.ChildDevices.Select(x => (IChannelDevice)x).ToList();
@@ -163,11 +167,13 @@ namespace QuadeDor.run.Devices
         private void reconnectAPU()
         {
             SendMessage("SYS_INFO", string.Format(Properties.Resources.AttemptConnect, IPAddress));
-            // Keeps retrying without any delay until the device reports that it is connected.
+            // Keeps retrying without any delay until the device reports that it is connected; a
+            // failed attempt throws.
             while (!APUDevice.IsConnected)
             {
-                APUDevice.NetConnect();
+                try { APUDevice.NetConnect(); } catch { }
             }
+            GetParent<Root>().APUs.Add(APUDevice);
             // After reconnecting, the configuration is read again so the server matches the
             // device.
             tasks.Enqueue(readConfigAPU());
@@ -212,12 +218,14 @@ namespace QuadeDor.run.Devices
 
         /// <summary>
         /// Removes the unit from the root list before reconnecting, so it is not counted as
-        /// connected in the meantime.
+        /// connected in the meantime; reconnectAPU puts it back. A unit disconnected for a new
+        /// address is not reconnected: INITS_PASSED links the unit at that address.
         /// </summary>
         private async void netDisconnect(object sender, EventArgs eventHandler)
         {
             GetParent<Root>().APUs.Remove(APUDevice);
             SendMessage("DISCONNECTED", "");
+            if (!APUDevice.IPAddress.Equals(IPAddress)) return;
             Task reconnect = taskReconnect;
             taskReconnect = new Task(reconnectAPU);
             reconnect.Start();

@@ -121,7 +121,9 @@ namespace QuadeDor.run.Devices
                         // The HeadDevice is passed on so its existing object is updated and no new
                         // one is created.
                         await wizardDevice(apu, device);
-                        SendMessage(Events.SYS_INFO, string.Format(apu.IsConnected ? Properties.Resources.AddConnDevice : Properties.Resources.AddDevice, apu.IPAddress));
+                        // A unit that refused the connection is not added; wizardDevice has reported it.
+                        if (APUs.Contains(apu))
+                            SendMessage(Events.SYS_INFO, string.Format(apu.IsConnected ? Properties.Resources.AddConnDevice : Properties.Resources.AddDevice, apu.IPAddress));
                     }
                 }
                 else
