@@ -1,7 +1,8 @@
 // Stand-in for the access-control server (REST "openaccess" API over HTTPS and its SignalR 2 event hub "Outbound").
 // The hub speaks SignalR 2 over long polling (the client falls back to it when server-sent events are refused).
 // Usage: ElrevexServer PORT STORE.json   (store: {"TypeName":[{prop:value,...},...]}; "user"/"password" accepted logins)
-// stdin: "event {json}" pushes OnBusinessEventReceived to every hub connection. Each call is logged on stdout.
+// stdin: "event {json}" pushes OnBusinessEventReceived to every hub connection; "hold" makes refused logins wait for "release".
+// Each call is logged on stdout, and a hold as "holding refusals".
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -22,6 +23,7 @@ static class Server
     class BlockingQueue : System.Collections.Concurrent.BlockingCollection<JObject> { }
     static int _subId, _msgId;
     static readonly HashSet<string> _tokens = new HashSet<string>();
+    static readonly ManualResetEventSlim _refusals = new ManualResetEventSlim(true);
 
     static void Main(string[] args)
     {
@@ -30,7 +32,8 @@ static class Server
         var listener = new TcpListener(IPAddress.Loopback, int.Parse(args[0]));
         listener.Start();
         Console.WriteLine("listening " + args[0]);
-        new Thread(() => { string l; while ((l = Console.ReadLine()) != null) if (l.StartsWith("event ")) push("OnBusinessEventReceived", JObject.Parse(l.Substring(6))); }) { IsBackground = true }.Start();
+        new Thread(() => { string l; while ((l = Console.ReadLine()) != null) if (l.StartsWith("event ")) push("OnBusinessEventReceived", JObject.Parse(l.Substring(6)));
+            else if (l == "hold") { _refusals.Reset(); Console.WriteLine("holding refusals"); } else if (l == "release") _refusals.Set(); }) { IsBackground = true }.Start();
         while (true)
         {
             var client = listener.AcceptTcpClient();
@@ -89,7 +92,10 @@ static class Server
         if (op == "authentication")
         {
             if ((string)input["user_name"] != (string)_store["user"] || (string)input["password"] != (string)_store["password"])
+            {
+                _refusals.Wait();
                 return error(out status, 401, "Invalid credentials");
+            }
             var token = Guid.NewGuid().ToString("N");
             lock (_tokens) _tokens.Add(token);
             return new JObject { ["session_token"] = token };

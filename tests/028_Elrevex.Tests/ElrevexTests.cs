@@ -54,12 +54,14 @@ public class ElrevexJobs : IDisposable
         lock (log) log.Clear();
         server = Process.Start(new ProcessStartInfo("mono", $"ElrevexServer.exe {port} {store}")
             { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
-        server.OutputDataReceived += (s, e) => { lock (log) log.Add(e.Data); };
+        server.OutputDataReceived += (s, e) => { lock (log) { log.Add(e.Data); System.Threading.Monitor.PulseAll(log); } };
         server.BeginOutputReadLine();
-        while (!Logged("listening")) System.Threading.Thread.Sleep(100);
+        WaitLogged("listening");
     }
 
-    bool Logged(string text) { lock (log) return log.Any(x => x != null && x.Contains(text)); }
+    bool Logged(params string[] parts) { lock (log) return log.Any(x => x != null && parts.All(x.Contains)); }
+    void WaitLogged(params string[] parts) { lock (log) while (!Logged(parts)) Assert.True(System.Threading.Monitor.Wait(log, 30000), "the stand-in did not log " + string.Join(" ", parts)); }
+    static string Channel(string line) => System.Text.RegularExpressions.Regex.Match(line, "connectionToken=([^&\\s]+)").Groups[1].Value;
     void Send(string text) { var m = new Msg(text); root.OnMessage(ref m); }
     Msg Wait(string action, string id, string value = null) => sent.WaitFor(m => m.Action == action
         && (m.SourceId == id || m.GetParam("objid") == id) && (value == null || m.ToString().Contains(value)), 30000);
@@ -118,7 +120,7 @@ public class ElrevexJobs : IDisposable
         Start();
         Send("LENELOG_READER|5.2|GET_STATUS|");
         Assert.NotNull(Wait("SET_STATE", "5.2", "state<FORCED>"));
-        System.Threading.Thread.Sleep(3000); // the hub subscription is made after login
+        WaitLogged("ConnectionHeartbeat"); // the hub subscription is made after login
         server.StandardInput.WriteLine("event {\"controller_id\":5,\"device_id\":2,\"subdevice_id\":0,\"event_subtype\":10}");
         Assert.NotNull(Wait("SET_STATE", "5.2", "state<FORCED+HELD>"));
         server.StandardInput.WriteLine("event {\"controller_id\":5,\"device_id\":0,\"event_subtype\":77}");
@@ -132,16 +134,19 @@ public class ElrevexJobs : IDisposable
         Start();
         Send("LENELOG_READER|5.2|GET_STATUS|");
         Assert.NotNull(Wait("SET_STATE", "r" + port, "state<LINK_OK>"));
+        sent.Clear(); // before the kill: the GET_STATUS still running may report LINK_LOST, and a state is sent only when it changes
         server.Kill(); server.WaitForExit();
-        sent.Clear();
         Send("LENELOG_READER|5.2|GET_STATUS|");
         Assert.NotNull(Wait("SET_STATE", "r" + port, "state<LINK_LOST>"));
         StartServer();
-        System.Threading.Thread.Sleep(5000); // the event channel of the old login finds the server again
+        WaitLogged("ConnectionHeartbeat"); // the event channel of the old login finds the server again
+        string old;
+        lock (log) old = Channel(log.First(x => x != null && x.Contains("ConnectionHeartbeat")));
         sent.Clear();
         Send("LENELOG_READER|5.2|GET_STATUS|");
         Assert.NotNull(Wait("SET_STATE", "r" + port, "state<LINK_OK>"));
         Assert.True(Logged("/authentication"));
+        WaitLogged("/signalr/abort", "connectionToken=" + old); // the old channel is disposed: after its abort it polls no more
         System.Threading.Thread.Sleep(5000); // the new login's event channel subscribes
         int mark;
         lock (log) mark = log.Count;
@@ -150,7 +155,7 @@ public class ElrevexJobs : IDisposable
         System.Threading.Thread.Sleep(2000);
         // One event channel is left to carry the event: one left from before would deliver it again.
         lock (log) Assert.Single(log.Skip(mark).Where(x => x != null && x.Contains("/signalr/poll"))
-            .Select(x => System.Text.RegularExpressions.Regex.Match(x, "connectionToken=([^&\\s]+)").Groups[1].Value).Distinct());
+            .Select(Channel).Distinct());
     }
 
     [Fact]
@@ -166,5 +171,25 @@ public class ElrevexJobs : IDisposable
         Send("LENELOG_READER|9.7|INIT|parent_type<LENELOG_PANEL>,parent_id<9>,api_data<" + Api("{\"ReaderID\":7}") + ">");
         Send("LENELOG_READER|9.7|OPEN_DOOR|");
         Assert.NotNull(Wait("SYSTEM_MESSAGE", "9.7", "instance not found"));
+    }
+
+    [Fact]
+    public void NewParamsWhileARefusedLoginRuns_EveryCommandIsAnsweredOnTheNewLogin()
+    {
+        server.StandardInput.WriteLine("hold");
+        WaitLogged("holding refusals");
+        Start(password: "HLEpGd9ctqu+1Dtso2CQ9w=="); // "wrong"
+        Send("LENELOG_PANEL|5|SET_CLOCK|");
+        WaitLogged("\"password\":\"wrong\""); // the refused login runs: the stand-in answers it on "release"
+        Send($"LENELOG|r{port}|SET_PARAMS|server<127.0.0.1>,server_port<{port}>,login<admin>,password<{Password}>,guid<11111111-2222-3333-4444-555555555555>");
+        Send("LENELOG_PANEL|9|INIT|parent_type<LENELOG>,parent_id<r" + port + ">");
+        Send("LENELOG_PANEL|9|SET_CLOCK|");
+        Assert.NotNull(Wait("SYSTEM_MESSAGE", "9", "Fail to execute 'SetClock'"));
+        server.StandardInput.WriteLine("release");
+        Assert.NotNull(Wait("SYSTEM_MESSAGE", "5", "Command 'SetClock' executed")); // the old login's task runs on the new one
+        Send("LENELOG_PANEL|11|INIT|parent_type<LENELOG>,parent_id<r" + port + ">");
+        Send("LENELOG_PANEL|11|SET_CLOCK|");
+        Assert.NotNull(Wait("SYSTEM_MESSAGE", "11", "Fail to execute 'SetClock'"));
+        Assert.Equal(new[] { "LINK_LOST", "LINK_OK" }, sent.Sent.Where(m => m.Action == "SET_STATE" && m.GetParam("objid") == "r" + port).Select(m => m.GetParam("state")));
     }
 }

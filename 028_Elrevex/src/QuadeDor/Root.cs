@@ -20,7 +20,6 @@ namespace QuadeDor
         private readonly EventsBridge _bridge = new EventsBridge();
         private CancellationTokenSource _cts;
         private ConnectionParameters? _parameters;
-        private ElrevexSession _session;
 
         internal Root(string id, CreateChildDelegate creator) : base(id, creator)
         {
@@ -46,16 +45,21 @@ namespace QuadeDor
         private void connect(Msg message)
         {
             stop();
-            _parameters = new ConnectionParameters(message);
-            _session = null;
+            var parameters = new ConnectionParameters(message);
+            _parameters = parameters;
             _cts = new CancellationTokenSource();
             var token = _cts.Token;
-            Task.Run(() => work(token));
+            Task.Run(() => work(parameters, token));
         }
 
-        /// <summary>Logs in when there is no session, then runs the queued tasks in order.</summary>
-        private async Task work(CancellationToken token)
+        /// <summary>
+        /// Logs in on its own session when it has none, then runs the queued tasks in order. Once connect() has
+        /// cancelled it, it sends no state, starts no events bridge and hands a task it has not begun back to the queue
+        /// (Take can still return a task added as it is cancelled, and a login can end after it).
+        /// </summary>
+        private async Task work(ConnectionParameters parameters, CancellationToken token)
         {
+            ElrevexSession session = null;
             while (!token.IsCancellationRequested)
             {
                 Func<IElrevexSession, CancellationToken, Task> task;
@@ -63,21 +67,29 @@ namespace QuadeDor
                 catch (OperationCanceledException) { return; }
                 try
                 {
-                    if (_session == null)
+                    if (session == null && !token.IsCancellationRequested)
                     {
-                        var session = new ElrevexSession(_parameters.Value);
-                        await session.LoginAsync(_parameters.Value.Credentials);
-                        _session = session;
-                        CompareAndSendNewStates(new List<string> { "LINK_OK" }, "connected");
-                        _bridge.Start(session.SessionToken, _parameters.Value);
+                        var login = new ElrevexSession(parameters);
+                        await login.LoginAsync(parameters.Credentials);
+                        session = login;
+                        lock (_bridge)
+                            if (!token.IsCancellationRequested)
+                            {
+                                CompareAndSendNewStates(new List<string> { "LINK_OK" }, "connected");
+                                _bridge.Start(session.SessionToken, parameters);
+                            }
                     }
-                    await task(_session, token);
+                    if (token.IsCancellationRequested) { _tasks.Add(task); return; }
+                    await task(session, token);
                 }
                 catch (Exception ex)
                 {
                     Trace.WriteLine($"lenelog: task failed: {ex.Message}");
-                    _session = null;
-                    CompareAndSendNewStates(new List<string> { "LINK_LOST" }, APIUtils.PrepareElrevexMessage(ex.Message));
+                    if (session == null && token.IsCancellationRequested) _tasks.Add(task);
+                    session = null;
+                    lock (_bridge)
+                        if (!token.IsCancellationRequested)
+                            CompareAndSendNewStates(new List<string> { "LINK_LOST" }, APIUtils.PrepareElrevexMessage(ex.Message));
                 }
             }
         }
@@ -98,8 +110,11 @@ namespace QuadeDor
 
         private void stop()
         {
-            _bridge.Stop();
-            _cts?.Cancel();
+            lock (_bridge)
+            {
+                _bridge.Stop();
+                _cts?.Cancel();
+            }
         }
 
         public override void Release()
