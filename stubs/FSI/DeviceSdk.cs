@@ -362,10 +362,10 @@ namespace FsiApu
 
         private static void Main(string[] args)
         {
-            var apu = new ApuController(args.Length > 3 ? IPAddress.Parse(args[3]) : IPAddress.Loopback,
-                args.Length > 0 ? int.Parse(args[0]) : FiberDefenderAPUDeviceFactory.DevicePort,
+            var address = args.Length > 3 ? IPAddress.Parse(args[3]) : IPAddress.Loopback;
+            var apu = new ApuController(address, args.Length > 0 ? int.Parse(args[0]) : FiberDefenderAPUDeviceFactory.DevicePort,
                 args.Length > 1 ? args[1] : "APU1", (args.Length > 2 ? args[2] : "Zone1,Zone2").Split(','));
-            Console.WriteLine("APU " + apu.Name + " on " + (args.Length > 3 ? args[3] : "127.0.0.1") + ":" + apu.Port);
+            Console.WriteLine("APU " + apu.Name + " on " + address + ":" + apu.Port);
             for (string l; (l = Console.ReadLine()) != null && l.Trim() != "quit";)
             {
                 string[] w = l.Trim().Split(new[] { ' ' }, 3);

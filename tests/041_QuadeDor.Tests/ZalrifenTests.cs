@@ -116,11 +116,13 @@ public class ZalrifenJobs : IDisposable
         Assert.NotNull(sent.WaitFor(m => State(m, "LOCK+ALARM_FORCED_OPEN")));
     }
 
+    // A person of the root's accounts param, with a suprema_csn card.
+    static string Person(string id, string name, string card) => string.Join("\u0002", id, name, "suprema_csn", card, "", "", "", "0", "0", "*", "", "", "3", "");
+
     [Fact]
     public void WriteUsers_EnrolsPersonCard_ThenCardGrantsAccess()
     {
-        var person = string.Join("\u0002", "7", "Ann", "suprema_csn", "1234", "", "", "", "0", "0", "*", "", "", "3", "");
-        Start(init: ",accounts<" + person + ">");
+        Start(init: ",accounts<" + Person("7", "Ann", "1234") + ">");
         Wait("ZALRIFEN_HOST", "CONNECTED");
         Send("ZALRIFEN|1|WRITE_USERS|");
         Assert.NotNull(Wait("ZALRIFEN_HOST", "WRITE_USERS_SUCCESS"));
@@ -133,8 +135,7 @@ public class ZalrifenJobs : IDisposable
     [Fact]
     public void TerminalKeepsUsersAndLog_AcrossDropAndRelink()
     {
-        string Person(string id, string card) => string.Join("\u0002", id, "P" + id, "suprema_csn", card, "", "", "", "0", "0", "*", "", "", "3", "");
-        Start(init: ",accounts<" + Person("7", "1234") + "\u0001" + Person("8", "5678") + ">");
+        Start(init: ",accounts<" + Person("7", "P7", "1234") + "\u0001" + Person("8", "P8", "5678") + ">");
         Wait("ZALRIFEN_HOST", "CONNECTED");
         Send("ZALRIFEN|1|WRITE_USERS|");
         Assert.NotNull(Wait("ZALRIFEN_HOST", "WRITE_USERS_SUCCESS"));
