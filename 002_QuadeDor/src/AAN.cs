@@ -1455,8 +1455,8 @@ namespace QuadeDor
                             // up. Schedules held back while offline are then pushed.
                             if (isOnline2.GetValueOrDefault() == flag && isOnline2.HasValue)
                                 continue;
-                            this.SendMessage("LINK_OK", "");
                             this.IsOnline = new bool?(true);
+                            this.SendMessage("LINK_OK", "");
                             this.updateAllSchedulesIfNecessary();
                             continue;
                         case AplAccCycleCompl _:

@@ -73,8 +73,8 @@ namespace QuadeDor
                     if (IsOnline.HasValue && IsOnline.Value == true)
                         continue;
 
-                    SendMessage("LINK_OK", "");
                     IsOnline = true;
+                    SendMessage("LINK_OK", "");
                 }
             }
         }

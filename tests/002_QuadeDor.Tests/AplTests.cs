@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Threading;
 using ITV.Misc;
 using QuadeDor;
+using SharpHandlers;
 using SharpUtils;
 using Tests.Shared;
 using Xunit;
@@ -95,6 +96,15 @@ public class AplJobs : IDisposable
     static void Attach(object node, object drv) =>
         ((AplSDKCore.AplDrvBase)drv).AttachLine((AplSDKCntrs.AplContr)node.GetType().GetField("_ctrl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(node));
     void AttachAan() { var aan = root.FindFirstChild<AAN>(a => true, true); Attach(aan, aan.GetParent<DriverAan>().Driver); }
+
+    // The core commands a unit the moment it hears the unit's LINK_OK (in the driver's own send), as a core may.
+    void OnLinkOk(string command) => root.MessageSender = new Reacting(core, m => { if (m.Action == "LINK_OK") In(command); });
+    sealed class Reacting : IMessageSender
+    {
+        readonly IMessageSender next; readonly Action<Msg> react;
+        public Reacting(IMessageSender next, Action<Msg> react) { this.next = next; this.react = react; }
+        public void SendMsg(ref Msg msg) { next.SendMsg(ref msg); react(msg); }
+    }
 
     // The refused controller polls offline; once attached, the panel reports itself up.
     void Online()
@@ -197,8 +207,8 @@ public class AplJobs : IDisposable
     [Fact]
     public void SetTimeThenGetTime_ReadsPanelClock()
     {
+        OnLinkOk("APL2_AAN|3|SET_TIME|");
         Online();
-        In("APL2_AAN|3|SET_TIME|");
         Assert.NotNull(Wait("APL2_AAN", "CMD_SUCCESS"));
         In("APL2_AAN|3|GET_TIME|");
         Assert.StartsWith("Ctrl time: " + DateTime.Now.ToString("d"), core.WaitFor(m => (m.GetParam("param0") ?? "").StartsWith("Ctrl time")).GetParam("param0"));
@@ -248,9 +258,9 @@ public class AplJobs : IDisposable
             Assert.NotNull(Wait("APL2_AIM_SC", "LINK_LOST"));
             var aim = root.FindFirstChild<AIMSc>(a => true, true);
             Attach(aim, aim.GetParent<DriverSc>().Driver);
+            OnLinkOk("APL2_AIM_SC|11|RESET|");
             sc.Write("EV Type=128 SubType=0 ZoneNumber=255 NewStatus=1");
             Assert.NotNull(Wait("APL2_AIM_SC", "LINK_OK"));
-            In("APL2_AIM_SC|11|RESET|");
             Assert.NotNull(sc.Cmd("AplSCResetContrCmd", ""));
             Assert.Equal("Ctrl reset", Wait("APL2_AIM_SC", "CMD_SUCCESS").GetParam("param0"));
         }
