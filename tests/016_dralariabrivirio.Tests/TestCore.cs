@@ -20,7 +20,7 @@ public sealed class TestCore : IDisposable
         var stream = _client.GetStream();
         _writer = new StreamWriter(stream) { AutoFlush = true, NewLine = "\n" };
         var reader = new StreamReader(stream);
-        new Thread(() => { try { while (reader.ReadLine() is { } l) _lines.Add(l); } catch (IOException) { } }) { IsBackground = true }.Start();
+        new Thread(() => { try { while (reader.ReadLine() is { } l) _lines.Add(l); } catch (IOException) { } catch (ObjectDisposedException) { } }) { IsBackground = true }.Start();
     }
 
     public void Send(string line) => _writer!.WriteLine(line);
