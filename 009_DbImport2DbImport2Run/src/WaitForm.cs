@@ -12,9 +12,9 @@ namespace DbImport2.DbImport2Run
         {
             InitializeComponent();
             ParentForm = mainForm;
-            // Creating this form starts the long operation on the main form, so construct it only
-            // when the work should begin.
-            ParentForm.StartLongOperation();
+            // Showing this form starts the long operation on the main form: a worker that ends
+            // at once then closes a shown form instead of disposing one ShowDialog is about to open.
+            Shown += delegate { ParentForm.StartLongOperation(); };
             Text           = Resources.Resources.WaitFormText;
             btnCancel.Text = Resources.Resources.btnCancelText;
         }
