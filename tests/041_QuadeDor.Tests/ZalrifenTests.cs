@@ -98,8 +98,9 @@ public class ZalrifenJobs : IDisposable
         {
             Send($"ZALRIFEN_DOOR|d1|{action}|");
             Assert.NotNull(Wait("ZALRIFEN_DOOR", action + "_SUCCESS"));
+            // The door state is the terminal's status read after the command's event: seen before the next command changes it.
+            if (action == "UNLOCK") Assert.NotNull(sent.WaitFor(m => State(m, "UNLOCK_OPERATOR+CLOSE")));
         }
-        Assert.NotNull(sent.WaitFor(m => State(m, "UNLOCK_OPERATOR+CLOSE")));
     }
 
     [Fact]
