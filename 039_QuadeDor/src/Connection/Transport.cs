@@ -344,10 +344,14 @@ namespace QuadeDor.Connection
 		private void processIncomingPacket(SphinxPacket packet, CancellationToken token)
 		{
 			this._incomingQueue.Enqueue(packet);
+			startWorker(token);
+		}
 
-			// At most PROCESSOR_COUNT-1 workers drain the shared queue; when that many run, the
-			// packet is left for a running worker.
-			if(Interlocked.Increment(ref _parallelCount)< PROCESSOR_COUNT)
+		private void startWorker(CancellationToken token)
+		{
+			// At most PROCESSOR_COUNT-1 workers (one on a single processor) drain the shared queue;
+			// when that many run, the packet is left for a running worker.
+			if(Interlocked.Increment(ref _parallelCount)< Math.Max(PROCESSOR_COUNT, 2))
 			{
 				Task.Run(() =>
 				{
@@ -372,7 +376,13 @@ namespace QuadeDor.Connection
 						}
 					}
 
-				}).ContinueWith(t=>Interlocked.Decrement(ref _parallelCount));
+				}).ContinueWith(t=>
+				{
+					Interlocked.Decrement(ref _parallelCount);
+					// A packet queued while this worker was leaving found no free worker: one is started for it.
+					if(!token.IsCancellationRequested && !_incomingQueue.IsEmpty)
+						startWorker(token);
+				});
 			}
 			else
 			{
