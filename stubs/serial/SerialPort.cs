@@ -14,11 +14,19 @@ namespace SerialEvents
         private static readonly MethodInfo raise = Type.GetType("Mono.Runtime") == null ? null :
             typeof(System.IO.Ports.SerialPort).GetMethod("OnDataReceived", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(SerialDataReceivedEventArgs) }, null);
 
+        // The watchers end before their domain unloads: one still reading its port's handle while the test
+        // domain unloaded crashed Mono.
+        private static readonly System.Collections.Generic.List<Thread> watchers = new System.Collections.Generic.List<Thread>();
+        private static volatile bool unloading;
+        static SerialPort() { AppDomain.CurrentDomain.DomainUnload += (s, e) => { unloading = true; lock (watchers) watchers.ForEach(w => w.Join(1000)); }; }
+
         public SerialPort(string portName) : base(portName)
         {
             if (raise == null) return;
             WeakReference port = new WeakReference(this);
-            new Thread(() => watch(port)) { IsBackground = true, Name = "DataReceived " + portName }.Start();
+            Thread watcher = new Thread(() => watch(port)) { IsBackground = true, Name = "DataReceived " + portName };
+            lock (watchers) watchers.Add(watcher);
+            watcher.Start();
         }
 
         public SerialPort(string portName, int baudRate, Parity parity, int dataBits, StopBits stopBits) : this(portName)
@@ -41,7 +49,7 @@ namespace SerialEvents
         private static void watch(WeakReference port)
         {
             object[] chars = { Activator.CreateInstance(typeof(SerialDataReceivedEventArgs), BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { SerialData.Chars }, null) };
-            for (SerialPort p; (p = port.Target as SerialPort) != null; p = null, Thread.Sleep(10))
+            for (SerialPort p; !unloading && (p = port.Target as SerialPort) != null; p = null, Thread.Sleep(10))
             {
                 try
                 {
