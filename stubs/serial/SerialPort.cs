@@ -25,7 +25,7 @@ namespace SerialEvents
             if (raise == null) return;
             WeakReference port = new WeakReference(this);
             Thread watcher = new Thread(() => watch(port)) { IsBackground = true, Name = "DataReceived " + portName };
-            lock (watchers) watchers.Add(watcher);
+            lock (watchers) { watchers.RemoveAll(w => !w.IsAlive); watchers.Add(watcher); }
             watcher.Start();
         }
 
