@@ -4,8 +4,10 @@
    lock/unlock zones, door states and an event log; each call checks its input against that data as a terminal does.
    A terminal that connects again (the same id) finds them again, all but its door states.
    The terminal itself is reached over TCP (127.0.0.1 in runs and tests): on connect it sends one line
-     id=<n> type=<n> doors=<a,b> readers=<a,b> slaves=<a,b> support=<hex> pin=1 card=1 finger=1 face=1
-   then may send at any time: "card <hex> [temperature]" (a card held to it), "door <id> open|close|held".
+     id=<n> type=<n> doors=<a,b> readers=<a,b> slaves=<a,b> support=<hex> pin=1 card=1 finger=1 face=1 [log=<n>]
+   (log: where its event ids stand, which it keeps across the SDK's processes; the SDK numbers on from there and sends
+   it "log <id>" for each event it logs), then may send at any time: "card <hex> [temperature]" (a card held to it),
+   "door <id> open|close|held".
    To scan, the SDK sends it "scan card|finger|face" and waits (10 s) for "card <hex>", "finger <w> <h> <hex pixels>"
    or "face <hex image>". BS_SDK_V2.csproj builds libBS_SDK_V2.so (cc) and ships it beside the programs. */
 #include <arpa/inet.h>
@@ -81,7 +83,7 @@ typedef struct { uint32_t id, ids[128]; int n; } Set;   /* an id with the ids it
 typedef struct Device {
     struct Context *ctx;
     uint32_t id, ip; uint16_t port, type; int sock, connected; pthread_t reader;
-    uint32_t support; int pin, card, finger, face;
+    uint32_t support; int pin, card, finger, face, keepsIds;
     uint32_t doors[32], readers[32], slaves[32]; int ndoors, nreaders, nslaves;
     DoorStatus status[32];
     DevUser *users; int nusers;                  /* from here to timeOffset: what it keeps across its connections */
@@ -140,6 +142,7 @@ static LogEntry logEvent(Device *d, uint8_t main, uint8_t sub, uint16_t mask, co
     if (data) memcpy(e.ev.data, data, len > 32 ? 32 : len);
     d->log = realloc(d->log, (d->nlog + 1) * sizeof(LogEntry));
     d->log[d->nlog++] = e;
+    if (d->keepsIds) { char t[16]; send(d->sock, t, snprintf(t, sizeof t, "log %u\n", d->lastId), MSG_NOSIGNAL); }
     return e;
 }
 
@@ -323,6 +326,7 @@ int BS2_ConnectDeviceViaIP(Context *c, const char *address, uint16_t port, uint3
         else if (!strcmp(t, "card")) d->card = atoi(v);
         else if (!strcmp(t, "finger")) d->finger = atoi(v);
         else if (!strcmp(t, "face")) d->face = atoi(v);
+        else if (!strcmp(t, "log")) { d->lastId = (uint32_t)strtoul(v, NULL, 10); d->keepsIds = 1; }
     }
     int rc, added = 0, known, slot = 0;
     pthread_mutex_lock(&mu);

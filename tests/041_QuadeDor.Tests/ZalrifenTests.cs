@@ -23,7 +23,9 @@ public class ZalrifenJobs : IDisposable
     Task<StreamWriter> terminal;
     StreamReader fromSdk;
     readonly CollectingSender sent = new CollectingSender();
-    readonly ZalrifenIntellectObject root;
+    readonly Guid guid = Guid.NewGuid();
+    ZalrifenIntellectObject root;
+    string log = "";   // the hello's log=<id>: where the terminal's event ids stand
 
     public ZalrifenJobs()
     {
@@ -33,8 +35,14 @@ public class ZalrifenJobs : IDisposable
         SprParser.Init(new Dictionary<int, string>(), null, null);
         listener.Start();
         terminal = Link();
+        root = Root();
+    }
+
+    // The driver as a new start builds it.
+    ZalrifenIntellectObject Root()
+    {
         var factory = typeof(Program).GetMethod("treeFactory", BindingFlags.NonPublic | BindingFlags.Static);
-        root = new ZalrifenIntellectObject("1", (CreateChildDelegate)Delegate.CreateDelegate(typeof(CreateChildDelegate), factory)) { MessageSender = sent };
+        return new ZalrifenIntellectObject("1", (CreateChildDelegate)Delegate.CreateDelegate(typeof(CreateChildDelegate), factory)) { MessageSender = sent };
     }
 
     // The terminal takes the next connection and says what it is.
@@ -43,12 +51,14 @@ public class ZalrifenJobs : IDisposable
             var stream = listener.AcceptTcpClient().GetStream();
             fromSdk = new StreamReader(stream);
             var w = new StreamWriter(stream) { AutoFlush = true, NewLine = "\n" };
-            w.WriteLine($"id={id} type=8 doors=1 readers=7 pin=1 card=1 finger=1 face=0");
+            w.WriteLine($"id={id} type=8 doors=1 readers=7 pin=1 card=1 finger=1 face=0" + log);
             return w;
         });
 
     // The hosts are deleted first: the root's Release ends the SDK before its children stop their connections.
-    public void Dispose() { Send("ZALRIFEN_HOST|h1|DELETE|"); root.Release(); listener.Stop(); }
+    public void Dispose() { End(); listener.Stop(); }
+
+    void End() { Send("ZALRIFEN_HOST|h1|DELETE|"); root.Release(); }
 
     void Send(string text) { var m = new Msg(text); root.OnMessage(ref m); }
 
@@ -56,7 +66,7 @@ public class ZalrifenJobs : IDisposable
         sent.WaitFor(m => m.SourceType == type && m.Action == action && (match == null || match(m)), 8000);
 
     string Host(string address) =>
-        $"ZALRIFEN_HOST|h1|INIT|parent_type<ZALRIFEN>,parent_id<1>,_address<{address}>,_port<{((IPEndPoint)listener.LocalEndpoint).Port}>,guid<{Guid.NewGuid()}>," +
+        $"ZALRIFEN_HOST|h1|INIT|parent_type<ZALRIFEN>,parent_id<1>,_address<{address}>,_port<{((IPEndPoint)listener.LocalEndpoint).Port}>,guid<{guid}>," +
         $"_support_card<1>,_support_pin<0>,_support_fingerprint<0>,_support_face<0>,_support_ex<0>,_type<8>,_id<{id}>,_swp_pass_grnt<0>";
 
     void Start(string address = "127.0.0.2", string init = "")
@@ -148,6 +158,32 @@ public class ZalrifenJobs : IDisposable
         terminal.Result.WriteLine("card 35363738");
         Assert.NotNull(Wait("ZALRIFEN_HOST", "ACCESS_IN", m => m.GetParam("param1") == "7"));
         Assert.NotNull(Wait("ZALRIFEN_HOST", "ACCESS_IN", m => m.GetParam("param1") == "8"));
+    }
+
+    // The driver keeps the id of the last event it read; the terminal's ids go on across driver starts.
+    [Fact]
+    public void TerminalEventIds_GoOnAcrossDriverStarts()
+    {
+        log = " log=0";
+        for (int start = 0; start < 2; start++)
+        {
+            if (start > 0)   // the driver ends and starts again: a new SDK, the same registry and terminal
+            {
+                End();
+                log = " log=" + fromSdk.ReadToEnd().Split('\n').LastOrDefault(l => l.StartsWith("log "))?.Substring(4);
+                sent.Clear();
+                terminal = Link();
+                root = Root();
+            }
+            Start(init: ",accounts<" + Person("7", "P7", "1234") + "\u0001" + Person("8", "P8", "5678") + ">");
+            Wait("ZALRIFEN_HOST", "CONNECTED");
+            Send("ZALRIFEN|1|WRITE_USERS|");
+            Assert.NotNull(Wait("ZALRIFEN_HOST", "WRITE_USERS_SUCCESS"));
+            terminal.Result.WriteLine("card 31323334");
+            terminal.Result.WriteLine("card 35363738");
+            Assert.NotNull(Wait("ZALRIFEN_HOST", "ACCESS_IN", m => m.GetParam("param1") == "7"));
+            Assert.NotNull(Wait("ZALRIFEN_HOST", "ACCESS_IN", m => m.GetParam("param1") == "8"));
+        }
     }
 
     [Fact]
