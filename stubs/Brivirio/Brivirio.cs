@@ -171,7 +171,7 @@ namespace dralaria.brivirio.module.services.brivirio
                 case ["user", var id, var surname, var name, ..]:
                     IIdentifier[] card = w.Length > 4 && uint.TryParse(w[4], out var code)
                         ? [new Identifier<Wiegand>($"user.{id}/card.0", "card.0", new Wiegand(w.Length > 5 && uint.TryParse(w[5], out var f) ? f : 0, code, 4))] : [];
-                    Users[id] = new Person(id, new Bio(surname, name, ""), new Properties(false, false, false, null, null), new AccessData([], card), new Dictionary<string, object>());
+                    Users[id] = new Person(id, new Bio(name, surname, ""), new Properties(false, false, false, null, null), new AccessData([], card), new Dictionary<string, object>());
                     return true;
                 case ["verify", var uid, var person, ..] when busOf(uid) is { } bus:
                     var request = new VerificationRequest<Identifier<Pin>, string> { UnitUid = uid, RequestId = Guid.NewGuid().ToString("N")[..8], PersonUid = person, Timeout = w.Length > 3 && int.TryParse(w[3], out var t) ? t : 10000 };

@@ -87,7 +87,7 @@ namespace dralaria.boilerplate.data.model
         public byte Format { get; set; }
     }
 
-    public record Bio(string Surname, string Name, string Patronymic);
+    public record Bio(string Name, string Surname, string Patronymic);
 
     public record Properties(bool? IsBlocked, bool? IsGuest, bool? Antipassback, DateTime? Begin, DateTime? Expired);
 

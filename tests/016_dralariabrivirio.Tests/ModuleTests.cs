@@ -19,7 +19,7 @@ public class ModuleTests : IDisposable
     /// <summary>The root's INIT with the core's full configuration: time zone 4, level 1 (reader 10), department 3, account 5 in it.</summary>
     void initRoot() => core.Send("DRALARIA_ROOT|NAME|INIT|acs_dynamic<1>,"
         + $"time_zones<4{F}Day{F}127{F}08:00:00{F}18:00:00>,access_levels<1{F}Main{F}READER{F}10{F}4>,departments<3{F}Staff{F}>,"
-        + $"accounts<5{F}Ivan{F}12{F}345{F}{F}{F}{F}0{F}0{F}1{F}{F}{F}3{F}{F}Petrov{R}>");
+        + $"accounts<5{F}Petrov{F}12{F}345{F}{F}{F}{F}0{F}0{F}1{F}{F}{F}3{F}{F}Ivan{R}>");
 
     [Fact]
     public void ConfiguratorActivatesCreatesSetsAndDeletesUnits()
@@ -100,7 +100,7 @@ public class ModuleTests : IDisposable
     {
         initRoot();
         _m.InitDriver();
-        core.Send("DRALARIA_ROOT|NAME|SETUP_PERSON|person_id<6>,name<Olga>,surname<Sidorova>,parent_id<3>,level_id<*>,card<77>,facility_code<1>");
+        core.Send("DRALARIA_ROOT|NAME|SETUP_PERSON|person_id<6>,name<Sidorova>,surname<Olga>,parent_id<3>,level_id<*>,card<77>,facility_code<1>");
         Assert.StartsWith("BRIVIRIO|1|SYS_INFO|param0<", core.Until("Sidorova").Last());
         Assert.Equal("Olga", _m.Device.Users["user.6"].Bio.Name);
     }
@@ -126,8 +126,23 @@ public class ModuleTests : IDisposable
         core.Send($"DRALARIA_ROOT|NAME|SETUP_DEPARTMENT|department<8>,name<Brivirio Pro 1>,parent_id<>,guid<{dep.GetParam("guid")}>");
         var person = new Msg(core.Until("CREATE_OBJECT").Last());
         Assert.Equal(("PERSON", "8", "555", "2"), (person.GetParam("objtype"), person.GetParam("parent_id"), person.GetParam("card"), person.GetParam("facility_code")));
-        core.Send($"DRALARIA_ROOT|NAME|SETUP_PERSON|person_id<11>,name<Petr>,surname<Orlov>,parent_id<8>,guid<{person.GetParam("guid")}>");
+        core.Send($"DRALARIA_ROOT|NAME|SETUP_PERSON|person_id<11>,name<Orlov>,surname<Petr>,parent_id<8>,guid<{person.GetParam("guid")}>");
         Assert.StartsWith("BRIVIRIO|1|SYS_INFO|param0<", core.Until("SYS_INFO").Last());
+    }
+
+    /// <summary>The core's name holds the surname both ways: the core's person 11, set up on the device, comes back as set up, and the device's user 9 matches it by name and surname: both updated, none created.</summary>
+    [Fact]
+    public void ImportDataUpdatesThePersonsTheCoreHolds()
+    {
+        _m.InitDriver();
+        _m.Device.Input("user 9 Orlov Petr");
+        core.Send("DRALARIA_ROOT|NAME|SETUP_DEPARTMENT|department<8>,name<Brivirio Pro 1>,parent_id<>");
+        core.Send("DRALARIA_ROOT|NAME|SETUP_PERSON|person_id<11>,name<Orlov>,surname<Petr>,parent_id<8>");
+        Assert.True(eventually(() => _m.Device.Users.ContainsKey("user.11")));
+        core.Send("BRIVIRIO|1|import_data|uid<bd1>");
+        var persons = core.Until("Data import ended").Where(l => l.Contains("objtype<PERSON>")).ToList();
+        Assert.Equal(2, persons.Count);
+        Assert.All(persons, l => Assert.Matches(@"^CORE\|\|UPDATE_OBJECT\|.*,name<Orlov>,surname<Petr>,", l));
     }
 
     /// <summary>A core that never answers the import's CREATE_OBJECT of a department, a person or (a device person's level the core has dropped) a level: each wait ends after CoreTimeout and the import ends.</summary>

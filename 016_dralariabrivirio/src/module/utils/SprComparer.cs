@@ -11,7 +11,7 @@ internal static class SprComparer
     /// The same person: the uid names the user ("user.{id}" or the id), or the name and surname are the same.
     /// </summary>
     internal static bool Compare(User user, Person person)
-        => Compare(user, person.Uid) || (user.Name == person.Bio.Name && user.ExtendedParams["surname"] == person.Bio.Surname);
+        => Compare(user, person.Uid) || (user.Name == person.Bio.Surname && user.ExtendedParams["surname"] == person.Bio.Name);
 
     internal static bool Compare(User user, string uid)
         => uid == user.Id || uid == "user." + user.Id;
