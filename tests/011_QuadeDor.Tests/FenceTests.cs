@@ -164,6 +164,27 @@ public class FenceJobs : IDisposable
     }
 
     [Fact]
+    public void ChannelBoundAgain_GivesEachEventOnce()
+    {
+        Bind();
+        Send("FIBERSENSYS_DEVICE|2|INITS_PASSED|ID_CHILD<3>");
+        apu.Alarm("Alarm", true, "Zone1");
+        apu.Set("Zone1", "Gain", "12");
+        apu.Alarm("Tamper", true);
+        Assert.NotNull(Ev(DEV, "TAMPER"));
+        Assert.Single(core.Sent, m => m.Action == "ALARM");
+        Assert.Single(core.Sent, m => m.Action == "UPDATE_OBJECT");
+    }
+
+    [Fact]
+    public void UnitAlarmOffNotOn_StaysControl()
+    {
+        Bind();
+        apu.Alarm("Alarm", false, "Zone1");
+        Assert.Equal("CONTROL", State(CH, "3"));
+    }
+
+    [Fact]
     public void HandleAlarm_ClearsAlarmBackToControl()
     {
         Bind();
@@ -246,6 +267,42 @@ public class FenceJobs : IDisposable
         Assert.NotNull(Zone2());
         Assert.Equal(new[] { "127.0.0.2" }, core.Sent.Where(m => m.Action == "UPDATE_OBJECT" && m.GetParam("objtype") == DEV).Select(m => m.GetParam("address")));
         Assert.DoesNotContain(core.Sent, m => m.Action == "CONNECTED");
+        apu2.Stop();
+    }
+
+    [Fact]
+    public void NewAddress_DuringRefusedReconnect_OldNotReconnected()
+    {
+        var apu2 = new ApuController(IPAddress.Parse("127.0.0.2"), apu.Port, "APU2", "Zone1", "Zone2");
+        Bind();
+        apu.Refuse = 2;
+        apu.Drop();
+        Assert.NotNull(Ev(DEV, "SYS_INFO", string.Format(R.AttemptConnect, "127.0.0.1")));
+        Send("FIBERSENSYS_DEVICE|2|SET_PARAMS|address<127.0.0.2>,device_name<APU1>");
+        Send("FIBERSENSYS|1|INITS_PASSED|ID_CHILD<2>");
+        Assert.NotNull(Zone2());
+        Assert.Null(Ev(DEV, "CONNECTED", null, 3000));
+        Assert.Equal(new[] { "127.0.0.2" }, core.Sent.Where(m => m.Action == "UPDATE_OBJECT" && m.GetParam("objtype") == DEV).Select(m => m.GetParam("address")));
+        apu2.Stop();
+    }
+
+    [Fact]
+    public void TwoUnitsLostAtOnce_BothReconnectAndStayListed()
+    {
+        var apu2 = new ApuController(IPAddress.Parse("127.0.0.2"), apu.Port, "APU2", "Zone1", "Zone2");
+        InitDevice();
+        Send("FIBERSENSYS_DEVICE|4|INIT|address<127.0.0.2>,device_name<APU2>");
+        for (int i = 0; i < 50; i++)
+        {
+            Parallel.Invoke(() => Send("FIBERSENSYS|1|INITS_PASSED|ID_CHILD<2>"), () => Send("FIBERSENSYS|1|INITS_PASSED|ID_CHILD<4>"));
+            foreach (string id in new[] { "2", "4" })
+                Assert.NotNull(Core("CREATE_OBJECT", CH, null, m => m.GetParam("parent_id") == id && m.GetParam("channel_name") == "Zone2"));
+            Assert.DoesNotContain(core.Sent, m => i > 0 && m.SourceType == "FIBERSENSYS"); // both still listed: no new search
+            core.Clear();
+            Parallel.Invoke(apu.Drop, apu2.Drop);
+            foreach (string id in new[] { "2", "4" })
+                Assert.NotNull(core.WaitFor(m => m.SourceId == id && m.GetParam("param0") == R.ReadConfigCompleted));
+        }
         apu2.Stop();
     }
 

@@ -75,7 +75,10 @@ namespace QuadeDor.run.Devices
         /// <param name="channel">Канал для установки</param>
         internal void SetSetupChannel(IChannelDevice channel)
         {
+            // A channel bound again keeps one subscription of each.
+            channel.AlarmEvent -= alarmEvent;
             channel.AlarmEvent += alarmEvent;
+            channel.APUSettingChangedEvent -= updateConfig;
             channel.APUSettingChangedEvent += updateConfig;
 
             //Проверяем включен ли Fault статус и отвечаем серверу

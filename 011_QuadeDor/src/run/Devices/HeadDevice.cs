@@ -166,14 +166,17 @@ namespace QuadeDor.run.Devices
 
         private void reconnectAPU()
         {
+            IFiberDefenderAPUDevice apu = APUDevice;
             SendMessage("SYS_INFO", string.Format(Properties.Resources.AttemptConnect, IPAddress));
             // Keeps retrying without any delay until the device reports that it is connected; a
-            // failed attempt throws.
-            while (!APUDevice.IsConnected)
+            // failed attempt throws. It stops once the object's address is no longer the unit's:
+            // INITS_PASSED links the unit at the new address.
+            while (!apu.IsConnected)
             {
-                try { APUDevice.NetConnect(); } catch { }
+                if (!apu.IPAddress.Equals(IPAddress)) return;
+                try { apu.NetConnect(); } catch { }
             }
-            GetParent<Root>().APUs.Add(APUDevice);
+            lock (GetParent<Root>().APUs) GetParent<Root>().APUs.Add(apu);
             // After reconnecting, the configuration is read again so the server matches the
             // device.
             tasks.Enqueue(readConfigAPU());
@@ -223,7 +226,7 @@ namespace QuadeDor.run.Devices
         /// </summary>
         private async void netDisconnect(object sender, EventArgs eventHandler)
         {
-            GetParent<Root>().APUs.Remove(APUDevice);
+            lock (GetParent<Root>().APUs) GetParent<Root>().APUs.Remove(APUDevice);
             SendMessage("DISCONNECTED", "");
             if (!APUDevice.IPAddress.Equals(IPAddress)) return;
             Task reconnect = taskReconnect;

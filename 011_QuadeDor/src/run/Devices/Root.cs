@@ -27,7 +27,7 @@ namespace QuadeDor.run.Devices
 
         /// <summary>
         /// Controllers connected so far, keyed in practice by IP address; the IP checks below keep
-        /// one entry per address.
+        /// one entry per address. Each unit's own thread changes it, so every use locks it.
         /// </summary>
         internal List<IFiberDefenderAPUDevice> APUs { get; set; }
 
@@ -60,7 +60,8 @@ namespace QuadeDor.run.Devices
                     // First() throws if no child has the given id, and nothing in this handler
                     // catches that.
                     var device = FindAllChildren<HeadDevice>(x => x.SourceId == message.GetParam(Reacts.ID_CHILD)).First();
-                    var setupDevice = APUs.SingleOrDefault(x => x.IPAddress.Equals(device.IPAddress));
+                    IFiberDefenderAPUDevice setupDevice;
+                    lock (APUs) setupDevice = APUs.SingleOrDefault(x => x.IPAddress.Equals(device.IPAddress));
 
                     // A device whose address is not yet connected gets a targeted search first,
                     // then the list is searched again.
@@ -68,7 +69,7 @@ namespace QuadeDor.run.Devices
                     {
                         SendMessage(Events.SYS_INFO, string.Format(Properties.Resources.AttemptConnect, device.IPAddress));
                         await FindSpecifiedDevice(device);
-                        setupDevice = APUs.SingleOrDefault(x => x.IPAddress.Equals(device.IPAddress));
+                        lock (APUs) setupDevice = APUs.SingleOrDefault(x => x.IPAddress.Equals(device.IPAddress));
                     }
                     // If the search still found nothing, the device is left without a setup device
                     // and the error has already been reported.
@@ -100,7 +101,9 @@ namespace QuadeDor.run.Devices
             {
                 // Addresses are compared as strings here, so an address that is already listed is
                 // reported as a duplicate and not connected a second time.
-                if (APUs.SingleOrDefault(x => x.IPAddress.ToString() == device.IPAddress.ToString()) == null)
+                IFiberDefenderAPUDevice listed;
+                lock (APUs) listed = APUs.SingleOrDefault(x => x.IPAddress.ToString() == device.IPAddress.ToString());
+                if (listed == null)
                 {
                     IFiberDefenderAPUDevice apu = await Task.Run(() => factoryAPU.DeviceAt(device.IPAddress, FIND_TIMEOUT));
                     if (apu == null)
@@ -122,7 +125,9 @@ namespace QuadeDor.run.Devices
                         // one is created.
                         await wizardDevice(apu, device);
                         // A unit that refused the connection is not added; wizardDevice has reported it.
-                        if (APUs.Contains(apu))
+                        bool added;
+                        lock (APUs) added = APUs.Contains(apu);
+                        if (added)
                             SendMessage(Events.SYS_INFO, string.Format(apu.IsConnected ? Properties.Resources.AddConnDevice : Properties.Resources.AddDevice, apu.IPAddress));
                     }
                 }
@@ -154,7 +159,9 @@ namespace QuadeDor.run.Devices
                 {
                     // Only addresses not yet connected are set up, so a rescan does not add an
                     // entry twice.
-                    if (APUs.SingleOrDefault(x => x.IPAddress.ToString() == apu.IPAddress.ToString()) == null)
+                    IFiberDefenderAPUDevice listed;
+                    lock (APUs) listed = APUs.SingleOrDefault(x => x.IPAddress.ToString() == apu.IPAddress.ToString());
+                    if (listed == null)
                         await wizardDevice(apu);
                 }
                 // The count covers every APU the scan found, including ones that were already
@@ -175,7 +182,7 @@ namespace QuadeDor.run.Devices
             try
             {
                 apu.NetConnect();
-                APUs.Add(apu);
+                lock (APUs) APUs.Add(apu);
                 // Config reading and message sending run off the calling context.
                 await Task.Run(() => builderDevice(apu, device));
             }

@@ -52,7 +52,7 @@ namespace QuadeDor.run.Utils
         {
             // CONTROL is added only when no other state remains, and it is dropped as soon as any
             // real state is present.
-            if (states.Count == 0)
+            if (states.Keys.All(x => x.Equals("CONTROL")))
             {
                 states.TryAdd("CONTROL", status);
                 return;
