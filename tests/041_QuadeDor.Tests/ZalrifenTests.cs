@@ -143,21 +143,32 @@ public class ZalrifenJobs : IDisposable
         Assert.Equal("7", access.GetParam("param1"));
     }
 
-    [Fact]
-    public void TerminalKeepsUsersAndLog_AcrossDropAndRelink()
+    // Persons 7 and 8 (cards 1234 and 5678) written to the linked terminal.
+    void WriteTwoPersons()
     {
         Start(init: ",accounts<" + Person("7", "P7", "1234") + "\u0001" + Person("8", "P8", "5678") + ">");
         Wait("ZALRIFEN_HOST", "CONNECTED");
         Send("ZALRIFEN|1|WRITE_USERS|");
         Assert.NotNull(Wait("ZALRIFEN_HOST", "WRITE_USERS_SUCCESS"));
-        var first = terminal.Result;
-        terminal = Link();
-        first.Close();
-        Assert.NotNull(Wait("ZALRIFEN_HOST", "DISCONNECTED"));
+    }
+
+    void TwoCardsGiveAccess()
+    {
         terminal.Result.WriteLine("card 31323334");
         terminal.Result.WriteLine("card 35363738");
         Assert.NotNull(Wait("ZALRIFEN_HOST", "ACCESS_IN", m => m.GetParam("param1") == "7"));
         Assert.NotNull(Wait("ZALRIFEN_HOST", "ACCESS_IN", m => m.GetParam("param1") == "8"));
+    }
+
+    [Fact]
+    public void TerminalKeepsUsersAndLog_AcrossDropAndRelink()
+    {
+        WriteTwoPersons();
+        var first = terminal.Result;
+        terminal = Link();
+        first.Close();
+        Assert.NotNull(Wait("ZALRIFEN_HOST", "DISCONNECTED"));
+        TwoCardsGiveAccess();
     }
 
     // The driver keeps the id of the last event it read; the terminal's ids go on across driver starts.
@@ -175,14 +186,8 @@ public class ZalrifenJobs : IDisposable
                 terminal = Link();
                 root = Root();
             }
-            Start(init: ",accounts<" + Person("7", "P7", "1234") + "\u0001" + Person("8", "P8", "5678") + ">");
-            Wait("ZALRIFEN_HOST", "CONNECTED");
-            Send("ZALRIFEN|1|WRITE_USERS|");
-            Assert.NotNull(Wait("ZALRIFEN_HOST", "WRITE_USERS_SUCCESS"));
-            terminal.Result.WriteLine("card 31323334");
-            terminal.Result.WriteLine("card 35363738");
-            Assert.NotNull(Wait("ZALRIFEN_HOST", "ACCESS_IN", m => m.GetParam("param1") == "7"));
-            Assert.NotNull(Wait("ZALRIFEN_HOST", "ACCESS_IN", m => m.GetParam("param1") == "8"));
+            WriteTwoPersons();
+            TwoCardsGiveAccess();
         }
     }
 
