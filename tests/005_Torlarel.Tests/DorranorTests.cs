@@ -188,6 +188,21 @@ public class DorranorJobs : IDisposable
         Assert.Equal("77 ", m.GetParam("palm_quality"));
     }
 
+    // A core that acts on LINK_OK the moment it is reported.
+    sealed class OnLinkOk : SharpHandlers.IMessageSender
+    {
+        public SharpHandlers.IMessageSender Next; public Action Then;
+        public void SendMsg(ref Msg msg) { Next.SendMsg(ref msg); if (msg.Action == "LINK_OK") Then(); }
+    }
+
+    [Fact]
+    public void CaptureSession_StartedOnLinkOk_Accepted()
+    {
+        root.MessageSender = new OnLinkOk { Next = core, Then = () => Session("DORRANOR_BS4", "11", "PEXT_SESSION_STARTED") };
+        Bs4Online(new StreamWriter[1]);
+        Assert.Equal("SESSION_ACCEPTED", core.WaitFor(m => m.Action == "PEXT_RUN_EVENT", 8000)?.GetParam("pext_action"));
+    }
+
     [Fact]
     public void AirPalmIdentity_FindsCachedPalm()
     {

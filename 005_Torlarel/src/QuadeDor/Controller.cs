@@ -439,6 +439,8 @@ namespace QuadeDor
             // clearing happen only on a transition.
             if( _link.HasValue && _link.Value == isLink )
                 return;
+            // Recorded before it is reported, so a session or react sent on the report finds it.
+            _link = isLink;
 
             this.sendMessage(isLink ? "LINK_OK" : "LINK_LOST", param0);
             this.updateState(isLink);
@@ -454,8 +456,6 @@ namespace QuadeDor
                 if( !saveCfgQueue )
                     _reactQueueSDK = new ConcurrentQueue<DeviceReactSDK>();
             }
-
-            _link = isLink;
         }
 
         private bool initCommunication() {
