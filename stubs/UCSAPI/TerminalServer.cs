@@ -17,6 +17,7 @@ namespace UCSAPI
         public const int OK = 0, ALREADY_STARTED = 2, SOCKET_ERROR = 3, NOT_CONNECTED = 517;
         private TcpListener _listener;
         private readonly ConcurrentDictionary<int, (StreamWriter writer, string version, TcpClient client)> _terminals = new();
+        private readonly object _links = new object(); // a LINK and a LOST are each registered and reported as one step
 
         public event Action<int, string[]> Received;
 
@@ -83,8 +84,7 @@ namespace UCSAPI
                     if (id < 0)
                     {
                         if (f.Length < 3 || f[0] != "LINK" || !int.TryParse(f[1], out id)) { id = -1; continue; }
-                        _terminals[id] = (writer, f[2], client);
-                        Received?.Invoke(id, new[] { "LINK", f[2] });
+                        lock (_links) { _terminals[id] = (writer, f[2], client); Received?.Invoke(id, new[] { "LINK", f[2] }); }
                     }
                     else
                         Received?.Invoke(id, f);
@@ -95,8 +95,9 @@ namespace UCSAPI
             finally
             {
                 client.Close();
-                if (id >= 0 && _terminals.TryGetValue(id, out var t) && t.client == client && _terminals.TryRemove(id, out _))
-                    Received?.Invoke(id, new[] { "LOST" });
+                lock (_links)
+                    if (id >= 0 && _terminals.TryGetValue(id, out var t) && t.client == client && _terminals.TryRemove(id, out _))
+                        Received?.Invoke(id, new[] { "LOST" });
             }
         }
     }
