@@ -176,12 +176,13 @@ public class VelocityJobs : IDisposable
     {
         var log = new StringWriter();
         TextWriter console = Console.Out;
-        Console.SetOut(TextWriter.Synchronized(log));
+        TextWriter synced = TextWriter.Synchronized(log);
+        Console.SetOut(synced);
         try
         {
             Track();
             Send("VELOCITY_DOOR|1.7.3|UNLOCK|");
-            Assert.True(SpinWait.SpinUntil(() => log.ToString().Contains("Reaction result: True"), 15000));
+            Assert.True(SpinWait.SpinUntil(() => { lock (synced) return log.ToString().Contains("Reaction result: True"); }, 15000));
         }
         finally { Console.SetOut(console); }
     }
