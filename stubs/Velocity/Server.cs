@@ -163,9 +163,8 @@ namespace VelocityStandIn
                     bool keep = false;
                     List<string> reply = answer(l.Split('\t'), ref keep);
                     Console.WriteLine("    " + reply[0]);
-                    lock (writer) { reply.ForEach(writer.WriteLine); writer.WriteLine("."); }
-                    if (keep) lock (_clients) _clients.Add(writer);
-                    else if (l.StartsWith("CONNECT")) return;
+                    lock (_clients) lock (writer) { if (keep) _clients.Add(writer); reply.ForEach(writer.WriteLine); writer.WriteLine("."); }
+                    if (!keep && l.StartsWith("CONNECT")) return;
                 }
             }
             catch (Exception) { }

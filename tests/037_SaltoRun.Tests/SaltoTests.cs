@@ -69,6 +69,8 @@ public class SaltoJobs
         {
             r.State("1.1", "UNKNOWN");
             r.State("1.1", "NORMAL");
+            r.In("SALTO_DOOR|1.1|OPEN|");
+            r.Wait("SALTO_DOOR", "1.1", "OPEN"); // answered: the server holds the link that drop closes
             r.Core.Clear();
             r.Server.Execute("drop");
             r.Wait("SALTO", "1", "LINK_LOST");
