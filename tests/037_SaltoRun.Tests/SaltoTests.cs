@@ -187,8 +187,8 @@ public class SaltoJobs
             Assert.Single(r.Poll(r.Server, "SaltoDBUser", "7").Descendants("ExtGroupID"));
             r.In("SALTO|1|SEND_CFG|");
             r.Wait("SALTO", "1", "CFG_WRITE_FAILED");
+            r.Core.OnSent = m => { if (m.Action == "UPDATE_OBJECT") r.In("SALTO|1|BREAK_CFG|"); }; // the break comes while the write runs
             r.In("SALTO|1|SEND_CFG|acs_param<" + Rig.Acs("LEVEL|L1|SETUP|name<Staff>") + ">");
-            r.In("SALTO|1|BREAK_CFG|");
             r.Wait("SALTO", "1", "CFG_WRITE_BROKEN");
         }
     }

@@ -12,9 +12,13 @@ namespace Tests.Shared
     {
         private readonly List<Msg> _sent = new List<Msg>();
 
+        /// <summary>Called with each message once it is kept, on the sending thread: a core that answers at once.</summary>
+        public Action<Msg> OnSent;
+
         public void SendMsg(ref Msg msg)
         {
             lock (_sent) { _sent.Add(msg); Monitor.PulseAll(_sent); }
+            OnSent?.Invoke(msg);
         }
 
         public List<Msg> Sent { get { lock (_sent) return _sent.ToList(); } }
