@@ -154,7 +154,7 @@ namespace PropWrapper
 				}
 			}
 			// or newMin > currentMax
-			else if(newMin > currentMax)
+			else if(currentMax != CardCounts.Unlimited && newMin > currentMax)
 			{
 				newMax = newMin;
 			}
