@@ -181,7 +181,7 @@ namespace PropWrapper
             if (this._cardsSettings == null)
                 this._cardsSettings = new CardsSettings();
 
-            this.updateFieldsSettings();
+            this.Setup(this._cardsSettings, this._field);
         }
 
         /// <summary>
