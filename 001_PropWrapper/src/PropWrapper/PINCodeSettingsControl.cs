@@ -96,8 +96,9 @@ namespace PropWrapper
                 case PINInputModes.Range:
                     {
                         // In Range mode the digit count is the number of decimal digits of the
-                        // current upper bound. For example, 9999999 gives 7.
-                        digitCount = this.maxPINSpin.Value.ToString().Length;
+                        // stored upper bound, or of the current one when nothing is stored. For
+                        // example, 9999999 gives 7.
+                        digitCount = (settings != null ? Math.Max(settings.RangeMin, settings.RangeMax) : this.maxPINSpin.Value).ToString().Length;
                         break;
                     }
                 default:
