@@ -449,7 +449,7 @@ namespace PropWrapper
             message.SetParamInt(prefix + ".mode.count", c);
             if (categorized)
                 message.SetParamInt(prefix + ".category.count", c);
-            if (_mode.HasFlag(ControlModes.IconChange))
+            if (_mode.HasFlag(ControlModes.Icon) && _mode.HasFlag(ControlModes.IconChange))
                 message.SetParamInt("icon", _depIconBitmapIndex.Value);
             // The BSTR is allocated here and never freed in this class; whoever receives the
             // pointer owns it.
