@@ -37,7 +37,7 @@ namespace QuadeDor
 					if (size < decryptor.InputBlockSize) // last block
 					{
 						decryptor.TransformFinalBlock(encryptedByteArray, alreadyRead, size);
-						decrypted = Encoding.Default.GetString(decryptedByteArray).TrimEnd('\0');
+						decrypted = Encoding.UTF8.GetString(decryptedByteArray).TrimEnd('\0');
 						return true;
 					}
 					decryptor.TransformBlock(encryptedByteArray, alreadyRead, size, decryptedByteArray, alreadyRead);
