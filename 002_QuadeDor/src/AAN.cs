@@ -100,6 +100,10 @@ namespace QuadeDor
             this.stopPoll(true);
             this._timeHelper.Stop();
             this._zoneGroupCheckTimer.Stop();
+            Root.OnInitsReceived -= new EventHandler(this.onInitsReceived);
+            SprParser.Get().OnTimeZoneDynamic -= this.onTimeZoneDynamic;
+            SprParser.Get().OnUserDynamic -= this.onUserDynamic;
+            SprParser.Get().OnLevelDynamic -= this.onLevelDynamic;
         }
 
         protected override void onInit(Msg message)
@@ -281,12 +285,12 @@ namespace QuadeDor
             // levels, so their reader timezones travel with each card as a per-reader list
             // instead.
             List<b<byte, byte>> list = parser.GetLevels(user, true).Where<Level>((Func<Level, bool>)(l => l.Number > AAN.ITV_LEVEL_MAX)).SelectMany<Level, Level.AccessPoint>((Func<Level, IEnumerable<Level.AccessPoint>>)(l => l.AccessPoints)).Where<Level.AccessPoint>((Func<Level.AccessPoint, bool>)(ap => ap.Type == "APL2_AIM_READER"
-         && (ap.TimeZone == -1 || (int)ap.TimeZone <= AAN.ITV_TZ_MAX))).Where<Level.AccessPoint>((Func<Level.AccessPoint, bool>)(ap => parser.IntellectTimeZones.ContainsKey(ap.TimeZone) && readerIdToSDKId.ContainsKey(ap.Id))
+         && (ap.TimeZone == -1 || (int)ap.TimeZone <= AAN.ITV_TZ_MAX))).Where<Level.AccessPoint>((Func<Level.AccessPoint, bool>)(ap => (ap.TimeZone == -1 || parser.IntellectTimeZones.ContainsKey(ap.TimeZone)) && readerIdToSDKId.ContainsKey(ap.Id))
          ).Select<Level.AccessPoint, b<byte, byte>>((Func<Level.AccessPoint, b<byte, byte>>)(ap => new b<byte, byte>((byte)(ap.TimeZone == -1 ? 2 : ap.TimeZone + 2), readerIdToSDKId[ap.Id]))).ToList<b<byte, byte>>();
             // One byte per reader slot, defaulting to 1. A reader with SDK id n is written at
-            // index n-1; for example reader 4 under timezone 7 sets result[3] = 9.
+            // index n; for example reader 4 under timezone 7 sets result[4] = 9.
             byte[] result = Enumerable.Repeat<byte>((byte)1, (int)Utils.SDK_ID_COUNT).ToArray<byte>();
-            list.ForEach((Action<b<byte, byte>>)(ap => result[(int)ap.SDKId - 1] = ap.EvmeriaTz));
+            list.ForEach((Action<b<byte, byte>>)(ap => result[(int)ap.SDKId] = ap.EvmeriaTz));
             return result;
         }
 
@@ -1063,10 +1067,13 @@ namespace QuadeDor
             Level level = e.ObjNew ?? e.ObjOld;
             if (!this.IsOnline.HasValue || !this.IsOnline.Value || level == null)
                 return;
-            if (this.Execute((AplMsg)this.getLevelCommand(level, delObj)))
-                this.GetParent<Root>().SendSysMessage(string.Format(apl2_run.Properties.Resources.CtrlDynLevelFmt, (object)(delObj ? apl2_run.Properties.Resources.CtrlDynRemove : apl2_run.Properties.Resources.CtrlDynChange)));
-            else
-                this.GetParent<Root>().SendSysMessage(string.Format("{0} ({1})", (object)apl2_run.Properties.Resources.CtrlDynLevelFail, (object)Utils.GetErrorCodeText(SDK.Answers.ANSPU_CMD_NOT_EXECUTE)));
+            if (level.Number <= AAN.ITV_LEVEL_MAX)
+            {
+                if (this.Execute((AplMsg)this.getLevelCommand(level, delObj)))
+                    this.GetParent<Root>().SendSysMessage(string.Format(apl2_run.Properties.Resources.CtrlDynLevelFmt, (object)(delObj ? apl2_run.Properties.Resources.CtrlDynRemove : apl2_run.Properties.Resources.CtrlDynChange)));
+                else
+                    this.GetParent<Root>().SendSysMessage(string.Format("{0} ({1})", (object)apl2_run.Properties.Resources.CtrlDynLevelFail, (object)Utils.GetErrorCodeText(SDK.Answers.ANSPU_CMD_NOT_EXECUTE)));
+            }
             // Only an edited level numbered above 253 needs the extra step: its reader timezones
             // are stored per card, not as a panel level, so affected users must be rewritten.
             if (level.Number <= AAN.ITV_LEVEL_MAX || delObj || e.ObjOld == null)
@@ -1131,7 +1138,7 @@ namespace QuadeDor
         {
             bool delObj = e.ObjNew == null;
             Timezone tz = e.ObjNew ?? e.ObjOld;
-            if (!this.IsOnline.HasValue || !this.IsOnline.Value || tz == null)
+            if (!this.IsOnline.HasValue || !this.IsOnline.Value || tz == null || (int)tz.Number > AAN.ITV_TZ_MAX)
                 return;
             AplMsg answer = this._ctrl.executeOne((AplMsg)this.getTimeZoneCommand(tz, delObj));
             if ((int)answer.Code == 0)
