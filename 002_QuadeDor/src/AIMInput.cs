@@ -67,7 +67,7 @@ namespace QuadeDor
                     OpCode1 = Number == 4 ? (byte)0 : getParamByte("op1"),
                     OpCode2 = Number == 4 ? (byte)0 : getParamByte("op2"),
                     OpCode3 = Number == 4 ? (byte)0 : getParamByte("op3"),
-                    OpCode4 = Number == 5 ? (byte)0 : getParamByte("op4")
+                    OpCode4 = Number == 4 ? (byte)0 : getParamByte("op4")
                 });
             }
         }
