@@ -438,12 +438,12 @@ namespace QuadeDor
 
             entry.DisableAuxReader = getParamBool("sc_dar");
 
-            // Pairing applies to reader numbers 1–2 and 3–4 as compared here, even though the
-            // relay code treats 0 as the first output.
+            // Pairing applies to reader numbers 0–1 and 2–3 as compared here, matching the
+            // 0-based numbering used elsewhere.
             Boolean lock12 = GetParent<AIMSc>().ItvParams.GetParam("pair_12") == "1", lock34 = GetParent<AIMSc>().ItvParams.GetParam("pair_34") == "1";
             Int32 readerNumber = Number;
 
-            if ((lock12 && (readerNumber == 1 || readerNumber == 2)) || (lock34 && (readerNumber == 3 || readerNumber == 4)))
+            if ((lock12 && (readerNumber == 0 || readerNumber == 1)) || (lock34 && (readerNumber == 2 || readerNumber == 3)))
                 entry.UsePairedReader = true;
 
             // All mask flags are reset before the inputs fill them in, so inputs that are absent
@@ -496,9 +496,9 @@ namespace QuadeDor
 
         internal AplSCOutputPulseTimeCfgCmdEntry GetCfgEntry()
         {
-            // Here relay Number 1 selects output 1, while setMode takes Number 0 as the first
-            // output. The two numbering schemes differ.
-            bool relayOne = Number == 1;
+            // Here relay Number 0 selects output 1, as setMode also takes Number 0 as the first
+            // output.
+            bool relayOne = Number == 0;
             // The pulse_time and resolution parameters are cut down to a byte, so values above 255
             // wrap.
             byte pulseTime = (byte)ItvParams.GetParamAsInt32("pulse_time");
