@@ -306,6 +306,10 @@ namespace QuadeDor
             stopPoll(false);
             GetParent<DriverBase>().AfterDriverChanged -= afterDriverChanged;
             GetParent<DriverBase>().BeforeDriverChanged -= beforeDriverChanged;
+            Root.OnInitsReceived -= onInitsReceived;
+            SprParser.Get().OnTimeZoneDynamic -= onTimeZoneDynamic;
+            SprParser.Get().OnUserDynamic -= onUserDynamic;
+            SprParser.Get().OnLevelDynamic -= onLevelDynamic;
         }
 
         #endregion
