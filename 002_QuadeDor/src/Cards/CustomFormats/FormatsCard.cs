@@ -87,7 +87,7 @@ namespace QuadeDor.Cards.CustomFormats
             try
             {
                 using (FileStream fs = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "\\FormatsCard.xml",
-                    FileMode.Open))
+                    FileMode.Open, FileAccess.Read))
                 {
                     XmlSerializer ser = new XmlSerializer(typeof(FormatsCard));
                     FormatsCard formatsCard = (FormatsCard)ser.Deserialize(fs);
