@@ -58,8 +58,8 @@ namespace QuadeDor
             if (prms.ContainsParam("TZ.tz_id.count"))
             {
                 int count = prms.GetParamAsInt32("TZ.tz_id.count");
-                // The byte counter wraps at 255, so a count above 255 never ends the loop.
-                for (byte i = 0; i < count; i++)
+                // The counter is an int, so it reaches any count and ends the loop.
+                for (int i = 0; i < count; i++)
                 {
                     int tzId = prms.GetParamAsInt32(string.Format("TZ.tz_id.{0}", i));
                     tzMap[tzId] =
@@ -82,7 +82,7 @@ namespace QuadeDor
             if (prms.ContainsParam("REGIONS.region_id.count"))
             {
                 int count = prms.GetParamAsInt32("REGIONS.region_id.count");
-                for (byte i = 0; i < count; i++)
+                for (int i = 0; i < count; i++)
                 {
                     string regionId = prms.GetParam(string.Format("REGIONS.region_id.{0}", i));
                     if (!string.IsNullOrWhiteSpace(regionId))
