@@ -125,7 +125,10 @@ namespace QuadeDor
         {
             if (!IsConnected.HasValue || IsConnected.Value != link)
             {
-                _reacts.Clear();
+                lock (_reactsLocker)
+                {
+                    _reacts.Clear();
+                }
                 IsConnected = link;
                 if (!link)
                 {
@@ -157,7 +160,10 @@ namespace QuadeDor
                         packetNetCommand.Data.Add(0);
                     }
 
-                    doCommandSync(packetNetCommand);
+                    lock (_reactsLocker)
+                    {
+                        _reacts.Enqueue(packetNetCommand);
+                    }
                 }
                 else if (packet.Command == (byte)CommandTypes.CMD_NET_PING)//Пинг системы
                 {
@@ -313,6 +319,7 @@ namespace QuadeDor
                     Trace.WriteLine("Do: " + packet.Data[1]);
                 }
                 var raw = packet.GetRawData(_curTx, _lastRx);
+                _dataReset.Reset();
                 for (int i = 0; i < 3; i++)
                 {
                     _port.Write(raw.ToArray(), 0, raw.Count);
@@ -379,14 +386,19 @@ namespace QuadeDor
                     {                        
                         var packetStatusCommand = Packet.CreateNetPacket(0, _node, _commNode);
 
-                        // The state is set before sending, so a failed send does not retry; a
-                        // retry waits until doLinkRoutine(false) resets the state to Initial.
+                        // The state is set before sending; a failed send puts it back to Initial
+                        // so the next pass retries a second later.
                         _gState = GlobalState.Inited;
                         try
                         {
                             var result = doCommandSync(packetStatusCommand);
 
                             doLinkRoutine(result, "Initial");
+                            if (!result)
+                            {
+                                _gState = GlobalState.Initial;
+                                Thread.Sleep(1000);
+                            }
                         }
                         catch(Exception e) 
                         {
