@@ -80,6 +80,8 @@ namespace QuadeDor
                     // Param3 is a one-hot bit mask; the base-2 log gives the bit index, for
                     // example 8 gives alarm 3 (ISOLATED_P). A zero mask gives negative infinity,
                     // which is not a defined byte value.
+                    if (e.Param3 == 0)
+                        break;
                     byte alarm = (byte)Math.Log(e.Param3, 2);
                     GetParent<FenvabexRoot>().MakeChildFault();
                     injectStateAndSend(getStateByAlarm(alarm));
