@@ -372,6 +372,10 @@ namespace QuadeDor
         }
 
         public override void Release() {
+            SharpUtils.SprParser.Get().OnUserDynamic -= this.onUserDynamic;
+            SharpUtils.SprParser.Get().OnTimeZoneDynamic -= this.onTimeZoneDynamic;
+            SharpUtils.SprParser.Get().OnLevelDynamic -= this.onLevelDynamic;
+            FindAllChildren<ProxEReader>().ForEach(r => r.Release());
             GetParent<Root>().RemoveIdentController(this);
             _pollCts.Cancel();
             // WhenAny completes without rethrowing the task's exception or cancellation, so Wait
@@ -2211,7 +2215,7 @@ namespace QuadeDor
 
             // Stored face templates are space-separated base64 strings. They are added after any
             // template extracted from the photo, and both count against the limit of 16.
-            string[] faceTemplates = user.ExtendedParams["torlarel_face"].Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] faceTemplates = (user.ExtendedParams["torlarel_face"] ?? string.Empty).Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 
 
             foreach (var faceTemplate in faceTemplates )
