@@ -80,6 +80,10 @@ namespace QuadeDor
 
             if (cmd == DeviceCommands.BS4_IDENT_CARD)
             {
+                if (rawPacket.Count < 9)
+                {
+                    return false;
+                }
                 // Card identification replies take the address from body bytes 2 and 3, and the
                 // data is the 4 bytes from offset 5.
                 var remoteAddress = System.BitConverter.ToUInt16(rawPacket.GetRange(2, 2).ToArray(), 0);
