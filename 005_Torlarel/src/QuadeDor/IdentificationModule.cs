@@ -319,6 +319,11 @@ namespace QuadeDor
 					}
 					case DeviceCommands.BS4_IDENT_FINGER:
 					{
+						if (identificationData == null)
+						{
+							return;
+						}
+
 						//ищем БС-4, которой пришла идентификация
 						var controller = _findDeviceFunc.Invoke(request.Address);
 						if (controller == null)
@@ -404,6 +409,7 @@ namespace QuadeDor
 						else
 						{
 							data.Add((byte)status);
+							data.AddRange(Enumerable.Repeat<byte>(0, 4)); //ID пользователя не известен
 						}
 
 						//две группы по 4 байта (ID пользователя и карта раз независимо от результата)
@@ -433,6 +439,7 @@ namespace QuadeDor
 						{
 							await stream.WriteAsync(answerBuffer, 0, answerBuffer.Length, ct);
 						}
+						catch { } //эксепшн сокета , если драйвер пишет с другой стороны в момент разрыва подключения
 						finally
 						{
 							//костыль, чтобы дикая очередь не накапливалась
