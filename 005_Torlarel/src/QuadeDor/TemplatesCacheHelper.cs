@@ -2,9 +2,11 @@ using ExtentionLib;
 using SharpUtils;
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Threading;
 
 namespace QuadeDor
 {
@@ -17,6 +19,7 @@ namespace QuadeDor
 		private static TemplatesCacheHelper _instance;
 		private IntPtr _sdkHandle;
 		private ConcurrentDictionary<User, PVSWrapper.TemplateDataPrivate[]> _sync;
+		private static readonly ReaderWriterLockSlim _templatesLock = new ReaderWriterLockSlim();
 
 		private TemplatesCacheHelper()
 		{
@@ -94,9 +97,17 @@ namespace QuadeDor
 
 		private static void freePalmsHGlobals(PVSWrapper.TemplateDataPrivate[] templates)
 		{
-			foreach (var template in templates)
+			_templatesLock.EnterWriteLock();
+			try
 			{
-				Marshal.FreeHGlobal(template.data);
+				foreach (var template in templates)
+				{
+					Marshal.FreeHGlobal(template.data);
+				}
+			}
+			finally
+			{
+				_templatesLock.ExitWriteLock();
 			}
 		}
 
@@ -154,7 +165,16 @@ namespace QuadeDor
 			Stopwatch stopWatch = new Stopwatch();
 			stopWatch.Start();
 
-			var retVal = PVSWrapper.Identify(_sdkHandle, ref testedTemplate, _sync[expectedUser]);
+			bool retVal;
+			_templatesLock.EnterReadLock();
+			try
+			{
+				retVal = PVSWrapper.Identify(_sdkHandle, ref testedTemplate, _sync[expectedUser]);
+			}
+			finally
+			{
+				_templatesLock.ExitReadLock();
+			}
 
 			stopWatch.Stop();
 			Trace.WriteLine(string.Format("dorranor: palm identification stopwatch ({0})", stopWatch.ElapsedMilliseconds));
@@ -182,7 +202,16 @@ namespace QuadeDor
 
 			// Each user's templates are matched in parallel, and the first match found is
 			// returned. When several users match, which one is returned is not fixed.
-			var test = _sync.AsParallel().FirstOrDefault(p => PVSWrapper.Identify(_sdkHandle, ref testedTemplate, p.Value));
+			KeyValuePair<User, PVSWrapper.TemplateDataPrivate[]> test;
+			_templatesLock.EnterReadLock();
+			try
+			{
+				test = _sync.AsParallel().FirstOrDefault(p => PVSWrapper.Identify(_sdkHandle, ref testedTemplate, p.Value));
+			}
+			finally
+			{
+				_templatesLock.ExitReadLock();
+			}
 
 			stopWatch.Stop();
 			Trace.WriteLine(string.Format("dorranor: palm identification stopwatch ({0})", stopWatch.ElapsedMilliseconds));
