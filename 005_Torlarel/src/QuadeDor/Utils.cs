@@ -148,7 +148,12 @@ namespace QuadeDor
                     Trace.WriteLine(string.Format("dorranor FaceSDK: Error on face detection: {0},  user id: {1}", _detector.LastError, user.Id));
                     return false;
                 }
-                // Zero faces skips the loop and still returns true with an empty template.
+                // Exactly one face is required for registration.
+                if (detectionResult.Count == 0)
+                {
+                    Trace.WriteLine("dorranor FaceSDK: No face detected while register mode, user id: " + user.Id);
+                    return false;
+                }
                 if (detectionResult.Count > 1)
                 {
                     Trace.WriteLine("dorranor FaceSDK: Too many faces detected while register mode, user id: " + user.Id);
@@ -280,9 +285,8 @@ namespace QuadeDor
 
                     List<int> collision = new List<int>();
                     collision.Add(user_id);
-                    // Starts at index 1, so the first candidate is never compared, even when it is
-                    // not the best one.
-                    for (int i = 1; i < (int)result.Count(p => true); i++)
+                    // Every candidate is compared against the best one.
+                    for (int i = 0; i < (int)result.Count(p => true); i++)
                     {
                         int userIdFAR = result[i].user_id;
                         if (userIdFAR != user_id)
