@@ -132,7 +132,7 @@ namespace SharpUtils
                         if (shiftworkInterval.Period == 0)
                         {
                             //no period, single day
-                            if (currentDate == shiftworkInterval.StartDate)
+                            if (currentDate.Date == shiftworkInterval.StartDate.Date)
                             {
                                 dayMask |= (1 << i);
                                 break; //one match - and that's it
