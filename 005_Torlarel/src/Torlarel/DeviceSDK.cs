@@ -2328,6 +2328,7 @@ namespace TorlaRel
 						templ = new DSDK_USER_TEMPLATE();
 						templ.finger_id = res.finger_id;
 						templ.quality = res.quality;
+						templ.format = res.format;
 						templ.data = new byte[res.size];
 						// The bytes must be copied into managed memory before dsdk_free_biometric
 						// runs, because res.data points at memory handed back by the native call.
@@ -2396,6 +2397,7 @@ namespace TorlaRel
 					templ = new DSDK_USER_TEMPLATE();
 					templ.finger_id = lc.templates[i].finger_id;
 					templ.quality = lc.templates[i].quality;
+					templ.format = lc.templates[i].format;
 					templ.data = new byte[lc.templates[i].size];
 					Marshal.Copy ( lc.templates[i].data , templ.data , 0 , lc.templates[i].size);
 					changes.templates.Add(templ);
@@ -2458,6 +2460,7 @@ namespace TorlaRel
 					templ = new DSDK_USER_TEMPLATE();
 					templ.finger_id = lc.templates[i].finger_id;
 					templ.quality = lc.templates[i].quality;
+					templ.format = lc.templates[i].format;
 					templ.data = new byte[lc.templates[i].size];
 					Marshal.Copy(lc.templates[i].data, templ.data, 0, lc.templates[i].size);
 					changes.templates.Add(templ);
