@@ -139,6 +139,11 @@ namespace Torlarel.FaceMathSDK
                 // array and the native copy is released with the library's own free call.
                 TemplateData tData;
                 res = facesdk5_math_extract_template(handle, ref image, detection, out tData);
+                if (res != 0)
+                {
+                    template = new byte[0];
+                    return res;
+                }
 
                 template = new byte[tData.size];
                 Marshal.Copy(tData.data, template, 0, tData.size);
