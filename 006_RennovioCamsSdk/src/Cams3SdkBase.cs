@@ -778,6 +778,7 @@ namespace Rennovio.Cams.Sdk
                         // inner Add uses an id that is already present, so it throws and
                         // ReportZoneEvent swallows the error. Reported is set before the call, so
                         // the event is not reported twice.
+                        eventStatus.EventData.Alarms.Add(e.ZoneAlarmData);
                         ReportZoneEvent(eventStatus.EventData);
                      }
                   }
