@@ -1098,6 +1098,7 @@ namespace Rennovio.Cams.Sdk
 
 				CtrlData ctrl = sdkClient.ControllersModule.GetCtrlDataById(0, alarmData.CtrlId);
 				List<int> sensorIdsForCheck = new List<int>();
+				if (ctrl != null)
 				foreach (SensorData sensorData in ctrl.SensorsByChannel.Values)
 				{
 					sensorIdsForCheck.Add(sensorData.Id);
@@ -1246,10 +1247,11 @@ namespace Rennovio.Cams.Sdk
 				isolatedSensorsById.Add(sensor.Id, sensor);
 			else
 			{
-				// Unlike the zone handler, the cached sensor is not replaced here. It is only
-				// refreshed by ControllerInfoUpdate, so later changes compare against that older
-				// copy.
+				// As in the zone handler, the comparison uses the cached sensor before it is
+				// replaced by a change from the server.
 				priorHasActiveIsolation = fromServer && isolatedSensorsById[sensor.Id].IsoSettings.HasActiveIsolations();
+				if (fromServer)
+					isolatedSensorsById[sensor.Id] = sensor;
 			}
 
 			bool newHasActiveIsolation = sensor.IsoSettings.HasActiveIsolations();
@@ -1288,9 +1290,11 @@ namespace Rennovio.Cams.Sdk
 				isolatedCtrlsById.Add(ctrl.Id, ctrl);
 			else
 			{
-				// The cached controller is not replaced on a change either. It is only refreshed
-				// by ControllerInfoUpdate.
+				// The cached controller is replaced on a change from the server, after the
+				// comparison.
 				priorHasActiveIsolation = fromServer && isolatedCtrlsById[ctrl.Id].IsoSettings.HasActiveIsolations();
+				if (fromServer)
+					isolatedCtrlsById[ctrl.Id] = ctrl;
 			}
 
 			bool newHasActiveIsolation = ctrl.IsoSettings.HasActiveIsolations();
@@ -1347,7 +1351,10 @@ namespace Rennovio.Cams.Sdk
 	        
 			// Only zones holding at least one of the given sensors are recalculated. Callers pass
 			// the sensors they know were affected, so other zones keep their last status.
-			foreach (ZoneData zone in zonesById.Values)
+			List<ZoneData> zones;
+			lock (zonesById)
+				zones = new List<ZoneData>(zonesById.Values);
+			foreach (ZoneData zone in zones)
 			{	        
 				if (!ZoneContainsAnySensor(zone, sensorIds))
 					continue;
