@@ -172,9 +172,10 @@ namespace CSharpRunUtils
                     }
                     else
                     {
-                        // The object is still returned and initialised even though it was never
-                        // attached, so later lookups cannot find it.
+                        // The object was never attached, so it is neither returned nor
+                        // initialised.
                         Logging.Error("Object is not created(parent not found): {0}", intellectObject);
+                        return null;
                     }
                 }
                 return intellectObject;
@@ -226,7 +227,7 @@ namespace CSharpRunUtils
             // concurrent calls on siblings.
             Parallel.ForEach(intellectObject.FindAllChildren<IntellectObject>(false), x => 
             {
-                x.Release();
+                releaseRecursive(x);
             });
             intellectObject.Release();
         }
