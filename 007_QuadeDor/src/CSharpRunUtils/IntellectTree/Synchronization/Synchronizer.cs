@@ -125,7 +125,7 @@ namespace CSharpRunUtils.IntellectTree.Synchronization
 
                 foreach (SyncObject childDeviceSyncObject in childDeviceSyncObjectList)
                 {
-                    int index = childIntellectSyncObjectList.FindIndex(x => childDeviceSyncObject.EqualsAddress(x));
+                    int index = childIntellectSyncObjectList.FindIndex(x => x != null && x.EqualsAddress(childDeviceSyncObject));
 
                     IEnumerable<Msg> childMessages = null;
                     if (index >= 0)
@@ -172,11 +172,8 @@ namespace CSharpRunUtils.IntellectTree.Synchronization
         /// </summary>
         private static void createIds(SyncObject intellectSyncObject, SyncObject deviceSyncObject)
         {
-            if (intellectSyncObject == null)
-                if (deviceSyncObject.SyncOptions.HasFlag(SyncOptions.Create))
-                    deviceSyncObject.Id = generateId(intellectSyncObject, deviceSyncObject);
-                else
-                    return;
+            if (intellectSyncObject == null && !deviceSyncObject.SyncOptions.HasFlag(SyncOptions.Create))
+                return;
 
             if (deviceSyncObject.SyncOptions.HasFlag(SyncOptions.SyncChildren))
             {
@@ -185,7 +182,7 @@ namespace CSharpRunUtils.IntellectTree.Synchronization
 
                 foreach (SyncObject childDeviceSyncObject in childDeviceSyncObjectList)
                 {
-                    int index = childIntellectSyncObjectList.FindIndex(x => childDeviceSyncObject.EqualsAddress(x));
+                    int index = childIntellectSyncObjectList.FindIndex(x => x != null && x.EqualsAddress(childDeviceSyncObject));
 
                     if (index >= 0)
                     {
@@ -193,7 +190,11 @@ namespace CSharpRunUtils.IntellectTree.Synchronization
                         childIntellectSyncObjectList[index] = null;
                     }
                     else
+                    {
+                        if (childDeviceSyncObject.SyncOptions.HasFlag(SyncOptions.Create))
+                            childDeviceSyncObject.Id = generateId(intellectSyncObject, childDeviceSyncObject);
                         createIds(null, childDeviceSyncObject);
+                    }
                 }
             }
         }
@@ -210,7 +211,7 @@ namespace CSharpRunUtils.IntellectTree.Synchronization
                 // Ids given out earlier in this pass are already set on their siblings, so two new
                 // siblings never get the same id.
                 string id = string.Format("{0}.{1}", deviceSyncObject.Parent.Id, n);
-                if (!deviceSyncObject.Parent.Contains(x => x.Type == deviceSyncObject.Type && x.Id == id) && (intellectSyncObject == null || !intellectSyncObject.Parent.Contains(x => x.Type == deviceSyncObject.Type && x.Id == id)))
+                if (!deviceSyncObject.Parent.Contains(x => x.Type == deviceSyncObject.Type && x.Id == id) && (intellectSyncObject == null || !intellectSyncObject.Contains(x => x.Type == deviceSyncObject.Type && x.Id == id)))
                     return id;
             }
             return string.Empty;
