@@ -412,9 +412,9 @@ namespace QuadeDor.cerberus_run.Protocol
 
             try
             {
-                // Year holds only two digits, so 24 becomes year 24 AD here, not 2024.
+                // Year holds only two digits, so 24 becomes 2024 here.
                 return new DateTime(
-                    Year, 
+                    2000 + Year, 
                     Month, 
                     Day,
                     Hour, 
