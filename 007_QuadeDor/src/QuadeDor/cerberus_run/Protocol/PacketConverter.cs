@@ -144,7 +144,7 @@ namespace QuadeDor.cerberus_run.Protocol
 
 			// Removing only up to idxEnd leaves the closing 0xEB in place, so it can act as the
 			// opener of the next frame.
-			if (idxEnd - idx < MINIMUM_SIZE_PACKET) { data.RemoveRange(0, idxEnd); return null; } // Если пакет не от одного байта(условие для уменьшения числа преобразований при превышении кол-ва данных в буффере), то удаляем и ждем новых данных из порта.
+			if (idxEnd - idx + 1 < MINIMUM_SIZE_PACKET) { data.RemoveRange(0, idxEnd); return null; } // Если пакет не от одного байта(условие для уменьшения числа преобразований при превышении кол-ва данных в буффере), то удаляем и ждем новых данных из порта.
 
             // 3. Выделение пакета и трансформация
 
