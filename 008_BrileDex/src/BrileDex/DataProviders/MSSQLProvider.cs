@@ -20,8 +20,8 @@ namespace BrileDex.DataProviders
         {
             var connectionStringBuilder = new SqlConnectionStringBuilder
             {
-                // если указан пользователь и не указан пароль, используем интегрированную аутентификацию
-                IntegratedSecurity = Parameters.ContainsKey(Params.DB_USER) && !String.IsNullOrWhiteSpace(Parameters[Params.DB_USER]) &&
+                // если пользователь не указан, либо указан без пароля, используем интегрированную аутентификацию
+                IntegratedSecurity = !Parameters.ContainsKey(Params.DB_USER) || String.IsNullOrWhiteSpace(Parameters[Params.DB_USER]) ||
                     Parameters.ContainsKey(Params.DB_PASS) && String.IsNullOrWhiteSpace(Parameters[Params.DB_PASS])
             };
 
