@@ -33,8 +33,8 @@ namespace BrileDex.DataProviders
 
             if (!connectionStringBuilder.IntegratedSecurity)
             {
-                connectionStringBuilder.UserID = Parameters[Params.DB_USER];
-                connectionStringBuilder.Password = Parameters[Params.DB_PASS];
+                if (Parameters.ContainsKey(Params.DB_USER)) connectionStringBuilder.UserID = Parameters[Params.DB_USER];
+                if (Parameters.ContainsKey(Params.DB_PASS)) connectionStringBuilder.Password = Parameters[Params.DB_PASS];
             }
 
             connectionStringBuilder.Server = Parameters[Params.DB_SERVER];
