@@ -142,7 +142,11 @@ namespace BrileDex
                     throw new InvalidOperationException("Synchronization is already running");
 
                 if (!await semaphore.WaitOneAsync(TimeSpan.FromSeconds(30), cts.Token))
+                {
+                    Interlocked.CompareExchange(ref _cts, null, cts);
+
                     throw new TimeoutException("Another synchronization process is blocking current operation");
+                }
 
                 // The outer begin/end pair keeps the counter above zero until all messages are
                 // sent, so completion cannot fire early.
@@ -279,7 +283,7 @@ namespace BrileDex
 
                 SprParser.Get().OnUserDynamic -= syncRoutine_OnUserDynamic;
 
-                _syncCompletion.SetResult(_result);
+                _syncCompletion.TrySetResult(_result);
             }
         }
 
