@@ -267,17 +267,12 @@ namespace DbImport2.DbImport2Run
                 int count = 0;
                 foreach (string col in colLetters)
                 {
-                    List<char> col1 = colLetters.ElementAt(count).ToCharArray().ToList();
-                    int? index = Letters.IndexOf(col1.ElementAt(count));
-                    if (index != -1)
+                    foreach (char letter in col)
                     {
-                        if (count == 0 && colLetters.Count() == 2)
+                        int index = Letters.IndexOf(letter);
+                        if (index != -1)
                         {
-                            columnIndex = columnIndex != null ? columnIndex + (index + 1) * 26 : (index + 1) * 26;
-                        }
-                        else
-                        {
-                            columnIndex = columnIndex != null ? columnIndex + index : index;
+                            columnIndex = columnIndex != null ? (columnIndex + 1) * 26 + index : index;
                         }
                     }
                     count++;
@@ -757,7 +752,7 @@ namespace DbImport2.DbImport2Run
                 {
                     return currentCards[card].Contains(string.Empty);
                 }
-                var facilityCode = dataGridView[facilityColumnIndex, rowIndex].Value.ToString();
+                var facilityCode = dataGridView[facilityColumnIndex, rowIndex].Value?.ToString() ?? string.Empty;
                 return currentCards[card].Contains(facilityCode);
             }
             return false;
@@ -880,8 +875,8 @@ namespace DbImport2.DbImport2Run
             for (int i = (int)nudStartImportRow.Value - 1; i < dataGridView.RowCount; ++i)
             {
                 var dd = new DepartmentDescription();
-                dd.Name = dataGridView[depNameColumn, i].Value.ToString();
-                dd.ExternalId = dataGridView[depExternalIdColumn, i].Value.ToString();
+                dd.Name = dataGridView[depNameColumn, i].Value?.ToString() ?? string.Empty;
+                dd.ExternalId = dataGridView[depExternalIdColumn, i].Value?.ToString() ?? string.Empty;
                 if (depParentExternalIdColumn == -1 || dataGridView[depParentExternalIdColumn, i].Value == null)
                 {
                     dd.ExternalParentId = string.Empty;
@@ -1128,7 +1123,7 @@ namespace DbImport2.DbImport2Run
         private string getDepartmentIntellectId(int rowIndex)
         {
             var depExternalIdColumn = getColumnIndexInDataGridView(rulesDepartmentsGridView, ROW_DEP_EXTERNAL_ID);
-            var externalDepId = dataGridView[depExternalIdColumn, rowIndex].Value.ToString();
+            var externalDepId = dataGridView[depExternalIdColumn, rowIndex].Value?.ToString() ?? string.Empty;
             return _existingDeps.Find(d => d.ExternalId == externalDepId).IntellectId;
         }
         /// <summary>
@@ -1373,10 +1368,10 @@ namespace DbImport2.DbImport2Run
                 // Dropping all columns first clears the previous data. The widest row then sets
                 // the column count, so shorter rows leave their trailing cells empty.
                 dataGridView.ColumnCount = 0;
-                dataGridView.ColumnCount = data.Max(arr => arr.Length);
+                dataGridView.ColumnCount = data.Count == 0 ? 0 : data.Max(arr => arr.Length);
                 data.ForEach(arr => dataGridView.Rows.Add(arr));
                 // The start row can then not point past the last loaded row.
-                nudStartImportRow.Maximum = data.Count;
+                nudStartImportRow.Maximum = Math.Max(data.Count, 1);
             });
         }
 
