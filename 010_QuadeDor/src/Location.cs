@@ -33,7 +33,7 @@ namespace QuadeDor
             var hash = 17;
             hash = hash * 23 + Unit.GetHashCode();
             hash = hash * 23 + SensorLine.GetHashCode();
-            hash = hash * 23 + ObjId.GetHashCode();
+            hash = hash * 23 + (Unit == null && SensorLine == null ? 0 : ObjId.GetHashCode());
             return hash;
         }
         public virtual bool Equals(Location location)
