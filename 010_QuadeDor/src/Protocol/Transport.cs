@@ -28,7 +28,7 @@ namespace QuadeDor.Protocol
             _socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
             // A task that is already complete, so Send and Reconnect can test IsCompleted before
             // the first Connect.
-            _taskSend = Task.Factory.StartNew(() => { });
+            _taskSend = Task.CompletedTask;
         }
 
         internal void Connect(string ip, int port)
@@ -38,9 +38,9 @@ namespace QuadeDor.Protocol
             _isEnabled = true;
             _queueCommand = new BlockingCollection<Packet>();
 
-            // A faulted or finished task is never IsCanceled here, so this branch only starts a
-            // worker for a canceled task; Send and Reconnect test IsCompleted instead.
-            if (_taskSend.IsCanceled)
+            // A faulted, finished or canceled task is IsCompleted, so this starts a worker unless
+            // one is already running, as Send and Reconnect do.
+            if (_taskSend.IsCompleted)
                 _taskSend = Task.Factory.StartNew(work);
         }
 
@@ -61,11 +61,14 @@ namespace QuadeDor.Protocol
                         break;
                 }
 
-                // Retries every 5 seconds until connected or Disconnect clears _isEnabled; the
-                // worker then exits, and the next Send starts a new one.
+                // Retries every 5 seconds until connected or Disconnect clears _isEnabled; once
+                // connected, commands still queued are sent before the worker exits.
                 while (_isEnabled && !_socket.Connected)
                     if (!reconnect())
                         Thread.Sleep(5000);
+
+                while (_isEnabled && _socket.Connected && send(_queueCommand.FirstOrDefault()))
+                    _queueCommand.TryTake(out cmd);
             }
             catch
             {
@@ -94,8 +97,9 @@ namespace QuadeDor.Protocol
                 _socket.Connect(_ip, _port);
                 _socket.BeginReceive(_buffer, 0, _buffer.Length, SocketFlags.None, dataReceivedHandler, _socket);
 
-                // A fresh queue drops any commands still waiting from before the link was lost.
-                _queueCommand = new BlockingCollection<Packet>();
+                // Commands still waiting from before the link was lost are kept and sent later.
+                if (_queueCommand == null)
+                    _queueCommand = new BlockingCollection<Packet>();
 
             }
             catch
@@ -151,6 +155,11 @@ namespace QuadeDor.Protocol
             try
             {
                 int length = s.EndReceive(result);
+                if (length == 0)
+                {
+                    linkLost(s);
+                    return;
+                }
                 if (length > 0)
                 {
                     // Each receive is treated as one whole reply; a reply split across reads, or
@@ -167,12 +176,25 @@ namespace QuadeDor.Protocol
                     if (handle != null)
                         handle(this, new ResponseArgs(dataParts));
                 }
-                // Re-arms the receive on the current socket; a zero-length read also re-arms, and
-                // any exception ends receiving until reconnect starts a new one.
+                // Re-arms the receive on the current socket; a zero-length read or any exception
+                // closes the link and starts the worker, which reconnects and receives again.
                 _socket.BeginReceive(_buffer, 0, _buffer.Length, SocketFlags.None, dataReceivedHandler, _socket);
             }
             catch (Exception)
-            { }
+            {
+                linkLost(s);
+            }
+        }
+
+        private void linkLost(Socket s)
+        {
+            if (!_isEnabled || s != _socket)
+                return;
+
+            s.Close();
+
+            if (_taskSend.IsCompleted)
+                _taskSend = Task.Factory.StartNew(work);
         }
     }
 }
