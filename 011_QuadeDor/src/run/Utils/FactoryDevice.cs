@@ -56,7 +56,7 @@ namespace QuadeDor.run.Utils
                 mapConfigChannel.Add("xml_report_interval", config["XML report interval"]["CurrentValue"]);
                 mapConfigChannel.Add("comb_reject_filter", config["Comb Reject Filter"]["CurrentValue"]);
                 mapConfigChannel.Add("sensor_location",
-                    channelDevice.GetSetting("Sensor on Fence") == "N" ? "Fence" : "Buried");
+                    channelDevice.GetSetting("Sensor on Fence") == "N" ? "Buried" : "Fence");
                 mapConfigChannel.Add("user_relay_mode",
                     channelDevice.GetSetting("Enable User Controlled Relay Mode") == "N" ? "Disabled" : "Enabled");
                 mapConfigChannel.Add("enable",
