@@ -171,10 +171,10 @@ namespace BS2Net
         {
             [return: MarshalAs(UnmanagedType.U1)]
             get { return (_useServerMatching); }
-            // This setter ignores its argument and always stores false; the field only becomes
-            // true through FromBS2AuthConfig.
+            // This setter stores its argument; FromBS2AuthConfig also sets the field from the
+            // native value.
             [param: MarshalAs(UnmanagedType.U1)]
-            set { _useServerMatching = false; }
+            set { _useServerMatching = value; }
         }
 
         public bool UseFullAccess
