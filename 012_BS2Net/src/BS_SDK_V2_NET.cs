@@ -673,8 +673,8 @@ namespace BS2Net
 
 			sb.AppendFormat("Time:'{0}' ", m_time);
 			sb.AppendFormat("DeviceID:{0} ", m_deviceId);
-			sb.AppendFormat("SubCode:0x{0:X2} ", m_subCode);
-			sb.AppendFormat("MainCode:0x{0:X2}", m_mainCode);
+			sb.AppendFormat("SubCode:0x{0:X2} ", (int)m_subCode);
+			sb.AppendFormat("MainCode:0x{0:X2}", (int)m_mainCode);
 
 			sb.Append("}");
 
