@@ -75,7 +75,7 @@ public sealed class Messenger : IMessenger
         {
             // Cancellation is the normal exit path; a failed initial send also unregisters the
             // client. The exception is swallowed.
-            _socketContainer.Remove(appToken, out _);
+            _socketContainer.TryRemove(new KeyValuePair<string, WebSocket>(appToken, ws));
         }
     }
 }
