@@ -15,10 +15,10 @@ internal static class LocalizerExtensions
     /// <returns>Localized error message or fallback message if not found</returns>
     public static string GetLocalizedMorphoKitError(this IStringLocalizer localizer, int statusCode)
     {
-        // The status code fills the {0} placeholder, so each code needs its own resource key; a
+        // The status code forms part of the key name, so each code needs its own resource key; a
         // missing or empty entry falls back to a plain text with the raw code instead of showing
         // the key name.
-        var localized = localizer["morpho_kit_err_{0}", statusCode];
+        var localized = localizer[$"morpho_kit_err_{statusCode}"];
         return localized.ResourceNotFound || string.IsNullOrEmpty(localized) ? $"Status code: {statusCode}" : localized;
     }
 
@@ -33,7 +33,7 @@ internal static class LocalizerExtensions
         // Acquisition codes use a separate key prefix from general kit errors, so the same number
         // can carry different texts in the two tables; lookups that miss fall back to the raw
         // code.
-        var localized = localizer["morpho_kit_acq_err_{0}", statusCode];
+        var localized = localizer[$"morpho_kit_acq_err_{statusCode}"];
         return localized.ResourceNotFound || string.IsNullOrEmpty(localized) ? $"Acquisition status code: {statusCode}" : localized;
     }
 }
