@@ -52,13 +52,13 @@ public class Perco: IReader
         var ports = SerialPort.GetPortNames()
             .Select(x => new EnumerationItem(x, x));
         // Assumes the first configuration property is the port selector. With no serial ports
-        // present, ports.First() throws, so listing readers fails on a machine without ports.
+        // present, the selector is left empty and without a default.
         config.Properties[0] = config.Properties[0] with 
         {
             EnumConstraint = new EnumerationConstraint()
             {
                 Items = ports.ToArray(),
-                Default = ports.First()
+                Default = ports.FirstOrDefault()
             }   
         };
         return [config];
