@@ -114,7 +114,7 @@ public record struct CardInfoRequest: IPercoRequest<CardInfoResponse>
             IsCardExisted = data.Span[6]==1,
             CardType = data.Span[7],
             Size = data.Span[8],
-            Uid = data[9..(9+data.Span[8])],
+            Uid = data[9..(9+data.Span[8])].ToArray(),
             MasterType =  data.Span[19],
             LevelMaster = BitConverter.ToUInt16(data.ToArray(), 20),
             SecurityLevel = data.Span[22],
