@@ -9,7 +9,7 @@ namespace FenbeRen.Misc
 	/// </summary>
 	internal sealed class GCDisposedPinned : IDisposable
 	{
-		private readonly GCHandle _handle;
+		private GCHandle _handle;
 		private readonly IntPtr _address;
 
 		internal IntPtr Address
