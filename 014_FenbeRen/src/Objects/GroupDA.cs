@@ -74,6 +74,14 @@ namespace FenbeRen.Objects
         /// </summary>
         private ConcurrentQueue<Item> _changedItems;
         /// <summary>
+        /// Chain of data change processing, so callbacks are applied in arrival order.
+        /// </summary>
+        private Task _dataChangeTask = Task.FromResult(0);
+        /// <summary>
+        /// Guards the data change chain.
+        /// </summary>
+        private readonly object _dataChangeLock = new object();
+        /// <summary>
         /// Collection of item acknowledgements.
         /// </summary>
         private ConcurrentDictionary<int, TaskCompletionSource<Error>> _writeSources;
@@ -571,32 +579,35 @@ namespace FenbeRen.Objects
             int[] pErrors)
         {
             // The work moves off the COM callback thread, so the server's call returns without
-            // waiting for the update.
-            _ = Task.Run(() =>
+            // waiting for the update; callbacks are processed one after another in arrival order.
+            lock (_dataChangeLock)
             {
-                // sets item data and notifies item
-                for (int i = 0; i < dwCount; i++)
+                _dataChangeTask = _dataChangeTask.ContinueWith(_ =>
                 {
-                    // Items are looked up by the client handle given in AddItems; a handle with no
-                    // matching item is only logged.
-                    if (_items.TryGetValue(phClientItems[i], out Item Item))
+                    // sets item data and notifies item
+                    for (int i = 0; i < dwCount; i++)
                     {
-                        // try update item data (set new value and timestamp)
-                        if (Item.TryUpdate(pvValues[i],
-                            pftTimeStamps[i].ToDateTime(),
-                            new Status(pwQualities[i]),
-                            Utils.GetError(pErrors[i])))
+                        // Items are looked up by the client handle given in AddItems; a handle with no
+                        // matching item is only logged.
+                        if (_items.TryGetValue(phClientItems[i], out Item Item))
                         {
-                            // The queue can hold the same item more than once, and each
-                            // notification reports that item's latest stored data.
-                            _changedItems.Enqueue(Item);
+                            // try update item data (set new value and timestamp)
+                            if (Item.TryUpdate(pvValues[i],
+                                pftTimeStamps[i].ToDateTime(),
+                                new Status(pwQualities[i]),
+                                Utils.GetError(pErrors[i])))
+                            {
+                                // The queue can hold the same item more than once, and each
+                                // notification reports that item's latest stored data.
+                                _changedItems.Enqueue(Item);
+                            }
                         }
+                        else
+                            Utils.Log(LogLevel.Warning, $"GroupDa '{hGroup}' of Server '{_hServerGroup}'. " +
+                                $"Data changed for unsubscribed item.");
                     }
-                    else
-                        Utils.Log(LogLevel.Warning, $"GroupDa '{hGroup}' of Server '{_hServerGroup}'. " +
-                            $"Data changed for unsubscribed item.");
-                }
-            });
+                }, TaskScheduler.Default);
+            }
         }
 
         /// <summary>
@@ -723,6 +734,7 @@ namespace FenbeRen.Objects
             private Status _status;
             private DateTime _timestamp;
             private Error _dataError;
+            private readonly object _dataLock = new object();
 
             /// <summary>
             /// OPC item server handle.
@@ -739,7 +751,10 @@ namespace FenbeRen.Objects
                 {
                     try
                     {
-                        IItem.OnDataChanged(new ValueData(_value, _status, _timestamp, _dataError));
+                        ValueData data;
+                        lock (_dataLock)
+                            data = new ValueData(_value, _status, _timestamp, _dataError);
+                        IItem.OnDataChanged(data);
                     }
                     catch (Exception ex)
                     {
@@ -754,10 +769,13 @@ namespace FenbeRen.Objects
             /// </summary>
             internal bool TryUpdate(object value, DateTime timestamp, Status status, Error error)
             {
-                _timestamp = timestamp;
-                _value = value;
-                _status = status;
-                _dataError = error;
+                lock (_dataLock)
+                {
+                    _timestamp = timestamp;
+                    _value = value;
+                    _status = status;
+                    _dataError = error;
+                }
 
                 return true;
             }
