@@ -219,7 +219,7 @@ namespace FenbeRen
                 return ((Error)error).ToString();
             }
 
-            var systemMsg = Marshal.AllocCoTaskMem(1024);
+            var systemMsg = Marshal.AllocCoTaskMem(1024 * sizeof(char));
 
             // 0x1000 asks FormatMessageW for a system message. A zero return means no text was
             // found, so the buffer is freed and the hex form returned.
