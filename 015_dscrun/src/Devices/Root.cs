@@ -443,7 +443,7 @@ namespace dsc.run.Devices
             UpdateField(ItvParams);
             // Restarting the timer after a port change gives the new port a full period before the
             // first loss check.
-            if ( PortWorker.Change(_portName) ){
+            if ( PortWorker != null && PortWorker.Change(_portName) ){
                 TimerChecker.Stop();
                 TimerChecker.Start();
             }
