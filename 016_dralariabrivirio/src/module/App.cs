@@ -80,13 +80,25 @@ class App : Avalonia.Application, ILoggerProvider, IDisposable
 
     public override void OnFrameworkInitializationCompleted()
     {
-        // The start task is not awaited, and a failure inside StartAsync leaves no trace on this
-        // thread.
+        // The start task is awaited on this thread; a failure inside StartAsync is logged and the
+        // application shuts down.
         new Thread(() =>
         {
             // The host starts on a background thread, so Kestrel startup does not block the UI
             // thread while the tray is being built.
-            _host.StartAsync(_cts.Token);
+            try
+            {
+                _host.StartAsync(_cts.Token).GetAwaiter().GetResult();
+            }
+            catch (Exception ex) when (!_cts.IsCancellationRequested)
+            {
+                _host.Services.GetService<ILoggerFactory>()?.CreateLogger<App>().LogError(ex, "Host start failed");
+                Avalonia.Threading.Dispatcher.UIThread.Post(() => (ApplicationLifetime as IControlledApplicationLifetime)?.Shutdown(1));
+            }
+            catch (Exception)
+            {
+                // Cancelled while starting: the application is already shutting down.
+            }
         })
         {
             // As a background thread it does not keep the process alive once the UI lifetime shuts
