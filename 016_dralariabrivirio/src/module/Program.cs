@@ -53,8 +53,8 @@ public static class Program
     private static void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
     {
         // The last command-line argument is treated as the service name. With no extra arguments
-        // this is the executable path.
-        var serviceName = Environment.GetCommandLineArgs().LastOrDefault() ?? "";
+        // the service name is empty.
+        var serviceName = Environment.GetCommandLineArgs().Skip(1).LastOrDefault() ?? "";
         var timeStamp = $"{DateTime.Now:yyyyMMdd_HHmmss}";
         var fileNamePrefix = "acfa_service_" + serviceName + "_" + timeStamp;
 
@@ -81,7 +81,7 @@ public static class Program
         AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(CurrentDomain_UnhandledException);
 
 
-        var serviceName = Environment.GetCommandLineArgs().LastOrDefault() ?? "";
+        var serviceName = Environment.GetCommandLineArgs().Skip(1).LastOrDefault() ?? "";
         Trace.WriteLine("Current directory: " + Directory.GetCurrentDirectory());
 
         Trace.WriteLine($"Current time: {DateTime.Now}");
