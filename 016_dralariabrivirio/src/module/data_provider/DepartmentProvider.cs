@@ -122,7 +122,7 @@ internal class DepartmentProvider(ILogger<DepartmentProvider> logger, DataServic
             var items = departments.Select(x => CreateDepartment(x, Data, Logger)).ToList();
 
             var response = new PagedResponse<Department>(
-                new PageToken(items.Count, page * items.Count, total), items);
+                new PageToken(items.Count, page * 50, total), items);
 
             yield return response;
 
@@ -151,7 +151,7 @@ internal class DepartmentProvider(ILogger<DepartmentProvider> logger, DataServic
             var items = candidates.ToList();
 
             var response = new PagedResponse<Department>(
-                new PageToken(items.Count, page * items.Count, total), items);
+                new PageToken(items.Count, page * 50, total), items);
 
             yield return response;
 
@@ -178,7 +178,7 @@ internal class DepartmentProvider(ILogger<DepartmentProvider> logger, DataServic
             var items = candidates.ToList();
 
             var response = new PagedResponse<Department>(
-                new PageToken(items.Count, page * items.Count, total), items);
+                new PageToken(items.Count, page * 50, total), items);
 
             yield return response;
 
