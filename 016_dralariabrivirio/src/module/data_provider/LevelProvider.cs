@@ -137,9 +137,9 @@ internal class LevelProvider(ILogger<LevelProvider> logger, DataService spr) : B
             // between pages.
             token.ThrowIfCancellationRequested();
             List<Level> list = chunk.Select((x) => { return CreateLevel(x, Data, Logger); }).ToList();
-            // Offset is the page index times this page's size; the second full page starts at 1 ×
+            // Offset is the page index times the full page size of 50; the second page starts at 1 ×
             // 50 = 50.
-            PageToken pageToken = new(list.Count, offset * list.Count, total);
+            PageToken pageToken = new(list.Count, offset * 50, total);
             yield return new PagedResponse<Level>(pageToken, list);
             offset++;
         }
@@ -164,7 +164,7 @@ internal class LevelProvider(ILogger<LevelProvider> logger, DataService spr) : B
         {
             token.ThrowIfCancellationRequested();
             List<Level> list = chunk.ToList();
-            PageToken pageToken = new(list.Count, offset * list.Count, total);
+            PageToken pageToken = new(list.Count, offset * 50, total);
             yield return new PagedResponse<Level>(pageToken, list);
             offset++;
         }
@@ -187,7 +187,7 @@ internal class LevelProvider(ILogger<LevelProvider> logger, DataService spr) : B
         {
             token.ThrowIfCancellationRequested();
             List<Level> list = chunk.ToList();
-            PageToken pageToken = new(list.Count, offset * list.Count, total);
+            PageToken pageToken = new(list.Count, offset * 50, total);
             yield return new PagedResponse<Level>(pageToken, list);
             offset++;
         }
