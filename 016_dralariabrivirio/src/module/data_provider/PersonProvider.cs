@@ -99,7 +99,7 @@ internal class PersonProvider : BaseProvider<Person>
             // the rest.
             var converted = chunk.Select(x => CreatePerson(x, Data, Logger));
             var current = converted.ToList();
-            var pageToken = new PageToken(current.Count, counter * current.Count, totalCount);
+            var pageToken = new PageToken(current.Count, counter * 50, totalCount);
             yield return new PagedResponse<Person>(pageToken, current);
 
             counter++;
@@ -121,8 +121,8 @@ internal class PersonProvider : BaseProvider<Person>
             token.ThrowIfCancellationRequested();
 
             var current = chunk.ToList();
-            // The offset multiplies the page number by the size of the current page.
-            var pageToken = new PageToken(current.Count, counter * current.Count, totalCount);
+            // The offset multiplies the page number by the full page size of fifty.
+            var pageToken = new PageToken(current.Count, counter * 50, totalCount);
             yield return new PagedResponse<Person>(pageToken, current);
 
             counter++;
@@ -141,7 +141,7 @@ internal class PersonProvider : BaseProvider<Person>
             token.ThrowIfCancellationRequested();
 
             var current = chunk.ToList();
-            var pageToken = new PageToken(current.Count, counter * current.Count, totalCount);
+            var pageToken = new PageToken(current.Count, counter * 50, totalCount);
             yield return new PagedResponse<Person>(pageToken, current);
 
             counter++;
