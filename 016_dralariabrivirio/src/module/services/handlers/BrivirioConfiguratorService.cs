@@ -64,7 +64,7 @@ namespace dralaria.brivirio.module.services.handlers
         {
             // The module's own id is taken from the last command-line argument, or from an empty
             // string when there are no arguments.
-            var arguments = Environment.GetCommandLineArgs().LastOrDefault()??"";
+            var arguments = Environment.GetCommandLineArgs().Skip(1).LastOrDefault()??"";
 
             var module = new BrivirioId(arguments, "DRALARIA_ROOT");
 
@@ -300,7 +300,7 @@ namespace dralaria.brivirio.module.services.handlers
             var uid = message.GetParam("uid");
             // The task entry is removed on every exit path, so a new request for this uid is
             // accepted afterwards.
-            using var defer = new Defer(() => _configTasks.Remove(uid, out _));
+            using var defer = new Defer(() => removeConfigTask(uid, token));
 
             var device = getController(uid);
             if (device == null)
@@ -343,7 +343,7 @@ namespace dralaria.brivirio.module.services.handlers
                         {
                             // The "name" property, and properties whose value type has no
                             // namespace, are left out of the update of the top-level object.
-                            var param = unit.Properties.Where(x => x.Id != "name").Where(x => x.Value.GetType().Namespace != null).Select(x => KeyValuePair.Create(x.Id, (object)x.ToValue()));
+                            var param = unit.Properties.Where(x => x.Id != "name").Where(x => x.Value is null || x.Value.GetType().Namespace != null).Select(x => KeyValuePair.Create(x.Id, (object)x.ToValue()));
                             using var linkedTokenSource = CancellationTokenSource.CreateLinkedTokenSource(token);
 
                             // Each wait for a core reply is bounded by CoreTimeout, in addition to
@@ -481,7 +481,7 @@ namespace dralaria.brivirio.module.services.handlers
             var uid = message.GetParam("uid");
             // The task entry is removed on every exit path, so a new request for this uid is
             // accepted afterwards.
-            using var defer = new Defer(() => _configTasks.Remove(uid, out _));
+            using var defer = new Defer(() => removeConfigTask(uid, token));
 
             var device = getController(uid);
 
@@ -515,5 +515,13 @@ namespace dralaria.brivirio.module.services.handlers
         #endregion
 
         private IDeviceController? getController(string uid) => _context.GetDeviceController(uid);
+
+        private void removeConfigTask(string uid, CancellationToken token)
+        {
+            if (_configTasks.TryGetValue(uid, out var task) && task.CancellationSource.Token == token)
+            {
+                ((ICollection<KeyValuePair<string, ConfigTask>>)_configTasks).Remove(KeyValuePair.Create(uid, task));
+            }
+        }
     }
 }
