@@ -49,6 +49,11 @@ internal class BrivirioDataLoaderService : BrivirioHandler, IIDKHandler, IDispos
     /// removing an entry must cancel and dispose that source.
     /// </summary>
     private readonly ConcurrentDictionary<string, DynamicProcess> _dataDynamicTasks = new();
+    /// <summary>
+    /// Uids removed by DELETE or DISABLE_OBJ; a paused live change process is not restarted for
+    /// them until the next INIT or SET_PARAMS from the driver.
+    /// </summary>
+    private readonly ConcurrentDictionary<string, bool> _removedUids = new();
     private readonly IDataImporter<DepartmentImportData, Department> _departmentImporter;
     private readonly IDataImporter<PersonImportData, User> _personImporter;
     private readonly IDataImporter<boilerplate.data.model.Level, entity.access_level.Level> _levelImporter;
@@ -142,6 +147,7 @@ internal class BrivirioDataLoaderService : BrivirioHandler, IIDKHandler, IDispos
                 }
                 else if (message.SourceType == message.GetParam("driver"))
                 {
+                    _removedUids.TryRemove(uid, out _);
                     var controller = _context.GetDeviceController(uid);
                     // The data processor factory is matched to the controller by assembly name;
                     // when no factory matches, no live change process is started for this uid.
@@ -154,8 +160,9 @@ internal class BrivirioDataLoaderService : BrivirioHandler, IIDKHandler, IDispos
                         var brivirio = new BrivirioId(message.SourceId, message.SourceType);
                         var newProcess = new DynamicProcess(uid, brivirio, context, factoryDP, new CancellationTokenSource(), changesChannel);
                         // Started without being awaited: the loop runs until its token is
-                        // cancelled. A repeated INIT for the same uid replaces the dictionary
-                        // entry, but the earlier loop keeps its own token.
+                        // cancelled. A repeated INIT for the same uid stops the earlier loop
+                        // before the dictionary entry is replaced.
+                        stopDynamicProcess(uid);
                         dynamicProcess(newProcess);
                         _dataDynamicTasks[uid] = newProcess;
                     }
@@ -165,6 +172,7 @@ internal class BrivirioDataLoaderService : BrivirioHandler, IIDKHandler, IDispos
             case "DISABLE_OBJ":
                 // Both a running live change process and a running data task are stopped and their
                 // cancellation sources disposed, so a removed controller leaves no loop behind.
+                _removedUids[uid] = true;
                 if (_dataDynamicTasks.Remove(uid, out var process))
                 {
                     process.TokenSource.Cancel();
@@ -292,12 +300,12 @@ internal class BrivirioDataLoaderService : BrivirioHandler, IIDKHandler, IDispos
         else
         {
             var source = new CancellationTokenSource();
+            _dataTasks[uid] = new ConfigTask(uid, msg.Action, source, DateTime.Now);
             switch (msg.Action)
             {
                 case "upload_data":
-                    // Not awaited, so the task's entry is added right after it starts. A task that
-                    // ends before that line is reached removes nothing, and the entry added
-                    // afterwards stays until the next request replaces it.
+                    // Not awaited; the task's entry is added before it starts, so a task that
+                    // ends at once still removes its own entry.
                     uploadData(context, msg, source.Token);
                     break;
                 case "import_data":
@@ -306,7 +314,6 @@ internal class BrivirioDataLoaderService : BrivirioHandler, IIDKHandler, IDispos
                 default:
                     break;
             }
-            _dataTasks[uid] = new ConfigTask(uid, msg.Action, source, DateTime.Now);
         }
     }
 
@@ -315,7 +322,7 @@ internal class BrivirioDataLoaderService : BrivirioHandler, IIDKHandler, IDispos
         var uid = message.GetParam("uid");
         // Disposed on every exit path, including the early returns, so the uid is freed for the
         // next request.
-        using var defer = new Defer(() => _dataTasks.Remove(uid, out _));
+        using var defer = new Defer(() => removeDataTask(uid, token));
         var controller = _context.GetDeviceController(uid);
         if (controller == null)
         {
@@ -353,7 +360,7 @@ internal class BrivirioDataLoaderService : BrivirioHandler, IIDKHandler, IDispos
     async private Task importData(IContextBRIVIRIO context, Msg message, CancellationToken token)
     {
         var uid = message.GetParam("uid");
-        using var defer = new Defer(() => _dataTasks.Remove(uid, out _));
+        using var defer = new Defer(() => removeDataTask(uid, token));
         var controller = _context.GetDeviceController(uid);
         if (controller == null)
         {
@@ -440,12 +447,17 @@ internal class BrivirioDataLoaderService : BrivirioHandler, IIDKHandler, IDispos
         // Does nothing if a new process was already registered for this uid while the data task
         // ran. A fresh cancellation source is made because the saved one was disposed when the
         // process stopped.
-        if (!_dataDynamicTasks.ContainsKey(process.Uid))
+        if (!_dataDynamicTasks.ContainsKey(process.Uid) && !_removedUids.ContainsKey(process.Uid))
         {
             process = process with { TokenSource = new CancellationTokenSource() };
             dynamicProcess(process);
             _dataDynamicTasks[process.Uid] = process;
         }
+    }
+    private bool removeDataTask(string uid, CancellationToken token)
+    {
+        return _dataTasks.TryGetValue(uid, out var task) && task.CancellationSource.Token == token
+            && _dataTasks.TryRemove(KeyValuePair.Create(uid, task));
     }
     private DynamicProcess? stopDynamicProcess(string uid)
     {
