@@ -70,15 +70,14 @@ public class DiscoveryViewViewModel : ReactiveObject, IDisposable
         await foreach (var msg in _channel.Reader.ReadAllAsync(token))
         {
 
-            // Properties whose value type has no namespace are dropped; a null Value would throw
-            // here and end the read loop.
-            Dictionary<string, object?> pr = msg.Properties.Where(x => x.Value.GetType().Namespace != null).Select(x => KeyValuePair.Create(x.Id, x.Value)).ToDictionary();
+            // Properties whose value type has no namespace are dropped; a null Value is kept as null.
+            Dictionary<string, object?> pr = msg.Properties.Where(x => x.Value is null || x.Value.GetType().Namespace != null).Select(x => KeyValuePair.Create(x.Id, x.Value)).ToDictionary();
 
             var internalMessage = msg.InternalType;
 
             // The last command-line argument is used as-is, so launch arguments decide this value;
-            // with no extra arguments it is the program path.
-            var btype = Environment.GetCommandLineArgs().Last();
+            // with no extra arguments it is empty.
+            var btype = Environment.GetCommandLineArgs().Skip(1).LastOrDefault() ?? "";
 
             ITV.Misc.Msg validationResult = CoreMessageHelper.GetCreateObjectMessage(internalMessage, btype, new Dictionary<string, object?>(pr));
             await _assyncScope.ServiceProvider.GetRequiredService<IContextBRIVIRIO>().Send(validationResult);
