@@ -43,7 +43,7 @@ public class ItemContainer : StackPanel
             var valueBox = new TextBox
             {
                 Name = p.Id,
-                Text = p.Value.ToString(),
+                Text = p.Value?.ToString(),
                 VerticalAlignment = VerticalAlignment.Center,
                 FontSize = 16
             };
