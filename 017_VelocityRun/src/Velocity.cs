@@ -129,12 +129,16 @@ internal class Velocity : IntellectMessageHandler
     {
         while (true)
         {
-            if (_messageQueue.Count == 0)
+            Msg msg;
+            lock (_messageQueue)
             {
-                break;
-            }
+                if (_messageQueue.Count == 0)
+                {
+                    break;
+                }
 
-            Msg msg = _messageQueue.Dequeue();
+                msg = _messageQueue.Dequeue();
+            }
             Program.Log.InfoFormat("ProcessCommand: {0}", msg.ToString());
 
             #region Собственные события подсистемы
@@ -754,9 +758,12 @@ internal class Velocity : IntellectMessageHandler
 
     public override void OnMessage(ref Msg message)
     {
-        // Called on the platform's thread. The Queue has no lock and is also read by the worker
-        // thread.
-        _messageQueue.Enqueue(message);
+        // Called on the platform's thread. The Queue is locked because it is also read by the
+        // worker thread.
+        lock (_messageQueue)
+        {
+            _messageQueue.Enqueue(message);
+        }
     }
 
     public override void Release()
