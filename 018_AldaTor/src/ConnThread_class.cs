@@ -84,6 +84,23 @@ public partial class ConnThread : MyTask
 
     //----------------------------------------------------------------------------------------------
 
+    private UInt32 read_full(byte[] buf, Int32 offset, Int32 count)
+    {
+        Int32 done = 0;
+        while (done < count)
+        {
+            Int32 n = nstream.Read(buf, offset + done, count - done);
+            if (n <= 0)
+            {
+                break;
+            }
+            done += n;
+        }
+        return (UInt32)done;
+    }
+
+    //----------------------------------------------------------------------------------------------
+
     private byte[] ReadMessage(UInt32 timeout)
     {
         nstream.ReadTimeout = (Int32)timeout;
@@ -93,7 +110,7 @@ public partial class ConnThread : MyTask
         UInt32 count;
 
         byte[] preamble = new byte[3];
-        count = (UInt32)nstream.Read(preamble, 0, 3);
+        count = read_full(preamble, 0, 3);
         if (count < 3)
         {
             throw (new Exception("Nie odebrano spodziewanego nag³ówka komunikatu"));
@@ -106,7 +123,7 @@ public partial class ConnThread : MyTask
         byte[] p_msg = new byte[rcount + 3];
         preamble.CopyTo(p_msg, 0);
 
-        count = (UInt32)nstream.Read(p_msg, 3, (Int32)rcount);
+        count = read_full(p_msg, 3, (Int32)rcount);
         if (count < rcount)
         {
             throw (new Exception("Nie odebrano traœci komunikatu (oczekiwano " + rcount.ToString() + " bajtów, odebrano " + count.ToString() + " bajtów)"));
@@ -768,7 +785,7 @@ public partial class ConnThread : MyTask
 
                 Monitor.Exit(this);
 
-                if ((cnt_ != 0) && (timeout != 0))
+                if (cnt_ != 0)
                 {
                     read_cnt -= cnt_;
                     offset += cnt_;
@@ -784,7 +801,14 @@ public partial class ConnThread : MyTask
                     throw (new System.Exception("Próba odczytu z zakoñczonego po³¹czenia"));
                 }
 
-                timeout -= 1;
+                if (timeout != 0)
+                {
+                    timeout -= 1;
+                    if (timeout == 0)
+                    {
+                        throw (new System.Exception("Przekroczono czas oczekiwania na dane"));
+                    }
+                }
                 Thread.Sleep(1);
                 continue;
             } while (read_cnt != 0);
