@@ -102,6 +102,7 @@ public class MemBuffer : IDisposable
             if (tmp != (byte*)0)
             {
                 Module1.delete((void*)tmp);
+                this.f_memory = (byte*)0;
             }
         }
     }
