@@ -46,7 +46,7 @@ public class MyServer : MyTask
     {
         Boolean res = true;
 
-        this.f_OnThreadStart(this);
+        if (this.f_OnThreadStart != null) this.f_OnThreadStart(this);
 
         Monitor.Enter(this);
         try
@@ -111,14 +111,14 @@ public class MyServer : MyTask
 
     public void StartServer()
     {
-        this.f_OnServerStartRequest(this);
+        if (this.f_OnServerStartRequest != null) this.f_OnServerStartRequest(this);
 
         this.Start(null);
     }
 
     public void StopServer()
     {
-        this.f_OnServerStopRequest(this);
+        if (this.f_OnServerStopRequest != null) this.f_OnServerStopRequest(this);
         Monitor.Enter(this);
         if( this.tcpListener != null )
         {
@@ -128,7 +128,7 @@ public class MyServer : MyTask
 
         this.Stop();
 
-        this.f_OnServerStopped(this);
+        if (this.f_OnServerStopped != null) this.f_OnServerStopped(this);
     }
 
     //---------------------------------------------------
