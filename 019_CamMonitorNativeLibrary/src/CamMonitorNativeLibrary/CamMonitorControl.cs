@@ -390,11 +390,15 @@ namespace CamMonitorNativeLibrary
         }
 
         /// <summary>
-        /// Destroying the window also releases the native instance.
+        /// Destroying the window, other than for handle recreation, also releases the native instance.
         /// </summary>
         protected override void OnHandleDestroyed(EventArgs e)
         {
-            Detach();
+            if (!RecreatingHandle)
+            {
+                Detach();
+            }
+            base.OnHandleDestroyed(e);
         }
         #endregion stop
 
