@@ -211,7 +211,8 @@ namespace CamMonitorNativeLibrary
     public delegate int msg4c_CopyFrom_Func(long msg, IntPtr ptr);
     public delegate long msg4c_CoreEvent2React_Func(long msg);
     /// <summary>
-    /// The A variants marshal strings as length-prefixed ANSI BSTRs. The W variants use
+    /// The A variants marshal input strings as length-prefixed ANSI BSTRs and output buffers as
+    /// null-terminated ANSI. The W variants use
     /// null-terminated UTF-16.
     /// </summary>
     public delegate long msg4c_CreateMessageA_Func(int objectType, [MarshalAs(UnmanagedType.AnsiBStr)]string sourceType, [MarshalAs(UnmanagedType.AnsiBStr)]string sourceId, [MarshalAs(UnmanagedType.AnsiBStr)]string action);
@@ -220,24 +221,24 @@ namespace CamMonitorNativeLibrary
     /// <summary>
     /// stringSize is a uint here, unlike the int size of the monitor Safe functions.
     /// </summary>
-    public delegate int msg4c_GetAction_SafeA_Func(long msg, [MarshalAs(UnmanagedType.AnsiBStr)]System.Text.StringBuilder retValue, uint stringSize);
+    public delegate int msg4c_GetAction_SafeA_Func(long msg, [MarshalAs(UnmanagedType.LPStr)]System.Text.StringBuilder retValue, uint stringSize);
     public delegate int msg4c_GetAction_SafeW_Func(long msg, [MarshalAs(UnmanagedType.LPWStr)]System.Text.StringBuilder retValue, uint stringSize);
-    public delegate int msg4c_GetParam_SafeA_Func(long msg, [MarshalAs(UnmanagedType.AnsiBStr)]string param, [MarshalAs(UnmanagedType.AnsiBStr)]System.Text.StringBuilder retValue, uint stringSize);
+    public delegate int msg4c_GetParam_SafeA_Func(long msg, [MarshalAs(UnmanagedType.AnsiBStr)]string param, [MarshalAs(UnmanagedType.LPStr)]System.Text.StringBuilder retValue, uint stringSize);
     public delegate int msg4c_GetParam_SafeW_Func(long msg, [MarshalAs(UnmanagedType.LPWStr)]string param, [MarshalAs(UnmanagedType.LPWStr)]System.Text.StringBuilder retValue, uint stringSize);
-    public delegate int msg4c_GetSourceId_SafeA_Func(long msg, [MarshalAs(UnmanagedType.AnsiBStr)]System.Text.StringBuilder retValue, uint stringSize);
+    public delegate int msg4c_GetSourceId_SafeA_Func(long msg, [MarshalAs(UnmanagedType.LPStr)]System.Text.StringBuilder retValue, uint stringSize);
     public delegate int msg4c_GetSourceId_SafeW_Func(long msg, [MarshalAs(UnmanagedType.LPWStr)]System.Text.StringBuilder retValue, uint stringSize);
-    public delegate int msg4c_GetSourceType_SafeA_Func(long msg, [MarshalAs(UnmanagedType.AnsiBStr)]System.Text.StringBuilder retValue, uint stringSize);
+    public delegate int msg4c_GetSourceType_SafeA_Func(long msg, [MarshalAs(UnmanagedType.LPStr)]System.Text.StringBuilder retValue, uint stringSize);
     public delegate int msg4c_GetSourceType_SafeW_Func(long msg, [MarshalAs(UnmanagedType.LPWStr)]System.Text.StringBuilder retValue, uint stringSize);
     public delegate int msg4c_GetUnsafePtr_Func(long msg, IntPtr ptr);
     /// <summary>
     /// The spelling "delimeter" is as declared. The message is written into retValue using the two
     /// delimiters given.
     /// </summary>
-    public delegate int msg4c_MsgToDelimetedString_SafeA_Func(long msg, [MarshalAs(UnmanagedType.AnsiBStr)]string delimeter1, [MarshalAs(UnmanagedType.AnsiBStr)]string delimeter2, [MarshalAs(UnmanagedType.AnsiBStr)]System.Text.StringBuilder retValue, uint stringSize);
+    public delegate int msg4c_MsgToDelimetedString_SafeA_Func(long msg, [MarshalAs(UnmanagedType.AnsiBStr)]string delimeter1, [MarshalAs(UnmanagedType.AnsiBStr)]string delimeter2, [MarshalAs(UnmanagedType.LPStr)]System.Text.StringBuilder retValue, uint stringSize);
     public delegate int msg4c_MsgToDelimetedString_SafeW_Func(long msg, [MarshalAs(UnmanagedType.LPWStr)]string delimeter1, [MarshalAs(UnmanagedType.LPWStr)]string delimeter2, [MarshalAs(UnmanagedType.LPWStr)]System.Text.StringBuilder retValue, uint stringSize);
-    public delegate int msg4c_MsgToString_SafeA_Func(long msg, [MarshalAs(UnmanagedType.AnsiBStr)]System.Text.StringBuilder retValue, uint stringSize);
+    public delegate int msg4c_MsgToString_SafeA_Func(long msg, [MarshalAs(UnmanagedType.LPStr)]System.Text.StringBuilder retValue, uint stringSize);
     public delegate int msg4c_MsgToString_SafeW_Func(long msg, [MarshalAs(UnmanagedType.LPWStr)]System.Text.StringBuilder retValue, uint stringSize);
-    public delegate int msg4c_ParamsToString_SafeA_Func(long msg, [MarshalAs(UnmanagedType.AnsiBStr)]System.Text.StringBuilder retValue, uint stringSize);
+    public delegate int msg4c_ParamsToString_SafeA_Func(long msg, [MarshalAs(UnmanagedType.LPStr)]System.Text.StringBuilder retValue, uint stringSize);
     public delegate int msg4c_ParamsToString_SafeW_Func(long msg, [MarshalAs(UnmanagedType.LPWStr)]System.Text.StringBuilder retValue, uint stringSize);
     public delegate int msg4c_SetActionA_Func(long msg, [MarshalAs(UnmanagedType.AnsiBStr)]string value);
     public delegate int msg4c_SetActionW_Func(long msg, [MarshalAs(UnmanagedType.LPWStr)]string value);
