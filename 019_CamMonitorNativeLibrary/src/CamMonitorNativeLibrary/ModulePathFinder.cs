@@ -20,13 +20,13 @@ namespace CamMonitorNativeLibrary
         static ModulePathFinder()
         {
             // A missing or malformed file is ignored, leaving InstallPath as "".
-            var configPath = ExeFileLocation + "\\config.xml";
             try
             {
+                var configPath = ExeFileLocation + "\\config.xml";
                 XmlSerializer reader =
                     new XmlSerializer(typeof(Settings));
 
-                using (Stream file = new FileStream(configPath, FileMode.Open))
+                using (Stream file = new FileStream(configPath, FileMode.Open, FileAccess.Read))
                 {
                     // Allowed despite readonly because this runs in the static constructor.
                     RootSettings = (Settings)reader.Deserialize(file);
