@@ -136,7 +136,7 @@ namespace CamMonitorNativeLibrary
         public static bool IsAvailable(IntPtr dllHandle)
         {
             loadSdk(dllHandle);
-            return g_sdk.CamMonitorGetSDK != null;
+            return g_sdk != null && g_sdk.CamMonitorGetSDK != null;
         }
 
         private static void loadSdk(IntPtr dllHandle)
