@@ -23,7 +23,7 @@ namespace CamMonitorNativeLibrary
         public static string GetValue(string keyName, string defaultValue)
         {
             // Every lookup goes under this fixed subkey; only the value name varies.
-            return GetValueUsingFullPath("SOFTWARE\\DRAREREX\\Intellect", keyName, defaultValue);
+            return GetValueUsingFullPath("SOFTWARE\\DRAREREX\\Intellect", keyName, defaultValue, false);
         }
 
         /// <summary>
