@@ -103,15 +103,16 @@ namespace QuadeDor.torbenia_run.TorbeniaDevices
 
       double param512;
 
-      // param_512 is handled only when it differs from the last handled value; the field starts at
-      // 0, so an initial reading of 0 is skipped.
+      // param_512 is handled only when it differs from the last handled value; the first reading
+      // is always handled.
       var paramCanBeProcessed =
         double.TryParse(values.First(p => p.Key == "param_512").Value, out param512)
-        && !param512.EqualsTo(_last512ParamValue);
+        && (!_is512ParamValueSet || !param512.EqualsTo(_last512ParamValue));
 
       if (paramCanBeProcessed)
       {
         _last512ParamValue = param512;
+        _is512ParamValueSet = true;
         processBinaryInputStateValue(_last512ParamValue);
       }
     }
@@ -216,6 +217,7 @@ namespace QuadeDor.torbenia_run.TorbeniaDevices
     }
 
     private double _last512ParamValue;
+    private bool _is512ParamValueSet;
     private static Dictionary<int, List<string>> _statesMap;
     
     private const int MIN_PRESENT_VALUE = 0;
