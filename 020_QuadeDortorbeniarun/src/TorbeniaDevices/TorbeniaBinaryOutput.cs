@@ -335,7 +335,8 @@ namespace QuadeDor.torbenia_run.TorbeniaDevices
     {
       OutputErrorStatus val;
 
-      if (!OutputErrorStatus.TryParse(errorCode.ToString(), out val))
+      if (!OutputErrorStatus.TryParse(errorCode.ToString(), out val)
+          || (val != OutputErrorStatus.NoError && !_errorEventsMap.ContainsKey(val)))
       {
         Log.Error("Unknown error status code {0} for binary output", errorCode);
         return;
