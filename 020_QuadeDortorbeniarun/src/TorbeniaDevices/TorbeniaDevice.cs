@@ -253,8 +253,12 @@ namespace QuadeDor.torbenia_run.TorbeniaDevices
             if (propValues == null || propValues.Count == 0)
                 return;
 
-            // First throws if the reply lacks any of these six keys, so a partial reply aborts the
-            // whole poll pass.
+            // A reply that lacks any of these six keys is skipped, so the rest of the poll pass
+            // still runs.
+            var expectedKeys = new[] { "device_name", "firmware_ver", "model_name", "software_ver", "vendor_id", "vendor_name" };
+            if (!expectedKeys.All(k => propValues.Any(p => p.Key == k)))
+                return;
+
             var newDeviceParams = new Dictionary<string, object>
             {
                 { "device_name",  propValues.First(p => p.Key == "device_name").Value    },
