@@ -20,6 +20,8 @@ namespace QuadeDor.torbenia_run.TorbeniaDevices
 
         protected double? LastPresentValue;
 
+        private bool LastWriteFailed;
+
         protected ITorbeniaPresentValueRange PresentValueRange;
 
         #endregion
@@ -95,6 +97,7 @@ namespace QuadeDor.torbenia_run.TorbeniaDevices
 
             try
             {
+                LastWriteFailed = false;
                 switch (applicationTags)
                 {
                     case BacnetApplicationTags.BACNET_APPLICATION_TAG_REAL:
@@ -127,7 +130,7 @@ namespace QuadeDor.torbenia_run.TorbeniaDevices
                         return false;
                 }
 
-                return true;
+                return !LastWriteFailed;
             }
             catch (Exception ex)
             {
@@ -184,11 +187,15 @@ namespace QuadeDor.torbenia_run.TorbeniaDevices
             {
                 if (!BacnetClient.WritePropertyRequest(BacnetAddress, ObjectId.Value,
                     (BacnetPropertyIds)prop.propertyIdentifier, values, Destination, HopCount, priority))
+                {
                     System.Diagnostics.Trace.WriteLine("Communication error. Couldn't write property");
+                    LastWriteFailed = true;
+                }
             }
             catch (Exception ex)
             {
                 System.Diagnostics.Trace.WriteLine("Error during write: " + ex.Message);
+                LastWriteFailed = true;
             }
         }
     }
