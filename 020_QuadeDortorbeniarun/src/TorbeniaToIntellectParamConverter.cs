@@ -59,9 +59,8 @@ namespace QuadeDor.torbenia_run
                 }
                 
                 var propertyName = _paramMap[property.property.ToString()];
-                // When the value is null, the fallback reads propValues[0]. With an empty array
-                // this throws IndexOutOfRange.
-                var propertyValue = value != null ? value.ToString() : propValues[0].Value.ToString();
+                // When the value is null, the text is empty.
+                var propertyValue = value != null ? value.ToString() : string.Empty;
                 
                 result.Add(new KeyValuePair<string, string>(propertyName, propertyValue));
             }
