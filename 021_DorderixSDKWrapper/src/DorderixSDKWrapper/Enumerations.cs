@@ -293,10 +293,10 @@ namespace DorderixSDKWrapper
 		INVAILD,
 		SLEEP = 1,
 		/// <summary>
-		/// SLEEP and REMAIN_OPEN share the value 1, so converting 1 back to a name can give either,
-		/// and REMAIN_CLOSE is 2.
+		/// SLEEP is 1, REMAIN_OPEN follows as 2,
+		/// and REMAIN_CLOSE is 3.
 		/// </summary>
-		REMAIN_OPEN = 1,
+		REMAIN_OPEN,
 		REMAIN_CLOSE
 	}
 
