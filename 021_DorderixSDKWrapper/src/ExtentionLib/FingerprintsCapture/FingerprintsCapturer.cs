@@ -149,9 +149,9 @@ namespace ExtentionLib.FingerprintsCapture
         if ( error != FPWrapper.Errors.SUCCESS )
           throw new Exception( _errorMsgs[ error ] );
 
-        token.ThrowIfCancellationRequested();
         try
         {
+          token.ThrowIfCancellationRequested();
           string sdk, device;
           byte q;
           byte[] t;
@@ -212,7 +212,11 @@ namespace ExtentionLib.FingerprintsCapture
       ~DirectDeviceCapturer()
       { Dispose( false ); }
       protected override void Dispose( bool disposing )
-      { base.Dispose( disposing ); }
+      {
+        if ( disposing )
+          FPWrapper.EnrollEvent -= onFPEvent;
+        base.Dispose( disposing );
+      }
 
       #region Statics
       static readonly IReadOnlyDictionary<FPWrapper.Errors, string> _errorMsgs = new Dictionary<FPWrapper.Errors, string>()
