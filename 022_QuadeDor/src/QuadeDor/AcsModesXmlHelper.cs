@@ -95,7 +95,7 @@ namespace QuadeDor
             }
 
             DateTime time;
-            if (DateTime.TryParseExact(source, "HH:mm", null, DateTimeStyles.None, out time))
+            if (DateTime.TryParseExact(source, "HH:mm", CultureInfo.InvariantCulture, DateTimeStyles.None, out time))
             {
                 value = (int)time.TimeOfDay.TotalMinutes;
                 return true;
