@@ -198,9 +198,9 @@ namespace QuadeDor
 
                 bool enableChange = groupsResultListView.SelectedItems.Count != 0;
                 var idxs = new List<int>(groupsResultListView.SelectedIndices.Cast<int>());
-                // Compares the index sum with the arithmetic series sum from min to max. Example:
-                // 2,3,4 gives 9 = (2+4)*3/2.
-                bool idxsCorrect = idxs.Count == 0 ? false : idxs.Sum() == (idxs.Max() + idxs.Min()) * idxs.Count / 2;
+                // Checks that the distinct selected indices fill the whole run from min to max. Example:
+                // 2,3,4 gives 4-2+1 = 3.
+                bool idxsCorrect = idxs.Count == 0 ? false : idxs.Max() - idxs.Min() + 1 == idxs.Count;
                 // Up is disabled when the first row is selected, and down when the last one is.
                 bool upEnable = idxsCorrect && enableChange && groupsResultListView.SelectedItems.IndexOf(groupsResultListView.Items[0]) == -1;
                 bool downEnable = idxsCorrect && enableChange && groupsResultListView.SelectedItems.IndexOf(groupsResultListView.Items[groupsResultListView.Items.Count - 1]) == -1;
