@@ -419,7 +419,7 @@ namespace QuadeDor
             {
                 beg1 = beginBeforeMove;
                 end1 = updatedBegin;
-                beg2 = endBeforeMove;
+                beg2 = Math.Max(endBeforeMove, updatedBegin);
                 end2 = updatedEnd;
             }
             else
@@ -427,7 +427,7 @@ namespace QuadeDor
                 beg1 = updatedEnd;
                 end1 = endBeforeMove;
                 beg2 = updatedBegin;
-                end2 = beginBeforeMove;
+                end2 = Math.Min(beginBeforeMove, updatedEnd);
             }
             Graphics gr = this.CreateGraphics();
             int screenbeg1 = mimutesToAbscissa(beg1);
