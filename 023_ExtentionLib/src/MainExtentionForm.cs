@@ -27,6 +27,7 @@ namespace ExtentionLib
         private static DirectIM1100U _device;
         private HIDInfo _inf;
         private MifareParam _mp;
+        private readonly object _deviceLock = new object();
 
         public MainExtentionForm(ExtentionData extentionData)
         {
@@ -145,17 +146,17 @@ namespace ExtentionLib
         /// </summary>
         private void readButton_Click(object sender, EventArgs e)
         {
-            (new Task(readCardBlock)).Start();
+            (new Task(() => { lock (_deviceLock) readCardBlock(); })).Start();
         }
 
         private void onWriteCardButton(object sender, EventArgs e)
         {
-            (new Task(writeCardBlock)).Start();
+            (new Task(() => { lock (_deviceLock) writeCardBlock(); })).Start();
         }
 
         private void onModifyPasswordButton(object sender, EventArgs e)
         {
-            (new Task(modifyPassword)).Start();
+            (new Task(() => { lock (_deviceLock) modifyPassword(); })).Start();
         }
 
         /// <summary>
