@@ -89,17 +89,24 @@ namespace IM1100URW
 
             AsyncOperation async = (AsyncOperation)ar.AsyncState;
 
-            // EndInvoke rethrows any exception from DLSync here. The busy flag would then stay set
-            // and no completion would be posted.
-            dlSyncdelegate.EndInvoke(ar);
+            // EndInvoke rethrows any exception from DLSync here; it is passed on with the completion.
+            Exception error = null;
+            try
+            {
+                dlSyncdelegate.EndInvoke(ar);
+            }
+            catch (Exception ex)
+            {
+                error = ex;
+            }
 
             lock (_sync)
             {
                 _DLSyncIsRunning = false;
             }
 
-            // The completion always reports no error and not cancelled.
-            AsyncCompletedEventArgs completedArgs = new AsyncCompletedEventArgs(null, false, null);
+            // The completion reports any error from DLSync and not cancelled.
+            AsyncCompletedEventArgs completedArgs = new AsyncCompletedEventArgs(error, false, null);
             async.PostOperationCompleted(delegate(object e) { OnDLSyncCompleted((AsyncCompletedEventArgs)e); }, completedArgs
                                         );
 
