@@ -477,11 +477,11 @@ namespace IM1100URW
                         //依欄位數量產生新增欄位
                         if (i < columnNum - 1)
                         {
-                            strSQL.Append("@" + dt.Columns[i].ColumnName + ",");
+                            strSQL.Append("?,");
                         }
                         else
                         {
-                            strSQL.Append("@" + dt.Columns[i].ColumnName + ")");
+                            strSQL.Append("?)");
                         }
                     }
 
