@@ -26,7 +26,10 @@ namespace QuadeDor.run
         public override void Release()
         {
             _pullTimer.Stop();
-            _portWorker.Close();
+            if (_portWorker != null)
+            {
+                _portWorker.Close();
+            }
         }
         
         
