@@ -72,6 +72,12 @@ namespace QuadeDor.run
                 } catch (Exception)
                 {
                     _serialPort.DataReceived -= onPortReceiveData;
+                    try
+                    {
+                        _serialPort.Dispose();
+                    } catch (Exception)
+                    {
+                    }
                     initComPort();
                 }
             }
