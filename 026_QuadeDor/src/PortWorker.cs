@@ -162,6 +162,7 @@ namespace QuadeDor
                         }
 
                         beginTime = Environment.TickCount;
+                        Thread.Sleep(50);
                     }
                 }
                 catch (Exception)
