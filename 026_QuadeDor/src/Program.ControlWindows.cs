@@ -96,9 +96,9 @@ namespace QuadeDor
 
                 // Example: bounds 10..30 at curr 15 give (5*100)/20 = 25. Equal bounds report 100
                 // to avoid dividing by zero.
-                ReadingProgress(this, new ProgressArgs(_searchBounds.Value == _searchBounds.Key
+                setProgress(_searchBounds.Value == _searchBounds.Key
                     ? (byte)(100)
-                    : (byte)(((curr - _searchBounds.Key) * 100) / (_searchBounds.Value - _searchBounds.Key))));    //<! 发送进度事件
+                    : (byte)(((curr - _searchBounds.Key) * 100) / (_searchBounds.Value - _searchBounds.Key)));    //<! 发送进度事件
             }
 
             //!<通知搜索结束:
@@ -125,7 +125,7 @@ namespace QuadeDor
             //!<设置搜索边界并且启动线程:
             _searchBounds = bounds;
             _readingThread = new Thread(readingCycle);
-            ReadingBegin(this, new StatusArgs(string.Empty, false));
+            beginReading(string.Empty);
             // ReadingBegin is raised before the thread starts, so handlers see it before any
             // progress event.
             _readingThread.Start();
