@@ -21,7 +21,7 @@ namespace QuadeDor
             int result = 1;
             if ((start >= 0) && (end > 0) && (start < end))
             {
-                int dif = (end - start + 1);
+                int dif = (end - start);
                 if (dif != 0)
                 {
                     result = (int) ((((double) cell - start)/dif)*100000.0); //공백 0~100.000 (0~1)
