@@ -134,9 +134,9 @@ namespace IO.Swagger.Model
             {
                 int hashCode = 41;
                 // With a non-null Value, the value after this step is 41*59 + h = 2419 + h, where
-                // h is the list object's hash.
+                // h is a hash combined from the list's items in order.
                 if (this.Value != null)
-                    hashCode = hashCode * 59 + this.Value.GetHashCode();
+                    hashCode = hashCode * 59 + this.Value.Aggregate(0, (h, item) => h * 31 + (item == null ? 0 : item.GetHashCode()));
                 if (this.TimeElapsed != null)
                     hashCode = hashCode * 59 + this.TimeElapsed.GetHashCode();
                 return hashCode;
