@@ -123,10 +123,11 @@ namespace IO.Swagger.Model
                 int hashCode = 41;
                 if (this.AccessRightDetail != null)
                     hashCode = hashCode * 59 + this.AccessRightDetail.GetHashCode();
-                // Hashing the list reference means equal instances holding separate but equal
-                // lists usually get different hash codes, which breaks dictionary and set lookups.
+                // Each child right is hashed in order, so equal instances holding separate but
+                // equal lists get the same hash code.
                 if (this.ChildAccessRights != null)
-                    hashCode = hashCode * 59 + this.ChildAccessRights.GetHashCode();
+                    foreach (var child in this.ChildAccessRights)
+                        hashCode = hashCode * 59 + (child != null ? child.GetHashCode() : 0);
                 return hashCode;
             }
         }
