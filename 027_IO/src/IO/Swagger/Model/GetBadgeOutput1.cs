@@ -446,9 +446,10 @@ namespace IO.Swagger.Model
                     hashCode = hashCode * 59 + this.ProductionData.GetHashCode();
                 if (this.MediaDefinition != null)
                     hashCode = hashCode * 59 + this.MediaDefinition.GetHashCode();
-                // This uses the hash of the list object itself, not of its items.
+                // This folds in the hash of each item, so lists with equal items hash alike.
                 if (this.MediaApplications != null)
-                    hashCode = hashCode * 59 + this.MediaApplications.GetHashCode();
+                    foreach (var item in this.MediaApplications)
+                        hashCode = hashCode * 59 + (item == null ? 0 : item.GetHashCode());
                 if (this.MobileAccessMediaData != null)
                     hashCode = hashCode * 59 + this.MobileAccessMediaData.GetHashCode();
                 if (this.Person != null)
