@@ -434,14 +434,14 @@ namespace IO.Swagger.Model
                     hashCode = hashCode * 59 + this.LastCardLinkValidation.GetHashCode();
                 if (this.LastCardLinkAction != null)
                     hashCode = hashCode * 59 + this.LastCardLinkAction.GetHashCode();
-                // The list hashes come from List.GetHashCode, which reflects the list instance,
-                // not its elements.
+                // The list hashes are folded from their elements in order, matching SequenceEqual
+                // in Equals.
                 if (this.Profiles != null)
-                    hashCode = hashCode * 59 + this.Profiles.GetHashCode();
+                    hashCode = hashCode * 59 + this.Profiles.Aggregate(17, (h, e) => unchecked(h * 59 + (e == null ? 0 : e.GetHashCode())));
                 if (this.DoorGroups != null)
-                    hashCode = hashCode * 59 + this.DoorGroups.GetHashCode();
+                    hashCode = hashCode * 59 + this.DoorGroups.Aggregate(17, (h, e) => unchecked(h * 59 + (e == null ? 0 : e.GetHashCode())));
                 if (this.RoomZones != null)
-                    hashCode = hashCode * 59 + this.RoomZones.GetHashCode();
+                    hashCode = hashCode * 59 + this.RoomZones.Aggregate(17, (h, e) => unchecked(h * 59 + (e == null ? 0 : e.GetHashCode())));
                 return hashCode;
             }
         }
