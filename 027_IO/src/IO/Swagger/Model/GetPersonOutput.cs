@@ -343,14 +343,14 @@ namespace IO.Swagger.Model
                     hashCode = hashCode * 59 + this.Category.GetHashCode();
                 if (this.Tenant != null)
                     hashCode = hashCode * 59 + this.Tenant.GetHashCode();
-                // The list hashes come from List.GetHashCode, which reflects the list instance,
-                // not its elements.
+                // The list hashes fold in the hash of each element in order, matching the
+                // element-by-element comparison in Equals.
                 if (this.Badge != null)
-                    hashCode = hashCode * 59 + this.Badge.GetHashCode();
+                    hashCode = hashCode * 59 + this.Badge.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 if (this.Keys != null)
-                    hashCode = hashCode * 59 + this.Keys.GetHashCode();
+                    hashCode = hashCode * 59 + this.Keys.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 if (this.KeyRings != null)
-                    hashCode = hashCode * 59 + this.KeyRings.GetHashCode();
+                    hashCode = hashCode * 59 + this.KeyRings.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
                 if (this.PersonOfficeFlowData != null)
                     hashCode = hashCode * 59 + this.PersonOfficeFlowData.GetHashCode();
                 if (this.PersonTimeAndAttendanceData != null)
