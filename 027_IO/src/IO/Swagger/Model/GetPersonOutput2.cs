@@ -337,14 +337,14 @@ namespace IO.Swagger.Model
                     hashCode = hashCode * 59 + this.Category.GetHashCode();
                 if (this.Tenant != null)
                     hashCode = hashCode * 59 + this.Tenant.GetHashCode();
-                // The lists contribute the list object's own hash, not one built from their
-                // elements.
+                // The lists contribute a hash built from their elements in order, not the list
+                // object's own hash.
                 if (this.Badge != null)
-                    hashCode = hashCode * 59 + this.Badge.GetHashCode();
+                    hashCode = hashCode * 59 + this.Badge.Aggregate(41, (h, e) => unchecked(h * 59 + (e == null ? 0 : e.GetHashCode())));
                 if (this.Keys != null)
-                    hashCode = hashCode * 59 + this.Keys.GetHashCode();
+                    hashCode = hashCode * 59 + this.Keys.Aggregate(41, (h, e) => unchecked(h * 59 + (e == null ? 0 : e.GetHashCode())));
                 if (this.KeyRings != null)
-                    hashCode = hashCode * 59 + this.KeyRings.GetHashCode();
+                    hashCode = hashCode * 59 + this.KeyRings.Aggregate(41, (h, e) => unchecked(h * 59 + (e == null ? 0 : e.GetHashCode())));
                 if (this.PersonOfficeFlowData != null)
                     hashCode = hashCode * 59 + this.PersonOfficeFlowData.GetHashCode();
                 if (this.PersonTimeAndAttendanceData != null)
