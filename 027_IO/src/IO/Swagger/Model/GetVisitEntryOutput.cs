@@ -1313,7 +1313,8 @@ namespace IO.Swagger.Model
                 if (this.Date5 != null)
                     hashCode = hashCode * 59 + this.Date5.GetHashCode();
                 if (this.Visitors != null)
-                    hashCode = hashCode * 59 + this.Visitors.GetHashCode();
+                    foreach (var visitor in this.Visitors)
+                        hashCode = hashCode * 59 + (visitor == null ? 0 : visitor.GetHashCode());
                 return hashCode;
             }
         }
