@@ -684,14 +684,14 @@ namespace IO.Swagger.Model
                     hashCode = hashCode * 59 + this.PersonElevatorData.GetHashCode();
                 if (this.PersonRoomData != null)
                     hashCode = hashCode * 59 + this.PersonRoomData.GetHashCode();
-                // The three lists contribute whatever their own GetHashCode returns. That is
-                // List<T>'s inherited object hash, not a hash of their elements.
+                // The three lists contribute a hash of their elements in order, matching the
+                // element-wise comparison in Equals.
                 if (this.AccessRights != null)
-                    hashCode = hashCode * 59 + this.AccessRights.GetHashCode();
+                    hashCode = hashCode * 59 + this.AccessRights.Aggregate(17, (h, e) => unchecked(h * 31 + (e == null ? 0 : e.GetHashCode())));
                 if (this.Profiles != null)
-                    hashCode = hashCode * 59 + this.Profiles.GetHashCode();
+                    hashCode = hashCode * 59 + this.Profiles.Aggregate(17, (h, e) => unchecked(h * 31 + (e == null ? 0 : e.GetHashCode())));
                 if (this.HasIndividualAccessRights != null)
-                    hashCode = hashCode * 59 + this.HasIndividualAccessRights.GetHashCode();
+                    hashCode = hashCode * 59 + this.HasIndividualAccessRights.Aggregate(17, (h, e) => unchecked(h * 31 + (e == null ? 0 : e.GetHashCode())));
                 return hashCode;
             }
         }
