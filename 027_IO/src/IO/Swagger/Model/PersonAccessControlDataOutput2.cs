@@ -670,15 +670,22 @@ namespace IO.Swagger.Model
                 hashCode = hashCode * 59 + this.PersonElevatorData.GetHashCode();
             if (this.PersonRoomData != null)
                 hashCode = hashCode * 59 + this.PersonRoomData.GetHashCode();
-            // List members add the hash of the List object itself, not a hash built from its
-            // elements.
+            // List members add a hash built from their elements, in order, to match SequenceEqual.
             if (this.AccessRights != null)
-                hashCode = hashCode * 59 + this.AccessRights.GetHashCode();
+                hashCode = hashCode * 59 + ListHashCode(this.AccessRights);
             if (this.Profiles != null)
-                hashCode = hashCode * 59 + this.Profiles.GetHashCode();
+                hashCode = hashCode * 59 + ListHashCode(this.Profiles);
             if (this.HasIndividualAccessRights != null)
-                hashCode = hashCode * 59 + this.HasIndividualAccessRights.GetHashCode();
+                hashCode = hashCode * 59 + ListHashCode(this.HasIndividualAccessRights);
             return hashCode;
+        }
+
+        private static int ListHashCode<T>(List<T> list)
+        {
+            int hash = 41;
+            foreach (var item in list)
+                hash = hash * 59 + (item == null ? 0 : item.GetHashCode());
+            return hash;
         }
 
         /// <summary>
