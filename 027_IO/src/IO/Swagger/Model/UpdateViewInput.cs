@@ -96,10 +96,11 @@ namespace IO.Swagger.Model
             unchecked // Overflow is fine, just wrap
             {
                 int hashCode = 41;
-                // The hash comes from the list's own GetHashCode(), while Equals compares contents
-                // with SequenceEqual. A null list leaves the seed at 41.
+                // The hash combines the elements' hash codes in order, matching the SequenceEqual
+                // comparison in Equals. A null list leaves the seed at 41.
                 if (this.Resources != null)
-                    hashCode = hashCode * 59 + this.Resources.GetHashCode();
+                    foreach (var resource in this.Resources)
+                        hashCode = hashCode * 59 + (resource == null ? 0 : resource.GetHashCode());
                 return hashCode;
             }
         }
