@@ -292,10 +292,10 @@ namespace QuadeDor.Objects
                 int added = 0;
                 int skip = 0;
                 var sprParser = SprParser.Get();
-                // This lookup is keyed by the upper-cased guid and built once before paging. Two
-                // users with the same guid make ToDictionary throw, which the general catch below
-                // only traces. Persons added during this run are not in the lookup.
-                var obvetixSync = sprParser.IntellectUsers.ToDictionary(p => p.Value.ExtendedParams["guid"].ToUpper(), p => p.Value);
+                // This lookup is keyed by the upper-cased guid and built once before paging. Users
+                // without a guid are left out, and of users sharing a guid only the first is kept.
+                // Persons added during this run are not in the lookup.
+                var obvetixSync = sprParser.IntellectUsers.Values.Where(u => !string.IsNullOrEmpty(u.ExtendedParams["guid"])).GroupBy(u => u.ExtendedParams["guid"].ToUpper()).ToDictionary(g => g.Key, g => g.First());
                 var depatment = sprParser.IntellectDepartments.Values.FirstOrDefault(d => d.Id == "99701");
                 
                 // The import department 99701 is created when it is missing. New persons are
