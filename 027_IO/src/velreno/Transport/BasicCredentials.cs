@@ -194,12 +194,11 @@ namespace velreno.Transport
                             IsConnected = false;
                             LinkLost?.Invoke(e);
                         };
-                        // The flag is cleared here even after a successful reconnect, so
-                        // IsConnected stays false until the session is started again.
+                        // The flag is set again here after a successful reconnect.
                         hubConnection.Reconnected += () =>
                         {
                             LinkOk?.Invoke(credentials);
-                            IsConnected = false;
+                            IsConnected = true;
                         };
                         hubConnection.Reconnecting += () =>
                         {
@@ -230,9 +229,9 @@ namespace velreno.Transport
 
                         LinkOk?.Invoke(credentials);
                         IsConnected = true;
-                        // Idle loop that only keeps the connection object alive; cancellation ends
-                        // the session by returning.
-                        while (token.IsCancellationRequested == false)
+                        // Idle loop that keeps the connection object alive until the hub closes;
+                        // cancellation ends the session by returning.
+                        while (token.IsCancellationRequested == false && hubConnection.State != ConnectionState.Disconnected)
                         {
                             try
                             {
