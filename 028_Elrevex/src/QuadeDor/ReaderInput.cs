@@ -17,8 +17,8 @@ namespace QuadeDor
         private enum ReaderInputStates : long
         {
             /// <summary>
-            /// These values are codes, not separate bits. Only MASKED is a true flag, so a masked
-            /// input's status matches no entry.
+            /// These values are codes, not separate bits. Only MASKED is a true flag, so it is split
+            /// off before the code is looked up.
             /// </summary>
             SECURE = 0x0L,
             ACTIVE = 0x1L,
@@ -109,7 +109,7 @@ namespace QuadeDor
         protected override string elrevexTypeName => _elrevexTypeName;
 
         /// <summary>
-        /// Unknown codes, including masked combinations such as 0x101, fall back to SECURE.
+        /// Unknown codes fall back to SECURE. The MASKED bit is reported alongside the state code.
         /// </summary>
         protected override IEnumerable<string> getStatesByStatus(long? status)
         {
@@ -117,7 +117,15 @@ namespace QuadeDor
             if (status == null)
                 ret.Add("LINK_LOST");
             else
-                ret.Add(_statesDescrs.TryGetValue((ReaderInputStates)status, out string desc) ? desc : "SECURE");
+            {
+                var st = (ReaderInputStates)status.Value;
+                var code = st & ~ReaderInputStates.MASKED;
+                bool masked = (st & ReaderInputStates.MASKED) != 0;
+                if (!masked || code != ReaderInputStates.SECURE)
+                    ret.Add(_statesDescrs.TryGetValue(code, out string desc) ? desc : "SECURE");
+                if (masked)
+                    ret.Add(_statesDescrs[ReaderInputStates.MASKED]);
+            }
             return ret;
         }
 
