@@ -171,7 +171,7 @@ namespace SharpUtils
 						// one bit can be set.
 						if (shiftworkInterval.Period == 0)
 						{
-							if (runningDay == shiftworkInterval.StartDate)
+							if (runningDay.Date == shiftworkInterval.StartDate.Date)
 							{
 								resultDay |= 1 << i;
 								break;
