@@ -138,6 +138,7 @@ namespace PropWrapper
 				mainLayout.Enabled = false;
 				return;
 			}
+			mainLayout.Enabled = true;
 			addressSpin.Value = address;
 			updateNumberText();
 
