@@ -206,8 +206,8 @@ namespace QuadeDor
                             result |= (((ulong)BinaryUtils.WordReverse((UInt32)((source >> (8 * i)) & 0xFFFFFFFF))) << (8 * i));
                         break;
                     case Modes.BitsInDoubleWords:
-                        for (int i = 0; i < bytesCount; i += 8)
-                            result |= (((ulong)BinaryUtils.BitReverse((ulong)((source >> (8 * i)) & 0xFFFFFFFFFFFFFFFF))) << (8 * i));
+                        for (int i = 0; i < bytesCount; i += 4)
+                            result |= ((((ulong)BinaryUtils.BitReverse((ulong)((source >> (8 * i)) & 0xFFFFFFFF))) >> 32) << (8 * i));
                         break;
                     case Modes.DoubleWords:
                         return BinaryUtils.DoubleWordReverse(source);
