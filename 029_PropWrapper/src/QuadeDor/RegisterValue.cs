@@ -69,21 +69,21 @@ namespace QuadeDor
             {
                 var val = (Int16)value;
                 isNegative = val < 0;
-                // Math.Abs throws OverflowException for Int16.MinValue, and the same holds for
-                // Int32 and Int64 below.
-                absoluteUlong = checked((ulong)Math.Abs(val));
+                // Widening to long keeps Int16.MinValue in range for Math.Abs; Int32 does the same
+                // below and Int64 takes its magnitude without Math.Abs.
+                absoluteUlong = checked((ulong)Math.Abs((long)val));
             }
             else if (value.GetType() == typeof(Int32))
             {
                 var val = (Int32)value;
                 isNegative = val < 0;
-                absoluteUlong = Convert.ToUInt64(Math.Abs(val));
+                absoluteUlong = Convert.ToUInt64(Math.Abs((long)val));
             }
             else if (value.GetType() == typeof(Int64))
             {
                 var val = (Int64)value;
                 isNegative = val < 0;
-                absoluteUlong = checked((ulong)Math.Abs(val));
+                absoluteUlong = val < 0 ? (ulong)(-(val + 1)) + 1UL : (ulong)val;
             }
             else if (value.GetType() == typeof(float))
             {
