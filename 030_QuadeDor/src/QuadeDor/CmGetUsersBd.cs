@@ -61,9 +61,9 @@ namespace QuadeDor
                 var mess = new Msg(CoreMessageProxyType.CORE.ToString(), "", "UPDATE_OBJECT");
 
                 mess.SetParam("objtype", CoreMessageObjType.DEPARTMENT.ToString());               
-                // The new department ID is one more than the largest existing key. Max throws when
+                // The new department ID is one more than the largest existing key, or 1 when
                 // no departments exist, and keys that are not numbers throw in Convert.ToInt32.
-                int ids = _prParser.IntellectDepartments.Select(kvp => Convert.ToInt32(kvp.Key)).Max()+1;
+                int ids = _prParser.IntellectDepartments.Select(kvp => Convert.ToInt32(kvp.Key)).DefaultIfEmpty(0).Max()+1;
               
                 mess.SetParam("objid", ids);
                 mess.SetParam("name", _name+"["+_sourceId+"]");               
