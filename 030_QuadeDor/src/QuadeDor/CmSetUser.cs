@@ -67,6 +67,7 @@ namespace QuadeDor
                         tHashSet.Add(item.Key);
                     }
                     _client.user_DB_delete_records(tHashSet);
+                    num = _client.user_DB_get_status(User_type.NORMAL_USER).Size;
                     // Strict comparison keeps at least one slot in reserve: with capacity 1000 and
                     // size 999, a batch of 1 goes to the else branch.
                     if (capacity - num > dictionary.Count)
