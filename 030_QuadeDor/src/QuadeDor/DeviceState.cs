@@ -59,9 +59,9 @@ namespace QuadeDor
 
         internal string[] GetStates()
         {
-            // PrimaryState is null for the parameterless constructor; the concatenation turns it
-            // into an empty first element.
-            string text = PrimaryState;
+            // PrimaryState is null for the parameterless constructor; it is treated as an empty
+            // first element.
+            string text = PrimaryState ?? string.Empty;
             if (_multiplieStates.Count > 0)
             {
                 // States are joined and split on '|', so a state containing '|' comes back as
