@@ -158,9 +158,9 @@ namespace QuadeDor
                 System.Threading.Thread.Sleep(100);
                 _transport.Open();
                 System.Threading.Thread.Sleep(1500);
-                // The queue is replaced after a reconnect, so commands added before the link
-                // dropped are discarded and never sent on the new connection.
-                _commandsQueue = new BlockingCollection<ICommands>();
+                // The queue is kept across a reconnect, so commands added before the link
+                // dropped are sent on the new connection.
+                if (_commandsQueue == null) _commandsQueue = new BlockingCollection<ICommands>();
                 return true;
             }
             catch (Exception)
@@ -199,6 +199,7 @@ namespace QuadeDor
         protected override void onExtentionSessionEnded(ISession session)
         {
             // Cancels any capture still running on the terminal before the session slot is freed.
+            if (session != _extSession) return;
             reconnectMorpho();
             _extSession = null;
         }
