@@ -36,10 +36,17 @@ namespace JalmeMex.run.Devices
             try
             {
                 // The work is handed to the thread pool and not awaited, so this catch sees only a
-                // failure to schedule; errors inside onMessageAsync never reach it.
+                // failure to schedule; errors inside onMessageAsync are logged within the task.
                 Task.Run(async () =>
                 {
-                    await onMessageAsync(message);
+                    try
+                    {
+                        await onMessageAsync(message);
+                    }
+                    catch (Exception ex)
+                    {
+                        Logging.Error(ex.Message);
+                    }
                 });
             }
             catch (Exception e)
