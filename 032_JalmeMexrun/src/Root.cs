@@ -222,7 +222,7 @@ namespace JalmeMex.run
                     AuthorisationOnline = authOnline
                 };
 
-                var resp = Client.changeCarrierProfileAsync(info);
+                var resp = await Client.changeCarrierProfileAsync(info);
             }
         }
                 
@@ -412,7 +412,7 @@ namespace JalmeMex.run
 
                             EntranceSearchInfo entranceSearchInfo = new EntranceSearchInfo { EntranceInfo = new EntranceInfo() };
                             var findEntranceResult = await Client.findEntranceAsync(entranceSearchInfo);
-                            var currentEntrance = findEntranceResult.EntranceList.FirstOrDefault(e => e.Id == aeosAccessPoint.EntranceId);
+                            var currentEntrance = findEntranceResult.EntranceList.FirstOrDefault(e => aeosAccessPoint != null && e.Id == aeosAccessPoint.EntranceId);
 
                             if (currentEntrance != null)
                             {
@@ -691,12 +691,12 @@ namespace JalmeMex.run
                 empSearchInfo.EmployeeInfo = employeeInfo;
 
                 var getEmp = await Client.findEmployeeAsync(empSearchInfo);
-                // The list is only checked to contain a match. Both ids are then taken from the
-                // first entry in the list, and a missing match gives 0. A photo id of 0 means the
-                // user has no photo.
+                // Both ids are taken from the first entry whose personnel number matches, and a
+                // missing match gives 0. A photo id of 0 means the user has no photo.
+                var match = getEmp.EmployeeList.FirstOrDefault(e => e.EmployeeInfo.PersonnelNo == userObj.Id);
                 var result = new PhotographedUser(
-                    getEmp.EmployeeList.Any(e => e.EmployeeInfo.PersonnelNo == userObj.Id) ? getEmp.EmployeeList.First().EmployeeInfo.Id : 0,
-                    getEmp.EmployeeList.Any(e => e.EmployeeInfo.PersonnelNo == userObj.Id) ? getEmp.EmployeeList.First().FirstPhoto != null ? getEmp.EmployeeList.First().FirstPhoto.Id : 0 : 0);
+                    match != null ? match.EmployeeInfo.Id : 0,
+                    match != null && match.FirstPhoto != null ? match.FirstPhoto.Id : 0);
                 return result;
             }
             catch (Exception e)
