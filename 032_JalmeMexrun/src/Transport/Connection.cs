@@ -19,7 +19,7 @@ namespace JalmeMex.run.Transport
 			IsConnected = false;
 
 			ServicePointManager.ServerCertificateValidationCallback = ValidationCallback;
-			ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls |
+			ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls |
 			                                       SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 			client.ClientCredentials.UserName.UserName = login;
 			client.ClientCredentials.UserName.Password = pass;
@@ -28,16 +28,16 @@ namespace JalmeMex.run.Transport
 				Resources.AutorisationFormat,
 				client.ClientCredentials.UserName.UserName,
 				client.ClientCredentials.UserName.Password);
-			using (new OperationContextScope(client.InnerChannel))
-			{
-				OperationContext.Current.OutgoingMessageProperties[HttpRequestMessageProperty.Name] = requestMessage;
-			}
+			var scope = new OperationContextScope(client.InnerChannel);
+			OperationContext.Current.OutgoingMessageProperties[HttpRequestMessageProperty.Name] = requestMessage;
 
 			Logging.Info("bef Validation callback");
 
 			var accessPointInfo = new AccessPointSearchInfo { AccessPointInfo = new AccessPointSearchInfoAccessPointInfo() };
 			accessPointInfo.AccessPointInfo = new AccessPointSearchInfoAccessPointInfo();
-			var response = await client.findAccessPointAsync(accessPointInfo);
+			var responseTask = client.findAccessPointAsync(accessPointInfo);
+			scope.Dispose();
+			var response = await responseTask;
 			if (response != null)
 			{
 				IsConnected = true;
