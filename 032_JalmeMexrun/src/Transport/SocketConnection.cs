@@ -138,13 +138,16 @@ namespace JalmeMex.run.Transport
 
 			var data = new byte[256];
 			var builder = new StringBuilder();
+			var decoder = Encoding.UTF8.GetDecoder();
 
 			try
 			{
 				do
 				{
 					var bytes = Socket.Receive(data);
-					builder.Append(Encoding.UTF8.GetString(data, 0, bytes));
+					var chars = new char[decoder.GetCharCount(data, 0, bytes)];
+					var count = decoder.GetChars(data, 0, bytes, chars, 0);
+					builder.Append(chars, 0, count);
 				}
 				while (Socket.Available > 0);
 			}
