@@ -193,6 +193,10 @@ namespace JalmeMex.run.Utils
 			{
 				time = $"{eventFields[7].Substring(0, 2)}:{eventFields[7].Substring(2, 2)}:{eventFields[7].Substring(4, 2)}";
 			}
+			if (string.IsNullOrEmpty(date) && string.IsNullOrEmpty(time))
+			{
+				return DateTime.MinValue;
+			}
 			var dateTime = DateTime.Parse($"{date} {time}");
 			return dateTime;
 		}
