@@ -541,11 +541,10 @@ namespace NoderEw2.NoderEw2Run.Objects
             var end = msg.GetParamAsInt32("end");
             var timeout = msg.GetParamAsInt32("timeout");
 
-            // start is a byte. If end were 255 or more, i would wrap from 255 to 0 and the loop
-            // would not end.
-            for (var i = start; i <= end; i++)
+            // start is a byte, but the counter is an int, so an end of 255 does not wrap it.
+            for (int i = start; i <= end; i++)
             {
-                var ping = new PingPacket(i);
+                var ping = new PingPacket((byte)i);
                 writePacket(0, ping);
                 var recievedPacket = readResponse(ping, timeout);
                 if (recievedPacket != null)
@@ -2265,7 +2264,7 @@ namespace NoderEw2.NoderEw2Run.Objects
 
         private const int SECOND_INDEXES_AREA_MEMORY_ADDRESS = 0x7FB000;
 
-        private const int ACTIVE_INDEX_AREA_MEMORY_ADDRESS = 0x204854;
+        private const int ACTIVE_INDEX_AREA_MEMORY_ADDRESS = ACTIVE_AREAS_MEMORY_ADDRESS + 1;
 
         private const int ACTIVE_AREAS_MEMORY_ADDRESS = 0x204855;
 
