@@ -108,6 +108,13 @@ namespace QuadeDor
             {
                 int activeProtocol;
 
+                if (_handleCard != IntPtr.Zero)
+                {
+                    // A stale handle (reader gone) must not block the new connect.
+                    try { WinSCard.DisconnectReader(_handleCard, 0); } catch (CExceptionHandler) { }
+                    _handleCard = IntPtr.Zero;
+                }
+
                 WinSCard.ConnectCard(_hContext, Name, 0, out _handleCard, out activeProtocol);
                 _protocol = (WinSCard.ProtocolT)activeProtocol;
 
@@ -199,7 +206,7 @@ namespace QuadeDor
             response.Deserialize(c => c.Data[0]);
 
             // The error is reported, but the ATR bytes are still sent below.
-            if (response.SW1 != (byte)0x90)
+            if (atr == null || atr.Length == 0)
             {
                 this.SendMsg("ERROR_MSG");
             }
