@@ -56,7 +56,7 @@ namespace QuadeDor.run.Devices
             // нормализация до UInt64 (8 байт)
             dataBytes = dataBytes.Length == sizeof(UInt64)
                 ? dataBytes
-                : dataBytes.Concat(Enumerable.Repeat((byte)0x00, 8 - dataBytes.Length)).ToArray();
+                : dataBytes.Concat(Enumerable.Repeat((byte)0x00, Math.Max(0, 8 - dataBytes.Length))).ToArray();
 
             UInt64 totalKeyValue = BitConverter.ToUInt64(dataBytes, 0);
 
