@@ -40,11 +40,10 @@ namespace QuadeDor
             PolonAddress addr = new PolonAddress(packet);
             string evId = QuadeDor.run.Utils.GetEventById(packet.TypeEvent);
             ITV.Misc.Msg msg = new ITV.Misc.Msg(m_type, m_coreId, evId, string.Format("{0}<{1}>", "param0", packet.Text));
-            // A discard packet goes to every item whatever its address, before any address check.
+            // A discard packet goes to every item of the packet's PPK, before any full address check.
             if (packet.TypeEvent == QuadeDor.run.ProtocolEvents.Discard)
             {
-                ITV.Misc.Msg discard = new ITV.Misc.Msg(m_type, m_coreId, QuadeDor.run.PolonEvents.Discard, string.Empty);
-                m_sender.SendMsg(ref discard);
+                Discard(addr.GetPPK);
             }
             else if (m_addr.IsEqual(addr))
             {
