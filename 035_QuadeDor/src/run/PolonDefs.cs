@@ -389,9 +389,9 @@ namespace QuadeDor.run
             // ETX
             res.Add((byte)ControlSymbols.ETX);
             var controlSum = CalculateCheckSum(res.ToArray());
-            // Checksum written with "X" with no padding, so values below 0x10 give one character.
-            // checkDataPacket expects two.
-            res.AddRange(System.Text.Encoding.ASCII.GetBytes(((byte)controlSum).ToString("X")));
+            // Checksum written with "X2", so it is always two characters, as checkDataPacket
+            // expects.
+            res.AddRange(System.Text.Encoding.ASCII.GetBytes(((byte)controlSum).ToString("X2")));
 
             return res.ToArray();
         }
@@ -676,7 +676,6 @@ namespace QuadeDor.run
         private void port_DataReceived(object sender, System.IO.Ports.SerialDataReceivedEventArgs e)
         {
             // Any incoming data restarts the 5 s idle timer, so ENQ is sent only after silence.
-            m_linkTestTimer.Stop();
             if (m_port.IsOpen == false)
             {
                 return;
@@ -688,12 +687,11 @@ namespace QuadeDor.run
             {
                 return;
             }
+            m_linkTestTimer.Stop();
             m_timerSYN.Stop();
 
             var receivedBytes = new byte[bytesCount];
             var readBytesCount = m_port.Read(receivedBytes, 0, bytesCount);
-            // Any received bytes count as a live link.
-            IsLinkOn = true;
 
             // Only the first byte of each read is classified; control symbols that share a read
             // with other bytes are not looked at separately.
@@ -705,6 +703,9 @@ namespace QuadeDor.run
                         sendOneSymbol(ControlSymbols.SYN);
                         m_timerSYN.Stop();                       
                     }
+                    // A control symbol marks the link on before the state is reset, so the state
+                    // request sent on link-up does not hold back frames and link tests.
+                    IsLinkOn = true;
                     m_trnState = TransferState.None;
                     break;
                 case ControlSymbols.SYN:
@@ -713,16 +714,18 @@ namespace QuadeDor.run
                         m_timerSYN.Stop();
                         sendOneSymbol(ControlSymbols.EOT);
                     }
+                    IsLinkOn = true;
                     m_trnState = TransferState.None;
                     break;
                 case ControlSymbols.ACK:
+                    IsLinkOn = true;
                     m_timerACK.Stop();
                     m_trnState = TransferState.None;
                     break;
                 case ControlSymbols.STX:
                     // A whole frame in one read is processed at once; otherwise it is buffered
                     // until the rest arrives.
-                    if (m_trnState == TransferState.None)
+                    if (m_trnState == TransferState.None || m_trnState == TransferState.ReceivingData)
                     {
                         if (checkDataPacket(receivedBytes))
                         {
@@ -750,6 +753,8 @@ namespace QuadeDor.run
                     }
                     break;
             }
+            // Any received bytes count as a live link.
+            IsLinkOn = true;
             m_linkTestTimer.Start();
         }
 
