@@ -129,7 +129,7 @@ namespace CSharpRunUtils.IntellectTree.Synchronization
 
                 foreach (var childDeviceSyncObject in childDeviceSyncObjectList)
                 {
-                    int index = childIntellectSyncObjectList.FindIndex(x => childDeviceSyncObject.EqualsAddress(x));
+                    int index = childIntellectSyncObjectList.FindIndex(x => null != x && x.EqualsAddress(childDeviceSyncObject));
 
                     IEnumerable<Msg> createResult;
 
@@ -176,15 +176,10 @@ namespace CSharpRunUtils.IntellectTree.Synchronization
 
         private static void createIds(SyncObject intellectSyncObject, SyncObject deviceSyncObject)
         {
-            if (null == intellectSyncObject)
-            {
-                // If Create is not set, the subtree gets no ids. create() checks the same flag and
-                // yields nothing for it, so the missing ids are never used.
-                if (deviceSyncObject.SyncOptions.HasFlag(SyncOptions.Create))
-                    deviceSyncObject.Id = generateId(intellectSyncObject, deviceSyncObject);
-                else
-                    return;
-            }
+            // If Create is not set, the subtree gets no ids. create() checks the same flag and
+            // yields nothing for it, so the missing ids are never used.
+            if (null == intellectSyncObject && !deviceSyncObject.SyncOptions.HasFlag(SyncOptions.Create))
+                return;
 
             if (deviceSyncObject.SyncOptions.HasFlag(SyncOptions.SyncChildren))
             {
@@ -195,7 +190,7 @@ namespace CSharpRunUtils.IntellectTree.Synchronization
 
                 foreach (var childDeviceSyncObject in childDeviceSyncObjectList)
                 {
-                    int index = childIntellectSyncObjectList.FindIndex(x => childDeviceSyncObject.EqualsAddress(x));
+                    int index = childIntellectSyncObjectList.FindIndex(x => null != x && x.EqualsAddress(childDeviceSyncObject));
 
                     if (index >= 0)
                     {
@@ -204,6 +199,8 @@ namespace CSharpRunUtils.IntellectTree.Synchronization
                     }
                     else
                     {
+                        if (childDeviceSyncObject.SyncOptions.HasFlag(SyncOptions.Create))
+                            childDeviceSyncObject.Id = generateId(intellectSyncObject, childDeviceSyncObject);
                         createIds(null, childDeviceSyncObject);
                     }
                 }
@@ -219,11 +216,10 @@ namespace CSharpRunUtils.IntellectTree.Synchronization
             {
                 string id = string.Format("{0}.{1}", deviceSyncObject.Parent.Id, i);
 
-                // The stored-side check only runs when a stored counterpart exists. Inside
-                // createIds, generateId is only called with a null stored object, so in practice
-                // only the device siblings are checked.
+                // The stored-side check runs when the parent has a stored counterpart: an id is
+                // free only if neither the device parent nor the stored parent holds it.
                 if (!deviceSyncObject.Parent.Contains(x => x.Type == deviceSyncObject.Type && x.Id == id) &&
-                    (null == intellectSyncObject || !intellectSyncObject.Parent.Contains(x => x.Type == deviceSyncObject.Type && x.Id == id)))
+                    (null == intellectSyncObject || !intellectSyncObject.Contains(x => x.Type == deviceSyncObject.Type && x.Id == id)))
                     return id;
             }
 
