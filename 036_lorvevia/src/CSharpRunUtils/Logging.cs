@@ -92,27 +92,27 @@ namespace CSharpRunUtils
 
 		public static void Info(string format, params object[] args)
 		{
-			Info(() => string.Format(format, args));
+			Info(() => args != null && args.Length == 0 ? format : string.Format(format, args));
 		}
 
 		public static void Debug(string format, params object[] args)
 		{
-			Debug(() => string.Format(format, args));
+			Debug(() => args != null && args.Length == 0 ? format : string.Format(format, args));
 		}
 
 		public static void Error(string format, params object[] args)
 		{
-			Error(() => string.Format(format, args));
+			Error(() => args != null && args.Length == 0 ? format : string.Format(format, args));
 		}
 
 		public static void Fatal(string format, params object[] args)
 		{
-			Fatal(() => string.Format(format, args));
+			Fatal(() => args != null && args.Length == 0 ? format : string.Format(format, args));
 		}
 
 		public static void Warn(string format, params object[] args)
 		{
-			Warn(() => string.Format(format, args));
+			Warn(() => args != null && args.Length == 0 ? format : string.Format(format, args));
 		}
 
 		/// <summary>
