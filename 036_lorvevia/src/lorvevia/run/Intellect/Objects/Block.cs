@@ -39,14 +39,14 @@ namespace lorvevia.run.Intellect.Objects
         }
 
         /// <summary>
-        /// A log that names a slot goes to every matching slot at any depth. The async lambda in
-        /// ForEach is not awaited, so this method returns before those slots finish.
+        /// A log that names a slot goes to every matching slot at any depth. This method
+        /// waits until all those slots finish.
         /// </summary>
         public override async Task ProcessLog(Log log)
         {
             if (log.KeyPlace != 0)
             {
-                FindAllChildren<Place>(p => p.Id == log.KeyPlace, true).ForEach(async p => await p.ProcessLog(log));
+                await Task.WhenAll(FindAllChildren<Place>(p => p.Id == log.KeyPlace, true).Select(p => p.ProcessLog(log)));
             }
             else
                 await base.ProcessLog(log);
