@@ -59,8 +59,8 @@ namespace lorvevia.run.Protocol.Impl
         }
 
         /// <summary>
-        /// Blank or null first names count as equal. GetHashCode still hashes the raw FirstName, so
-        /// " " and "" compare equal but can hash differently.
+        /// Blank or null first names count as equal. GetHashCode hashes any blank FirstName as empty, so
+        /// " " and "" compare equal and hash alike.
         /// </summary>
         public bool Equals(OwnerInfoBase owner)
         {
@@ -70,7 +70,7 @@ namespace lorvevia.run.Protocol.Impl
 
         public override int GetHashCode()
         {
-            return HashCodeUtility.GetHashForObjects(base.GetHashCode(), FirstName, LastName, MidName, PrefixName);
+            return HashCodeUtility.GetHashForObjects(base.GetHashCode(), string.IsNullOrWhiteSpace(FirstName) ? string.Empty : FirstName, LastName, MidName, PrefixName);
         }
     }
 
