@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 using Microsoft.Win32;
 
@@ -40,7 +41,7 @@ namespace lorvevia.run.Utility
 
             _provider = provider;
             _id = id;
-            // A null default passes here but fails later when it has to be written, since
+            // A null default passes here and is returned without being written, since
             // SetValueAsync rejects null.
             _default = defaultValue;
         }
@@ -51,7 +52,7 @@ namespace lorvevia.run.Utility
         /// <returns></returns>
         internal async Task<T> GetValueAsync()
         {
-            // Reading may also write: a missing or default value is replaced in the registry by
+            // Reading may also write: a missing value is replaced in the registry by
             // _default.
             return await _provider.GetValueAsync<T>(_id, _default);
         }
@@ -120,9 +121,9 @@ namespace lorvevia.run.Utility
             Guard.NotNullArgument(id, "id");
             // A missing value comes back as null and yields default(T).
             var raw = (await _registry.GetValueAsync()).GetValue(id);
-            // This is a direct cast, not a conversion: a type that differs from the stored value
-            // throws InvalidCastException, for example a string read as int.
-            return raw == null ? default(T) : (T) raw;
+            // A stored value of another type is converted; a value that cannot be converted
+            // throws, for example a non-numeric string read as int.
+            return raw == null ? default(T) : raw is T ? (T) raw : (T) Convert.ChangeType(raw, typeof(T));
         }
 
         /// <summary>
@@ -152,14 +153,14 @@ namespace lorvevia.run.Utility
         /// <returns>Значение ключа в реестре, либо, если оно не получено, значение, указанное по-умолчанию</returns>
         internal async Task<T> GetValueAsync<T>(string id, T defaultValue)
         {
-            // A stored value equal to default(T), such as 0 or false, counts as missing and is
-            // overwritten.
+            // Only a value absent from the registry counts as missing and is written with the
+            // default.
             Guard.NotNullArgument(id, "id");
 
-            // Any cast error from the direct cast propagates from here.
-            T target = await GetValueAsync<T>(id);
+            // Any conversion error propagates from here.
+            if ((await _registry.GetValueAsync()).GetValue(id) != null) return await GetValueAsync<T>(id);
 
-            if (target != null && !target.Equals(default(T))) return target;
+            if (defaultValue == null) return defaultValue;
 
             // The default is written back before it is returned, so later readers find it stored.
             await SetValueAsync(id, defaultValue);
