@@ -33,17 +33,17 @@ namespace Salto.Run.Types
         public override string ToString()
         {
             // This produces ISO-like text, for example "2024-03-05T14:07:09".
-            return _dt.ToString(String.Format("{0}T{1}", DATE_FORMAT, TIME_FORMAT));
+            return _dt.ToString(String.Format("{0}T{1}", DATE_FORMAT, TIME_FORMAT), System.Globalization.CultureInfo.InvariantCulture);
         }
         
         public string ToStrDate()
         {
-            return _dt.ToString(DATE_FORMAT);
+            return _dt.ToString(DATE_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public string ToStrTime()
         {
-            return _dt.ToString(TIME_FORMAT);
+            return _dt.ToString(TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         #region parse_release
