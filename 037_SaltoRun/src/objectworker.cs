@@ -228,12 +228,15 @@ namespace Salto.Run
             // pending sets, since several Intellect ids may share one Salto id.
             if (!string.IsNullOrEmpty(objId) && cmdArgs.CmdName.EndsWith("Delete"))
             {
-                var keys = Objects.Values.Where(o => o.SaltoId == objId).Select(v => v.IntellectId).ToList();
-                foreach (var key in keys)
+                lock (Lock)
                 {
-                    Objects.Remove(key);
+                    var keys = Objects.Values.Where(o => o.SaltoId == objId).Select(v => v.IntellectId).ToList();
+                    foreach (var key in keys)
+                    {
+                        Objects.Remove(key);
+                    }
+                    NewObjects.RemoveAll(o => o.SaltoId == objId);
                 }
-                NewObjects.RemoveAll(o => o.SaltoId == objId);
             }
         }
 
