@@ -199,7 +199,13 @@ namespace QuadeDor.run.Devices
                 while (!cts.IsCancellationRequested)
                 {
                     IData<IEnumerable<byte>, DevPort> request;
-                    if (!_requestQueue.TryDequeue(out request))
+                    // A port quiet for over INTERVAL_REAL_TIME gets its keep-alive ahead of any
+                    // queued requests, so a long queue for one port cannot starve the other.
+                    if (DateTime.Now - last4040 > TimeSpan.FromMilliseconds(INTERVAL_REAL_TIME))
+                        request = FactoryRequest<int>.BuildTelegram<Telegrams.Request.ImAlive>(0, DevPort.REC_PORT);
+                    else if (DateTime.Now - last5050 > TimeSpan.FromMilliseconds(INTERVAL_REAL_TIME))
+                        request = FactoryRequest<int>.BuildTelegram<Telegrams.Request.ImAlive>(0, DevPort.CALL_PORT);
+                    else if (!_requestQueue.TryDequeue(out request))
                     {
                         // Polls a port only after it has been quiet for over 1500 ms; starting
                         // from DateTime.MinValue, both ports are polled at once.
