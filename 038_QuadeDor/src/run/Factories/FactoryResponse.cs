@@ -32,6 +32,8 @@ namespace QuadeDor.run.Factories
         private static String GetErrorCode( Byte[] data )
         {
             int indexOfEtx = data.ToList().IndexOf( 0x03 );
+            if ( indexOfEtx == -1 )
+                indexOfEtx = data.Length;
             int indexOfVertical = data.ToList().IndexOf( 0x7C );
             String error;
             if ( indexOfVertical != -1 )
