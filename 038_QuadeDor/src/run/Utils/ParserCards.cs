@@ -25,9 +25,11 @@ namespace QuadeDor.run.Utils
                     _formatCards = new Regex("[\\(\\d]+[\\d]");
                     indexInRegex = 0;
                     break;
+                default:
+                    _formatCards = null;
+                    break;
             }
-            // The regex is static, so an unknown type reuses the one from the previous call, if
-            // any.
+            // An unknown type clears the regex, so no card is parsed and the result stays empty.
             if ( _formatCards != null )
             {
                 MatchCollection m = _formatCards.Matches( data );
