@@ -72,9 +72,8 @@ namespace QuadeDor.Connection
 
 		public void Dispose(bool disposing)
 		{
-			// Only the first dispose of a live connection closes the stream; a connection already
-			// failed keeps its stream open.
-			if (IsAlive && disposing)
+			// Dispose always closes the stream; only a connection still live completes with true.
+			if (disposing)
 			{
 				_stream.Dispose();
 				_alive.TrySetResult(true);
