@@ -238,6 +238,7 @@ namespace QuadeDor.DeviceProtocol
                 // exception that the catch turns into false.
                 var ruleModifyPacket = mode.GetRuleConfig();
                 var repliedPacket = await transport.RequestAsync(ruleModifyPacket);
+                if (!checkOnError(repliedPacket)) return false;
                 // The reply's user data holds the error code in bytes 0 to 3 and the new record id
                 // from byte 4; the id is kept as the mode's DataBaseID.
                 if (mode != null && repliedPacket.UserData.Count >= 4)
@@ -649,7 +650,7 @@ namespace QuadeDor.DeviceProtocol
 
                             // With an old time zone given, a day that has no intervals now but had
                             // some before gets a remove packet.
-                            if (specificDays.Count > 0)
+                            if (specificDays.Any(x => x != null))
                                 lstReq.Add(new PktDbInsert(mode.DataBaseID, chosenDay, specificDays, Bidirection));
                             else if (oldTz != null && 
                                      oldTz.Intervals.FirstOrDefault(x => (x.Day & (1 << chosenDay)) != 0) != null)
@@ -710,7 +711,7 @@ namespace QuadeDor.DeviceProtocol
                 var modOfTimeZone = Mode.Mods.FirstOrDefault(x => x.TimezoneID == e.ObjNew.Number);
                 if (modOfTimeZone != null)
                 {
-                    var ruleModifyPackets = ruleModify(modOfTimeZone);
+                    var ruleModifyPackets = ruleModify(modOfTimeZone, e.ObjOld);
                     if (ruleModifyPackets.Count == 0) return;
 
                     if (!checkOnError(await transport.RequestManyAsync(ruleModifyPackets)))
