@@ -155,6 +155,10 @@ namespace QuadeDor.DeviceProtocol
                     ulong num3 = ulong.Parse(uCard.Code);
                     byte[] array = BitConverter.GetBytes(num3).Reverse<byte>().ToArray<byte>();
                     int num4 = Array.FindIndex(array, (byte b) => b != 0);
+                    if (num4 < 0)
+                    {
+                        num4 = array.Length;
+                    }
                     byte[] array2 = new byte[array.Length - num4];
                     Array.Copy(array, num4, array2, 0, array2.Length);
                     list2.AddRange(array2);
