@@ -207,7 +207,7 @@ namespace QuadeDor.DeviceProtocol
                         byte[] b = new byte[8];
                         long start = reader.GetBytes(3, 0, b, 0, 8);
                         // The digits in the display format give the card type value.
-                        var match = Regex.Match(reader.GetString(2), @"\D*(?<id>\d*)");
+                        var match = Regex.Match(reader.GetString(2), @"\D*(?<id>\d+)");
                         if (match.Success && match.Groups[1].Success)
                         {
                             card = new VirtualCard(b, (CardType)int.Parse(match.Groups[1].Value));
@@ -247,7 +247,7 @@ namespace QuadeDor.DeviceProtocol
 
                         byte[] b = new byte[8];
                         long start = reader.GetBytes(3, 0, b, 0, 8);
-                        var match = Regex.Match(reader.GetString(2), @"\D*(?<id>\d*)");
+                        var match = Regex.Match(reader.GetString(2), @"\D*(?<id>\d+)");
                         if (match.Success && match.Groups[1].Success)
                         {
                             card = new VirtualCard(b, (CardType)int.Parse(match.Groups[1].Value));
