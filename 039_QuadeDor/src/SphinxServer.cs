@@ -272,7 +272,7 @@ namespace QuadeDor
 			// time in submission order. The token is captured from the current _dbCts, so a job
 			// queued before a WRITE_SPR or RESET is skipped once that source is replaced and
 			// cancelled.
-			return _dbTask = _dbTask.ContinueWith(t => taskFactory(cts.Token), cts.Token).Unwrap();
+			return _dbTask = _dbTask.ContinueWith(t => taskFactory(cts.Token), cts.Token, TaskContinuationOptions.LazyCancellation, TaskScheduler.Current).Unwrap();
 		}
 
 		private async
@@ -372,6 +372,7 @@ namespace QuadeDor
 
 		private async
 		void restartTransports( string address, int port, WorkMode workMode ) {
+			CancellationToken enabledToken = _enabledCts.Token;
 			_major	  .Stop();
 			_database .Stop();
 			_delegation.Stop();
@@ -401,6 +402,8 @@ namespace QuadeDor
 			// The main and delegation transports are restarted a second time, only after the
 			// database wait ends, so their event flow begins once devices and users have been
 			// synced.
+			if(enabledToken.IsCancellationRequested)
+				return;
 			_major.Restart(address, port);
 			if(workMode == WorkMode.Autonomous)
 				_delegation.Restart( address, port );
