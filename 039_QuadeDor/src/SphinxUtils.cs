@@ -121,15 +121,14 @@ namespace QuadeDor
         }
 
         /// <summary>
-        /// Produces the short form ParseDateTime reads, but adds a low year byte after the two
-        /// big-endian year bytes, so 2024 gives 07 E8 E8 then month through second: eight bytes in
-        /// all.
+        /// Produces the short form ParseDateTime reads: two big-endian year bytes, so 2024 gives
+        /// 07 E8, then month through second: seven bytes in all.
         /// </summary>
         public static List<byte> DateTimeToSphinxTime(DateTime dt)
         {
             return new List<byte>(BitConverter.GetBytes((UInt16)dt.Year).Reverse())
             {
-                (byte)dt.Year, (byte)dt.Month, (byte)dt.Day,
+                (byte)dt.Month, (byte)dt.Day,
                 (byte)dt.Hour,(byte)dt.Minute, (byte)dt.Second
             };
         }
