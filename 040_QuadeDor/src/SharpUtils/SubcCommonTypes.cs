@@ -89,10 +89,10 @@ namespace SharpUtils
 			}
 			var accessPointsList = new List<AccessPoint>();
 			// Each access point takes six consecutive fields: type, id, time zone, arm, disarm and
-			// not-download. A trailing group with fewer than six fields throws
-			// IndexOutOfRangeException, because no length check guards i + 5.
+			// not-download. A trailing group with fewer than six fields rejects the level.
 			for (Int32 i = 1; i < levelSettings.Count; i += 6)
 			{
+				if (i + 5 >= levelSettings.Count) return false;
 				Int32 timeZone;
 				// An empty time zone field skips the whole access point. "-" maps to -2 (never)
 				// and "*" maps to -1 (always).
@@ -219,6 +219,8 @@ namespace SharpUtils
 			if (levels.Count == 0)
 				levels.Add(-2);
 			var extParams = new Dictionary<String, String>();
+			if (depSettings.Length < DEFAULT_PARAMS_COUNT + SprParser.Get().ExtDepParams.Count())
+				return false;
 			foreach (var kvp in SprParser.Get().ExtDepParams)
 				extParams[kvp.Value] = depSettings[DEFAULT_PARAMS_COUNT + kvp.Key];
 			destination = new Department(depSettings[0], depSettings[1], depType, depSettings[3], levels, extParams);
@@ -387,7 +389,7 @@ namespace SharpUtils
 		/// joined by a comma.
 		/// </summary>
 		private static readonly Regex _levelTimesRegex =
-			new Regex("((?<level>\\d+)_(?<begin>\\d{2}(-\\d{2}){2} \\d{2}(:\\d{2}){2})\\*(?<end>\\d{2}(-\\d{2}){2} \\d{2}(:\\d{2}){2})[,]??)");
+			new Regex("((?<level>\\d+)_(?<begin>\\d{2}(-\\d{2}){2} \\d{1,2}(:\\d{2}){2})\\*(?<end>\\d{2}(-\\d{2}){2} \\d{1,2}(:\\d{2}){2})[,]??)");
 
 		internal static List<Int32> ParseLevelsList(String levelsString)
 		{
