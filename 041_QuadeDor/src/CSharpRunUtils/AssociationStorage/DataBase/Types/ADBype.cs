@@ -286,7 +286,7 @@ namespace CSharpRunUtils.AssociationStorage.DataBase.Types
         public object ToObject(IntervalId value)
         {
             // Must write the same HH:mm:ss format that ToValue parses with the invariant culture.
-            return String.Format("{0}\n{1}\n{2}\n{3}", value.TimeZoneId, value.Start.ToString(TIME_FORMAT), value.End.ToString(TIME_FORMAT), value.Days);
+            return String.Format("{0}\n{1}\n{2}\n{3}", value.TimeZoneId, value.Start.ToString(TIME_FORMAT, CultureInfo.InvariantCulture), value.End.ToString(TIME_FORMAT, CultureInfo.InvariantCulture), value.Days);
         }
 
         #endregion
