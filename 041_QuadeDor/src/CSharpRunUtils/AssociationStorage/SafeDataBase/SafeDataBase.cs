@@ -80,10 +80,16 @@ namespace CSharpRunUtils.AssociationStorage.SafeDataBase
         {
             try
             {
-                // The release comes only after the inner Close returns. If the inner Close throws,
-                // Exit is skipped and the exception goes to Error.
-                _dataBaseAssociationStorage.Close();
-                System.Threading.Monitor.Exit(_lock);
+                // The release comes after the inner Close finishes. If the inner Close throws,
+                // Exit still runs and the exception goes to Error.
+                try
+                {
+                    _dataBaseAssociationStorage.Close();
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(_lock);
+                }
             }
             catch (Exception exception)
             {
