@@ -88,6 +88,10 @@ namespace QuadeDor.zalrifen_run
         private void addUserCard(CustomIdentifier newId)
         {
             Card newIdCard = idToCard(newId);
+            if (newIdCard == null)
+            {
+                return;
+            }
             List<Card> oldCards;
             if (_userCards.TryGetValue(newId.UserId, out oldCards))
             {
@@ -115,6 +119,10 @@ namespace QuadeDor.zalrifen_run
         private void deleteUserCard(CustomIdentifier oldId)
         {
             Card oldIdCard = idToCard(oldId);
+            if (oldIdCard == null)
+            {
+                return;
+            }
             List<Card> oldCards;
             if (_userCards.TryGetValue(oldId.UserId, out oldCards))
             {
@@ -216,7 +224,7 @@ namespace QuadeDor.zalrifen_run
                     }
                     break;
             }
-            // A value that fails to parse yields a null card, which addUserCard still stores in
+            // A value that fails to parse yields a null card, which addUserCard does not store in
             // the user's list.
             if (code == null)
             {
