@@ -659,6 +659,7 @@ namespace QuadeDor.zalrifen_run.Utils.AM
 					return new BS2NetList<BS2NetFingerprint>();
 				}
 
+				fingerprint.Index = (byte)rv.Count;
 				rv.Add(fingerprint);
 			}
 
@@ -670,7 +671,7 @@ namespace QuadeDor.zalrifen_run.Utils.AM
 			var bsFingerprint = new BS2NetFingerprint();
 
 			bsFingerprint.Flag = (fingerprintIntellectData.Flag == 1) ? BS2NetFingerprintFlag.DuressFinger : BS2NetFingerprintFlag.Default;
-			// Every fingerprint gets index 0.
+			// Index starts at 0; the caller assigns each fingerprint its own index.
 			bsFingerprint.Index = 0;
 
 			try
