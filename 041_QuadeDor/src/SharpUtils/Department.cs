@@ -55,7 +55,11 @@ namespace SharpUtils
             foreach (var param in SprParser.Get().ExtDepParams)
             {
                 // Extended values are read by position after the five fixed fields; a shorter
-                // string leads to an out-of-range index.
+                // string rejects the department.
+                if (DEFAULT_PARAMS_COUNT + param.Key >= departmentParamsArray.Length)
+                {
+                    return false;
+                }
                 depExParams[param.Value] = departmentParamsArray[DEFAULT_PARAMS_COUNT + param.Key];
             }
 
