@@ -95,7 +95,9 @@ namespace SharpUtils
             var accessPoints = new List<AccessPoint>();
 
             // Each access point takes six fields: type, id, timezone, arm, disarm, not-download. A
-            // trailing partial group leads to an out-of-range index.
+            // trailing partial group makes the level string invalid.
+            if ((levelParams.Count - 1) % 6 != 0)
+                return false;
             for (int i = 1; i < levelParams.Count; i += 6)
             {
                 int timeZone;
