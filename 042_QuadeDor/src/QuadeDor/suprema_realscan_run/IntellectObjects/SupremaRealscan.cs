@@ -258,8 +258,9 @@ namespace QuadeDor.suprema_realscan_run.IntellectObjects
                         fingerprintList.Add(Tuple.Create(supremaScanResult[i], supremaExtractResult[i]));
                     }
                 }
-                // Unlike the failure paths, the success path does not call ExitAllDevices here.
+                // Like the failure paths, the success path releases all devices once the result is sent.
                 sendFingerprintCaptureSuccess(msg, fingerprintList);
+                SupremaDevice.ExitAllDevices();
             });
         }
 
@@ -465,6 +466,7 @@ namespace QuadeDor.suprema_realscan_run.IntellectObjects
                 }
 
                 sendFingerprintAutentificationSuccess(msg, supremaScanResult[0], supremaExtractResult[0], supremaAutentificationResult);
+                SupremaDevice.ExitAllDevices();
             });
         }
 
