@@ -33,8 +33,8 @@ namespace Protocol
             }
 
             // Without a multiplier the raw integer is printed unchanged. With one, the value goes
-            // through Int64 before the multiplication.
-            result = _multiplier == null ? value.ToString() : (value.ToInt64(null) * _multiplier.Value).ToString("F4");
+            // through Double before the multiplication.
+            result = _multiplier == null ? value.ToString() : (value.ToDouble(null) * _multiplier.Value).ToString("F4");
             return true;
         }
         
