@@ -91,9 +91,9 @@ namespace Protocol
             _sync.Add(EventIOIDs.TripOdometer, new EventIOParamsUInt("Trip Odometer", "m", ParamGroup.Permanent, 0, Int32.MaxValue));
             _sync.Add(EventIOIDs.TotalOdometer, new EventIOParamsUInt("Total Odometer", "m", ParamGroup.Permanent, 0, Int32.MaxValue));
             _sync.Add(EventIOIDs.DigitalInput, new EventIOParamsValuesByte("Digital Input 1", ParamGroup.Permanent, GeneralValues));
-            // The raw value is multiplied by 0.001 while the unit stays "mV", so 5000 raw shows as
-            // 5 mV.
-            _sync.Add(EventIOIDs.AnalogInput1, new EventIOParamsUShort("Analog Input 1", "mV", ParamGroup.Permanent, 0.001));
+            // The raw value is multiplied by 0.001 and shown in volts, so 5000 raw shows as
+            // 5 V.
+            _sync.Add(EventIOIDs.AnalogInput1, new EventIOParamsUShort("Analog Input 1", "V", ParamGroup.Permanent, 0.001));
             _sync.Add(EventIOIDs.DigitalOutput, new EventIOParamsValuesByte("Digital Output 1", ParamGroup.Permanent, GeneralValues));
             // UInt rather than UShort because this is a growing total. A raw 123456 times 0.001
             // shows as 123.456 l.
@@ -112,7 +112,7 @@ namespace Protocol
             _sync.Add(EventIOIDs.SDStatus, new EventIOParamsValuesByte("SD Status", ParamGroup.Permanent, GeneralPresentValues));
             _sync.Add(EventIOIDs.DigitalInput2, new EventIOParamsValuesByte("Digital Input 2", ParamGroup.Permanent, GeneralValues));
             _sync.Add(EventIOIDs.DigitalInput3, new EventIOParamsValuesByte("Digital Input 3", ParamGroup.Permanent, GeneralValues));
-            _sync.Add(EventIOIDs.AnalogInput2, new EventIOParamsUShort("Analog Input 2", "mV", ParamGroup.Permanent, 0.001));
+            _sync.Add(EventIOIDs.AnalogInput2, new EventIOParamsUShort("Analog Input 2", "V", ParamGroup.Permanent, 0.001));
             _sync.Add(EventIOIDs.DigitalOutput2, new EventIOParamsValuesByte("Digital Output 2", ParamGroup.Permanent, GeneralValues));
             // The reading goes through a converter delegate instead of a fixed scale, so all its
             // interpretation lives in Converters.TryConvertToDallasTemperature. The same converter
