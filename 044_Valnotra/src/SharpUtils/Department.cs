@@ -50,7 +50,11 @@ namespace SharpUtils
 
             var exParams = new Dictionary<string, string>();
             foreach (var edKvp in SprParser.Get().ExtDepParams)
+            {
+                if (DEFAULT_PARAMS_COUNT + edKvp.Key >= depParams.Length)
+                    return false;
                 exParams[edKvp.Value] = depParams[DEFAULT_PARAMS_COUNT + edKvp.Key];
+            }
 
             destination = new Department(depParams[0], depParams[1], type, depParams[3], levels, exParams);
 
