@@ -87,9 +87,11 @@ namespace SharpUtils
             }
 
             var settings = new List<AccessPoint>();
-            // A trailing group of fewer than six fields makes the indexing below throw.
+            // A trailing group of fewer than six fields makes the parse fail.
             for (var i = 1; i < lParams.Count; i += 6)
             {
+                if (i + 5 >= lParams.Count)
+                    return false;
                 int timeZoneRef;
                 // A null readerTypes accepts every type.
                 if (tryGetTimeZone(lParams[i + 2], out timeZoneRef) && (readerTypes == null || readerTypes.Contains(lParams[i])))
