@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 
 namespace Valnotra.ValnotraRun.Objects.Commands
 {
@@ -12,6 +13,13 @@ namespace Valnotra.ValnotraRun.Objects.Commands
 		abstract protected uint Trt { get; }
 		protected uint Mid { get; private set; }
 
+		private static int lastMid;
+
+		protected BaseCommand()
+		{
+			Mid = (uint)Interlocked.Increment(ref lastMid) % 16384;
+		}
+
 		public override string ToString()
 		{
 			return String.Format("{0} Pno: {1} Mid: {2}", GetType().Name, Pno, Mid);
@@ -22,13 +30,14 @@ namespace Valnotra.ValnotraRun.Objects.Commands
 			UalpApdu ret = new UalpApdu();
 			ret.trt = Trt;
 			ret.pno = Pno;
+			ret.mid = Mid;
 
 			return ret;
 		}
 
 		/// <summary>
-		/// An answer matches only when it is a reply (trt 2) with this command's Mid and Pno; Mid
-		/// has a private setter, so anything else is rejected.
+		/// An answer matches only when it is a reply (trt 2) with this command's Mid and Pno; a
+		/// reply to another request is rejected.
 		/// </summary>
 		internal bool ParseAnswer(UalpApdu apdu)
 		{
