@@ -58,6 +58,8 @@ namespace QuadeDor
                             // With several bits set, the truncated log2 picks the highest one;
                             // zero gives negative infinity, which has no defined value when cast
                             // to byte.
+                            if (e.Param1 == 0)
+                                break;
                             byte areaEvent = (byte)Math.Log(e.Param1, 2);
                             // Fire and index 4 raise fire on the root; every other index raises
                             // child fault.

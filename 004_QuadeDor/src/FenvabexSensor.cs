@@ -121,6 +121,8 @@ namespace QuadeDor
         {
             // Param1 is a one-hot mask, so 64 gives alarm 6 (PRE_CONDITION), which counts as fire
             // like alarm 0.
+            if (e.Param1 == 0)
+                return;
             byte alarm = (byte)Math.Log(e.Param1, 2);
             if (alarm == 0 || alarm == 6)
                 GetParent<FenvabexRoot>().MakeFire();

@@ -57,6 +57,8 @@ namespace QuadeDor
             {
                 // Bit index of Param1, e.g. 8 gives 3. Mixed bits round down to the highest set
                 // bit.
+                if (e.Param1 == 0)
+                    return;
                 byte e_l = (byte)Math.Log(e.Param1, 2);
                 // Only fire and conditioned raise fire on the root; every other index, even an
                 // unmapped one, raises child fault.
