@@ -39,13 +39,19 @@ namespace QuadeDor
         }
 
         /// <summary>
-        /// Subscribes to the shared parser's user and level change events. Nothing here
+        /// Subscribes to the shared parser's user and level change events. Only Release
         /// unsubscribes, so each call to onInit adds another handler.
         /// </summary>
         protected override void onInit(Msg message)
         {
             SprParser.Get().OnUserDynamic+=onUserDynamic;
             SprParser.Get().OnLevelDynamic += onLevelDynamic;
+        }
+
+        public override void Release()
+        {
+            SprParser.Get().OnUserDynamic -= onUserDynamic;
+            SprParser.Get().OnLevelDynamic -= onLevelDynamic;
         }
 
         /// <summary>
