@@ -109,27 +109,27 @@ namespace CSharpRunUtils
 
         public static void Info(String format, params object[] args)
         {
-            Info(() => String.Format(format, args));
+            Info(() => args != null && args.Length == 0 ? format : String.Format(format, args));
         }
 
         public static void Debug(String format, params object[] args)
         {
-            Debug(() => String.Format(format, args));
+            Debug(() => args != null && args.Length == 0 ? format : String.Format(format, args));
         }
 
         public static void Error(String format, params object[] args)
         {
-            Error(() => String.Format(format, args));
+            Error(() => args != null && args.Length == 0 ? format : String.Format(format, args));
         }
 
         public static void Fatal(String format, params object[] args)
         {
-            Fatal(() => String.Format(format, args));
+            Fatal(() => args != null && args.Length == 0 ? format : String.Format(format, args));
         }
 
         public static void Warn(String format, params object[] args)
         {
-            Warn(() => String.Format(format, args));
+            Warn(() => args != null && args.Length == 0 ? format : String.Format(format, args));
         }
 
         public static void Info(Func<string> func) { if (IsEnable && IsInfoEnable) writeLog(_log.Info, func); }
