@@ -346,9 +346,9 @@ namespace IO.Swagger.Model
                     hashCode = hashCode * 59 + this.CheckedPersonId.GetHashCode();
                 if (this.CheckedDateTime != null)
                     hashCode = hashCode * 59 + this.CheckedDateTime.GetHashCode();
-                // The tree list contributes the hash of the list object itself.
+                // The tree list contributes a hash built from its items in order.
                 if (this.AccessDecisionTree != null)
-                    hashCode = hashCode * 59 + this.AccessDecisionTree.GetHashCode();
+                    hashCode = hashCode * 59 + this.AccessDecisionTree.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
                 return hashCode;
             }
         }

@@ -132,10 +132,10 @@ namespace IO.Swagger.Model
                 int hashCode = 41;
                 if (this.OdataCount != null)
                     hashCode = hashCode * 59 + this.OdataCount.GetHashCode();
-                // This hashes the list reference, not its contents, so two instances that Equals
-                // reports as equal can give different hash codes.
+                // This hashes the list's items in order, so two instances that Equals reports as
+                // equal give the same hash code.
                 if (this.Value != null)
-                    hashCode = hashCode * 59 + this.Value.GetHashCode();
+                    hashCode = hashCode * 59 + this.Value.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
                 return hashCode;
             }
         }

@@ -449,9 +449,9 @@ namespace IO.Swagger.Model
                     hashCode = hashCode * 59 + this.ProductionData.GetHashCode();
                 if (this.MediaDefinition != null)
                     hashCode = hashCode * 59 + this.MediaDefinition.GetHashCode();
-                // This adds the hash of the list object itself, not of its items.
+                // This folds in the hash of each item, so lists with equal items hash alike.
                 if (this.MediaApplications != null)
-                    hashCode = hashCode * 59 + this.MediaApplications.GetHashCode();
+                    hashCode = hashCode * 59 + this.MediaApplications.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
                 if (this.MobileAccessMediaData != null)
                     hashCode = hashCode * 59 + this.MobileAccessMediaData.GetHashCode();
                 if (this.Person != null)

@@ -346,14 +346,14 @@ namespace IO.Swagger.Model
                     hashCode = hashCode * 59 + this.Category.GetHashCode();
                 if (this.Tenant != null)
                     hashCode = hashCode * 59 + this.Tenant.GetHashCode();
-                // For the lists, the hash is the list object's own GetHashCode, not one built from
-                // its elements.
+                // For the lists, the hash is built from their elements in order, matching the
+                // element-by-element comparison in Equals.
                 if (this.Badge != null)
-                    hashCode = hashCode * 59 + this.Badge.GetHashCode();
+                    hashCode = hashCode * 59 + this.Badge.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
                 if (this.Keys != null)
-                    hashCode = hashCode * 59 + this.Keys.GetHashCode();
+                    hashCode = hashCode * 59 + this.Keys.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
                 if (this.KeyRings != null)
-                    hashCode = hashCode * 59 + this.KeyRings.GetHashCode();
+                    hashCode = hashCode * 59 + this.KeyRings.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
                 if (this.PersonOfficeFlowData != null)
                     hashCode = hashCode * 59 + this.PersonOfficeFlowData.GetHashCode();
                 if (this.PersonTimeAndAttendanceData != null)

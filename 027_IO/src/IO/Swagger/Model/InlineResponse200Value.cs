@@ -115,10 +115,9 @@ namespace IO.Swagger.Model {
             // Suitable nullity checks etc, of course :)
               if (this.DeviceAddress != null)
                 hash = hash * 59 + this.DeviceAddress.GetHashCode();
-              // This uses the list object's own GetHashCode, which does not combine the hashes of
-              // its elements.
+              // This combines the hashes of the list's elements in order.
               if (this.Actuators != null)
-                hash = hash * 59 + this.Actuators.GetHashCode();
+                hash = hash * 59 + this.Actuators.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
             return hash;
           }
         }

@@ -120,9 +120,9 @@ namespace IO.Swagger.Model {
             // Suitable nullity checks etc, of course :)
               if (this.IsCardlinkUpdateRequired != null)
                 hash = hash * 59 + this.IsCardlinkUpdateRequired.GetHashCode();
-              // This uses the list object's own GetHashCode, not a hash of its ids.
+              // This uses a hash of the list's ids in order.
               if (this.AccessDomainIds != null)
-                hash = hash * 59 + this.AccessDomainIds.GetHashCode();
+                hash = hash * 59 + this.AccessDomainIds.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
             return hash;
           }
         }

@@ -95,9 +95,9 @@ namespace IO.Swagger.Model {
             unchecked // Overflow is fine, just wrap
             {
                 int hashCode = 41;
-                // This uses the list object's own GetHashCode.
+                // This uses a hash of the list's elements in order.
                 if (this.Nodes != null)
-                    hashCode = hashCode * 59 + this.Nodes.GetHashCode();
+                    hashCode = hashCode * 59 + this.Nodes.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
                 return hashCode;
             }
         }

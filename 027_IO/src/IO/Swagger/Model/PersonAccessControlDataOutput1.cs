@@ -683,13 +683,13 @@ namespace IO.Swagger.Model
                     hashCode = hashCode * 59 + this.PersonElevatorData.GetHashCode();
                 if (this.PersonRoomData != null)
                     hashCode = hashCode * 59 + this.PersonRoomData.GetHashCode();
-                // The hash comes from the list object's own GetHashCode, not from its elements.
+                // The list hashes are built from their elements in order, matching SequenceEqual.
                 if (this.AccessRights != null)
-                    hashCode = hashCode * 59 + this.AccessRights.GetHashCode();
+                    hashCode = hashCode * 59 + this.AccessRights.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
                 if (this.Profiles != null)
-                    hashCode = hashCode * 59 + this.Profiles.GetHashCode();
+                    hashCode = hashCode * 59 + this.Profiles.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
                 if (this.HasIndividualAccessRights != null)
-                    hashCode = hashCode * 59 + this.HasIndividualAccessRights.GetHashCode();
+                    hashCode = hashCode * 59 + this.HasIndividualAccessRights.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
                 return hashCode;
             }
         }

@@ -128,11 +128,10 @@ namespace IO.Swagger.Model
             unchecked // Overflow is fine, just wrap
             {
                 int hashCode = 41;
-                // The list's hash is the reference hash, not one built from its items. Two lists
-                // with equal items then usually hash differently even though Equals returns true,
-                // so hashed lookups can miss.
+                // The list's hash is built from its items in order, so two lists with equal items
+                // hash alike, as Equals compares them.
                 if (this.Value != null)
-                    hashCode = hashCode * 59 + this.Value.GetHashCode();
+                    hashCode = hashCode * 59 + this.Value.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
                 if (this.TimeElapsed != null)
                     hashCode = hashCode * 59 + this.TimeElapsed.GetHashCode();
                 return hashCode;

@@ -104,10 +104,10 @@ namespace IO.Swagger.Model
     {
       unchecked // Overflow is fine, just wrap
       {
-        // 41 for a null list, otherwise 41*59 plus the list's own hash.
+        // 41 for a null list, otherwise 41*59 plus a hash of its items.
         int hashCode = 41;
         if (this.FkCardLogs != null)
-          hashCode = hashCode * 59 + this.FkCardLogs.GetHashCode();
+          hashCode = hashCode * 59 + this.FkCardLogs.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
         return hashCode;
       }
     }

@@ -250,10 +250,10 @@ namespace IO.Swagger.Model
                     hashCode = hashCode * 59 + this.NumberOfCardLinkPersonsRemoved.GetHashCode();
                 if (this.NumberOfCardLinkPersonsExpired != null)
                     hashCode = hashCode * 59 + this.NumberOfCardLinkPersonsExpired.GetHashCode();
-                // The list contributes its own List<T>.GetHashCode() here, while Equals compares
-                // the lists element by element with SequenceEqual.
+                // The list contributes a hash of its elements in order, matching the element by
+                // element comparison of SequenceEqual in Equals.
                 if (this.CardLinkStates != null)
-                    hashCode = hashCode * 59 + this.CardLinkStates.GetHashCode();
+                    hashCode = hashCode * 59 + this.CardLinkStates.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
                 return hashCode;
             }
         }
