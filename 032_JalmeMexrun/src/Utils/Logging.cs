@@ -74,7 +74,7 @@ namespace JalmeMex.run.Utils
 
 		private static Func<string> makeLogFormat(string format, params object[] args)
 		{
-			return () => (string.Format(format, args));
+			return () => (args != null && args.Length == 0 ? format : string.Format(format, args));
 		}
 
 		private static void writeLog(Action<string> func, Func<string> funcString)
