@@ -90,14 +90,14 @@ namespace lorvevia.run.Intellect.Objects
 
         /// <summary>
         /// After its own event, the slot hands the log to every key with the same KeyId anywhere
-        /// under the Root ancestor. These calls are not awaited.
+        /// under the Root ancestor, and waits until they finish.
         /// </summary>
         public override async Task ProcessLog(Log log)
         {
             await base.ProcessLog(log);
             if (!string.IsNullOrWhiteSpace(log.KeyId))
             {
-                GetParent<Root>().FindAllChildren<Key>(k => k.Id == log.KeyId, true).ForEach(async k => await k.ProcessLog(log));
+                await Task.WhenAll(GetParent<Root>().FindAllChildren<Key>(k => k.Id == log.KeyId, true).Select(k => k.ProcessLog(log)));
             }
         }
 

@@ -294,7 +294,7 @@ namespace lorvevia.run.Intellect.Objects
 					token.ThrowIfCancellationRequested();
 
 					// Получение и обработка событий
-					(await provider.GetLogListAsync()).ToList().ForEach(async (Log l) => await ProcessLog(l));
+					foreach (Log l in await provider.GetLogListAsync()) await ProcessLog(l);
 
 					await Task.Delay(1000, token);
 				}
@@ -410,7 +410,7 @@ namespace lorvevia.run.Intellect.Objects
 			// Block 0 means the event belongs to the cabinet itself. Other numbers are dispatched
 			// to the matching Block children.
 			if (log.Block != 0)
-				FindAllChildren<Block>(b => b.Id == log.Block, true).ForEach(async (Block b) => await b.ProcessLog(log));
+				await Task.WhenAll(FindAllChildren<Block>(b => b.Id == log.Block, true).Select(b => b.ProcessLog(log)));
 			else
 				await base.ProcessLog(log);
 		}
