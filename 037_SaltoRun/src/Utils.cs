@@ -39,8 +39,8 @@ namespace Salto.Run
 
             // Date and time are sent as separate parameters, for example 2024-03-05 14:07:09
             // becomes "05-03-24" and "14:07:09".
-            result.SetParam("date", time.ToString("dd-MM-yy"));
-            result.SetParam("time", time.ToString("HH:mm:ss"));
+            result.SetParam("date", time.ToString("dd-MM-yy", System.Globalization.CultureInfo.InvariantCulture));
+            result.SetParam("time", time.ToString("HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
 
             if (parameters != null)
                 foreach (var param in parameters)
