@@ -5,13 +5,13 @@ namespace QuadeDor.zalrifen_run.Utils.AM
 	internal static class AMGeneratorId
     {
         /// <summary>
-        /// With external ids enabled, a user without "external_id" throws KeyNotFoundException.
+        /// With external ids enabled, a user without "external_id" gives null.
         /// </summary>
         public static String User(SharpUtils.User user)
         {
             if(!Program.UseExternalId)
                 return user.Id;
-            return user.ExtendedParams["external_id"];
+            return user.ExtendedParams.ContainsKey("external_id") ? user.ExtendedParams["external_id"] : null;
         }
     }
 }
