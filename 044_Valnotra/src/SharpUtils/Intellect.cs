@@ -79,8 +79,8 @@ namespace SharpUtils
         /// </summary>
         private static readonly Regex _levelTimesRegex =
             new Regex("((?<level>\\d+)_" +
-                    "(?<begin>\\d{2}(-\\d{2}){2} \\d{2}(:\\d{2}){2})\\*" +
-                    "(?<end>\\d{2}(-\\d{2}){2} \\d{2}(:\\d{2}){2})[,]??)");
+                    "(?<begin>\\d{2}(-\\d{2}){2} \\d{1,2}(:\\d{2}){2})\\*" +
+                    "(?<end>\\d{2}(-\\d{2}){2} \\d{1,2}(:\\d{2}){2})[,]??)");
 
         #endregion
 
