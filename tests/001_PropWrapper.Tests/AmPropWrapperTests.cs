@@ -160,6 +160,16 @@ public class AmPropWrapperJobs
     }
 
     [Fact]
+    public void UnlimitedMaxCardsStaysWhenMinIsRaisedAndAnIconChangeOnlyPageSaves()
+    {
+        var r = Host($"call {E}LoadCardsSettings {W}cards_settings<{B("<CardsSettings CardType=\"Wiegand26\"/>")}>\nui limitsMinCombo 3\nbstr {E}SaveCardsSettings\n" +
+            $"call {E}LoadFieldsFirstSettings {W}mode<8>,icon<3>,FIELDS.field.count<0>\nbstr {E}SaveFieldsFirstSettings\n");
+        Assert.Contains("MinAmount=\"Three\" MaxAmount=\"Unlimited\"", r[1]);
+        Assert.Equal("return 0", r[2]);
+        Assert.StartsWith("text |||", r[3]);
+    }
+
+    [Fact]
     public void EntriesAnswerResultCodesWithoutAWindowOrAPanel()
     {
         Assert.Equal(new[] { "return 1", "return 2", "return 3", "return 0", "return 0", "return 3" },
