@@ -193,6 +193,17 @@ public class AplJobs : IDisposable
     }
 
     [Fact]
+    public void LevelAbove253_StaysOffThePanelLevels_ItsReaderTimezoneGoesWithTheCard()
+    {
+        Online();
+        In("APL2|1|SETUP_LEVEL|level<255>,READER.reader_id.count<1>,READER.reader_type.0<APL2_AIM_READER>,READER.reader_id.0<6>,READER.time_zone.0<*>");
+        In("APL2|1|SETUP_LEVEL|level<5>,READER.reader_id.count<0>");
+        Assert.Contains("ALNumber=7 ", peer.Cmd("AplAccessLevelCfgCmd"));
+        In("APL2|1|SETUP_PERSON|person_id<1>,name<Ann>,parent_id<0>,is_locked<0>,is_apb<0>,pin<1234>,card<345>,facility_code<12>,level_id<255>");
+        Assert.Contains("CtrlTZList=1,1,2,1,", peer.Cmd("AplAddModifyCardCmd"));
+    }
+
+    [Fact]
     public void Reacts_AreRefusedOffline_AndFailedAnswerGivesCmdFailed()
     {
         In("APL2_AAN|3|RESET|");
