@@ -120,6 +120,29 @@ public class FenvabexJobs : IDisposable
     }
 
     [Fact]
+    public void UnansweredHello_IsSentAgainUntilAcknowledged()
+    {
+        for (int i = 0; i < 7; i++)
+        {
+            Packet hello = Read();
+            Assert.NotNull(hello);
+            Assert.Equal(PacketType.NET, hello.Type);
+        }
+        Assert.NotNull(Expect(PacketType.NET, 0));
+        Assert.NotNull(Event("1", "LINK_OK"));
+    }
+
+    [Fact]
+    public void ZeroMaskEvents_ChangeNoStateAndSendNoEvent()
+    {
+        core.Clear();
+        Process(EventTypes.Loop, 0, 2, 0);
+        Process(EventTypes.Sensor, 0, 2, 5);
+        Process(EventTypes.Zone, 0, 3, 0, 1);
+        Assert.Null(core.WaitFor(m => m.SourceId.StartsWith("1.") || m.GetParam("objid").StartsWith("1.") || m.GetParam("state") != "", 100));
+    }
+
+    [Fact]
     public void BadFrame_DropsLinkAndOfflinesChildren_NextFrameRestores()
     {
         LinkUp();
