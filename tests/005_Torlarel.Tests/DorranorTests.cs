@@ -216,3 +216,15 @@ public class DorranorJobs : IDisposable
         Assert.Equal("Bo Li K (906)", core.WaitFor(m => m.GetParam("pext_action") == "SESSION_PALM_DATA", 8000).GetParam("palm_user_info"));
     }
 }
+
+// Rules the SPR write rests on.
+public class DorranorRules
+{
+    [Fact]
+    public void SingleDayShiftwork_KeepsItsDayAtAnyTimeOfDay()
+    {
+        var now = new DateTime(2026, 3, 4, 15, 30, 0); // a Wednesday
+        var shift = new Timezone.ShiftworkInterval(now.Date, now.Date.AddHours(9), now.Date.AddHours(18), 0, false);
+        Assert.Equal(1 << 2, Timezone.Interval.FromShiftwork(shift, now).Day);
+    }
+}
