@@ -22,6 +22,33 @@ public class RuleTests
     }
 
     [Fact]
+    public void FrameWithoutUnitsIsParsed()
+    {
+        var conv = new PacketConverter();
+        var data = conv.Build(new Packet { FrameType = Packet.FrameTypes.Supervision, SupervisionFrameType = Packet.SupervisionFrameTypes.ACK });
+        Assert.Equal(7, data.Count);
+        Packet p = conv.Parse(ref data);
+        Assert.NotNull(p);
+        Assert.Equal(Packet.SupervisionFrameTypes.ACK, p.SupervisionFrameType);
+        Assert.Empty(p.ApplicationUnits);
+    }
+
+    [Fact]
+    public void NewNodeSkipsTheIdOfAKeptStoredSibling()
+    {
+        var stored = new SyncObject("R", "1");
+        var kept = new SyncObject("T", "1.1") { SyncOptions = SyncOptions.Update };
+        kept.Address["_id"] = new SyncParam(1);
+        stored.AddChild(kept);
+        var device = new SyncObject("R");
+        var added = new SyncObject("T");
+        added.Address["_id"] = new SyncParam(2);
+        device.AddChild(added);
+        Synchronizer.Synchronize(stored, device);
+        Assert.Equal("1.2", added.Id);
+    }
+
+    [Fact]
     public void ConfigRowsBuildTheTreeByLevelAndType()
     {
         Environment.SetEnvironmentVariable("ODBCSYSINI", AppDomain.CurrentDomain.BaseDirectory);
