@@ -76,7 +76,21 @@ public class DbImportJobs : IClassFixture<Tool>
         Assert.Equal(new object[] { "Staff" }, t.UI(() => t.Ctl<ComboBox>("cbSheetNames").Items.Cast<object>().ToArray()));
         t.UI(() => t.Ctl<ComboBox>("cbSheetNames").SelectedIndex = 0);
         Assert.Null(t.Click("btnReceiveData_Click"));
-        Assert.Equal(new[] { "Ivanov", "", "3001" }, t.Row(0));
+        Assert.Equal(new[] { "Ivanov", "", "3001" }.Concat(Enumerable.Repeat("", 24)).Concat(new[] { "12" }), t.Row(0));
+    }
+
+    [Fact]
+    public void ReceiveCsv_FileWithoutRows_LoadsAnEmptyGrid()
+    {
+        File.WriteAllText(t.P("empty.csv"), "\r\n", System.Text.Encoding.Unicode);
+        t.UI(() =>
+        {
+            t.Ctl<TabControl>("tabControlSource").SelectedIndex = (int)TabIdx.Csv;
+            t.Ctl<TextBox>("tbCsvFilePath").Text = t.P("empty.csv");
+            t.Ctl<TextBox>("tbCsvDelimiter").Text = ";";
+        });
+        Assert.Null(t.Click("btnReceiveData_Click"));
+        Assert.Equal(0, t.UI(() => t.Ctl<DataGridView>("dataGridView").ColumnCount));
     }
 
     [Fact]

@@ -82,7 +82,7 @@ public sealed class Tool : IDisposable
             var ws = wb.AddNewPart<WorksheetPart>();
             wb.AddNewPart<SharedStringTablePart>().SharedStringTable = new SharedStringTable(new SharedStringItem(new Text("Ivanov")));
             ws.Worksheet = new Worksheet(new SheetData(new Row(new Cell { CellReference = "A1", DataType = CellValues.SharedString, CellValue = new CellValue("0") },
-                new Cell { CellReference = "C1", CellValue = new CellValue("3001") })));
+                new Cell { CellReference = "C1", CellValue = new CellValue("3001") }, new Cell { CellReference = "AB1", CellValue = new CellValue("12") })));
             wb.Workbook.AppendChild(new Sheets(new Sheet { Id = wb.GetIdOfPart(ws), SheetId = 1, Name = "Staff" }));
         }
     }
