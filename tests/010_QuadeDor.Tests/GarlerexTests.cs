@@ -60,7 +60,7 @@ public class GarlerexTests
         {
             Assert.Equal("Disconnect", r.Reply(null, "1", "DISCONNECT").GetParam("param0"));
             var buf = new byte[64];
-            Assert.Equal("\u0002ST,N,1,N,N,N\u0003", Encoding.ASCII.GetString(buf, 0, r.Dev.Receive(buf)));
+            Assert.Equal("\u0002ST,N,1,N,N,N\u0003", Encoding.ASCII.GetString(buf, 0, r.Dev.Receive(buf, 14, SocketFlags.None)));
             r.Reply("ST,N,7,N,N", "1", "CONNECT");
         }
     }
@@ -78,6 +78,31 @@ public class GarlerexTests
             Assert.True(other.Server.Poll(5000000, SelectMode.SelectRead));
             other.Stop();
         }
+    }
+
+    [Fact]
+    public void Transport_SendsTheFirstCommandAndReconnectsWhenThePeerCloses()
+    {
+        var server = new TcpListener(IPAddress.Loopback, 0);
+        server.Start();
+        int port = Rig.Port(server);
+        server.Stop();
+        var t = new Transport();
+        t.Connect("127.0.0.1", port); // nobody listens yet, so the packet is queued before the link is up
+        t.Send(new KeepAlivePacket());
+        server = new TcpListener(IPAddress.Loopback, port);
+        server.Start();
+        Assert.True(server.Server.Poll(15000000, SelectMode.SelectRead));
+        using (var dev = server.AcceptSocket())
+        {
+            dev.ReceiveTimeout = 5000;
+            var buf = new byte[64];
+            Assert.Equal("\u0002ST,N,1,N,N,N\u0003", Encoding.ASCII.GetString(buf, 0, dev.Receive(buf)));
+            System.Threading.Thread.Sleep(300); // the worker ends once the queue is sent; then the server closes
+        }
+        Assert.True(server.Server.Poll(10000000, SelectMode.SelectRead));
+        t.Disconnect();
+        server.Stop();
     }
 
     [Fact]
