@@ -78,7 +78,7 @@ public class FenceJobs : IDisposable
         Assert.Equal(apu.Port.ToString(), Core("UPDATE_OBJECT", DEV, "2").GetParam("port"));
         Assert.NotNull(Ev("FIBERSENSYS", "SYS_INFO", string.Format(R.AddConnDevice, "127.0.0.1")));
         Msg zone2 = Zone2();
-        Assert.Equal(new[] { "2", "10", "5", "Buried" }, new[] { "parent_id", "gain", "wind_rejection_value", "sensor_location" }.Select(zone2.GetParam));
+        Assert.Equal(new[] { "2", "10", "5", "Fence" }, new[] { "parent_id", "gain", "wind_rejection_value", "sensor_location" }.Select(zone2.GetParam));
     }
 
     [Fact]
