@@ -145,7 +145,9 @@ public class BS2NetTests : IDisposable
         Assert.Equal(BS2NetEventMainCode.DEV_TIME_SET, Last.Info.MainCode);
         Assert.InRange((Last.Info.Time.ToUniversalTime() - time).TotalSeconds, 0, 2);
         Assert.Equal(Success, conn.ClearLog());
-        Assert.Equal(BS2NetEventMainCode.DEV_EVENT_LOG_CLEARED, Log().Single().Info.MainCode);
+        var cleared = Log().Single().Info;
+        Assert.Equal(BS2NetEventMainCode.DEV_EVENT_LOG_CLEARED, cleared.MainCode);
+        Assert.EndsWith("MainCode:0x" + ((byte)cleared.MainCode).ToString("X2") + "}", cleared.ToString());
     }
 
     [Fact]
@@ -243,10 +245,11 @@ public class BS2NetTests : IDisposable
         config.Operators[0].UserID = "2001";
         config.Operators[0].Level = BS2NetOperatorLevel.Admin;
         config.AuthTimeout = 7;
+        config.UseServerMatching = true;
         Assert.Equal(Success, conn.SetAuthConfig(config));
         Assert.Equal(Success, conn.GetAuthConfig(out var back));
-        Assert.Equal(new object[] { (byte)1, "2001", BS2NetOperatorLevel.Admin, (byte)7 },
-            new object[] { back.NumOperators, back.Operators[0].UserID, back.Operators[0].Level, back.AuthTimeout });
+        Assert.Equal(new object[] { (byte)1, "2001", BS2NetOperatorLevel.Admin, (byte)7, true },
+            new object[] { back.NumOperators, back.Operators[0].UserID, back.Operators[0].Level, back.AuthTimeout, back.UseServerMatching });
         config.NumOperators = 11;
         Assert.Equal(BS2_ERROR_INVALID_PARAM, conn.SetAuthConfig(config));
         Assert.Equal(Success, conn.RemoveAllUser());
