@@ -88,6 +88,21 @@ public class DriverTests(Server s) : IClassFixture<Server>
     }
 
     [Fact]
+    public async Task Messenger_keeps_the_newer_socket_when_the_older_subscription_ends()
+    {
+        var messenger = new Messenger(NullLogger<IMessenger>.Instance);
+        var (older, newer) = (new MemoryStream(), new MemoryStream());
+        using var first = new CancellationTokenSource();
+        var subscribed = messenger.Subscribe("app", System.Net.WebSockets.WebSocket.CreateFromStream(older, true, null, TimeSpan.Zero), first.Token);
+        _ = messenger.Subscribe("app", System.Net.WebSockets.WebSocket.CreateFromStream(newer, true, null, TimeSpan.Zero), CancellationToken.None);
+        first.Cancel();
+        await subscribed;
+        var length = newer.Length;
+        await messenger.SendData("card", default);
+        Assert.True(newer.Length > length);
+    }
+
+    [Fact]
     public async Task Virtual_progress_stops_when_the_request_ends()
     {
         var sent = new Sent();
