@@ -24,6 +24,7 @@ public class DscJobs : IDisposable
     public DscJobs()
     {
         DSCTreeBase.UsingIDs.Clear();
+        typeof(DSCTreeBase).GetField("PortWorker", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null); // as in a new process
         var create = typeof(Program).GetMethod("createDelegate", BindingFlags.NonPublic | BindingFlags.Static);
         root = new Root("1", (CreateChildDelegate)Delegate.CreateDelegate(typeof(CreateChildDelegate), create)) { MessageSender = core };
         Send("DSC|1|INIT|port<3>,password<1234>");
@@ -73,6 +74,7 @@ public class DscJobs : IDisposable
     public void Init_AsksCheckInits()
     {
         Assert.NotNull(Wait("1", "CHECK_INITS", 0));
+        Send("DSC|1|SET_PARAMS|port<4>,password<1234>"); // before INITS_PASSED: no port yet
     }
 
     [Fact]
