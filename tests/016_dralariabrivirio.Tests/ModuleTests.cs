@@ -95,6 +95,22 @@ public class ModuleTests : IDisposable
         Assert.True(eventually(() => persons.GetAll(default).ToListAsync().Result.Count == 0));
     }
 
+    /// <summary>60 departments, levels and persons come in pages of 50 and 10: the short last page starts at 50, in every paged listing.</summary>
+    [Fact]
+    public void PagedListingsGiveTheShortLastPageItsOffset()
+    {
+        string records(Func<int, string> record) => string.Concat(Enumerable.Range(1, 60).Select(i => record(i) + R));
+        core.Send($"DRALARIA_ROOT|NAME|INIT|departments<{records(i => $"{i}{F}D{i}{F}")}>,access_levels<{records(i => $"{i}{F}L{i}")}>,"
+            + $"accounts<{records(i => $"{i}{F}P{i}{F}{F}{F}{F}{F}{F}0{F}0{F}*{F}{F}{F}1{F}")}>");
+        List<int> skips<T>() where T : class
+        {
+            var p = _m.Services.GetRequiredService<IDataProvider<T>>();
+            Assert.True(eventually(() => p.GetAll(default).ToListAsync().Result.Count == 60));
+            return p.GetAllPaged(default).Concat(p.FindAllPaged((T)null!, default)).Concat(p.FindAllPaged([null!], default)).Select(x => x.Token.Skip).ToListAsync().Result;
+        }
+        Assert.All([skips<Department>(), skips<Level>(), skips<Person>()], s => Assert.Equal([0, 50, 0, 50, 0, 50], s));
+    }
+
     [Fact]
     public void DynamicPersonChangeReachesTheDevice()
     {
@@ -128,6 +144,16 @@ public class ModuleTests : IDisposable
         Assert.Equal(("PERSON", "8", "555", "2"), (person.GetParam("objtype"), person.GetParam("parent_id"), person.GetParam("card"), person.GetParam("facility_code")));
         core.Send($"DRALARIA_ROOT|NAME|SETUP_PERSON|person_id<11>,name<Orlov>,surname<Petr>,parent_id<8>,guid<{person.GetParam("guid")}>");
         Assert.StartsWith("BRIVIRIO|1|SYS_INFO|param0<", core.Until("SYS_INFO").Last());
+    }
+
+    /// <summary>An upload for a unit the module does not know yet ends at once and leaves no task behind: the unit's import runs once it is known.</summary>
+    [Fact]
+    public void UploadDataForAnUnknownUnitLeavesNoTaskInProgress()
+    {
+        core.Send("BRIVIRIO|1|upload_data|uid<bd1>");
+        _m.InitDriver();
+        core.Send("BRIVIRIO|1|import_data|uid<bd1>");
+        Assert.Equal("BRIVIRIO|1|SYS_INFO|param0<Data import started>", core.Next());
     }
 
     /// <summary>The core's name holds the surname both ways: the core's person 11, set up on the device, comes back as set up, and the device's user 9 matches it by name and surname: both updated, none created.</summary>

@@ -106,14 +106,23 @@ public class UiTests
         Assert.DoesNotContain(found, panel.Items);
     }
 
-    [Fact]
-    public async Task Program_StartsWithItsSettingsFile_AndServesMetricsInDevelopment()
+    [AvaloniaFact]
+    public void UnitWithAnEmptyPropertyGetsAnEmptyBox()
+    {
+        var form = new ItemContainer(new dralaria.primitives.dto.meta.Unit { Properties = [new() { Id = "pin", Name = "PIN" }] });
+        Assert.Null(((TextBox)((Grid)form.Children[1]).Children[1]).Text);
+    }
+
+    [Theory]
+    [InlineData("UITEST")]
+    [InlineData] // No service name: the last argument is then the program's own path.
+    public async Task Program_StartsWithItsSettingsFile_AndServesMetricsInDevelopment(params string[] args)
     {
         var dll = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../../016_dralariabrivirio/bin/Debug/net10.0/dralaria.brivirio.module.dll"));
         // acfa.settings.json is required; acfa.settings.{ACFA_ENV}.json beside it moves the endpoint off the shipped port.
         File.WriteAllText(Path.Combine(Path.GetDirectoryName(dll)!, "acfa.settings.programtest.json"),
             """{ "ServiceConfiguration": { "ExtensionEndPoints": [ "127.0.0.1:18046" ], "CorePort": 2346 } }""");
-        var info = new ProcessStartInfo("dotnet", [dll, "UITEST"]);
+        var info = new ProcessStartInfo("dotnet", [dll, .. args]);
         info.Environment["ACFA_ENV"] = "programtest";
         info.Environment["ASPNETCORE_ENVIRONMENT"] = "development";
         using var program = Process.Start(info)!;
@@ -133,6 +142,7 @@ public class UiTests
         finally
         {
             program.Kill();
+            program.WaitForExit();
         }
     }
 }
