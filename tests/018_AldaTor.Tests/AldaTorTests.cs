@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 
 public class AldaTorTests
@@ -27,7 +28,7 @@ public class AldaTorTests
         public readonly BlockingCollection<string> Events = new BlockingCollection<string>();
         public readonly BlockingCollection<UalpApdu> Apdus = new BlockingCollection<UalpApdu>();
 
-        public Link(byte[] passiveKey)
+        public Link(byte[] passiveKey, Func<int, int> via = null)
         {
             int port = FreePort();
             MyServer.ServerNotification none = s => { };
@@ -43,7 +44,7 @@ public class AldaTorTests
             };
             Server.StartServer();
             Thread.Sleep(200);
-            Active = Wire(new ConnThread(Key, "127.0.0.1", port), "active");
+            Active = Wire(new ConnThread(Key, "127.0.0.1", via == null ? port : via(port)), "active");
             Active.Start(null);
         }
 
@@ -106,6 +107,63 @@ public class AldaTorTests
             link.Active.Stop();
             Assert.Equal(new[] { "active disconnected", "passive disconnected" }, new[] { link.Next(), link.Next() }.OrderBy());
         }
+    }
+
+    // A relay to port that passes each byte on in a segment of its own, as a fragmenting network does.
+    static int Trickle(int port)
+    {
+        var l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        new Thread(() =>
+        {
+            Socket a = l.AcceptSocket(), b = new TcpClient("127.0.0.1", port).Client;
+            a.NoDelay = b.NoDelay = true;
+            foreach (var p in new[] { new[] { a, b }, new[] { b, a } })
+                new Thread(() =>
+                {
+                    var one = new byte[1];
+                    try { while (p[0].Receive(one) == 1) { p[1].Send(one); Thread.Sleep(2); } } catch (Exception) { }
+                    p[1].Close();
+                }) { IsBackground = true }.Start();
+        }) { IsBackground = true }.Start();
+        return ((IPEndPoint)l.LocalEndpoint).Port;
+    }
+
+    [Fact]
+    public void AuthorisationSplitIntoSmallSegmentsConnects()
+    {
+        using (var link = new Link(Key, Trickle))
+            Assert.Equal(new[] { "active connected", "passive connected" }, new[] { link.Next(), link.Next() }.OrderBy());
+    }
+
+    [Fact]
+    public void ReadTakesBufferedDataWithoutTimeout_TimedReadEndsWhenNothingComes()
+    {
+        using (var link = new Link(Key))
+        {
+            link.Next(); link.Next();
+            byte[] data = { 1, 2, 3, 4, 5 }, got = new byte[5];
+            link.Active.Write(data, 0, 5);
+            link.Passive.Read(got, 0, 1, 5000);
+            Assert.True(Task.Run(() => link.Passive.Read(got, 1, 4, 0)).Wait(5000));   // the rest is buffered already
+            Assert.Equal(data, got);
+            Task timed = Task.Run(() => link.Passive.Read(got, 0, 1, 200));
+            Assert.True(((IAsyncResult)timed).AsyncWaitHandle.WaitOne(5000));
+            Assert.True(timed.IsFaulted);
+        }
+    }
+
+    [Fact]
+    public void ServerStartsAcceptsAndStopsWithoutNotifications()
+    {
+        int port = FreePort();
+        var accepted = new ManualResetEventSlim();
+        var server = new MyServer(IPAddress.Loopback, port) { OnClientAccepted = (s, c) => { c.Close(); accepted.Set(); } };
+        server.StartServer();
+        Thread.Sleep(200);
+        new TcpClient("127.0.0.1", port).Close();
+        Assert.True(accepted.Wait(5000));
+        server.StopServer();
     }
 
     [Fact]
