@@ -167,6 +167,7 @@ public class TorbeniaTests
         using (var r = new Rig())
         {
             r.Equip("TORBENIA_BIN_INPUT", ",gui_param_513<0>,gui_param_514<1>,gui_param_515<3>,gui_param_516<5>,gui_param_517<7>");
+            r.Wait("TORBENIA_BIN_INPUT", "BIN_IN_INACTIVE");   // the first reading, 0, counts too
             r.Dev.Set("3", "1", 512, "1200");
             r.Wait("TORBENIA_BIN_INPUT", "BIN_IN_ACTIVE");
             r.Dev.Set("3", "1", 512, "3000");
@@ -201,6 +202,9 @@ public class TorbeniaTests
         using (var r = new Rig())
         {
             r.Equip("TORBENIA_BIN_OUTPUT");
+            r.Dev.Set("4", "1", 519, "9");                      // a code with no text: the damper is still followed
+            r.In("TORBENIA_BIN_OUTPUT|e|OPEN|");
+            r.Wait("TORBENIA_BIN_OUTPUT", "BIN_OUT_OPEN");
             r.Dev.Set("4", "1", 519, "7");
             Assert.Equal(Resources.Temperature, r.Wait("TORBENIA_BIN_OUTPUT", "BIN_OUT_ERROR").GetParam("param0"));
             r.State("TORBENIA_BIN_OUTPUT", "ERROR");
@@ -227,6 +231,9 @@ public class TorbeniaTests
             r.Wait("TORBENIA_INT_VALUE", "OUT_OF_RANGE_VALUE");
             r.In("TORBENIA_INT_VALUE|e|AUTO|");
             r.Wait("TORBENIA_INT_VALUE", "AUTO_MODE");
+            r.Dev.Dispose();                                    // a write the device does not take is not reported as set
+            r.React("TORBENIA_INT_VALUE|e|SET_VALUE|present_value<8>");
+            Assert.Null(r.Core.WaitFor(x => x.Action == "NEW_VALUE_SET", 3000));
         }
     }
 
