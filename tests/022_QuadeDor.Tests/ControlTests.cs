@@ -128,6 +128,16 @@ public class ControlTests
     }
 
     [Fact]
+    public void MulticardGapInTheSelectionCannotBeMovedSoNoGroupIsLost()
+    {
+        var c = Multicard(7, string.Concat(Enumerable.Range(1, 7).Select(i => $"<Group id=\"{i}\" swipe_times=\"1\"/>")));
+        ListView result = Get<ListView>(c, "groupsResultListView");
+        foreach (int i in new[] { 1, 2, 4, 5 }) result.Items[i].Selected = true; // 1+2+4+5 = (1+5)*4/2
+        Get<Button>(c, "groupUpBtn").PerformClick();
+        Assert.Equal("1x1,2x1,3x1,4x1,5x1,6x1,7x1", Groups(c));
+    }
+
+    [Fact]
     public void SadpSettingsNeedAnActionAnEightCharacterPasswordAndValidAddresses()
     {
         var c = Shown(new SADPSettingsControl());
