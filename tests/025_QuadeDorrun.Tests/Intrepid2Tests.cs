@@ -156,6 +156,12 @@ public class Intrepid2Rules
     }
 
     [Fact]
+    public void Release_BeforeRootInit_DoesNotThrow()
+    {
+        new Intrepid2("1").Release(); // the host shuts the driver down before the core sent INIT
+    }
+
+    [Fact]
     public void Processor_IgnoresRepliesOfWrongSize()
     {
         CollectingSender core = new CollectingSender();
