@@ -65,6 +65,18 @@ public class VelrenoJobs : IDisposable
     }
 
     [Fact]
+    public void ReadUsers_PlatformUsersWithoutGuid_DoNotStopTheImport()
+    {
+        Start();
+        Assert.NotNull(Wait("CONNECTED", "OpenAPI (admin)"));
+        Send($"VELRENO|r{port}|SETUP_PERSON|person_id<5>,name<Ann>,parent_id<1>,is_locked<0>,is_apb<0>");
+        Send($"VELRENO|r{port}|SETUP_PERSON|person_id<6>,name<Bob>,parent_id<1>,is_locked<0>,is_apb<0>");
+        Assert.True(System.Threading.SpinWait.SpinUntil(() => SharpUtils.SprParser.Get().IntellectUsers.Count == 2, 5000));
+        Send($"VELRENO|r{port}|READ_USERS|"); // two platform users with no guid
+        Assert.NotNull(Wait("SYS_MSG", "Users read. Added: 1, Updated: 0"));
+    }
+
+    [Fact]
     public void PushAccessAndTextMessages()
     {
         Start();
