@@ -40,7 +40,7 @@ public class ElrevexJobs : IDisposable
         var l = new TcpListener(IPAddress.Loopback, 0); l.Start(); port = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop();
         store = Path.GetTempFileName();
         File.WriteAllText(store, @"{""user"":""admin"",""password"":""secret"",""LNL_Panel"":[{""A"":5,""Status"":9}],
-            ""LNL_Reader"":[{""boardID"":5,""readerID"":2,""Status"":33}],""LNL_ReaderInput1"":[{""A"":5,""B"":2,""Status"":0}],
+            ""LNL_Reader"":[{""boardID"":5,""readerID"":2,""Status"":33}],""LNL_ReaderInput1"":[{""A"":5,""B"":2,""Status"":0},{""A"":5,""B"":3,""Status"":1}],
             ""Lnl_IntrusionArea"":[{""A"":5,""AP"":4,""Status"":1}]}");
         StartServer();
         var create = typeof(Root).Assembly.GetType("QuadeDor.Program").GetMethod("createDelegate", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
@@ -112,6 +112,16 @@ public class ElrevexJobs : IDisposable
         Send("LENELOG_INTR_AREA|5.4|ARM_3|");
         Assert.NotNull(Wait("SYSTEM_MESSAGE", "5.4", "Method 'Arm' executed"));
         Assert.True(Logged("{\"ArmMode\":3}") && !Logged("{\"ArmMode\":8}"));
+    }
+
+    [Fact]
+    public void MaskedActiveReaderInput_KeepsBothStates()
+    {
+        Start();
+        Send($"LENELOG_READER|5.3|INIT|parent_type<LENELOG_PANEL>,parent_id<5>,initial_state<ONLINE>,api_data<{Api("{\"ReaderID\":3}")}>");
+        Send($"LENELOG_READER_INPUT1|5.3.1|INIT|parent_type<LENELOG_READER>,parent_id<5.3>,initial_state<ACTIVE>,api_data<{Api("{\"ReaderID\":3}")}>");
+        Send("LENELOG_READER_INPUT1|5.3.1|MASK|");
+        Assert.NotNull(Wait("SET_STATE", "5.3.1", "state<ACTIVE+MASKED>")); // status 0x101
     }
 
     [Fact]
