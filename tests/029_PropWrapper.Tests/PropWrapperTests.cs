@@ -110,6 +110,15 @@ public class ValueInterpretation
     }
 
     [Fact]
+    public void SignedMinimumReadsAndDoubleWordBitsReverseWithinTheDoubleWord()
+    {
+        Assert.True(DigitalRegisterSettings.Parse(B64("{\"Mode\":1}")).TryInterpret(new byte[] { 0x80, 0x00 }, out RegisterValue v));
+        Assert.Equal(short.MinValue, v.Value);
+        Assert.True(DigitalRegisterSettings.Parse(B64("{\"Mode\":2,\"ReverseOperations\":[{\"Mode\":7,\"Index\":0}]}")).TryInterpret(new byte[] { 0, 1, 0, 0 }, out v));
+        Assert.Equal(0x80000000u, v.Value);
+    }
+
+    [Fact]
     public void FlagsAreInvertedAndMaskedWithinTheirWidth()
     {
         var s = FlagRegisterSettings.Parse(B64("{\"Mode\":2,\"MaskOperations\":[{\"Mode\":2,\"Mask\":255,\"Index\":1}],\"InversionOperations\":[{\"Index\":0}]}"));
