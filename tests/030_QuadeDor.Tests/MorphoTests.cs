@@ -129,7 +129,7 @@ public class MorphoJobs : IDisposable
     }
 
     [Fact]
-    public void ReadUser_CreatesDepartmentAndPersons_NoDepartmentsIsAnError()
+    public void ReadUser_CreatesDepartmentAndPersons_NoDepartmentsGivesDepartment1()
     {
         At(t => t.Users["7"] = new User_DB_record { Name_UTF8 = "Eve", First_name_UTF8 = "Ray" });
         In("MORPHOLITE_SRV|2|READ_USER|");
@@ -139,8 +139,10 @@ public class MorphoJobs : IDisposable
         Assert.Equal(new[] { "Eve", "Ray", "4" }, new[] { person.GetParam("name"), person.GetParam("surname"), person.GetParam("parent_id") });
         Assert.NotNull(Sys(string.Format(Resources.GetUsersEnd, 1)));
         SprParser.Get().IntellectDepartments.Clear();
+        core.Clear();
         In("MORPHOLITE_SRV|2|READ_USER|");
-        Assert.NotNull(Sys(Resources.GetUsersError));
+        Assert.NotNull(Ev("UPDATE_OBJECT", m => m.GetParam("objtype") == "DEPARTMENT" && m.GetParam("objid") == "1"));
+        Assert.NotNull(Sys(string.Format(Resources.GetUsersEnd, 1)));
     }
 
     [Fact]
@@ -164,6 +166,8 @@ public class MorphoJobs : IDisposable
     [Fact]
     public void WriteCfg_WritesEachSetting_RefusedOneIsNamed()
     {
+        Assert.NotNull(Sys(Resources.CfgSetCmplt)); // the start's own setting comes first
+        core.Clear();
         In("MORPHOLITE_SRV|2|WRITE_CFG|");
         Assert.NotNull(Sys(Resources.CfgSetCmplt));
         Assert.NotNull(Sys(string.Format(Resources.CfgSetError, "tamper.alarm_interval")));
@@ -173,6 +177,13 @@ public class MorphoJobs : IDisposable
             Assert.Equal(2, term.Settings["gpio.func_mode"]);
             Assert.False(term.Settings.ContainsKey("gpio.gpi_duration") || term.Settings.ContainsKey("tamper.alarm_interval"));
         }
+    }
+
+    [Fact]
+    public void Start_SendsItsSettingOnceConnected()
+    {
+        Assert.NotNull(Sys(Resources.CfgSetCmplt));
+        Assert.Equal(1, At(t => t.Settings["ucc.check_access_schedule"]));
     }
 
     [Fact]
@@ -214,6 +225,14 @@ public class MorphoJobs : IDisposable
         At(t => t.Users["99"] = new User_DB_record { Schedule_nb = 9 });
         In("MORPHOLITE|1|SETUP_LEVEL|level<1>,READER.reader_id.count<1>,READER.reader_type.0<MORPHOLITE_SRV>,READER.reader_id.0<2>,READER.time_zone.0<5>");
         Assert.True(Until(t => !t.Users.ContainsKey("99") && t.Users.ContainsKey("10") && t.Users["11"].Schedule_nb == 63));
+    }
+
+    [Fact]
+    public void PersonUpdate_OnFullTerminal_KeepsTheUser()
+    {
+        lock (term) foreach (var id in new[] { "10", "11", "12" }) term.Users[id] = new User_DB_record { Schedule_nb = 9 };
+        In("MORPHOLITE|1|SETUP_PERSON|person_id<10>,name<Ann>,parent_id<3>,level_id<1>,surname<Anns>,is_locked<0>,is_apb<0>");
+        Assert.True(Until(t => t.Users.ContainsKey("10") && t.Users["10"].Schedule_nb == 5));
     }
 
     void Session(string guid, string action, string prms = "")
