@@ -69,6 +69,21 @@ public class NoderEw2Jobs : IDisposable
     }
 
     [Fact]
+    public void FindControllers_UpToAddress255_Ends()
+    {
+        Assert.Equal("CMD_DONE", Cmd("NODER_EW2", "1", "FIND_CONTROLLERS", "start<254>,end<255>,timeout<100>").Action);
+    }
+
+    [Fact]
+    public void UpdateIndex_SwitchesTheActiveIndexArea()
+    {
+        Wait("NODER_EW2", "1", "LINK_SET");
+        Send("NODER_EW2_CONTROLLER|1.1|UPDATE_INDEX|");
+        Assert.NotNull(core.WaitFor(m => m.SourceId == "1.1" && m.Action == "INFO" && m.GetParam("param0") == "Indexes updated", 8000));
+        Assert.Equal(new byte[] { 0, 1 }, Read(0x204855, 2));
+    }
+
+    [Fact]
     public void SendTime_OnSystem_SetsClock()
     {
         Wait("NODER_EW2", "1", "LINK_SET");
