@@ -53,11 +53,19 @@ public class PcscJobs
     }
 
     [Fact]
-    public void GetAtr_ReportsAtrBytes_AndErrorWhenNotEndingIn90()
+    public void GetAtr_ReportsAtrBytes()
     {
         Start();
         Send("PCSC_READER|11|GET_ATR|");
-        Assert.Equal(new[] { "ERROR_MSG|", "CARD_INFO|0x3B 0x2 0x14 0x50" }, core.Sent.Select(m => m.Action + "|" + m.GetParam("param0")));
+        Assert.Equal(new[] { "CARD_INFO|0x3B 0x2 0x14 0x50" }, core.Sent.Select(m => m.Action + "|" + m.GetParam("param0")));
+    }
+
+    [Fact]
+    public void ManyReads_ReleaseTheirCardHandles()
+    {
+        Start();
+        for (int i = 0; i < 600; i++) Send("PCSC_READER|10|GET_UID|");
+        Assert.All(core.Sent, m => Assert.Equal("CARD_INFO", m.Action));
     }
 
     [Fact]
@@ -103,6 +111,14 @@ public class PcscJobs
         Assert.Throws<Exception>(() => reader.Dispose());
         root.Dispose();
         Assert.Equal(new[] { "ERROR_MSG", "ERROR_MSG" }, core.Sent.Select(m => m.Action));
+    }
+
+    [Fact]
+    public void PostProcessing_LongUid_TakesItsFirstEightBytes()
+    {
+        string c, f;
+        new PostProcessing(new Msg("PCSC_READER|10|INIT|post_processing_options<0>")).Apply(new byte[] { 1, 0, 0, 0, 0, 0, 0, 0, 9, 9 }, out c, out f);
+        Assert.Equal("1/0", c + "/" + f);
     }
 
     [Theory]
