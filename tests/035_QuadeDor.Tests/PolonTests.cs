@@ -34,12 +34,12 @@ public class PolonJobs : IDisposable
         return new byte[] { 2 }.Concat(body).Concat(Encoding.ASCII.GetBytes(lrc.ToString("X2"))).ToArray();
     }
 
-    // The panel answers the link test (ENQ) with SYN; the driver then asks for state (6 bytes) and takes frames.
+    // The panel answers the link test (ENQ) with SYN; the driver ends the test with EOT, then asks for state (6 bytes) and takes frames.
     byte?[] LinkUp()
     {
         panel.Read();
         panel.Write(0x16);
-        return Enumerable.Range(0, 6).Select(i => panel.Read()).ToArray();
+        return Enumerable.Range(0, 7).Select(i => panel.Read()).ToArray();
     }
 
     Msg Wait(string type, string action, int ms = 15000) { return core.WaitFor(m => m.SourceType == type && m.Action == action, ms); }
@@ -60,12 +60,24 @@ public class PolonJobs : IDisposable
     }
 
     [Fact]
-    public void DiscardFrame_ComesFromEveryItem()
+    public void DiscardFrame_ComesFromEveryItemOfItsPanel()
     {
+        Send("PL_4500|4|INIT|ppk_addr<2>");
         LinkUp();
         panel.Write(Frame(1, 0, 0, 0, 0xD6, 0, "Kasowanie"));
         Assert.NotNull(Wait("PL_4500", "DISCARD"));
         Assert.NotNull(Wait("PL_DETECTOR4500", "DISCARD"));
+        Assert.Null(core.WaitFor(m => m.SourceId == "4" && m.Action == "DISCARD", 500)); // another panel's item
+    }
+
+    [Fact]
+    public void BrokenFrame_NextFrameIsStillTaken()
+    {
+        LinkUp();
+        panel.Write(Frame(1, 1001, 3, 0, 0x09, 0, "x").Take(10).ToArray());
+        System.Threading.Thread.Sleep(300);
+        panel.Write(Frame(1, 1001, 3, 0, 0x09, 0, "Czujka"));
+        Assert.Equal("Czujka", Wait("PL_DETECTOR4500", "FIRE").GetParam("param0"));
     }
 
     [Fact]
@@ -80,7 +92,7 @@ public class PolonJobs : IDisposable
     [Fact]
     public void LinkSupervision_SynGivesLinkOkAndStateRequest_SilenceGivesNoLink()
     {
-        Assert.Equal(new byte?[] { 2, (byte)'S', (byte)StateCommand.Request, 3, (byte)'5', (byte)'1' }, LinkUp());
+        Assert.Equal(new byte?[] { 4, 2, (byte)'S', (byte)StateCommand.Request, 3, (byte)'5', (byte)'1' }, LinkUp());
         Assert.NotNull(Wait("PL_4500", "LINK_OK"));
         Assert.NotNull(Wait("PL_DETECTOR4500", "LINK_OK"));
         Assert.NotNull(Wait("PL_4500", "NO_LINK", 12000));
