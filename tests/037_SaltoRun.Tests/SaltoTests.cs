@@ -232,4 +232,20 @@ public class SaltoJobs
         Assert.Throws<ArgumentException>(() => STP.ParsePacket(Encoding.ASCII.GetBytes("XTP/00/1/a"), 10));
         Assert.Equal("", SHIP.ParseMessage("<RequestResponse>").CmdName);
     }
+
+    [Fact]
+    public void SaltoTimes_KeepColonsUnderACultureWithOtherTimeSeparator()
+    {
+        var old = Thread.CurrentThread.CurrentCulture;
+        var culture = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+        culture.DateTimeFormat.TimeSeparator = ".";
+        Thread.CurrentThread.CurrentCulture = culture;
+        try
+        {
+            var t = new Salto.Run.Types.SaltoDateTime(new DateTime(2024, 3, 5, 14, 7, 9));
+            Assert.Equal("2024-03-05T14:07:09", t.ToString());
+            Assert.Equal("14:07:09", t.ToStrTime());
+        }
+        finally { Thread.CurrentThread.CurrentCulture = old; }
+    }
 }
