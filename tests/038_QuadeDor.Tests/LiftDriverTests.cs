@@ -183,6 +183,8 @@ namespace QuadeDor.Tests
             Assert.Equal("Error(5050)2", parse("\u000200503" + "2|", 9).TypeError);
             Assert.False(parse("\u000200503", 7).IsError);
             Assert.Null(parse("\u00020050", 5));
+            // a truncated read: no bar, no ETX
+            Assert.Equal("Error(5050)2", FactoryResponse.GetResponse(Encoding.ASCII.GetBytes("\u0002005032"), 7, DevPort.CALL_PORT).TypeError);
         }
 
         [Fact]
