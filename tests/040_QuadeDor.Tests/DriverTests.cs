@@ -233,6 +233,13 @@ public class DriverTests : IDisposable
     }
 
     [Fact]
+    public void TemporaryLevelWithOneDigitHourKeepsItsWindow()
+    {
+        In(Person + ",level_id<5>,levels_times<5_01-02-23 8:00:00*31-12-23 18:00:00>");
+        Assert.Equal(new DateTime(2023, 2, 1, 8, 0, 0), SprParser.Get().IntellectUsers["7"].Levels.Single(l => l.Id == 5).Begin);
+    }
+
+    [Fact]
     public void PacketFramesAndParses()
     {
         Assert.Equal(new byte[] { 5, 0x42, 20, 0, 13, 10 }, new Packet(Commands.SET_OK_2, 20).GetData(5));
