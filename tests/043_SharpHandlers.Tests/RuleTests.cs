@@ -13,6 +13,8 @@ public class RuleTests
     [InlineData((int)EventIOIDs.Speed, new byte[] { 0, 120 }, "120 km/h")]
     [InlineData((int)EventIOIDs.Speed, new byte[] { 1, 100 }, "*Value is not in expected range*")]
     [InlineData((int)EventIOIDs.ExternalVoltage, new byte[] { 0x30, 0xD4 }, "12.5000 V")]
+    [InlineData((int)EventIOIDs.AnalogInput1, new byte[] { 0x13, 0x88 }, "5.0000 V")]
+    [InlineData((int)EventIOIDs.AnalogInput2, new byte[] { 0x13, 0x88 }, "5.0000 V")]
     [InlineData((int)EventIOIDs.AxisX, new byte[] { 0xFF, 0x38 }, "-200 mG")]
     [InlineData((int)EventIOIDs.OverSpeeding, new byte[] { 255 }, "255 km/h")]
     [InlineData((int)EventIOIDs.SleepMode, new byte[] { 2 }, "Deep Sleep")]
