@@ -88,9 +88,12 @@ public class CommandTests
     {
         Assert.Equal("2/80 {1: 1}", W(new AskPermissionFromGAPBAnswer(CanPassResult.NACK)));
         var get = new GetPkdState(7);
-        Assert.True(get.ParseAnswer(new UalpApdu { trt = 2, pno = 31 }));
-        Assert.False(get.ParseAnswer(new UalpApdu { trt = 1, pno = 31 }));
-        Assert.False(get.ParseAnswer(new UalpApdu { trt = 2, pno = 30 }));
+        uint mid = get.GetApdu().mid;
+        Assert.NotEqual(new GetPkdState(7).GetApdu().mid, mid);
+        Assert.True(get.ParseAnswer(new UalpApdu { trt = 2, pno = 31, mid = mid }));
+        Assert.False(get.ParseAnswer(new UalpApdu { trt = 2, pno = 31, mid = mid + 1 }));
+        Assert.False(get.ParseAnswer(new UalpApdu { trt = 1, pno = 31, mid = mid }));
+        Assert.False(get.ParseAnswer(new UalpApdu { trt = 2, pno = 30, mid = mid }));
     }
 
     [Fact]

@@ -54,6 +54,18 @@ public class ParserTests
     }
 
     [Fact]
+    public void TemporaryLevelWithOneDigitHourKeepsItsWindow()
+    {
+        var p = Load();
+        var setup = new Msg("VALNOTRA", "1", "SETUP_PERSON");
+        foreach (var kv in new[] { "person_id<9>", "name<Cid>", "parent_id<d1>", "is_locked<0>", "is_apb<0>", "card<333>", "facility_code<10>", "level_id<5>", "levels_times<5_01-02-23 8:00:00*31-12-23 18:00:00>" })
+            setup.SetParam(kv.Split('<')[0], kv.Split('<')[1].TrimEnd('>'));
+        Assert.True(p.OnDynamic(setup, new CollectingSender()));
+        Assert.Equal(new DateTime(2023, 2, 1, 8, 0, 0), p.IntellectUsers["9"].Levels.Single().Begin);
+        Assert.NotEqual(AccessState.AccessAllowed, p.IntellectUsers["9"].CheckAccessState("1", "READER"));
+    }
+
+    [Fact]
     public void LiveUpdatesChangeTheCacheAndAskTheCore()
     {
         var p = Load();
