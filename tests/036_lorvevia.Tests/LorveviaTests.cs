@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
+using CSharpRunUtils.IntellectTree.Synchronization;
 using GarroliaStandIn;
 using ITV.Misc;
 using lorvevia.run.Intellect.Objects;
@@ -202,5 +203,20 @@ public class LorveviaJobs
             r.State("K", "PUTBACK");
             r.Wait("P1", "ANALOG_PARAMS");
         }
+    }
+
+    [Fact]
+    public void SyncNewNodeSkipsTheIdOfAKeptStoredSibling()
+    {
+        var stored = new SyncObject("R", "1");
+        var kept = new SyncObject("T", "1.1") { SyncOptions = SyncOptions.Update };
+        kept.Address["_id"] = new SyncParam(1);
+        stored.AddChild(kept);
+        var device = new SyncObject("R");
+        var added = new SyncObject("T");
+        added.Address["_id"] = new SyncParam(2);
+        device.AddChild(added);
+        Synchronizer.Synchronize(stored, device);
+        Assert.Equal("1.2", added.Id);
     }
 }
