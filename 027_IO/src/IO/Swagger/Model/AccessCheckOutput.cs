@@ -348,7 +348,7 @@ namespace IO.Swagger.Model
                     hashCode = hashCode * 59 + this.CheckedDateTime.GetHashCode();
                 // The tree list contributes a hash built from its items in order.
                 if (this.AccessDecisionTree != null)
-                    hashCode = hashCode * 59 + this.AccessDecisionTree.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
+                    hashCode = hashCode * 59 + ListHash.Of(this.AccessDecisionTree);
                 return hashCode;
             }
         }

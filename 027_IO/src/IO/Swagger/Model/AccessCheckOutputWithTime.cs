@@ -136,7 +136,7 @@ namespace IO.Swagger.Model
                 // With a non-null Value, the value after this step is 41*59 + h = 2419 + h, where
                 // h is a hash combined from the list's items in order.
                 if (this.Value != null)
-                    hashCode = hashCode * 59 + this.Value.Aggregate(0, (h, item) => h * 31 + (item == null ? 0 : item.GetHashCode()));
+                    hashCode = hashCode * 59 + ListHash.Of(this.Value);
                 if (this.TimeElapsed != null)
                     hashCode = hashCode * 59 + this.TimeElapsed.GetHashCode();
                 return hashCode;

@@ -135,7 +135,7 @@ namespace IO.Swagger.Model
                 // This hashes the list's items in order, so two instances that Equals reports as
                 // equal give the same hash code.
                 if (this.Value != null)
-                    hashCode = hashCode * 59 + this.Value.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
+                    hashCode = hashCode * 59 + ListHash.Of(this.Value);
                 return hashCode;
             }
         }

@@ -126,8 +126,7 @@ namespace IO.Swagger.Model
                 // Each child right is hashed in order, so equal instances holding separate but
                 // equal lists get the same hash code.
                 if (this.ChildAccessRights != null)
-                    foreach (var child in this.ChildAccessRights)
-                        hashCode = hashCode * 59 + (child != null ? child.GetHashCode() : 0);
+                    hashCode = hashCode * 59 + ListHash.Of(this.ChildAccessRights);
                 return hashCode;
             }
         }

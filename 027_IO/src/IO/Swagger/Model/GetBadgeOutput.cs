@@ -451,7 +451,7 @@ namespace IO.Swagger.Model
                     hashCode = hashCode * 59 + this.MediaDefinition.GetHashCode();
                 // This folds in the hash of each item, so lists with equal items hash alike.
                 if (this.MediaApplications != null)
-                    hashCode = hashCode * 59 + this.MediaApplications.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
+                    hashCode = hashCode * 59 + ListHash.Of(this.MediaApplications);
                 if (this.MobileAccessMediaData != null)
                     hashCode = hashCode * 59 + this.MobileAccessMediaData.GetHashCode();
                 if (this.Person != null)

@@ -448,8 +448,7 @@ namespace IO.Swagger.Model
                     hashCode = hashCode * 59 + this.MediaDefinition.GetHashCode();
                 // This folds in the hash of each item, so lists with equal items hash alike.
                 if (this.MediaApplications != null)
-                    foreach (var item in this.MediaApplications)
-                        hashCode = hashCode * 59 + (item == null ? 0 : item.GetHashCode());
+                    hashCode = hashCode * 59 + ListHash.Of(this.MediaApplications);
                 if (this.MobileAccessMediaData != null)
                     hashCode = hashCode * 59 + this.MobileAccessMediaData.GetHashCode();
                 if (this.Person != null)

@@ -437,11 +437,11 @@ namespace IO.Swagger.Model
                 // The list hashes are folded from their elements in order, matching SequenceEqual
                 // in Equals.
                 if (this.Profiles != null)
-                    hashCode = hashCode * 59 + this.Profiles.Aggregate(17, (h, e) => unchecked(h * 59 + (e == null ? 0 : e.GetHashCode())));
+                    hashCode = hashCode * 59 + ListHash.Of(this.Profiles);
                 if (this.DoorGroups != null)
-                    hashCode = hashCode * 59 + this.DoorGroups.Aggregate(17, (h, e) => unchecked(h * 59 + (e == null ? 0 : e.GetHashCode())));
+                    hashCode = hashCode * 59 + ListHash.Of(this.DoorGroups);
                 if (this.RoomZones != null)
-                    hashCode = hashCode * 59 + this.RoomZones.Aggregate(17, (h, e) => unchecked(h * 59 + (e == null ? 0 : e.GetHashCode())));
+                    hashCode = hashCode * 59 + ListHash.Of(this.RoomZones);
                 return hashCode;
             }
         }

@@ -346,11 +346,11 @@ namespace IO.Swagger.Model
                 // The list hashes fold in the hash of each element in order, matching the
                 // element-by-element comparison in Equals.
                 if (this.Badge != null)
-                    hashCode = hashCode * 59 + this.Badge.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
+                    hashCode = hashCode * 59 + ListHash.Of(this.Badge);
                 if (this.Keys != null)
-                    hashCode = hashCode * 59 + this.Keys.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
+                    hashCode = hashCode * 59 + ListHash.Of(this.Keys);
                 if (this.KeyRings != null)
-                    hashCode = hashCode * 59 + this.KeyRings.Aggregate(17, (h, e) => h * 59 + (e != null ? e.GetHashCode() : 0));
+                    hashCode = hashCode * 59 + ListHash.Of(this.KeyRings);
                 if (this.PersonOfficeFlowData != null)
                     hashCode = hashCode * 59 + this.PersonOfficeFlowData.GetHashCode();
                 if (this.PersonTimeAndAttendanceData != null)

@@ -349,11 +349,11 @@ namespace IO.Swagger.Model
                 // For the lists, the hash is built from their elements in order, matching the
                 // element-by-element comparison in Equals.
                 if (this.Badge != null)
-                    hashCode = hashCode * 59 + this.Badge.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
+                    hashCode = hashCode * 59 + ListHash.Of(this.Badge);
                 if (this.Keys != null)
-                    hashCode = hashCode * 59 + this.Keys.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
+                    hashCode = hashCode * 59 + ListHash.Of(this.Keys);
                 if (this.KeyRings != null)
-                    hashCode = hashCode * 59 + this.KeyRings.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
+                    hashCode = hashCode * 59 + ListHash.Of(this.KeyRings);
                 if (this.PersonOfficeFlowData != null)
                     hashCode = hashCode * 59 + this.PersonOfficeFlowData.GetHashCode();
                 if (this.PersonTimeAndAttendanceData != null)

@@ -340,11 +340,11 @@ namespace IO.Swagger.Model
                 // The lists contribute a hash built from their elements in order, not the list
                 // object's own hash.
                 if (this.Badge != null)
-                    hashCode = hashCode * 59 + this.Badge.Aggregate(41, (h, e) => unchecked(h * 59 + (e == null ? 0 : e.GetHashCode())));
+                    hashCode = hashCode * 59 + ListHash.Of(this.Badge);
                 if (this.Keys != null)
-                    hashCode = hashCode * 59 + this.Keys.Aggregate(41, (h, e) => unchecked(h * 59 + (e == null ? 0 : e.GetHashCode())));
+                    hashCode = hashCode * 59 + ListHash.Of(this.Keys);
                 if (this.KeyRings != null)
-                    hashCode = hashCode * 59 + this.KeyRings.Aggregate(41, (h, e) => unchecked(h * 59 + (e == null ? 0 : e.GetHashCode())));
+                    hashCode = hashCode * 59 + ListHash.Of(this.KeyRings);
                 if (this.PersonOfficeFlowData != null)
                     hashCode = hashCode * 59 + this.PersonOfficeFlowData.GetHashCode();
                 if (this.PersonTimeAndAttendanceData != null)

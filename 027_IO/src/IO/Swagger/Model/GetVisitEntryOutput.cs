@@ -1313,8 +1313,7 @@ namespace IO.Swagger.Model
                 if (this.Date5 != null)
                     hashCode = hashCode * 59 + this.Date5.GetHashCode();
                 if (this.Visitors != null)
-                    foreach (var visitor in this.Visitors)
-                        hashCode = hashCode * 59 + (visitor == null ? 0 : visitor.GetHashCode());
+                    hashCode = hashCode * 59 + ListHash.Of(this.Visitors);
                 return hashCode;
             }
         }

@@ -117,7 +117,7 @@ namespace IO.Swagger.Model {
                 hash = hash * 59 + this.DeviceAddress.GetHashCode();
               // This combines the hashes of the list's elements in order.
               if (this.Actuators != null)
-                hash = hash * 59 + this.Actuators.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
+                hash = hash * 59 + ListHash.Of(this.Actuators);
             return hash;
           }
         }

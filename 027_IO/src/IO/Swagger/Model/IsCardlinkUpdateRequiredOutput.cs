@@ -122,7 +122,7 @@ namespace IO.Swagger.Model {
                 hash = hash * 59 + this.IsCardlinkUpdateRequired.GetHashCode();
               // This uses a hash of the list's ids in order.
               if (this.AccessDomainIds != null)
-                hash = hash * 59 + this.AccessDomainIds.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
+                hash = hash * 59 + ListHash.Of(this.AccessDomainIds);
             return hash;
           }
         }

@@ -485,7 +485,7 @@ namespace IO.Swagger.Model {
                 if (this.MediaDefinitionUid != null)
                     hashCode = hashCode * 59 + this.MediaDefinitionUid.GetHashCode();
                 if (this.MediaApplicationDefinitions != null)
-                    hashCode = hashCode * 59 + this.MediaApplicationDefinitions.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
+                    hashCode = hashCode * 59 + ListHash.Of(this.MediaApplicationDefinitions);
                 return hashCode;
             }
         }

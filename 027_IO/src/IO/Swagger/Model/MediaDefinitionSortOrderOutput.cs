@@ -130,7 +130,7 @@ namespace IO.Swagger.Model {
                 if (this.Name != null)
                     hashCode = hashCode * 59 + this.Name.GetHashCode();
                 if (this.MediaApplicationDefinitionOutputs != null)
-                    hashCode = hashCode * 59 + this.MediaApplicationDefinitionOutputs.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
+                    hashCode = hashCode * 59 + ListHash.Of(this.MediaApplicationDefinitionOutputs);
                 return hashCode;
             }
         }

@@ -97,7 +97,7 @@ namespace IO.Swagger.Model {
                 int hashCode = 41;
                 // This uses a hash of the list's elements in order.
                 if (this.Nodes != null)
-                    hashCode = hashCode * 59 + this.Nodes.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
+                    hashCode = hashCode * 59 + ListHash.Of(this.Nodes);
                 return hashCode;
             }
         }

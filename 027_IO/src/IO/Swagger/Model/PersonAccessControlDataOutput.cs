@@ -687,11 +687,11 @@ namespace IO.Swagger.Model
                 // The three lists contribute a hash of their elements in order, matching the
                 // element-wise comparison in Equals.
                 if (this.AccessRights != null)
-                    hashCode = hashCode * 59 + this.AccessRights.Aggregate(17, (h, e) => unchecked(h * 31 + (e == null ? 0 : e.GetHashCode())));
+                    hashCode = hashCode * 59 + ListHash.Of(this.AccessRights);
                 if (this.Profiles != null)
-                    hashCode = hashCode * 59 + this.Profiles.Aggregate(17, (h, e) => unchecked(h * 31 + (e == null ? 0 : e.GetHashCode())));
+                    hashCode = hashCode * 59 + ListHash.Of(this.Profiles);
                 if (this.HasIndividualAccessRights != null)
-                    hashCode = hashCode * 59 + this.HasIndividualAccessRights.Aggregate(17, (h, e) => unchecked(h * 31 + (e == null ? 0 : e.GetHashCode())));
+                    hashCode = hashCode * 59 + ListHash.Of(this.HasIndividualAccessRights);
                 return hashCode;
             }
         }

@@ -685,11 +685,11 @@ namespace IO.Swagger.Model
                     hashCode = hashCode * 59 + this.PersonRoomData.GetHashCode();
                 // The list hashes are built from their elements in order, matching SequenceEqual.
                 if (this.AccessRights != null)
-                    hashCode = hashCode * 59 + this.AccessRights.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
+                    hashCode = hashCode * 59 + ListHash.Of(this.AccessRights);
                 if (this.Profiles != null)
-                    hashCode = hashCode * 59 + this.Profiles.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
+                    hashCode = hashCode * 59 + ListHash.Of(this.Profiles);
                 if (this.HasIndividualAccessRights != null)
-                    hashCode = hashCode * 59 + this.HasIndividualAccessRights.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
+                    hashCode = hashCode * 59 + ListHash.Of(this.HasIndividualAccessRights);
                 return hashCode;
             }
         }

@@ -131,7 +131,7 @@ namespace IO.Swagger.Model
                 // The list's hash is built from its items in order, so two lists with equal items
                 // hash alike, as Equals compares them.
                 if (this.Value != null)
-                    hashCode = hashCode * 59 + this.Value.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
+                    hashCode = hashCode * 59 + ListHash.Of(this.Value);
                 if (this.TimeElapsed != null)
                     hashCode = hashCode * 59 + this.TimeElapsed.GetHashCode();
                 return hashCode;

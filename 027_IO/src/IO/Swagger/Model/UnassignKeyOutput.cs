@@ -155,7 +155,7 @@ namespace IO.Swagger.Model
         if (this.IsCardlinkUpdateRequired != null)
           hashCode = hashCode * 59 + this.IsCardlinkUpdateRequired.GetHashCode();
         if (this.AccessDomainIds != null)
-          hashCode = hashCode * 59 + this.AccessDomainIds.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
+          hashCode = hashCode * 59 + ListHash.Of(this.AccessDomainIds);
         if (this.FkCardLog != null)
           hashCode = hashCode * 59 + this.FkCardLog.GetHashCode();
         return hashCode;

@@ -147,9 +147,9 @@ namespace IO.Swagger.Model
         if (this.IsCardlinkUpdateRequired != null)
           hashCode = hashCode * 59 + this.IsCardlinkUpdateRequired.GetHashCode();
         if (this.AccessDomainIds != null)
-          hashCode = hashCode * 59 + this.AccessDomainIds.Aggregate(0, (h, x) => h * 31 + x.GetHashCode());
+          hashCode = hashCode * 59 + ListHash.Of(this.AccessDomainIds);
         if (this.FkCardLogs != null)
-          hashCode = hashCode * 59 + this.FkCardLogs.Aggregate(0, (h, x) => h * 31 + x.GetHashCode());
+          hashCode = hashCode * 59 + ListHash.Of(this.FkCardLogs);
         return hashCode;
       }
     }

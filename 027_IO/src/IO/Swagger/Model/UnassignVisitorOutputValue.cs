@@ -107,7 +107,7 @@ namespace IO.Swagger.Model
         // 41 for a null list, otherwise 41*59 plus a hash of its items.
         int hashCode = 41;
         if (this.FkCardLogs != null)
-          hashCode = hashCode * 59 + this.FkCardLogs.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
+          hashCode = hashCode * 59 + ListHash.Of(this.FkCardLogs);
         return hashCode;
       }
     }

@@ -253,7 +253,7 @@ namespace IO.Swagger.Model
                 // The list contributes a hash of its elements in order, matching the element by
                 // element comparison of SequenceEqual in Equals.
                 if (this.CardLinkStates != null)
-                    hashCode = hashCode * 59 + this.CardLinkStates.Aggregate(41, (h, e) => h * 59 + (e == null ? 0 : e.GetHashCode()));
+                    hashCode = hashCode * 59 + ListHash.Of(this.CardLinkStates);
                 return hashCode;
             }
         }

@@ -99,8 +99,7 @@ namespace IO.Swagger.Model
                 // The hash combines the elements' hash codes in order, matching the SequenceEqual
                 // comparison in Equals. A null list leaves the seed at 41.
                 if (this.Resources != null)
-                    foreach (var resource in this.Resources)
-                        hashCode = hashCode * 59 + (resource == null ? 0 : resource.GetHashCode());
+                    hashCode = hashCode * 59 + ListHash.Of(this.Resources);
                 return hashCode;
             }
         }
