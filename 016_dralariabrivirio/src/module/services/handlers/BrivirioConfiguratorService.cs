@@ -300,7 +300,7 @@ namespace dralaria.brivirio.module.services.handlers
             var uid = message.GetParam("uid");
             // The task entry is removed on every exit path, so a new request for this uid is
             // accepted afterwards.
-            using var defer = new Defer(() => removeConfigTask(uid, token));
+            using var defer = new Defer(() => removeTask(_configTasks, uid, token));
 
             var device = getController(uid);
             if (device == null)
@@ -481,7 +481,7 @@ namespace dralaria.brivirio.module.services.handlers
             var uid = message.GetParam("uid");
             // The task entry is removed on every exit path, so a new request for this uid is
             // accepted afterwards.
-            using var defer = new Defer(() => removeConfigTask(uid, token));
+            using var defer = new Defer(() => removeTask(_configTasks, uid, token));
 
             var device = getController(uid);
 
@@ -515,13 +515,5 @@ namespace dralaria.brivirio.module.services.handlers
         #endregion
 
         private IDeviceController? getController(string uid) => _context.GetDeviceController(uid);
-
-        private void removeConfigTask(string uid, CancellationToken token)
-        {
-            if (_configTasks.TryGetValue(uid, out var task) && task.CancellationSource.Token == token)
-            {
-                ((ICollection<KeyValuePair<string, ConfigTask>>)_configTasks).Remove(KeyValuePair.Create(uid, task));
-            }
-        }
     }
 }

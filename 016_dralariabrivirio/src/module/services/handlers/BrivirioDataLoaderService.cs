@@ -322,7 +322,7 @@ internal class BrivirioDataLoaderService : BrivirioHandler, IIDKHandler, IDispos
         var uid = message.GetParam("uid");
         // Disposed on every exit path, including the early returns, so the uid is freed for the
         // next request.
-        using var defer = new Defer(() => removeDataTask(uid, token));
+        using var defer = new Defer(() => removeTask(_dataTasks, uid, token));
         var controller = _context.GetDeviceController(uid);
         if (controller == null)
         {
@@ -360,7 +360,7 @@ internal class BrivirioDataLoaderService : BrivirioHandler, IIDKHandler, IDispos
     async private Task importData(IContextBRIVIRIO context, Msg message, CancellationToken token)
     {
         var uid = message.GetParam("uid");
-        using var defer = new Defer(() => removeDataTask(uid, token));
+        using var defer = new Defer(() => removeTask(_dataTasks, uid, token));
         var controller = _context.GetDeviceController(uid);
         if (controller == null)
         {
@@ -453,11 +453,6 @@ internal class BrivirioDataLoaderService : BrivirioHandler, IIDKHandler, IDispos
             dynamicProcess(process);
             _dataDynamicTasks[process.Uid] = process;
         }
-    }
-    private bool removeDataTask(string uid, CancellationToken token)
-    {
-        return _dataTasks.TryGetValue(uid, out var task) && task.CancellationSource.Token == token
-            && _dataTasks.TryRemove(KeyValuePair.Create(uid, task));
     }
     private DynamicProcess? stopDynamicProcess(string uid)
     {

@@ -5,6 +5,7 @@ using dralaria.brivirio.module.interfaces;
 using dralaria.primitives.dto;
 using dralaria.primitives.service.interfaces;
 using ITV.Misc;
+using System.Collections.Concurrent;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Localization;
 
@@ -165,6 +166,16 @@ namespace dralaria.brivirio.module.services.handlers
             // for example 300 characters give 252 plus three dots.
             param0 = param0.Length > 255 ? param0[..252] + "..." : param0;
             return param0;
+        }
+
+        /// <summary>
+        /// Removes the uid's task entry only while it still holds the task with this token, so an
+        /// ending task leaves a newer request's entry for the same uid in place.
+        /// </summary>
+        protected static void removeTask(ConcurrentDictionary<string, ConfigTask> tasks, string uid, CancellationToken token)
+        {
+            if (tasks.TryGetValue(uid, out var task) && task.CancellationSource.Token == token)
+                tasks.TryRemove(KeyValuePair.Create(uid, task));
         }
     }
 }
