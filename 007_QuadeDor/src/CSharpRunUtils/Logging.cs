@@ -109,27 +109,27 @@ namespace CSharpRunUtils
 
         public static void Info(String format, params object[] args)
         {
-            Info(() => args != null && args.Length == 0 ? format : String.Format(format, args));
+            Info(makeLogFormat(format, args));
         }
 
         public static void Debug(String format, params object[] args)
         {
-            Debug(() => args != null && args.Length == 0 ? format : String.Format(format, args));
+            Debug(makeLogFormat(format, args));
         }
 
         public static void Error(String format, params object[] args)
         {
-            Error(() => args != null && args.Length == 0 ? format : String.Format(format, args));
+            Error(makeLogFormat(format, args));
         }
 
         public static void Fatal(String format, params object[] args)
         {
-            Fatal(() => args != null && args.Length == 0 ? format : String.Format(format, args));
+            Fatal(makeLogFormat(format, args));
         }
 
         public static void Warn(String format, params object[] args)
         {
-            Warn(() => args != null && args.Length == 0 ? format : String.Format(format, args));
+            Warn(makeLogFormat(format, args));
         }
 
         public static void Info(Func<string> func) { if (IsEnable && IsInfoEnable) writeLog(_log.Info, func); }
@@ -141,6 +141,11 @@ namespace CSharpRunUtils
         public static void Fatal(Func<string> func) { if (IsEnable && IsFatalEnable) writeLog(_log.Fatal, func); }
 
         public static void Warn(Func<string> func) { if (IsEnable && IsWarnEnable) writeLog(_log.Warn, func); }
+
+        private static Func<string> makeLogFormat(String format, object[] args)
+        {
+            return () => args != null && args.Length == 0 ? format : String.Format(format, args);
+        }
 
         /// <summary>
         /// The message text is built only when writeLog is called, and every message also goes to

@@ -92,27 +92,32 @@ namespace CSharpRunUtils
 
 		public static void Info(string format, params object[] args)
 		{
-			Info(() => args != null && args.Length == 0 ? format : string.Format(format, args));
+			Info(makeLogFormat(format, args));
 		}
 
 		public static void Debug(string format, params object[] args)
 		{
-			Debug(() => args != null && args.Length == 0 ? format : string.Format(format, args));
+			Debug(makeLogFormat(format, args));
 		}
 
 		public static void Error(string format, params object[] args)
 		{
-			Error(() => args != null && args.Length == 0 ? format : string.Format(format, args));
+			Error(makeLogFormat(format, args));
 		}
 
 		public static void Fatal(string format, params object[] args)
 		{
-			Fatal(() => args != null && args.Length == 0 ? format : string.Format(format, args));
+			Fatal(makeLogFormat(format, args));
 		}
 
 		public static void Warn(string format, params object[] args)
 		{
-			Warn(() => args != null && args.Length == 0 ? format : string.Format(format, args));
+			Warn(makeLogFormat(format, args));
+		}
+
+		private static Func<string> makeLogFormat(string format, object[] args)
+		{
+			return () => args != null && args.Length == 0 ? format : string.Format(format, args);
 		}
 
 		/// <summary>
