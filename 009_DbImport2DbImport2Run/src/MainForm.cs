@@ -264,7 +264,6 @@ namespace DbImport2.DbImport2Run
 
             if (colLetters.Count() <= 2)
             {
-                int count = 0;
                 foreach (string col in colLetters)
                 {
                     foreach (char letter in col)
@@ -275,7 +274,6 @@ namespace DbImport2.DbImport2Run
                             columnIndex = columnIndex != null ? (columnIndex + 1) * 26 + index : index;
                         }
                     }
-                    count++;
                 }
             }
             return columnIndex;
