@@ -13,9 +13,7 @@ namespace QuadeDor.zalrifen_run.Utils.AM.UserFilters {
 			}
 			// With external ids on, the id comes from the "external_id" parameter instead of the
 			// user's own id.
-			var idString = Program.UseExternalId
-				? (user.ExtendedParams.ContainsKey("external_id") ? user.ExtendedParams["external_id"] : null)
-				: user.Id;
+			var idString = AMGeneratorId.User(user);
 
 			uint id;
 			// The id must parse as a nonzero 32-bit unsigned number; "0", "-5" or "4294967296" are
