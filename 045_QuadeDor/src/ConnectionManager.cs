@@ -115,7 +115,9 @@ namespace QuadeDor
                 {
                     Trace.TraceError("{0}:{1}:hub connection start:{2}", _root.CoreType, _root.CoreId, ex.Message);
                     _root.SendMessage("EVENT_CHANNEL_CLOSED", string.Format("{0} {1}", hostAndPort, ex.Message));
-                    return;
+                    // The session is ended here too; the error goes on to RunAsync's 5 s retry.
+                    await _api.Logout(CancellationToken.None);
+                    throw;
                 }
 
                 try
