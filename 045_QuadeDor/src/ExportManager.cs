@@ -107,8 +107,8 @@ namespace QuadeDor
                 var period = si.Key;
                 request.Period = period;
                 request.Days = new List<DayDetails>(period);
-                // The exported start date is two days after the earliest shift interval.
-                request.StartDate = startDate.AddDays(2);
+                // The exported start date is the earliest shift interval.
+                request.StartDate = startDate;
                 request.Weekly = false;
 
                 // Each day index d in 0..period-1 collects the intervals whose start date falls on
