@@ -274,7 +274,8 @@ namespace QuadeDor
         }
 
         string accessLevelNumber;
-        if (extDep.AccessGroupToken == _root.AccessGroupAlways)
+        if (_root.AccessGroupAlways != 0 &&
+            extDep.AccessGroupToken == _root.AccessGroupAlways)
         {
           accessLevelNumber = "*";
         }
