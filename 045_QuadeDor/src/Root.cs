@@ -223,7 +223,8 @@ namespace QuadeDor
 		{
 			var token = this.Token;
 			// отменится с задачей расчета, но задача экспорта не начнется не дождавшись отмены
-			return _sprTask = _sprTask.ContinueWith(_ => startFunc(token), token).Unwrap();
+			return _sprTask = _sprTask.ContinueWith(_ => startFunc(token), token,
+				TaskContinuationOptions.LazyCancellation, TaskScheduler.Current).Unwrap();
 		}
 
 		internal async Task DeviceUpload(CancellationToken token)
