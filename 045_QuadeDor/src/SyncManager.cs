@@ -124,9 +124,9 @@ namespace QuadeDor
             var accessGroupAlways = new AccessGroupSetRequest();
             accessGroupAlways.Name = Resources.AccessGroupAlwaysName;
             accessGroupAlways.Token = accessGroup_ALWAYS?.Token ?? 0;
-            // Grant every door with the root's stored ScheduleAlways token. That is the value read
-            // before this sync, not resultAlways, which is only saved at the end.
-            accessGroupAlways.Rules = _root.FindAllChildren<Door>(true).Select(d => new AccessRuleDetails() { DoorToken = d.ObjectToken, ScheduleToken = _root.ScheduleAlways }).ToList();
+            // Grant every door with the ScheduleAlways token just written (resultAlways); the root
+            // itself is only updated at the end.
+            accessGroupAlways.Rules = _root.FindAllChildren<Door>(true).Select(d => new AccessRuleDetails() { DoorToken = d.ObjectToken, ScheduleToken = resultAlways.ResultToken }).ToList();
 
             var resultAccessGroupAlways = await _api.AccessGroupSet(accessGroupAlways, token);
 
