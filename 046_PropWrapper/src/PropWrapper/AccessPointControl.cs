@@ -110,8 +110,9 @@ namespace PropWrapper
       beginModeCombo.SelectedIndex = message.GetParamAsInt32(Params.CHECK_BEGIN);
       expireModeCombo.SelectedIndex = message.GetParamAsInt32(Params.CHECK_EXPIRE);
       workModeCombo.SelectedIndex = message.GetParamAsInt32(Params.VTYPE);
-      // The spin accepts only 2 to 240; any other value throws on assignment.
-      timeOutSpin.Value = message.GetParamAsInt32(Params.R_TIMEOUT);
+      // The spin accepts only 2 to 240, so the stored value is clamped to its range.
+      timeOutSpin.Value = Math.Max(timeOutSpin.Minimum,
+        Math.Min(message.GetParamAsInt32(Params.R_TIMEOUT), timeOutSpin.Maximum));
       // The stored seconds are clamped to the picker's MinDate/MaxDate range, built the same way
       // in the designer; a Value outside it throws. Example: 90 seconds gives today 00:01:30.
       apbTimeoutPicker.Value = DateTime.Now.Date.AddSeconds(
