@@ -63,6 +63,7 @@ namespace QuadeDor.jalrofen_run.IntellectObjects
             if (currentIndex == 0 && totalNumber == 0)
             {
                 _tempFacesData = null;
+                _faceCaptureInProgress = false;
                 sendExtentionMessage(_extSession, "SESSION_INFO", "info", "Registration canceled!");
                 return;
             }
