@@ -576,7 +576,8 @@ namespace BioSDK
             // and text, then the SDK handle. Managed HGlobal blocks go last.
             closeDevice(phhandle, DEVICE_ID.AUTO);
             freeFIRHandle(phfir);
-            freeTextFIR(ptextFir);
+            if (error == Errors.NONE)
+                freeTextFIR(ptextFir);
             terminate(phhandle);
             toFreeList.ForEach(p => Marshal.FreeHGlobal(p));
             return true;
