@@ -93,6 +93,7 @@ namespace ExtentionLib
                 case "GET_PERSON_FACES":
                     _personFacesData    = e.Event.GetParam( "jalrofen_faces" );
                     _personFacesProData = e.Event.GetParam( "jalrofen_faces_pro" );
+                    updateControlsState();
                     break;
 
                 case "SESSION_ACCEPTED":
