@@ -86,7 +86,7 @@ namespace QuadeDor
 
 		public override void OnMessage(ref Msg msg)
 		{
-			// A second SET_PARAMS replaces the worker without detaching the old one's event
+			// A second SET_PARAMS replaces the worker after detaching the old one's event
 			// handler.
 			if (msg.Action == "INIT" || msg.Action == "SET_PARAMS")
 			{
@@ -102,6 +102,8 @@ namespace QuadeDor
 						SharpUtils.SprParser.Get().ParseSPRConfig(msg, "time_zones", "access_levels", "accounts", "departments", "holidays");
 					}
 					_sdkWorker?.Stop();
+					if (_sdkWorker != null)
+						_sdkWorker.OnEventReceived -= this.onEventReceived;
 					_sdkWorker = new HTTPWorker(msg.GetParam("server_ip"), msg.GetParamAsInt32("server_port"));
 					_sdkWorker.OnEventReceived += this.onEventReceived;
 					_dynamic = msg.GetParamAsBool("dynamic");
