@@ -119,6 +119,14 @@ namespace QuadeDor
 			//наполняем change manager сообщениями
 			_changesList = new List<Msg>();
 			_hardwareList.GetChildsByMaster("-1").ForEach(computer => processRecurse(computer.LID));
+			foreach (var storedLid in _flatTree.Keys.ToList())
+			{
+				JHardware storedHardware;
+				if (storedLid != "-1" && !_hardwareList.IsLidExist(storedLid, out storedHardware))
+				{
+					processRecurse(storedLid);
+				}
+			}
 
 			_changesList.ForEach((message) => CoreSenderSingleton.SendToCore(message));
 		}
