@@ -436,8 +436,19 @@ namespace QuadeDor
 				}
 				catch( Exception ) { return; }
 
-				// A failure here is outside the try blocks and ends the thread with an exception.
-				HttpWebResponse response = request.GetResponse() as HttpWebResponse;
+				// A failure here closes the probe socket and retries after a pause.
+				HttpWebResponse response;
+				try
+				{
+					response = request.GetResponse() as HttpWebResponse;
+				}
+				catch( Exception ex )
+				{
+					Trace.WriteLine( "belnorix: unable to open event stream. " + ex.Message );
+					socket.Close();
+					Thread.Sleep( 1000 );
+					continue;
+				}
 				while( _poolActive )
 				{
 					try
