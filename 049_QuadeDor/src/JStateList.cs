@@ -150,22 +150,21 @@ namespace QuadeDor
                     addState(ref key, "Mode_", Mode);
                     changedStates.Add(key);
                 }
-                // Unlike the other fields, the fire entries have no empty-value check. A null
-                // FireUnlock or FireZone that differs from before leaves the key null, and that
-                // null is added to the list.
+                // A null FireUnlock or FireZone that differs from before leaves the key null, and that
+                // null is not added to the list.
                 if (FireStat != null)
                 {
                     if (previousState == null || previousState.FireStat == null || previousState.FireStat.FireUnlock != FireStat.FireUnlock)
                     {
                         string firestate = null;
                         addState(ref firestate, "FireUnlock_", FireStat.FireUnlock);
-                        changedStates.Add(firestate);
+                        if (firestate != null) changedStates.Add(firestate);
                     }
                     if (previousState == null || previousState.FireStat == null || previousState.FireStat.FireZone != FireStat.FireZone)
                     {
                         string firestate = null;
                         addState(ref firestate, "FireZone_", FireStat.FireZone);
-                        changedStates.Add(firestate);
+                        if (firestate != null) changedStates.Add(firestate);
                     }
                 }
                 if (!string.IsNullOrEmpty(Alarm) && (previousState == null || previousState.Alarm != Alarm))
