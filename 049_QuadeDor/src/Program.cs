@@ -81,7 +81,7 @@ namespace QuadeDor
                 // The card number is a decimal integer: the low 16 bits are the card and the next
                 // 16 bits the facility code. For example, 65537 gives card 1 and facility 1. A
                 // non-numeric value throws FormatException.
-                var hexMarkedCard = int.Parse(card);
+                var hexMarkedCard = unchecked((int)uint.Parse(card));
                 message.SetParamInt("card", hexMarkedCard & 0xFFFF);
                 message.SetParamInt("facility_code", (hexMarkedCard >> 16) & 0xFFFF);
             }
