@@ -30,7 +30,7 @@ namespace QuadeDor
         string levelId;
         if (employee.AccessGroupInherited)
           levelId = ",";
-        else if (employee.AccessGroupToken == _root.AccessGroupAlways)
+        else if (_root.AccessGroupAlways != 0 && employee.AccessGroupToken == _root.AccessGroupAlways)
           levelId = "*";
         else if (employee.AccessGroupToken == _root.AccessGroupNever)
           levelId = "-";
