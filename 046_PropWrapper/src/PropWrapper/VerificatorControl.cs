@@ -131,7 +131,7 @@ namespace PropWrapper
 			beginModeCombo.SelectedIndex = message.GetParamAsInt32(Params.CHECK_BEGIN);
 			expireModeCombo.SelectedIndex = message.GetParamAsInt32(Params.CHECK_EXPIRE);
 			workModeCombo.SelectedIndex = message.GetParamAsInt32(Params.VTYPE);
-			timeOutSpin.Value = message.GetParamAsInt32(Params.R_TIMEOUT);
+			timeOutSpin.Value = Math.Max(timeOutSpin.Minimum, Math.Min(message.GetParamAsInt32(Params.R_TIMEOUT), timeOutSpin.Maximum));
 			tempModeCombo.SelectedIndex = message.GetParamAsInt32(Params.CHECK_TEMP);
 			tempMinSpin.Value = (decimal)message.GetParamAsDouble(Params.CHECK_TEMP_MIN);
 			tempMaxSpin.Value = (decimal)message.GetParamAsDouble(Params.CHECK_TEMP_MAX);
