@@ -97,6 +97,7 @@ namespace QuadeDor
 						// Must run before anything else sends through CoreSenderSingleton.
 						CoreSenderSingleton.Init(this.MessageSender, "XABC_ROOT", this.SourceId);
 
+						SharpUtils.SprParser.Get().OnUserDynamic -= this.onUserDynamic;
 						SharpUtils.SprParser.Get().OnUserDynamic += this.onUserDynamic;
 
 						SharpUtils.SprParser.Get().ParseSPRConfig(msg, "time_zones", "access_levels", "accounts", "departments", "holidays");
