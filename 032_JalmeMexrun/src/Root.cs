@@ -1261,7 +1261,8 @@ namespace JalmeMex.run
             _cts.Cancel();
             var cts = _cts = new CancellationTokenSource();
             var prms = ItvParams;
-            _task = _task.ContinueWith(_ => workAsync(prms, cts.Token), cts.Token).Unwrap();
+            _task = _task.ContinueWith(_ => workAsync(prms, cts.Token), cts.Token,
+                TaskContinuationOptions.LazyCancellation, TaskScheduler.Current).Unwrap();
         }
 
         private async Task tryToConnectViaApi()

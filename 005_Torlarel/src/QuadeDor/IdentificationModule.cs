@@ -148,7 +148,8 @@ namespace QuadeDor
 		{
 			_cts?.Cancel();
 			var cts = _cts = new CancellationTokenSource();
-			_listenerTask = _listenerTask.ContinueWith(_ => listenerWorkAsync(ip, port, cts.Token), _cts.Token).Unwrap();
+			_listenerTask = _listenerTask.ContinueWith(_ => listenerWorkAsync(ip, port, cts.Token), _cts.Token,
+				TaskContinuationOptions.LazyCancellation, TaskScheduler.Current).Unwrap();
 		}
 
 		private async Task listenerWorkAsync(IPAddress ip, UInt16 port, CancellationToken token)
