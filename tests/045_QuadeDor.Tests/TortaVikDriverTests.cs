@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Text;
 using System.Threading;
 using ITV.Misc;
 using Newtonsoft.Json.Linq;
@@ -143,6 +145,36 @@ namespace QuadeDor.Tests
             Assert.NotNull(wait("DISCONNECTED", "401"));
             _sent.Clear();
             Assert.NotNull(wait("CONNECTED", ms: 10000));
+        }
+
+        [Fact]
+        public void A_hub_that_does_not_start_ends_the_session_and_is_retried_after_5_s()
+        {
+            // A server whose web API answers but whose hub is missing (404).
+            var paths = new List<string>();
+            var http = new HttpListener();
+            http.Prefixes.Add("http://127.0.0.1:18393/");
+            http.Start();
+            ThreadPool.QueueUserWorkItem(_ =>
+            {
+                try
+                {
+                    for (HttpListenerContext c; (c = http.GetContext()) != null; c.Response.Close())
+                    {
+                        lock (paths) paths.Add(c.Request.Url.Segments.Last());
+                        c.Response.StatusCode = c.Request.Url.AbsolutePath.StartsWith("/json/") ? 200 : 404;
+                        c.Response.OutputStream.Write(Encoding.UTF8.GetBytes("{UserSID:'s'}"), 0, 13);
+                    }
+                }
+                catch (Exception) { } // closed
+            });
+            send("TORTAVIK_ROOT|1|INIT|token<0>,address<127.0.0.1>,port<18393>,login<admin>,password<secret>,sync_photos<0>,virtual_dynamic<0>");
+            send("TORTAVIK_ROOT|1|INIT_CONFIRM|");
+            until(() => { lock (paths) return paths.Count >= 3; });
+            Thread.Sleep(1000);
+            http.Close();
+            lock (paths) Assert.Equal("Authenticate negotiate Logout", string.Join(" ", paths));
+            Assert.NotNull(wait("DISCONNECTED", "404"));
         }
 
         [Fact]
@@ -304,11 +336,16 @@ namespace QuadeDor.Tests
         {
             connect(extra: predefined());
             sprObjects();
+            send("TORTAVIK_ROOT|1|SETUP_TIMEZONE|time_zone<7>,name<Shift>,tortavik_token<>,INTERVAL.days.count<1>,INTERVAL.time1.0<08:00:00>,INTERVAL.time2.0<20:00:00>,INTERVAL.days.0<512,01.03.2024,3>");
             send("TORTAVIK_ROOT|1|WRITE_SPR|_react_description<Export>");
             Assert.NotNull(wait("SYSTEM_MESSAGE", "Export: done", 20000));
             Func<string, string, JObject> named = (k, n) => { lock (Srv.Store) return Srv.Store[k].Single(o => (string)o["Name"] == n); };
             var day = named("Schedule", "Day");
             Assert.Equal("[480,1020][][480,1020][][][][]", string.Concat(day["Days"].Select(d => "[" + string.Join(",", d["Intervals"].Where(i => (int)i["Finish"] > 0).SelectMany(i => new[] { i["Start"], i["Finish"] })) + "]")));
+            // The shift cycle starts on its first day, where the exported day 0 lies.
+            var shift = named("Schedule", "Shift");
+            var first = shift["Days"][0]["Intervals"][0];
+            Assert.Equal(new DateTime(2024, 3, 1) + "|480-1200", (DateTime)shift["StartDate"] + "|" + first["Start"] + "-" + first["Finish"]);
             var staff = named("AccessGroup", "Staff");
             Assert.Equal(_door + ">" + day["Token"], (string)staff["Rules"][0]["DoorToken"] + ">" + staff["Rules"][0]["ScheduleToken"]);
             var hq = named("Department", "HQ");
@@ -334,6 +371,7 @@ namespace QuadeDor.Tests
                 Assert.Equal("" + Srv.Store["Schedule"][0]["Token"], update.GetParam("schedule_always"));
                 Assert.Equal("" + Srv.Store["AccessGroup"][1]["Token"], update.GetParam("access_group_never"));
                 Assert.Equal(new[] { _door }, Srv.Store["AccessGroup"][0]["Rules"].Select(r => (int)r["DoorToken"]));
+                Assert.Equal((int)Srv.Store["Schedule"][0]["Token"], (int)Srv.Store["AccessGroup"][0]["Rules"][0]["ScheduleToken"]);
             }
             // The saved tokens restart the connection, which cancels the running export.
             Assert.NotNull(wait("SYSTEM_MESSAGE", "First: error"));
