@@ -42,9 +42,11 @@ public class PropWrapperJobs
             "text |||" + p.Replace("check_mask<22>", "check_mask<6>"), // OCCLUSION (16) has no check box
             "text controlModeCombo Vftype 1",
             "text |||" + p.Replace("vtype<1>", "vtype<0>").Replace("temp<2>", "temp<1>").Replace("check_mask<22>", "check_mask<38>"),
+            "return 0", "text |||" + p.Replace("r_timeout<5>", "r_timeout<240>").Replace("check_mask<22>", "check_mask<6>"), // clamped
             "return 0", "return 3", "return 2"
         }, Host($"call {E}LoadVerificator VIRTUAL_FACE_VF|1|SETUP|hwnd<{{hwnd}}>,{p}\nbstr {E}SaveVerificator\n" +
             "text controlModeCombo\nui workModeCombo 0\nui tempModeCombo 1\nui evasionFullMaskCheck 1\n" +
+            $"bstr {E}SaveVerificator\ncall {E}LoadVerificator VIRTUAL_FACE_VF|1|SETUP|hwnd<{{hwnd}}>,{p.Replace("r_timeout<5>", "r_timeout<300>")}\n" +
             $"bstr {E}SaveVerificator\ncall {E}ExitVerificator\ncall {E}ExitVerificator\nbstr {E}SaveVerificator\n"));
     }
 
@@ -59,11 +61,13 @@ public class PropWrapperJobs
             "text |||" + face.Replace("vtype<3>", "vtype<1>").Replace("liveness<0>", "liveness<1>"),
             "return -1", "return 0",
             "text |||" + auto.Replace("apb_timeout<5>", "apb_timeout<10>"),
+            "return 0", "text |||" + auto.Replace("r_timeout<240>", "r_timeout<2>").Replace("apb_timeout<5>", "apb_timeout<10>"), // clamped
             "return 0", "return 2"
         }, Host($"call {E}LoadAccessPoint VIRTUAL_FACE_AP|1|SETUP|hwnd<0>,{face}\n" +
             $"call {E}LoadAccessPoint VIRTUAL_FACE_AP|1|SETUP|hwnd<{{hwnd}}>,{face}\nui livenessCheck 1\nui workModeCombo 1\nbstr {E}SaveAccessPoint\n" +
             $"call {E}LoadAccessPoint VIRTUAL_AUTO_AP|2|SETUP|hwnd<{{hwnd}}>,{auto.Replace("vtype<1>", "vtype<3>")}\n" +
             $"call {E}LoadAccessPoint VIRTUAL_AUTO_AP|2|SETUP|hwnd<{{hwnd}}>,{auto}\nbstr {E}SaveAccessPoint\n" +
+            $"call {E}LoadAccessPoint VIRTUAL_AUTO_AP|2|SETUP|hwnd<{{hwnd}}>,{auto.Replace("r_timeout<240>", "r_timeout<0>")}\nbstr {E}SaveAccessPoint\n" +
             $"call {E}ExitAccessPoint\nbstr {E}SaveAccessPoint\n"));
     }
 
