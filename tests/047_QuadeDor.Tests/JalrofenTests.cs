@@ -230,6 +230,25 @@ public class JalrofenJobs : IDisposable
     }
 
     [Fact]
+    public void FaceCapture_CancelledByTerminal_CanStartAgain()
+    {
+        Func<string, string> pext = a => $"JALROFEN_TERMINAL|7|PEXT_RUN_REACT|pext_action<{a}>,pext_session_guid<g>,pext_src_type<PERSON>,pext_src_id<10>";
+        using (var t = Linked())
+        {
+            Wait("CONNECTED");
+            Send(pext("PEXT_SESSION_STARTED"));
+            Send(pext("CAPTURE_FACE"));
+            t.Expect("FACE_REG|1");
+            t.Write("FACE|0|0|");
+            Assert.NotNull(Wait("PEXT_RUN_EVENT", m => m.GetParam("info") == "Registration canceled!"));
+            core.Clear();
+            Send(pext("CAPTURE_FACE"));
+            Assert.NotNull(Wait("PEXT_RUN_EVENT", m => m.GetParam("info") == "Face registration started..."));
+            Assert.Equal("FACE_REG|1|0", t.Expect("FACE_REG|1"));
+        }
+    }
+
+    [Fact]
     public void WriteUsers_SendsTimesGroupsAndUsers()
     {
         Send(Person);
