@@ -99,6 +99,14 @@ public class ExtentionJobs : IDisposable
     }
 
     [Fact]
+    public void FacesReplyEnablesRemoveBeforeTheSession()
+    {
+        string output = Host("process JALROFEN_TERMINAL 7 42\n?GET_PERSON_FACES\nmsg JALROFEN_TERMINAL|7|GET_PERSON_FACES|jalrofen_faces<F0>,jalrofen_faces_pro<P0>\n" +
+            "ui removeFacesProButton\nui okButton\n?param");
+        Assert.Contains("process True\nparam jalrofen_faces F0\nparam jalrofen_faces_pro \n", output);
+    }
+
+    [Fact]
     public void CardIsReadFromTheFirstReaderAsThreeHexBytes()
     {
         Assert.Contains("card 0 001234 \n", Host("read JALROFEN_SERVER 1\nui readCardButton\nui okButton\n?card"));
