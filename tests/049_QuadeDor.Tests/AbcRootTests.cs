@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using ITV.Misc;
 using Newtonsoft.Json.Linq;
@@ -66,9 +69,11 @@ public class AbcRootJobs : IDisposable
     }
 
     [Fact]
-    public void HardwareSync_PublishesLevelsAndCreatesOrUpdatesObjects()
+    public void HardwareSync_PublishesLevelsAndCreatesUpdatesOrDeletesObjects()
     {
         InitChild("XABC_ANCG_LINE", "6");
+        InitChild("XABC_ANCG_RDR", "8");
+        ((JArray)server.Store["Hardware"]).Remove(Get("Hardware", "8"));
         Send("XABC_ROOT|1|HARDWARE_SYNC|");
         Assert.Equal("All", Wait("CORE", "UPDATE_OBJECT", "XABC_ROOT").GetParam("LEVEL.name.0"));
         Msg ancg = Wait("CORE", "CREATE_OBJECT", "XABC_ANCG");
@@ -76,6 +81,7 @@ public class AbcRootJobs : IDisposable
         Assert.Equal("1.1", ancg.GetParam("parent_id"));
         Assert.Equal("Loop (1.6)", Wait("CORE", "UPDATE_OBJECT", "XABC_ANCG_LINE").GetParam("name"));
         Assert.Equal("1.1.1", Wait("CORE", "CREATE_OBJECT", "XABC_ANCG_RELAY").GetParam("parent_id"));
+        Assert.Equal("1.8", Wait("CORE", "DELETE_OBJECT", "XABC_ANCG_RDR")?.GetParam("objid"));
     }
 
     [Fact]
@@ -84,6 +90,9 @@ public class AbcRootJobs : IDisposable
         InitChild("XABC_ANCG_LINE", "6");
         Assert.Equal("STATE_NORM", Wait("XABC_ANCG_LINE", "SET_STATE").GetParam("multi_state"));
         Assert.NotNull(Wait("XABC_ANCG_LINE", "ZONE_GUARD"));
+        InitChild("XABC_ANCG", "5"); // FireStat without FireZone
+        Assert.NotNull(Wait("XABC_ANCG", "FIRE_ALARM_ON"));
+        Assert.DoesNotContain(core.Sent, m => m.SourceType == "XABC_ANCG" && m.Action == "");
     }
 
     [Fact]
@@ -127,6 +136,8 @@ public class AbcRootJobs : IDisposable
         server.Event("8", "1", "Access", "65539");
         Msg access = Wait("XABC_ANCG_RDR", "ACCESS_IN");
         Assert.Equal(new[] { "Petrov Ivan", "3", "1" }, new[] { "param0", "card", "facility_code" }.Select(access.GetParam));
+        server.Event("8", "1", "Access", "2147549187"); // facility 32769, card 3
+        Assert.Equal("3", core.WaitFor(m => m.GetParam("facility_code") == "32769")?.GetParam("card"));
         server.Event("42", "999", "VeryLongUnknownKind", null);
         Assert.Equal("Unknown device: ", Wait("XABC_ROOT", "VeryLongUnknownK").GetParam("param0"));
         server.SetState("6", "State", "Alarm");
@@ -199,6 +210,28 @@ public class AbcRootJobs : IDisposable
         Assert.NotNull(core.WaitFor(m => m.Action == "SERVER_LOST", 10000));
         Thread.Sleep(4000);
         Assert.Equal(1, core.Sent.Count(m => m.Action == "SERVER_LOST"));
+    }
+
+    [Fact]
+    public void OnlineStreamRefused_IsRetried()
+    {
+        var fake = new TcpListener(IPAddress.Loopback, 0); // answers /version/, refuses /online/ with 503
+        fake.Start();
+        int online = 0;
+        Action<TcpClient> serve = c =>
+        {
+            var r = new StreamReader(c.GetStream());
+            string get = r.ReadLine(), body = get.Contains("/online/") ? "" : "{'APIVersion':{'Version':'1'}}";
+            while (!string.IsNullOrEmpty(r.ReadLine())) { }
+            if (body == "") Interlocked.Increment(ref online);
+            var w = new StreamWriter(c.GetStream());
+            w.Write((body == "" ? "HTTP/1.1 503 Busy" : "HTTP/1.1 200 OK") + "\r\nConnection: close\r\nContent-Length: " + body.Length + "\r\n\r\n" + body);
+            w.Flush(); c.Close();
+        };
+        new Thread(() => { try { while (true) { var c = fake.AcceptTcpClient(); new Thread(() => { try { serve(c); } catch (Exception) { } }) { IsBackground = true }.Start(); } } catch (Exception) { } }) { IsBackground = true }.Start();
+        Send("XABC_ROOT|1|SET_PARAMS|server_ip<127.0.0.1>,LEVELLINK.id.count<0>,server_port<" + ((IPEndPoint)fake.LocalEndpoint).Port + ">");
+        Assert.True(SpinWait.SpinUntil(() => online >= 2, 15000));
+        fake.Stop();
     }
 
     [Fact]
