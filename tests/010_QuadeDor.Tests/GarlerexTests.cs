@@ -147,6 +147,7 @@ public class GarlerexTests
         {
             r.Reply("MSG,A,2,2,5", "40", "SENSOR_LINE_CHECK_ERROR");
             r.Reply("FE,A,15,2,5", "50", "SET_ALARM_POINT");
+            r.State("50", "NORM+ALARM"); // the zone takes its alarm after sending the point
             r.In("GARLEREX_SENSOR_LINE|40|PROCESS_ALARM|");
             r.State("50", "NORM");
             Assert.NotNull(r.Core.Sent.Find(x => x.Action == "DEL_ALL_AP" && x.SourceId == "40"));
