@@ -31,7 +31,8 @@ public class DriverTests : IDisposable
         new Thread(panel) { IsBackground = true }.Start();
     }
 
-    public void Dispose() { App.Inst.Release(); _line.Dispose(); }
+    // What is still queued (a READ_CONFIG's line restart) runs first, or it would restart the line after the release.
+    public void Dispose() { App.Inst.Invoke(() => { }).Wait(); App.Inst.Release(); _line.Dispose(); }
 
     // Answers each frame as the station does: a poll with a queued event, anything else with an ACK.
     void panel()
