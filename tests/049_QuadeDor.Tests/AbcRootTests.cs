@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using ITV.Misc;
 using Newtonsoft.Json.Linq;
@@ -215,23 +214,27 @@ public class AbcRootJobs : IDisposable
     [Fact]
     public void OnlineStreamRefused_IsRetried()
     {
-        var fake = new TcpListener(IPAddress.Loopback, 0); // answers /version/, refuses /online/ with 503
-        fake.Start();
+        // A server that answers /version/ and refuses /online/ with 503.
         int online = 0;
-        Action<TcpClient> serve = c =>
+        var http = new HttpListener();
+        http.Prefixes.Add("http://127.0.0.1:18261/");
+        http.Start();
+        ThreadPool.QueueUserWorkItem(_ =>
         {
-            var r = new StreamReader(c.GetStream());
-            string get = r.ReadLine(), body = get.Contains("/online/") ? "" : "{'APIVersion':{'Version':'1'}}";
-            while (!string.IsNullOrEmpty(r.ReadLine())) { }
-            if (body == "") Interlocked.Increment(ref online);
-            var w = new StreamWriter(c.GetStream());
-            w.Write((body == "" ? "HTTP/1.1 503 Busy" : "HTTP/1.1 200 OK") + "\r\nConnection: close\r\nContent-Length: " + body.Length + "\r\n\r\n" + body);
-            w.Flush(); c.Close();
-        };
-        new Thread(() => { try { while (true) { var c = fake.AcceptTcpClient(); new Thread(() => { try { serve(c); } catch (Exception) { } }) { IsBackground = true }.Start(); } } catch (Exception) { } }) { IsBackground = true }.Start();
-        Send("XABC_ROOT|1|SET_PARAMS|server_ip<127.0.0.1>,LEVELLINK.id.count<0>,server_port<" + ((IPEndPoint)fake.LocalEndpoint).Port + ">");
+            try
+            {
+                for (HttpListenerContext c; (c = http.GetContext()) != null; c.Response.Close())
+                {
+                    byte[] version = Encoding.UTF8.GetBytes("{'APIVersion':{'Version':'1'}}");
+                    if (c.Request.Url.AbsolutePath.Contains("online")) { Interlocked.Increment(ref online); c.Response.StatusCode = 503; }
+                    else c.Response.OutputStream.Write(version, 0, version.Length);
+                }
+            }
+            catch (Exception) { } // closed
+        });
+        Send("XABC_ROOT|1|SET_PARAMS|server_ip<127.0.0.1>,LEVELLINK.id.count<0>,server_port<18261>");
         Assert.True(SpinWait.SpinUntil(() => online >= 2, 15000));
-        fake.Stop();
+        http.Close();
     }
 
     [Fact]
