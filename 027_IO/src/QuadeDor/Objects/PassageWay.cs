@@ -74,11 +74,10 @@ namespace QuadeDor.Objects
             {
                 ExecuteCommandOutputWithTime res = await GetParent<Root>().OpenApi.OpenDoor(DBObject.PassagewayUID);
                 {
-                    var _res = res;
                     var msg = new Msg(CoreType, CoreId, "SYS_MSG");
                     // A null result is reported as an unresponsive device rather than as a
                     // failure.
-                    msg.SetParam("param0", (_res == null) ? "Device is not responding" : "PassageWay open request is executed");
+                    msg.SetParam("param0", (res == null) ? "Device is not responding" : "PassageWay open request is executed");
                     SendMessage(msg);
                 }
             }

@@ -558,7 +558,7 @@ namespace QuadeDor.Objects
                 diag.DataSources.Add(DataSource.SqlDataSource);
                 diag.SelectedDataSource = DataSource.SqlDataSource;
                 diag.SelectedDataProvider = DataProvider.OleDBDataProvider;
-                DialogResult result = DataConnectionDialog.Show(diag);
+                DataConnectionDialog.Show(diag);
             }
         }
     }   
