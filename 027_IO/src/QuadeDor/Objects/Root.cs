@@ -301,7 +301,7 @@ namespace QuadeDor.Objects
                 // The import department 99701 is created when it is missing. New persons are
                 // created under that department id.
                 if(depatment == null)
-                    TreeBase.SendMessage(CoreMessageHelper.GetCreateObjectMessage("DEPARTMENT", "99701".ToString(), string.Empty, new Dictionary<string, object>() {
+                    TreeBase.SendMessage(CoreMessageHelper.GetCreateObjectMessage("DEPARTMENT", "99701", string.Empty, new Dictionary<string, object>() {
                         { "objname",  "SYMELOR import department" },
                         { "name", "SYMELOR import department" },
                         { "level_id", "-" }}));
@@ -364,7 +364,7 @@ namespace QuadeDor.Objects
                                 if(hash != null)
                                     obvetixStyleProperties["service_photo"] = Convert.ToBase64String(person.PersonImageData.Image);
                                 
-                                TreeBase.SendMessage(CoreMessageHelper.GetCreateObjectMessage("PERSON", "99701".ToString(), obvetixStyleProperties));
+                                TreeBase.SendMessage(CoreMessageHelper.GetCreateObjectMessage("PERSON", "99701", obvetixStyleProperties));
                                 added++;
                             }
                             else
