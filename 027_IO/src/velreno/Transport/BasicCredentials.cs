@@ -155,12 +155,12 @@ namespace velreno.Transport
         /// Does the SignalR negotiate step by hand with Basic auth so the returned connection token
         /// and id can be sent as headers; it blocks the calling thread.
         /// </summary>
-        static SymelorConnection negotiate(string url, string encryptedUserPW)
+        static SymelorConnection negotiate(string url, string encodedUserPW)
         {
             var request = WebRequest.Create(url + "/signalr/negotiate") as HttpWebRequest;
             request.Method = "GET";
             request.ContentType = "application/json; charset=UTF-8";
-            request.Headers.Add("Authorization", "Basic " + encryptedUserPW);
+            request.Headers.Add("Authorization", "Basic " + encodedUserPW);
 
             var response = (HttpWebResponse)request.GetResponse();
             using (var reader = new StreamReader(response.GetResponseStream()))
@@ -173,7 +173,7 @@ namespace velreno.Transport
             token.ThrowIfCancellationRequested();
             // Basic auth value is Base64 of "login:password" in ASCII; non-ASCII characters become
             // '?'.
-            string encryptedUserPW = Convert.ToBase64String(Encoding.ASCII.GetBytes(credentials.Login + ":" + credentials.Password));
+            string encodedUserPW = Convert.ToBase64String(Encoding.ASCII.GetBytes(credentials.Login + ":" + credentials.Password));
             // Reconnect loop: each pass builds a fresh hub connection and retries two seconds
             // after any failure until cancelled.
             while (token.IsCancellationRequested == false)
@@ -208,7 +208,7 @@ namespace velreno.Transport
                         {
                             Trace.WriteLine($"symelor Hub state: {s.OldState} -> {s.NewState}");
                         };
-                        var cData = negotiate(credentials.Path, encryptedUserPW);
+                        var cData = negotiate(credentials.Path, encodedUserPW);
 
                         // These headers must carry the values from negotiate; the hub name in
                         // connectionData must match the proxy name below.
@@ -217,7 +217,7 @@ namespace velreno.Transport
                         hubConnection.Headers.Add("connectionToken", cData.ConnectionToken);
                         hubConnection.Headers.Add("connectionData", "[{\"name\":\"exoschangenotifier\"}]");
                         hubConnection.Headers.Add("connectionId", cData.ConnectionId);
-                        hubConnection.Headers.Add("Authorization", "Basic " + encryptedUserPW);
+                        hubConnection.Headers.Add("Authorization", "Basic " + encodedUserPW);
 
                         IHubProxy proxy = hubConnection.CreateHubProxy("exosChangeNotifier");
 
