@@ -1939,7 +1939,7 @@ namespace QuadeDor
                     // The facility code goes in the upper 16 bits and the card code in the lower
                     // 16. For example, facility 12 and code 345 give (12 << 16) | 345 = 786777.
                     // Both parts must parse as ushort, 0..65535.
-                    userData.cards.Add((ulong)(uint)((facilityCode << 16) | code));
+                    userData.cards.Add((uint)((facilityCode << 16) | code));
                 }
                 else
                 {

@@ -63,7 +63,7 @@ namespace QuadeDor
                     default:
                         break;
                 }
-                message.Add((byte)rawByte);
+                message.Add(rawByte);
             }
             message.Add(END_BYTE);
             return message;

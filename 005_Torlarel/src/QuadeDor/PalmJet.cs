@@ -142,7 +142,7 @@ namespace QuadeDor
 		            return;
 	            }
                  _extSession = session;
-                sendExtentionMessage((ISession)_extSession, "SESSION_ACCEPTED", null);  
+                sendExtentionMessage(_extSession, "SESSION_ACCEPTED", null);  
             }
 	        else
             {

@@ -79,7 +79,7 @@ namespace QuadeDor
         /// </summary>
         public override void Release()
         {
-            FindAllChildren<Controller>(c => true, false).ForEach(c => ((IntellectMessageHandler)c).Release());
+            FindAllChildren<Controller>(c => true, false).ForEach(c => c.Release());
 
             TemplatesCacheHelper.Get().Shutdown();
 

@@ -55,7 +55,7 @@ namespace QuadeDor
             if (allStates.TryGetValue(this.stateType, out state))
             {
                 // Bit Number-1 of the packed state byte; for example, Number 3 tests mask 0x04.
-                var isActive = (state & (1 << (int)this.Number.Value - 1)) != 0;
+                var isActive = (state & (1 << this.Number.Value - 1)) != 0;
                 // A message is sent only when the state differs from the last one reported, so
                 // repeated polls stay silent.
                 if(this.compareAndSendNewState(isActive ? ActionStates.ACTIVATED.ToString() : ActionStates.DEACTIVATED.ToString()))
@@ -76,13 +76,13 @@ namespace QuadeDor
                     break;
                 case StateTypes.Relays:
                     // The arrays are zero-based while Number starts at 1.
-                    state = relays_state.relays[(int)this.Number.Value - 1] == TorlaRel.DeviceSDK.DSDKRelayState.DSDK_RelayState_Opened;
+                    state = relays_state.relays[this.Number.Value - 1] == TorlaRel.DeviceSDK.DSDKRelayState.DSDK_RelayState_Opened;
                     break;
                 case StateTypes.Inputs:
-                    state = relays_state.in_state[(int)this.Number.Value - 1] == TorlaRel.DeviceSDK.DSDKRelayState.DSDK_RelayState_Opened;
+                    state = relays_state.in_state[this.Number.Value - 1] == TorlaRel.DeviceSDK.DSDKRelayState.DSDK_RelayState_Opened;
                     break;
                 case StateTypes.Outputs:
-                    state = relays_state.out_state[(int)this.Number.Value - 1] == TorlaRel.DeviceSDK.DSDKRelayState.DSDK_RelayState_Opened;
+                    state = relays_state.out_state[this.Number.Value - 1] == TorlaRel.DeviceSDK.DSDKRelayState.DSDK_RelayState_Opened;
                     break;
                 default:
                     return;

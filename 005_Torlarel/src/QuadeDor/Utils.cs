@@ -172,7 +172,7 @@ namespace QuadeDor
                     byte[] faceTemplate;
                     // Diagonal of the face box, for example 120 by 160 gives sqrt(14400 + 25600) =
                     // 200, which passes the limit of 150.
-                    var diag = (int)Math.Truncate(Math.Sqrt((double)(detectionResult[0].rect.height * detectionResult[0].rect.height + detectionResult[0].rect.width * detectionResult[0].rect.width)));
+                    var diag = (int)Math.Truncate(Math.Sqrt(detectionResult[0].rect.height * detectionResult[0].rect.height + detectionResult[0].rect.width * detectionResult[0].rect.width));
                     if (diag < min_face_diag)
                     {
                         Trace.WriteLine(string.Format("dorranor FaceSDK: Face size too small: {0}. Keep closer. User id: {1}", diag, user.Id));
@@ -286,7 +286,7 @@ namespace QuadeDor
                     List<int> collision = new List<int>();
                     collision.Add(user_id);
                     // Every candidate is compared against the best one.
-                    for (int i = 0; i < (int)result.Count(p => true); i++)
+                    for (int i = 0; i < result.Count(p => true); i++)
                     {
                         int userIdFAR = result[i].user_id;
                         if (userIdFAR != user_id)
@@ -423,7 +423,7 @@ namespace QuadeDor
                     // Each user id must exist in IntellectUsers, or the dictionary lookup throws.
                     collision.Add(SprParser.Get().IntellectUsers[user_id.ToString()]);
                     collisionIDs.Add(SprParser.Get().IntellectUsers[user_id.ToString()]);
-                    for (int i = 1; i < (int)result.Count(p => true); i++)
+                    for (int i = 1; i < result.Count(p => true); i++)
                     {
                         int userIdFAR = result[i].user_id;
                         if (userIdFAR != user_id)

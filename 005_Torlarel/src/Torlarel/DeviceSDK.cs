@@ -1876,7 +1876,7 @@ namespace TorlaRel
 			if (user_data.cards != null)
 			{
 				for (int i = 0; i < user_data.cards.Count() && i < DSDK_MAX_USER_CARD_COUNT; i++) 
-					ud.cards[i] = (UInt64) user_data.cards[i];
+					ud.cards[i] = user_data.cards[i];
 			}
 			if (user_data.photo != null && user_data.photo.Count() > 0)
 			{
@@ -2145,7 +2145,7 @@ namespace TorlaRel
 			ud.cards = new UInt64[DSDK_MAX_USER_CARD_COUNT];
 			if (user_data.cards != null)
 			{
-				for (int i = 0; i < user_data.cards.Count() && i < DSDK_MAX_USER_CARD_COUNT; i++) ud.cards[i] = (UInt64)user_data.cards[i];
+				for (int i = 0; i < user_data.cards.Count() && i < DSDK_MAX_USER_CARD_COUNT; i++) ud.cards[i] = user_data.cards[i];
 			}
 			return dsdk_remove_user(handle, id, ref ud);
 		}
@@ -2168,7 +2168,7 @@ namespace TorlaRel
 			ud.cards = new UInt64[DSDK_MAX_USER_CARD_COUNT];
 			if (user_data.cards != null)
 			{
-				for (int i = 0; i < user_data.cards.Count() && i < DSDK_MAX_USER_CARD_COUNT; i++) ud.cards[i] = (UInt64)user_data.cards[i];
+				for (int i = 0; i < user_data.cards.Count() && i < DSDK_MAX_USER_CARD_COUNT; i++) ud.cards[i] = user_data.cards[i];
 			}
 			return dsdk_block_user(handle, id, ref ud);
 		}
@@ -2189,7 +2189,7 @@ namespace TorlaRel
 			ud.cards = new UInt64[DSDK_MAX_USER_CARD_COUNT];
 			if (user_data.cards != null)
 			{
-				for (int i = 0; i < user_data.cards.Count() && i < DSDK_MAX_USER_CARD_COUNT; i++) ud.cards[i] = (UInt64)user_data.cards[i];
+				for (int i = 0; i < user_data.cards.Count() && i < DSDK_MAX_USER_CARD_COUNT; i++) ud.cards[i] = user_data.cards[i];
 			}
 			return dsdk_unblock_user(handle, id, ref ud);
 		}
