@@ -363,7 +363,7 @@ namespace QuadeDor
             // In bidirectional mode an allowed user is denied with 6 unless one of the matching
             // point rules has its direction interval active now; rules with time zone -1 or -2 are
             // skipped.
-            if (denyReason == (byte)255 && SphinxUtils.IsBidirectionalMode() && !user.IsAlwaysLevel)
+            if (denyReason == 255 && SphinxUtils.IsBidirectionalMode() && !user.IsAlwaysLevel)
             {
                 SprParser parser = SprParser.Get();
                 var aps = parser.GetLevels(user, true).SelectMany(l => l.AccessPoints

@@ -472,7 +472,7 @@ namespace QuadeDor
 				{
 					UpdateObject(new Dictionary<string, object> {
 						{"port"			, loginData.Port},
-						{"iver"			, (int)0x03},
+						{"iver"			, 0x03},
 						{"dbver"		, hs.DbVer}
 					});
 				}

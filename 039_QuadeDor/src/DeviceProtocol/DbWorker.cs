@@ -148,7 +148,7 @@ namespace QuadeDor.DeviceProtocol
                 case ChangesType.APRemoved:
                     // First throws if no access point has this core id.
                     var nap = _mainServer.AccessPoints.First(x => x.CoreId == e.OldIDChangedObj);
-                    packets.Add(new PktDbRemove(e.TypeChanges, e.Mode, (int) nap.ApId));
+                    packets.Add(new PktDbRemove(e.TypeChanges, e.Mode, nap.ApId));
                     goto case ChangesType.DRA;
                 case ChangesType.APAdded:
                     packets = e.Mode.GetDevBinds(_mainServer.AccessPoints);

@@ -156,9 +156,9 @@ namespace QuadeDor.DeviceProtocol
             }
             // Object id 0 means the event has no named object, so the name block is not read.
             devEvent.ObjName = ((devEvent.ObjId == 0) ? "" : DevEventBase.getObjectName(packet.UserData));
-            devEvent.ExtCmnd = ((int)packet.UserData.Count <= 25) ? 0 : packet.UserData[25];
+            devEvent.ExtCmnd = (packet.UserData.Count <= 25) ? 0 : packet.UserData[25];
             Direction direction;
-            if ((int)packet.UserData.Count <= 24)
+            if (packet.UserData.Count <= 24)
             {
                 direction = Direction.Unknown;
             }
@@ -214,12 +214,12 @@ namespace QuadeDor.DeviceProtocol
                     if (needFullDecimalCardNumber)
                     {
                         cardInfo.Facility = 0;
-                        cardInfo.Number =(ulong)((((int)data[index] << 16) + ((int)data[index + 1] << 8) + (int)data[index + 2]));
+                        cardInfo.Number =(ulong)(((data[index] << 16) + (data[index + 1] << 8) + data[index + 2]));
                     }
                     else
                     {
-                        cardInfo.Facility = (int)data[index];
-                        cardInfo.Number = (ulong)((((int)data[index + 1] << 8) + (int)data[index + 2]));
+                        cardInfo.Facility = data[index];
+                        cardInfo.Number = (ulong)(((data[index + 1] << 8) + data[index + 2]));
                     }
                     break;
                 case CardType.w34:
@@ -229,14 +229,14 @@ namespace QuadeDor.DeviceProtocol
                         ulong num = 0uL;
                         for (int i = 0; i < 4; i++)
                         {
-                            num = (num << 8) + (ulong)data[index + i];
+                            num = (num << 8) + data[index + i];
                         }
                         cardInfo.Number = num;
                     }
                     else
                     {
-                        cardInfo.Facility = ((int)data[index] << 8) + (int)data[index+1];
-                        cardInfo.Number = (ulong)((((int)data[index + 2] << 8) + (int)data[index + 3]));
+                        cardInfo.Facility = (data[index] << 8) + data[index+1];
+                        cardInfo.Number = (ulong)(((data[index + 2] << 8) + data[index + 3]));
                     }
                     break;
                 // A W58 card always reads 7 bytes as one number, whatever the decimal mode.
@@ -245,7 +245,7 @@ namespace QuadeDor.DeviceProtocol
                     ulong num2 = 0uL;
                     for (int j = 0; j <= 6; j++)
                     {
-                        num2 = (num2 << 8) + (ulong)data[index + j];
+                        num2 = (num2 << 8) + data[index + j];
                     }
                     cardInfo.Number = num2;
                     break;
@@ -337,7 +337,7 @@ namespace QuadeDor.DeviceProtocol
                 case 16:
                     // The measured value arrives as three BCD digits in bytes 38–39 with two
                     // decimals. Bytes 0x01 0x25 give 1.25.
-                    float num = (float)(100 * (int)(this.Packet.UserData[38] & 15) + 10 * (int)(this.Packet.UserData[39] >> 4) + (int)(this.Packet.UserData[39] & 15)) / 100f;
+                    float num = (100 * (this.Packet.UserData[38] & 15) + 10 * (this.Packet.UserData[39] >> 4) + (this.Packet.UserData[39] & 15)) / 100f;
                     stringBuilder.AppendFormat(". {0}{1}", Resources.DeniedDingo, num);
                     break;
                 case 17:

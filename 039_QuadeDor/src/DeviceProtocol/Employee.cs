@@ -98,7 +98,7 @@ namespace QuadeDor.DeviceProtocol
             this.Name = tmp[1];
 
             // The card type byte lies 12 bytes from the end, and the 8 card bytes follow it.
-            Card = new VirtualCard(data.Skip((int)data.Count - 11).Take(8), (CardType)data.Skip((int)data.Count - 12).FirstOrDefault());
+            Card = new VirtualCard(data.Skip(data.Count - 11).Take(8), (CardType)data.Skip(data.Count - 12).FirstOrDefault());
 
             // Skips three word characters and captures the digits after them, so "ITV12" gives
             // "12".
@@ -137,7 +137,7 @@ namespace QuadeDor.DeviceProtocol
                 whichConnected = controllers.Where(ap => ap != null);
             }
             // The controller id comes first here, while GetRuleBinds puts the employee id first.
-            return whichConnected.Select(ap => (PktDb)new PktDbInsert(TableType.APersonalParams, (int)ap.ApId, this.DataBaseID)).ToList();
+            return whichConnected.Select(ap => (PktDb)new PktDbInsert(TableType.APersonalParams, ap.ApId, this.DataBaseID)).ToList();
         }
 
         internal static async Task<IEnumerable<KeyValuePair<string, Employee>>> GetUsers(DbConnection dbConnection, string command, CancellationToken token)

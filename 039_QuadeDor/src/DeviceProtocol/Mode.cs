@@ -343,7 +343,7 @@ namespace QuadeDor.DeviceProtocol
                 {
                     // Only access points that have a matching device are bound; the rest are
                     // skipped.
-                    binds.Add(new PktDbInsert(11, (int)es.ApId, DataBaseID));
+                    binds.Add(new PktDbInsert(11, es.ApId, DataBaseID));
                 }
             }
             return binds;
