@@ -206,7 +206,7 @@ namespace QuadeDor.DeviceProtocol
             string ruleName = string.Format("|ITVTZ{0}|", _timeZoneID);
             // Zone 0 is sent with a null rule name; any other zone is named "|ITVTZ{n}|", for
             // example "|ITVTZ5|" for zone 5.
-            return new PktDbInsert(7, TimezoneID.ToString(), _timeZoneID == 0 ? null : ruleName, DRA);
+            return new PktDbInsert(PktDbInsert.RT_RULE, TimezoneID.ToString(), _timeZoneID == 0 ? null : ruleName, DRA);
         }
 
         internal static void InitTimeZoneCollections(SprParser spr, IEqualityComparer<LevelAccessPoint> ec)
@@ -343,7 +343,7 @@ namespace QuadeDor.DeviceProtocol
                 {
                     // Only access points that have a matching device are bound; the rest are
                     // skipped.
-                    binds.Add(new PktDbInsert(11, es.ApId, DataBaseID));
+                    binds.Add(new PktDbInsert(PktDbInsert.RT_AP_RULE, es.ApId, DataBaseID));
                 }
             }
             return binds;
