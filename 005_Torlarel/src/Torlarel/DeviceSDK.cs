@@ -1469,8 +1469,7 @@ namespace TorlaRel
 			time.second = (Byte)dt.Second;
 			// The local variable's wall-clock fields are sent as-is. No conversion between local
 			// time and UTC takes place here.
-			int res = dsdk_set_time(handle, device_id, ref time);
-			return res;
+			return dsdk_set_time(handle, device_id, ref time);
 		}
 		[DllImport("devicesdk5.dll", CallingConvention = CallingConvention.Cdecl)]
 		private static extern int dsdk_set_time(IntPtr handle, UInt32 id, ref _DSDK_DATETIME devtime);
@@ -1598,8 +1597,7 @@ namespace TorlaRel
             if (events.Count == 0)
                 return (int)BSSDKErrors.DSDK_ERR_OK;
 			DSDK_IO_EVENT[] arr = events.ToArray();
-			int ret = dsdk_set_io_config(handle , id ,ref arr[0],arr.Length);
-			return ret;
+			return dsdk_set_io_config(handle , id ,ref arr[0],arr.Length);
 		}
 		[DllImport("devicesdk5.dll", CallingConvention = CallingConvention.Cdecl)]
 		private static extern int dsdk_set_io_config(IntPtr handle, UInt32 id, ref DSDK_IO_EVENT events, int count);
