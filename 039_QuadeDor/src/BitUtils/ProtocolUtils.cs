@@ -59,8 +59,7 @@ namespace QuadeDor.BitUtils
 
             foreach (var val in takenVal)
             {
-                int tmp = (int)val;
-                res |= tmp << (8 * offset++);
+                res |= val << (8 * offset++);
             }
 
             return res;
@@ -74,8 +73,7 @@ namespace QuadeDor.BitUtils
 
             foreach (var val in takenVal)
             {
-                int tmp = (int)val;
-                res |= tmp << (8 * offset++);
+                res |= val << (8 * offset++);
             }
 
             return (ushort)res;
