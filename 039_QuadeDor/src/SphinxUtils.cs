@@ -163,14 +163,14 @@ namespace QuadeDor
             Dictionary<int, SphinxAp.ApState> result = new Dictionary<int, SphinxAp.ApState>();
             for (int i = 0; i < packet.UserData.Count; i += 4)
             {
-                var tmp = SphinxUtils.GetInt32(packet, i);
-                if (tmp == -1)
+                var entry = SphinxUtils.GetInt32(packet, i);
+                if (entry == -1)
                 {
                     break;
                 }
                 // Masking with a long and shifting keeps the id unsigned, so 0xFFFFFE10 gives id
                 // 0xFFFFFE instead of a negative number.
-                result.Add((int)((tmp & 0xFFFFFF00L) >> 8), new SphinxAp.ApState((tmp & 0x10) != 0, (SphinxAp.ApState.ApMode)(tmp & 0x07)));
+                result.Add((int)((entry & 0xFFFFFF00L) >> 8), new SphinxAp.ApState((entry & 0x10) != 0, (SphinxAp.ApState.ApMode)(entry & 0x07)));
             }
             return result;
         }
@@ -200,12 +200,12 @@ namespace QuadeDor
             Dictionary<int, byte> result = new Dictionary<int, byte>();
             for (int i = 0; i < packet.UserData.Count; i += 4)
             {
-                var tmp = SphinxUtils.GetInt32(packet, i);
-                if (tmp == -1)
+                var entry = SphinxUtils.GetInt32(packet, i);
+                if (entry == -1)
                 {
                     break;
                 }
-                result.Add((int)((tmp & 0xFFFFFF00L) >> 8), (byte)(tmp & 0x000000FF));
+                result.Add((int)((entry & 0xFFFFFF00L) >> 8), (byte)(entry & 0x000000FF));
             }
             return result;
         }

@@ -54,14 +54,14 @@ namespace QuadeDor.Connection
 		{
 			try
 			{
-				var tmp = await _stream.ReadAsync(buffer, 0, buffer.Length);
+				var bytesRead = await _stream.ReadAsync(buffer, 0, buffer.Length);
 				// Zero bytes means the peer closed, so it is turned into an error that ends the
 				// link.
-				if(tmp == 0)
+				if(bytesRead == 0)
 				{
 					throw new EndOfStreamException();
 				}
-				return tmp;
+				return bytesRead;
 			}
 			catch(Exception e)
 			{

@@ -20,12 +20,12 @@ namespace QuadeDor.DeviceProtocol
             byte[] bytes = data.ToArray();
             // The text runs from byte 8 and leaves out the last 16 bytes; fields are
             // NUL-separated, so Name is the first and Param the second.
-            string[] tmp = Encoding.UTF8.GetString(bytes, 8, bytes.Length - 16).Split('\0');
+            string[] fields = Encoding.UTF8.GetString(bytes, 8, bytes.Length - 16).Split('\0');
 
             // The id is read from offset 4, ahead of the text block.
             DataBaseID = SphinxUtils.GetInt32(bytes, 4);
-            Name = tmp[0];
-            Param = tmp[1];
+            Name = fields[0];
+            Param = fields[1];
 
             return this;
         }

@@ -93,9 +93,9 @@ namespace QuadeDor.DeviceProtocol
         {
             // Text starts at byte 12; the first NUL-separated field is Type and the second is
             // Name.
-            string[] tmp = Encoding.UTF8.GetString(data.ToArray(), 12, data.Count - 12).Split('\0');
-            this.Type = tmp[0];
-            this.Name = tmp[1];
+            string[] fields = Encoding.UTF8.GetString(data.ToArray(), 12, data.Count - 12).Split('\0');
+            this.Type = fields[0];
+            this.Name = fields[1];
 
             // The card type byte lies 12 bytes from the end, and the 8 card bytes follow it.
             Card = new VirtualCard(data.Skip(data.Count - 11).Take(8), (CardType)data.Skip(data.Count - 12).FirstOrDefault());
