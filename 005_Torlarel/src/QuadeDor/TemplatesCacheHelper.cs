@@ -202,11 +202,11 @@ namespace QuadeDor
 
 			// Each user's templates are matched in parallel, and the first match found is
 			// returned. When several users match, which one is returned is not fixed.
-			KeyValuePair<User, PVSWrapper.TemplateDataPrivate[]> test;
+			KeyValuePair<User, PVSWrapper.TemplateDataPrivate[]> match;
 			_templatesLock.EnterReadLock();
 			try
 			{
-				test = _sync.AsParallel().FirstOrDefault(p => PVSWrapper.Identify(_sdkHandle, ref testedTemplate, p.Value));
+				match = _sync.AsParallel().FirstOrDefault(p => PVSWrapper.Identify(_sdkHandle, ref testedTemplate, p.Value));
 			}
 			finally
 			{
@@ -220,7 +220,7 @@ namespace QuadeDor
 
 			// With no match, FirstOrDefault gives a default pair whose Key is null, so false is
 			// returned.
-			user = test.Key;
+			user = match.Key;
 			return user != null;
 		}
 

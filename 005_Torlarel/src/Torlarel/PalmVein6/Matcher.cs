@@ -62,12 +62,12 @@ namespace TorlaRel.PalmVein6
             if (!IsInited) throw new ObjectDisposedException("Cannot access a disposed object");
             if (collection == null) throw new ArgumentNullException("collection");
             if (collection.Count == 0) throw new ArgumentException("Empty identify collection", "collection");
-            List<SdkWrapper.IdentifyCandidate> tmp = new List<SdkWrapper.IdentifyCandidate>();
-            LastError = SdkWrapper.identify(_hlib, templ, collection.ToArray(), ref tmp, max_candidate_size);
+            List<SdkWrapper.IdentifyCandidate> sdkCandidates = new List<SdkWrapper.IdentifyCandidate>();
+            LastError = SdkWrapper.identify(_hlib, templ, collection.ToArray(), ref sdkCandidates, max_candidate_size);
             bool result = LastError == 0;
             // Candidates are appended even when the call reports an error, and the caller's list
             // is not cleared first.
-            foreach (var item in tmp)
+            foreach (var item in sdkCandidates)
             {
                 IdentifyCandidate id;
                 id.index = item.index;
