@@ -66,7 +66,7 @@ namespace QuadeDor
 		/// Each space-separated Base64 template is copied into its own HGlobal block tagged with
 		/// the numeric user id; a non-numeric id gives an empty array. The caller owns the blocks.
 		/// </summary>
-		private PVSWrapper.TemplateDataPrivate[] updackUserPalmStructs(User user, string palmsData)
+		private PVSWrapper.TemplateDataPrivate[] unpackUserPalmStructs(User user, string palmsData)
 		{
 			uint uid;
 			if (!uint.TryParse(user.Id, out uid))
@@ -91,7 +91,7 @@ namespace QuadeDor
 			if (user != null && _sdkHandle != IntPtr.Zero)
 			{
 				// Replacing an existing entry here does not free the old blocks.
-				_sync[user] = updackUserPalmStructs(user, palmsData);
+				_sync[user] = unpackUserPalmStructs(user, palmsData);
 			}
 		}
 
@@ -127,7 +127,7 @@ namespace QuadeDor
 					// Old blocks are freed before the new ones are built, so the cache never
 					// points at freed memory after this call. Throws if the palm_veins parameter
 					// is absent.
-					_sync[userNew] = updackUserPalmStructs(userNew, userNew.ExtendedParams["palm_veins"]);
+					_sync[userNew] = unpackUserPalmStructs(userNew, userNew.ExtendedParams["palm_veins"]);
 				}
 				else
 				{
@@ -136,7 +136,7 @@ namespace QuadeDor
 			}
 			else if(userNew != null)
 			{
-				_sync[userNew] = updackUserPalmStructs(userNew, userNew.ExtendedParams["palm_veins"]);
+				_sync[userNew] = unpackUserPalmStructs(userNew, userNew.ExtendedParams["palm_veins"]);
 			}
 		}
 
