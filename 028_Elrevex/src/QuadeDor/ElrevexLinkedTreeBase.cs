@@ -58,8 +58,7 @@ namespace QuadeDor
                 var outputJson = result.Out_parameter_value_map as JObject;
                 // Assumes the output map is a JObject. Only Elrevex errors are caught here, so other
                 // failures leave the states unchanged.
-                CfgObjects.Misc.LNLStatus Stat = outputJson.ToObject<CfgObjects.Misc.LNLStatus>();
-                SetupStates(Stat.Status);
+                SetupStates(outputJson.ToObject<CfgObjects.Misc.LNLStatus>().Status);
             }
             catch (ElrevexOnGuard<Elrevex.Error> ex)
             {
