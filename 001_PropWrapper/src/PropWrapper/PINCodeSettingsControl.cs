@@ -347,17 +347,17 @@ namespace PropWrapper
 
         private void onValBlackListAdd(object sender, EventArgs e)
         {
-            HashSet<string> blummsville = new HashSet<string>();
+            HashSet<string> existedPins = new HashSet<string>();
             foreach(object o in this.valBlackListList.Items)
             {
-                blummsville.Add((o as ListViewItem).Text);
+                existedPins.Add((o as ListViewItem).Text);
             }
 
-            AddPinForm fern = new AddPinForm(blummsville);
-            if (fern.ShowDialog() == DialogResult.OK)
+            AddPinForm addPinForm = new AddPinForm(existedPins);
+            if (addPinForm.ShowDialog() == DialogResult.OK)
             {
                 // The list is re-sorted after every addition.
-                this.valBlackListList.Items.Add(fern.Result);
+                this.valBlackListList.Items.Add(addPinForm.Result);
                 this.valBlackListList.Sort();
             }
         }
