@@ -431,8 +431,7 @@ namespace PropWrapper
             message.SetParamInt("CAM.compress.count", paramIndex);
             message.SetParamInt("CAM.gate_id.count", paramIndex);
 
-            var ret = (int)Marshal.StringToBSTR(message.ToString());
-            return ret;
+            return (int)Marshal.StringToBSTR(message.ToString());
         }
 
         protected override void WndProc(ref Message m)
