@@ -383,8 +383,7 @@ namespace JalmeMex.run
             var findTempResult = await Client.findTemplateAsync(templateSearchInfo);
             // The server search may return near matches, so only a template whose Description
             // equals the number exactly is accepted. If none matches, this returns null.
-            var trueTemplate = findTempResult.TemplateList.FirstOrDefault(t => t.Description == levelNumber);
-            return trueTemplate;
+            return findTempResult.TemplateList.FirstOrDefault(t => t.Description == levelNumber);
         }
 
         private async Task<TemplateInfo> getTemplateInfo(Level objNew)
@@ -605,8 +604,7 @@ namespace JalmeMex.run
             var findSched = await Client.findDayTimeScheduleAsync(info);
 
             // Only an exact Description match counts, and if none is found the result is null.
-            var trueSched = findSched.DayTimeScheduleList.FirstOrDefault(s => s.Description == number);
-            return trueSched;
+            return findSched.DayTimeScheduleList.FirstOrDefault(s => s.Description == number);
         }
 
         private static DayTimeScheduleInfo getScheduleInfo(Timezone objNew)

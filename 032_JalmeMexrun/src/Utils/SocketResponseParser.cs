@@ -41,8 +41,7 @@ namespace JalmeMex.run.Utils
 					raw = raw.Substring(9, raw.Length - 12);
 					var strings = raw.Split(new[] { ',' }).ToList();
 					var trimmedStrings = strings.Select(str => str.Trim(new[] { '"', '"' }));
-					var result = trimmedStrings.ToList();
-					return result;
+					return trimmedStrings.ToList();
 				}
 				catch (Exception ex)
 				{
@@ -197,8 +196,7 @@ namespace JalmeMex.run.Utils
 			{
 				return DateTime.MinValue;
 			}
-			var dateTime = DateTime.Parse($"{date} {time}");
-			return dateTime;
+			return DateTime.Parse($"{date} {time}");
 		}
 
 		private static string getDescription(List<string> eventFields)
