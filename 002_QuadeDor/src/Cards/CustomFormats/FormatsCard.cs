@@ -90,8 +90,7 @@ namespace QuadeDor.Cards.CustomFormats
                     FileMode.Open, FileAccess.Read))
                 {
                     XmlSerializer ser = new XmlSerializer(typeof(FormatsCard));
-                    FormatsCard formatsCard = (FormatsCard)ser.Deserialize(fs);
-                    return formatsCard;
+                    return (FormatsCard)ser.Deserialize(fs);
                 }
             }
             catch
