@@ -155,12 +155,11 @@ namespace QuadeDor
 
         private AplTimeZoneCfgCmd getTimeZoneCommand(Timezone tz, bool removing)
         {
-            AplTimeZoneCfgCmd aplTimeZoneCfgCmd1 = new AplTimeZoneCfgCmd();
+            AplTimeZoneCfgCmd aplTimeZoneCfgCmd = new AplTimeZoneCfgCmd();
             // Platform timezones 1..125 map to panel numbers 3..127 by adding 2, so timezone 5 is
             // sent as panel timezone 7. Panel numbers 1 and 2 are taken by fixed meanings used in
             // the level tables.
-            aplTimeZoneCfgCmd1.TZNumber = (byte)(tz.Number + 2);
-            AplTimeZoneCfgCmd aplTimeZoneCfgCmd = aplTimeZoneCfgCmd1;
+            aplTimeZoneCfgCmd.TZNumber = (byte)(tz.Number + 2);
             if (removing)
             {
                 // Removal sends the same timezone number with no intervals, which leaves the slot
@@ -179,7 +178,6 @@ namespace QuadeDor
             for (byte num = 0; num < (byte)7 && (int)num < intervalList.Count; ++num)
             {
                 Timezone.Interval interval = intervalList[(int)num];
-                List<object> objectList = list;
                 AplTZInterval aplTzInterval1 = new AplTZInterval();
                 aplTzInterval1.IntervalNumber = num;
                 aplTzInterval1.StartHour = (byte)interval.BeginTime.Hour;
@@ -194,7 +192,7 @@ namespace QuadeDor
                 {
           (byte) ((uint) interval.Day & (uint) byte.MaxValue)
                 }).Cast<object>().ToArray<object>();
-                objectList.Add((object)aplTzInterval1);
+                list.Add((object)aplTzInterval1);
             }
             aplTimeZoneCfgCmd.IntervalsArray = list.ToArray();
             return aplTimeZoneCfgCmd;
@@ -205,11 +203,10 @@ namespace QuadeDor
             // Each reader slot starts at panel timezone 1, so readers not named in the level keep
             // that value.
             byte[] tzArray = Enumerable.Repeat<byte>((byte)1, (int)Utils.SDK_ID_COUNT).ToArray<byte>();
-            AplAccessLevelCfgCmd aplAccessLevelCfgCmd1 = new AplAccessLevelCfgCmd();
+            AplAccessLevelCfgCmd aplAccessLevelCfgCmd = new AplAccessLevelCfgCmd();
             // Platform levels 1..253 map to panel levels 3..255 by adding 2, so level 10 is sent
             // as 12. Panel levels 1 and 2 hold the predefined "always" and "denied" levels.
-            aplAccessLevelCfgCmd1.ALNumber = (byte)(level.Number + 2);
-            AplAccessLevelCfgCmd aplAccessLevelCfgCmd = aplAccessLevelCfgCmd1;
+            aplAccessLevelCfgCmd.ALNumber = (byte)(level.Number + 2);
             // On removal the array is left all at 1, so the level number is sent with every reader
             // at the default.
             if (!removing)
@@ -251,16 +248,16 @@ namespace QuadeDor
             Dictionary<Guid, PersonOptions> orgData;
             Dictionary<Guid, PersonOptions> subOrgData;
             PersonOptionsExtractor.Extract(str, out orgData, out subOrgData);
-            Guid result1;
-            if (!Guid.TryParse(this.GetParent<Root>().ItvParams.GetParam("guid"), out result1))
+            Guid rootGuid;
+            if (!Guid.TryParse(this.GetParent<Root>().ItvParams.GetParam("guid"), out rootGuid))
                 return new PersonOptions();
-            Guid result2;
+            Guid ownGuid;
             // Options are looked up first by this controller's guid, then by the root's guid; if
             // either guid fails to parse, or nothing matches, defaults are used.
-            if (!Guid.TryParse(this.ItvParams.GetParam("guid"), out result2))
+            if (!Guid.TryParse(this.ItvParams.GetParam("guid"), out ownGuid))
                 return new PersonOptions();
             PersonOptions personOptions;
-            if (!subOrgData.TryGetValue(result2, out personOptions) && !orgData.TryGetValue(result1, out personOptions))
+            if (!subOrgData.TryGetValue(ownGuid, out personOptions) && !orgData.TryGetValue(rootGuid, out personOptions))
                 return new PersonOptions();
             if (personOptions == null)
                 return new PersonOptions();
@@ -301,79 +298,76 @@ namespace QuadeDor
             PersonOptions userExOptions = this.getUserExOptions(user);
             foreach (User.Card card in (IEnumerable<User.Card>)user.Cards)
             {
-                uint result1 = 0;
-                uint result2 = 0;
-                bool flag1 = !string.IsNullOrEmpty(card.Code) && uint.TryParse(card.Code, out result2);
-                bool flag2 = !string.IsNullOrEmpty(card.Facility) && uint.TryParse(card.Facility, out result1);
+                uint facility = 0;
+                uint code = 0;
+                bool hasCode = !string.IsNullOrEmpty(card.Code) && uint.TryParse(card.Code, out code);
+                bool hasFacility = !string.IsNullOrEmpty(card.Facility) && uint.TryParse(card.Facility, out facility);
                 // A card is skipped when its code does not parse as an unsigned number. In
                 // facility-and-code mode (show type 0) it is also skipped when its facility does
                 // not parse.
-                if (flag1 && (cardShowType != 0 || flag2))
+                if (hasCode && (cardShowType != 0 || hasFacility))
                 {
                     // With show type 1 the code alone is the card number. Otherwise the facility
                     // goes in the high 16 bits and the code in the low 16. For example facility 12
                     // and code 345 give (12 << 16) | 345 = 786777. Higher bits of either part are
                     // dropped.
-                    uint num1 = cardShowType == 1 ? result2 : (uint)(((int)result1 & (int)ushort.MaxValue) << 16 | (int)result2 & (int)ushort.MaxValue);
+                    uint cardNumber = cardShowType == 1 ? code : (uint)(((int)facility & (int)ushort.MaxValue) << 16 | (int)code & (int)ushort.MaxValue);
                     if (removing)
                     {
-                        List<AplMsg> aplMsgList1 = aplMsgList;
-                        AplDeleteCardCmd aplDeleteCardCmd1 = new AplDeleteCardCmd();
-                        aplDeleteCardCmd1.CardNumber = num1;
-                        AplDeleteCardCmd aplDeleteCardCmd2 = aplDeleteCardCmd1;
-                        aplMsgList1.Add((AplMsg)aplDeleteCardCmd2);
+                        AplDeleteCardCmd aplDeleteCardCmd = new AplDeleteCardCmd();
+                        aplDeleteCardCmd.CardNumber = cardNumber;
+                        aplMsgList.Add((AplMsg)aplDeleteCardCmd);
                     }
                     else
                     {
                         // Stays 0 when the escort type is not 1, 2 or 3, or when the referenced
                         // list or group is not found.
-                        byte result3 = 0;
+                        byte visEscortGroup = 0;
                         switch (userExOptions.VisEscortType)
                         {
                             case 2:
-                                this.updateVisEscortGroupValue<VisList>(userExOptions.VisEscortGroupGuid, ref result3);
+                                this.updateVisEscortGroupValue<VisList>(userExOptions.VisEscortGroupGuid, ref visEscortGroup);
                                 break;
                             case 1:
                             case 3:
-                                this.updateVisEscortGroupValue<VisGroup>(userExOptions.VisEscortGroupGuid, ref result3);
+                                this.updateVisEscortGroupValue<VisGroup>(userExOptions.VisEscortGroupGuid, ref visEscortGroup);
                                 break;
                         }
-                        AplAddModifyCardCmd aplAddModifyCardCmd1 = new AplAddModifyCardCmd();
-                        aplAddModifyCardCmd1.RecordCfg = this._cardDbCmd;
-                        aplAddModifyCardCmd1.CardNumber = num1;
-                        aplAddModifyCardCmd1.HostCheckBeforeDenied = userExOptions.HostCheckBeforeDenied;
-                        aplAddModifyCardCmd1.HostCheckBeforeGrant = userExOptions.HostCheckBeforeGrant;
+                        AplAddModifyCardCmd aplAddModifyCardCmd = new AplAddModifyCardCmd();
+                        aplAddModifyCardCmd.RecordCfg = this._cardDbCmd;
+                        aplAddModifyCardCmd.CardNumber = cardNumber;
+                        aplAddModifyCardCmd.HostCheckBeforeDenied = userExOptions.HostCheckBeforeDenied;
+                        aplAddModifyCardCmd.HostCheckBeforeGrant = userExOptions.HostCheckBeforeGrant;
                         // The panel flag is an exemption, so it is the inverse of the platform's
                         // anti-passback setting.
-                        aplAddModifyCardCmd1.APBExempt = !user.IsApb;
-                        aplAddModifyCardCmd1.UseLongTimes = userExOptions.UseLongTimes;
-                        aplAddModifyCardCmd1.AplIssueCode = (byte)2;
-                        aplAddModifyCardCmd1.UpdateCardAPB = true;
-                        aplAddModifyCardCmd1.AllowOnePass = userExOptions.AllowOnePass;
-                        AplAddModifyCardCmd aplAddModifyCardCmd2 = aplAddModifyCardCmd1;
+                        aplAddModifyCardCmd.APBExempt = !user.IsApb;
+                        aplAddModifyCardCmd.UseLongTimes = userExOptions.UseLongTimes;
+                        aplAddModifyCardCmd.AplIssueCode = (byte)2;
+                        aplAddModifyCardCmd.UpdateCardAPB = true;
+                        aplAddModifyCardCmd.AllowOnePass = userExOptions.AllowOnePass;
                         // The panel takes a PIN of up to 6 digits; anything longer or with a
                         // non-digit is sent as an empty PIN.
-                        aplAddModifyCardCmd2.PIN = user.PinCode.Length <= 6 && user.PinCode.All<char>((Func<char, bool>)(c => char.IsDigit(c))) ? user.PinCode : string.Empty;
-                        aplAddModifyCardCmd2.VisEscortType = userExOptions.VisEscortType;
-                        aplAddModifyCardCmd2.VisEscortGroup = result3;
+                        aplAddModifyCardCmd.PIN = user.PinCode.Length <= 6 && user.PinCode.All<char>((Func<char, bool>)(c => char.IsDigit(c))) ? user.PinCode : string.Empty;
+                        aplAddModifyCardCmd.VisEscortType = userExOptions.VisEscortType;
+                        aplAddModifyCardCmd.VisEscortGroup = visEscortGroup;
                         // Activation and deactivation are clamped to the panel's date range of
                         // 2001-01-01 to 2070-01-01. A missing or out-of-range bound is sent as the
                         // range edge, and date and time come from the same value.
                         bool hasBegin = user.Begin.HasValue && user.Begin.Value > AAN.APL_DT_MIN;
-                        aplAddModifyCardCmd2.ActDate = hasBegin ? user.Begin.Value : AAN.APL_DT_MIN;
-                        aplAddModifyCardCmd2.ActTime = hasBegin ? user.Begin.Value : AAN.APL_DT_MIN;
+                        aplAddModifyCardCmd.ActDate = hasBegin ? user.Begin.Value : AAN.APL_DT_MIN;
+                        aplAddModifyCardCmd.ActTime = hasBegin ? user.Begin.Value : AAN.APL_DT_MIN;
                         bool hasExpired = user.Expired.HasValue && user.Expired.Value < AAN.APL_DT_MAX;
-                        aplAddModifyCardCmd2.DeactDate = hasExpired ? user.Expired.Value : AAN.APL_DT_MAX;
-                        aplAddModifyCardCmd2.DeactTime = hasExpired ? user.Expired.Value : AAN.APL_DT_MAX;
-                        List<byte> byteList1;
-                        List<byte> byteList2;
+                        aplAddModifyCardCmd.DeactDate = hasExpired ? user.Expired.Value : AAN.APL_DT_MAX;
+                        aplAddModifyCardCmd.DeactTime = hasExpired ? user.Expired.Value : AAN.APL_DT_MAX;
+                        List<byte> al6;
+                        List<byte> al32;
                         // Extra level lists are filled only when the card database is set up for 6
                         // or 32 access levels, so the result follows the current _cardDbCmd.
-                        aplAddModifyCardCmd2.AL = Utils.GetExtraLevels(user, _cardDbCmd.Use6AccLevels, _cardDbCmd.Use32AccLevels, out byteList1, out byteList2);
-                        aplAddModifyCardCmd2.Add6AL = byteList1.Cast<object>().ToArray<object>();
-                        aplAddModifyCardCmd2.Add32AL = byteList2.Cast<object>().ToArray<object>();
-                        aplAddModifyCardCmd2.CtrlTZList = this.getPersonPrecisionTzArray(user).Cast<object>().ToArray<object>();
-                        aplMsgList.Add((AplMsg)aplAddModifyCardCmd2);
+                        aplAddModifyCardCmd.AL = Utils.GetExtraLevels(user, _cardDbCmd.Use6AccLevels, _cardDbCmd.Use32AccLevels, out al6, out al32);
+                        aplAddModifyCardCmd.Add6AL = al6.Cast<object>().ToArray<object>();
+                        aplAddModifyCardCmd.Add32AL = al32.Cast<object>().ToArray<object>();
+                        aplAddModifyCardCmd.CtrlTZList = this.getPersonPrecisionTzArray(user).Cast<object>().ToArray<object>();
+                        aplMsgList.Add((AplMsg)aplAddModifyCardCmd);
                     }
                 }
             }
@@ -384,8 +378,8 @@ namespace QuadeDor
         {
             if (SprParser.Get().IntellectHolidays.Count > 0)
                 Trace.WriteLine("apl2. holiday " + SprParser.Get().IntellectHolidays.First<DateTime>().ToString());
-            AplSetHolidaysCfgCmd setHolidaysCfgCmd1 = new AplSetHolidaysCfgCmd();
-            setHolidaysCfgCmd1.HolidaysArray = SprParser.Get().IntellectHolidays.Select<DateTime, AplHolidayEntry>((Func<DateTime, AplHolidayEntry>)(ih =>
+            AplSetHolidaysCfgCmd setHolidaysCfgCmd = new AplSetHolidaysCfgCmd();
+            setHolidaysCfgCmd.HolidaysArray = SprParser.Get().IntellectHolidays.Select<DateTime, AplHolidayEntry>((Func<DateTime, AplHolidayEntry>)(ih =>
             {
                 AplHolidayEntry aplHolidayEntry1 = new AplHolidayEntry();
                 aplHolidayEntry1.Date = ih;
@@ -393,8 +387,7 @@ namespace QuadeDor
                 aplHolidayEntry1.Type2 = false;
                 return aplHolidayEntry1;
             })).Cast<object>().ToArray<object>();
-            AplSetHolidaysCfgCmd setHolidaysCfgCmd2 = setHolidaysCfgCmd1;
-            return setHolidaysCfgCmd2;
+            return setHolidaysCfgCmd;
         }
 
         private void writeSpr()
@@ -475,78 +468,74 @@ namespace QuadeDor
         /// </summary>
         private List<AplMsg> getCardFormatsCmds()
         {
-            AplCardFormatCfgCmd aplCardFormatCfgCmd1 = new AplCardFormatCfgCmd();
-            aplCardFormatCfgCmd1.CardNumberOffset = 0;
-            aplCardFormatCfgCmd1.FormatNumber = 0;
-            aplCardFormatCfgCmd1.FormatType = (byte)1;
-            aplCardFormatCfgCmd1.W_BitsForEven=0;
-            aplCardFormatCfgCmd1.W_BitsForOdd=0;
-            aplCardFormatCfgCmd1.FCValue = 0;
-            aplCardFormatCfgCmd1.W_IndexFCBegin = 0;
-            aplCardFormatCfgCmd1.W_NumBitsInFC = 0;
-            aplCardFormatCfgCmd1.W_BitsOnCard = (byte)26;
-            AplCardFormatCfgCmd aplCardFormatCfgCmd2 = aplCardFormatCfgCmd1;
-            AplCardFormatCfgCmd aplCardFormatCfgCmd3 = new AplCardFormatCfgCmd();
-            aplCardFormatCfgCmd3.CardNumberOffset = 0;
-            aplCardFormatCfgCmd3.FormatNumber = 1;
-            aplCardFormatCfgCmd3.FormatType = (byte)1;
-            aplCardFormatCfgCmd3.W_BitsForEven = 0;
-            aplCardFormatCfgCmd3.W_BitsForOdd = 0;
-            aplCardFormatCfgCmd3.FCValue = 0;
-            aplCardFormatCfgCmd3.W_IndexFCBegin = 0;
-            aplCardFormatCfgCmd3.W_NumBitsInFC = 0;
-            aplCardFormatCfgCmd3.W_BitsOnCard = (byte)32;
-            AplCardFormatCfgCmd aplCardFormatCfgCmd4 = aplCardFormatCfgCmd3;
-            AplCardFormatCfgCmd aplCardFormatCfgCmd5 = new AplCardFormatCfgCmd();
-            aplCardFormatCfgCmd5.FormatNumber = 2;
-            aplCardFormatCfgCmd5.FormatType = (byte)1;
-            aplCardFormatCfgCmd5.CardNumberOffset = 0;
-            aplCardFormatCfgCmd5.W_BitsForOdd = 0;
-            aplCardFormatCfgCmd5.W_BitsForEven = 0;
-            aplCardFormatCfgCmd5.FCValue = 0;
-            aplCardFormatCfgCmd5.W_IndexFCBegin = 0;
-            aplCardFormatCfgCmd5.W_NumBitsInFC = 0;
-            aplCardFormatCfgCmd5.W_BitsOnCard = (byte)26;
-            AplCardFormatCfgCmd aplCardFormatCfgCmd6 = aplCardFormatCfgCmd5;
-            AplCardFormatCfgCmd aplCardFormatCfgCmd7 = new AplCardFormatCfgCmd();
-            aplCardFormatCfgCmd7.FormatNumber = 3;
-            aplCardFormatCfgCmd7.FormatType = (byte)1;
-            aplCardFormatCfgCmd7.CardNumberOffset = 0;
-            aplCardFormatCfgCmd7.W_BitsForOdd=0;
-            aplCardFormatCfgCmd7.W_BitsForEven=0;
-            aplCardFormatCfgCmd7.FCValue = 0;
-            aplCardFormatCfgCmd7.W_IndexFCBegin = 0;
-            aplCardFormatCfgCmd7.W_NumBitsInFC = 0;
-            aplCardFormatCfgCmd7.W_BitsOnCard = (byte)32;
-            AplCardFormatCfgCmd aplCardFormatCfgCmd8 = aplCardFormatCfgCmd7;
+            AplCardFormatCfgCmd format0Cmd = new AplCardFormatCfgCmd();
+            format0Cmd.CardNumberOffset = 0;
+            format0Cmd.FormatNumber = 0;
+            format0Cmd.FormatType = (byte)1;
+            format0Cmd.W_BitsForEven=0;
+            format0Cmd.W_BitsForOdd=0;
+            format0Cmd.FCValue = 0;
+            format0Cmd.W_IndexFCBegin = 0;
+            format0Cmd.W_NumBitsInFC = 0;
+            format0Cmd.W_BitsOnCard = (byte)26;
+            AplCardFormatCfgCmd format1Cmd = new AplCardFormatCfgCmd();
+            format1Cmd.CardNumberOffset = 0;
+            format1Cmd.FormatNumber = 1;
+            format1Cmd.FormatType = (byte)1;
+            format1Cmd.W_BitsForEven = 0;
+            format1Cmd.W_BitsForOdd = 0;
+            format1Cmd.FCValue = 0;
+            format1Cmd.W_IndexFCBegin = 0;
+            format1Cmd.W_NumBitsInFC = 0;
+            format1Cmd.W_BitsOnCard = (byte)32;
+            AplCardFormatCfgCmd format2Cmd = new AplCardFormatCfgCmd();
+            format2Cmd.FormatNumber = 2;
+            format2Cmd.FormatType = (byte)1;
+            format2Cmd.CardNumberOffset = 0;
+            format2Cmd.W_BitsForOdd = 0;
+            format2Cmd.W_BitsForEven = 0;
+            format2Cmd.FCValue = 0;
+            format2Cmd.W_IndexFCBegin = 0;
+            format2Cmd.W_NumBitsInFC = 0;
+            format2Cmd.W_BitsOnCard = (byte)26;
+            AplCardFormatCfgCmd format3Cmd = new AplCardFormatCfgCmd();
+            format3Cmd.FormatNumber = 3;
+            format3Cmd.FormatType = (byte)1;
+            format3Cmd.CardNumberOffset = 0;
+            format3Cmd.W_BitsForOdd=0;
+            format3Cmd.W_BitsForEven=0;
+            format3Cmd.FCValue = 0;
+            format3Cmd.W_IndexFCBegin = 0;
+            format3Cmd.W_NumBitsInFC = 0;
+            format3Cmd.W_BitsOnCard = (byte)32;
             // With parity kept in the card number, formats 0 and 1 read all 26 or 32 bits while 2
             // and 3 skip one bit. Without it the two pairs swap roles, so list 0 always reads the
             // layout chosen by the setting.
             if (this.GetParent<Root>().ParityInCard)
             {
-                aplCardFormatCfgCmd2.W_IndexCardNumberBegin = 0;
-                aplCardFormatCfgCmd2.W_NumBitsInCardNumber = (byte)26;
-                aplCardFormatCfgCmd4.W_IndexCardNumberBegin = 0;
-                aplCardFormatCfgCmd4.W_NumBitsInCardNumber = (byte)32;
-                aplCardFormatCfgCmd6.W_IndexCardNumberBegin = (byte)1;
-                aplCardFormatCfgCmd6.W_NumBitsInCardNumber = (byte)24;
-                aplCardFormatCfgCmd8.W_IndexCardNumberBegin = (byte)1;
-                aplCardFormatCfgCmd8.W_NumBitsInCardNumber = (byte)30;
+                format0Cmd.W_IndexCardNumberBegin = 0;
+                format0Cmd.W_NumBitsInCardNumber = (byte)26;
+                format1Cmd.W_IndexCardNumberBegin = 0;
+                format1Cmd.W_NumBitsInCardNumber = (byte)32;
+                format2Cmd.W_IndexCardNumberBegin = (byte)1;
+                format2Cmd.W_NumBitsInCardNumber = (byte)24;
+                format3Cmd.W_IndexCardNumberBegin = (byte)1;
+                format3Cmd.W_NumBitsInCardNumber = (byte)30;
             }
             else
             {
-                aplCardFormatCfgCmd2.W_IndexCardNumberBegin = (byte)1;
-                aplCardFormatCfgCmd2.W_NumBitsInCardNumber = (byte)24;
-                aplCardFormatCfgCmd4.W_IndexCardNumberBegin = (byte)1;
-                aplCardFormatCfgCmd4.W_NumBitsInCardNumber = (byte)30;
-                aplCardFormatCfgCmd6.W_IndexCardNumberBegin = 0;
-                aplCardFormatCfgCmd6.W_NumBitsInCardNumber = (byte)26;
-                aplCardFormatCfgCmd8.W_IndexCardNumberBegin = 0;
-                aplCardFormatCfgCmd8.W_NumBitsInCardNumber = (byte)32;
+                format0Cmd.W_IndexCardNumberBegin = (byte)1;
+                format0Cmd.W_NumBitsInCardNumber = (byte)24;
+                format1Cmd.W_IndexCardNumberBegin = (byte)1;
+                format1Cmd.W_NumBitsInCardNumber = (byte)30;
+                format2Cmd.W_IndexCardNumberBegin = 0;
+                format2Cmd.W_NumBitsInCardNumber = (byte)26;
+                format3Cmd.W_IndexCardNumberBegin = 0;
+                format3Cmd.W_NumBitsInCardNumber = (byte)32;
             }
-            AplCardFormatListCfgCmd aplCardFormatListCfgCmd1 = new AplCardFormatListCfgCmd();
-            aplCardFormatListCfgCmd1.ListNumber = (byte)0;
-            aplCardFormatListCfgCmd1.FormatsArray = new object[8]
+            AplCardFormatListCfgCmd list0Cmd = new AplCardFormatListCfgCmd();
+            list0Cmd.ListNumber = (byte)0;
+            list0Cmd.FormatsArray = new object[8]
             {
         (object) 0,
         (object) 1,
@@ -557,10 +546,9 @@ namespace QuadeDor
         (object) 7,
         (object) 7
             };
-            AplCardFormatListCfgCmd aplCardFormatListCfgCmd2 = aplCardFormatListCfgCmd1;
-            AplCardFormatListCfgCmd aplCardFormatListCfgCmd3 = new AplCardFormatListCfgCmd();
-            aplCardFormatListCfgCmd3.ListNumber = (byte)1;
-            aplCardFormatListCfgCmd3.FormatsArray = new object[8]
+            AplCardFormatListCfgCmd list1Cmd = new AplCardFormatListCfgCmd();
+            list1Cmd.ListNumber = (byte)1;
+            list1Cmd.FormatsArray = new object[8]
             {
         (object) 2,
         (object) 3,
@@ -571,18 +559,17 @@ namespace QuadeDor
         (object) 3,
         (object) 3
             };
-            AplCardFormatListCfgCmd aplCardFormatListCfgCmd4 = aplCardFormatListCfgCmd3;
             List<AplMsg> aplMsgList1 = new List<AplMsg>()
       {
-        (AplMsg) aplCardFormatCfgCmd2,
-        (AplMsg) aplCardFormatCfgCmd4,
-        (AplMsg) aplCardFormatCfgCmd6,
-        (AplMsg) aplCardFormatCfgCmd8
+        (AplMsg) format0Cmd,
+        (AplMsg) format1Cmd,
+        (AplMsg) format2Cmd,
+        (AplMsg) format3Cmd
       };
             List<AplCardFormatListCfgCmd> formatLists = new List<AplCardFormatListCfgCmd>()
       {
-        aplCardFormatListCfgCmd2,
-        aplCardFormatListCfgCmd4
+        list0Cmd,
+        list1Cmd
       };
             List<AplCardFormatCfgCmd> aplFormat;
             // Custom formats fill panel numbers 4..7 and are sent after the fixed ones, before the
@@ -612,34 +599,28 @@ namespace QuadeDor
         private List<AplMsg> getSelfCfg()
         {
             List<AplMsg> aplMsgList = new List<AplMsg>();
-            List<AplMsg> messages1 = aplMsgList;
-            AplMiscFlagsCfgCmd miscFlagsCfgCmd1 = new AplMiscFlagsCfgCmd();
-            miscFlagsCfgCmd1.ActTimeOption = (byte)1;
-            miscFlagsCfgCmd1.UseTransactionID = true;
+            AplMiscFlagsCfgCmd miscFlagsCfgCmd = new AplMiscFlagsCfgCmd();
+            miscFlagsCfgCmd.ActTimeOption = (byte)1;
+            miscFlagsCfgCmd.UseTransactionID = true;
             // Single-byte parameters from the platform are passed through unchanged.
-            miscFlagsCfgCmd1.TimedAPBSettings = this.ItvParams.GetParamAsByte("timed_apb_loc");
-            miscFlagsCfgCmd1.HostAccReqTO = this.ItvParams.GetParamAsByte("confirm_time");
-            AplMiscFlagsCfgCmd miscFlagsCfgCmd2 = miscFlagsCfgCmd1;
-            messages1.Add((AplMsg)miscFlagsCfgCmd2);
-            List<AplMsg> messages2 = aplMsgList;
-            AplSetGetNextCmd aplSetGetNextCmd1 = new AplSetGetNextCmd();
-            aplSetGetNextCmd1.Timeout = this.ItvParams.GetParamAsByte("s_card_time");
-            AplSetGetNextCmd aplSetGetNextCmd2 = aplSetGetNextCmd1;
-            messages2.Add((AplMsg)aplSetGetNextCmd2);
-            List<AplMsg> messages3 = aplMsgList;
-            AplDownloadSpecTableCmd downloadSpecTableCmd1 = new AplDownloadSpecTableCmd();
-            downloadSpecTableCmd1.RecordNumber = (byte)0;
+            miscFlagsCfgCmd.TimedAPBSettings = this.ItvParams.GetParamAsByte("timed_apb_loc");
+            miscFlagsCfgCmd.HostAccReqTO = this.ItvParams.GetParamAsByte("confirm_time");
+            aplMsgList.Add((AplMsg)miscFlagsCfgCmd);
+            AplSetGetNextCmd aplSetGetNextCmd = new AplSetGetNextCmd();
+            aplSetGetNextCmd.Timeout = this.ItvParams.GetParamAsByte("s_card_time");
+            aplMsgList.Add((AplMsg)aplSetGetNextCmd);
+            AplDownloadSpecTableCmd downloadSpecTableCmd = new AplDownloadSpecTableCmd();
+            downloadSpecTableCmd.RecordNumber = (byte)0;
             // The spec table repeats the card database layout, so it must be rebuilt after
             // fillCardDbCmd whenever the layout parameters change.
-            downloadSpecTableCmd1.CardsCount = this._cardDbCmd.MaxNumCards;
-            downloadSpecTableCmd1.CardType = (byte)4;
-            downloadSpecTableCmd1.PINType = this._cardDbCmd.PINType;
-            downloadSpecTableCmd1.Use6AL = this._cardDbCmd.Use6AccLevels;
-            downloadSpecTableCmd1.Use32AL = this._cardDbCmd.Use32AccLevels;
-            downloadSpecTableCmd1.UsePrecisionAccess = this._cardDbCmd.UsePrecAcc;
-            downloadSpecTableCmd1.UseFlags = true;
-            AplDownloadSpecTableCmd downloadSpecTableCmd2 = downloadSpecTableCmd1;
-            messages3.Add((AplMsg)downloadSpecTableCmd2);
+            downloadSpecTableCmd.CardsCount = this._cardDbCmd.MaxNumCards;
+            downloadSpecTableCmd.CardType = (byte)4;
+            downloadSpecTableCmd.PINType = this._cardDbCmd.PINType;
+            downloadSpecTableCmd.Use6AL = this._cardDbCmd.Use6AccLevels;
+            downloadSpecTableCmd.Use32AL = this._cardDbCmd.Use32AccLevels;
+            downloadSpecTableCmd.UsePrecisionAccess = this._cardDbCmd.UsePrecAcc;
+            downloadSpecTableCmd.UseFlags = true;
+            aplMsgList.Add((AplMsg)downloadSpecTableCmd);
             // Sending the controller's own settings also resets anti-passback.
             aplMsgList.Add((AplMsg)this.getAPBMiscControl(true));
             return aplMsgList;
@@ -652,10 +633,9 @@ namespace QuadeDor
             // custom format. It returns nothing when startpoint is not below count.
             for (byte index = startpoint; (int)index < (int)count; ++index)
             {
-                AplCardFormatCfgCmd aplCardFormatCfgCmd1 = new AplCardFormatCfgCmd();
-                aplCardFormatCfgCmd1.FormatNumber = index;
-                AplCardFormatCfgCmd aplCardFormatCfgCmd2 = aplCardFormatCfgCmd1;
-                aplCardFormatCfgCmdList.Add(aplCardFormatCfgCmd2);
+                AplCardFormatCfgCmd aplCardFormatCfgCmd = new AplCardFormatCfgCmd();
+                aplCardFormatCfgCmd.FormatNumber = index;
+                aplCardFormatCfgCmdList.Add(aplCardFormatCfgCmd);
             }
             return aplCardFormatCfgCmdList;
         }
@@ -712,7 +692,7 @@ namespace QuadeDor
         private void writeCfg()
         {
             // Ports are collected once and reused for port, AIM and AIO configuration.
-            List<AANPort> list1 = this.FindAllChildren<AANPort>(false);
+            List<AANPort> ports = this.FindAllChildren<AANPort>(false);
             if (!this.ExecuteAndCheck(this.getSelfCfg(), apl2_run.Properties.Resources.AANCfgParams))
                 return;
             // Lists, zones, IVs and zone groups with numbers at or above their type's maximum
@@ -729,21 +709,19 @@ namespace QuadeDor
                 return;
             if (!this.ExecuteAndCheck(this.getCardFormatsCmds(), apl2_run.Properties.Resources.AANCfgCardFormats))
                 return;
-            if (!this.ExecuteAndCheck(list1.Select<AANPort, AplPortDuplexConfigCmd>((Func<AANPort, AplPortDuplexConfigCmd>)(p => p.GetCfgEntry())).Cast<AplMsg>().ToList<AplMsg>(), apl2_run.Properties.Resources.AANCfgPorts))
+            if (!this.ExecuteAndCheck(ports.Select<AANPort, AplPortDuplexConfigCmd>((Func<AANPort, AplPortDuplexConfigCmd>)(p => p.GetCfgEntry())).Cast<AplMsg>().ToList<AplMsg>(), apl2_run.Properties.Resources.AANCfgPorts))
                 return;
-            List<AplMsg> cmds1 = new List<AplMsg>();
+            List<AplMsg> cmds = new List<AplMsg>();
             // Every controller address from 0 to SDK_ID_COUNT-1 is sent command 0 before AIMs and
             // AIOs are configured, so addresses not present in the tree are cleared too.
-            foreach (int num in Enumerable.Range(0, (int)Utils.SDK_ID_COUNT))
+            foreach (int addr in Enumerable.Range(0, (int)Utils.SDK_ID_COUNT))
             {
-                int addr = num;
-                AplContrCfgCmd aplContrCfgCmd1 = new AplContrCfgCmd();
-                aplContrCfgCmd1.ContrNumber = (byte)addr;
-                aplContrCfgCmd1.Command = (byte)0;
-                AplContrCfgCmd aplContrCfgCmd2 = aplContrCfgCmd1;
-                cmds1.Add((AplMsg)aplContrCfgCmd2);
+                AplContrCfgCmd aplContrCfgCmd = new AplContrCfgCmd();
+                aplContrCfgCmd.ContrNumber = (byte)addr;
+                aplContrCfgCmd.Command = (byte)0;
+                cmds.Add((AplMsg)aplContrCfgCmd);
             }
-            if (!this.ExecuteMultipleAndCheck(cmds1, apl2_run.Properties.Resources.AANCfgClean))
+            if (!this.ExecuteMultipleAndCheck(cmds, apl2_run.Properties.Resources.AANCfgClean))
                 return;
             if (!this.ExecuteMultipleAndCheck(new List<AplMsg>()
       {
@@ -751,9 +729,9 @@ namespace QuadeDor
         (AplMsg) SprUtils.LevelDeniedCmd
       }, apl2_run.Properties.Resources.AANCfgPredefLevels))
                 return;
-            if (!this.ExecuteAndCheck(list1.SelectMany<AANPort, AplMsg>((Func<AANPort, IEnumerable<AplMsg>>)(p => p.FindAllChildren<AIM>(false).SelectMany<AIM, AplMsg>((Func<AIM, IEnumerable<AplMsg>>)(aim => aim.GetCfgCmds())))).ToList<AplMsg>(), apl2_run.Properties.Resources.AANCfgAims))
+            if (!this.ExecuteAndCheck(ports.SelectMany<AANPort, AplMsg>((Func<AANPort, IEnumerable<AplMsg>>)(p => p.FindAllChildren<AIM>(false).SelectMany<AIM, AplMsg>((Func<AIM, IEnumerable<AplMsg>>)(aim => aim.GetCfgCmds())))).ToList<AplMsg>(), apl2_run.Properties.Resources.AANCfgAims))
                 return;
-            if (!this.ExecuteAndCheck(list1.SelectMany<AANPort, AplMsg>((Func<AANPort, IEnumerable<AplMsg>>)(p => p.FindAllChildren<AIO>(false).SelectMany<AIO, AplMsg>((Func<AIO, IEnumerable<AplMsg>>)(aio => aio.GetCfgCmds())))).ToList<AplMsg>(), apl2_run.Properties.Resources.AANCfgAios))
+            if (!this.ExecuteAndCheck(ports.SelectMany<AANPort, AplMsg>((Func<AANPort, IEnumerable<AplMsg>>)(p => p.FindAllChildren<AIO>(false).SelectMany<AIO, AplMsg>((Func<AIO, IEnumerable<AplMsg>>)(aio => aio.GetCfgCmds())))).ToList<AplMsg>(), apl2_run.Properties.Resources.AANCfgAios))
                 return;
             List<AplZoneToIVLinkCmd> zoneToIvLinkCmdList = new List<AplZoneToIVLinkCmd>();
             // Each input adds its own zone-to-IV links to the shared list, so the links go out as
@@ -868,7 +846,7 @@ namespace QuadeDor
             Msg msg = new Msg(child.CoreType, child.CoreId, eventInfo.Event);
             msg.SetParam("date", ev.Date.ToString("dd-MM-yy"));
             msg.SetParam("time", ev.Date.ToString("HH:mm:ss"));
-            string str1 = string.IsNullOrWhiteSpace(eventInfo.Param0) ? string.Empty : eventInfo.Param0 + ". ";
+            string param0 = string.IsNullOrWhiteSpace(eventInfo.Param0) ? string.Empty : eventInfo.Param0 + ". ";
             // Card numbers 0 and 0xFFFFFFFF mean the event carries no card.
             if (ev.CardNumber != 0U && (int)ev.CardNumber != -1)
             {
@@ -896,26 +874,26 @@ namespace QuadeDor
                 if (user != null)
                     msg.SetParam("param1", user.Id);
                 else
-                    str1 += string.Format("({0}) {1}", (object)fac, (object)card);
+                    param0 += string.Format("({0}) {1}", (object)fac, (object)card);
                 msg.SetParam("card", card);
                 msg.SetParam("facility_code", fac);
             }
-            if (!string.IsNullOrWhiteSpace(str1))
-                msg.SetParam("param0", str1);
+            if (!string.IsNullOrWhiteSpace(param0))
+                msg.SetParam("param0", param0);
             AplTreeBase.SendMessage(msg);
         }
 
         private void checkTamperAndPower(AplEvent ev)
         {
             // Any status other than 1 puts the state into effect; status 1 takes it away.
-            bool flag1 = (int)ev.NewStatus != 1;
+            bool isOn = (int)ev.NewStatus != 1;
             switch ((SDK.AanInputs)ev.ZoneNumber)
             {
                 case SDK.AanInputs.CabinetTamper:
-                    this.addStateAndSend(flag1, "TAMPER", "TAMPER");
+                    this.addStateAndSend(isOn, "TAMPER", "TAMPER");
                     break;
                 case SDK.AanInputs.PowerFail:
-                    this.addStateAndSend(flag1, "POWER_FAIL", "POWER_FAIL");
+                    this.addStateAndSend(isOn, "POWER_FAIL", "POWER_FAIL");
                     break;
             }
         }
@@ -990,11 +968,10 @@ namespace QuadeDor
             {
                 // Requests from readers not in the tree are answered with command 0 straight away,
                 // so the panel's request does not wait for a reply.
-                AplAltReaderCtrlReplyCmd obj1 = new AplAltReaderCtrlReplyCmd();
-                obj1.TransactionID = request.TransactionID;
-                obj1.ReaderNumber = request.ReaderNumber;
-                obj1.Command = (byte)0;
-                AplAltReaderCtrlReplyCmd msg = obj1;
+                AplAltReaderCtrlReplyCmd msg = new AplAltReaderCtrlReplyCmd();
+                msg.TransactionID = request.TransactionID;
+                msg.ReaderNumber = request.ReaderNumber;
+                msg.Command = (byte)0;
                 this._ctrl.executeOne((AplMsg)msg);
             }
         }
@@ -1080,21 +1057,21 @@ namespace QuadeDor
                 return;
             SprParser parser = SprParser.Get();
             IEnumerable<string> readerIds = this.FindAllChildren<AIMReader>((Predicate<AIMReader>)(r => (int)r.SDKId <= (int)Utils.MAX_SDK_ID), true).Select<AIMReader, string>((Func<AIMReader, string>)(r => r.CoreId));
-            List<Level.AccessPoint> list1 = e.ObjNew.AccessPoints.Where<Level.AccessPoint>((Func<Level.AccessPoint, bool>)(ap => ap.Type == "APL2_AIM_READER"
+            List<Level.AccessPoint> newPoints = e.ObjNew.AccessPoints.Where<Level.AccessPoint>((Func<Level.AccessPoint, bool>)(ap => ap.Type == "APL2_AIM_READER"
               && (ap.TimeZone == -1 || (int)ap.TimeZone <= AAN.ITV_TZ_MAX && parser.IntellectTimeZones.ContainsKey(ap.TimeZone)))).Where<Level.AccessPoint>((Func<Level.AccessPoint, bool>)(ap => readerIds.Contains<string>(ap.Id))).ToList<Level.AccessPoint>();
-            List<Level.AccessPoint> list2 = e.ObjOld.AccessPoints.Where<Level.AccessPoint>((Func<Level.AccessPoint, bool>)(ap => ap.Type == "APL2_AIM_READER"
+            List<Level.AccessPoint> oldPoints = e.ObjOld.AccessPoints.Where<Level.AccessPoint>((Func<Level.AccessPoint, bool>)(ap => ap.Type == "APL2_AIM_READER"
               && (ap.TimeZone == -1 || (int)ap.TimeZone <= AAN.ITV_TZ_MAX && parser.IntellectTimeZones.ContainsKey(ap.TimeZone)))).Where<Level.AccessPoint>((Func<Level.AccessPoint, bool>)(ap => readerIds.Contains<string>(ap.Id))).ToList<Level.AccessPoint>();
             foreach (string readerId in readerIds)
             {
-                Level.AccessPoint accessPoint1 = list1.FirstOrDefault<Level.AccessPoint>((Func<Level.AccessPoint, bool>)(ap => ap.Id == readerId));
-                Level.AccessPoint accessPoint2 = list2.FirstOrDefault<Level.AccessPoint>((Func<Level.AccessPoint, bool>)(ap => ap.Id == readerId));
+                Level.AccessPoint newPoint = newPoints.FirstOrDefault<Level.AccessPoint>((Func<Level.AccessPoint, bool>)(ap => ap.Id == readerId));
+                Level.AccessPoint oldPoint = oldPoints.FirstOrDefault<Level.AccessPoint>((Func<Level.AccessPoint, bool>)(ap => ap.Id == readerId));
                 // Users are rewritten when any reader was added, removed or moved to another
                 // timezone. Readers are compared one by one, and after the first difference every
                 // user holding the level is resent once, ending the loop.
-                if ((accessPoint1 != null || accessPoint2 != null)
-                 && ((accessPoint1 != null && accessPoint2 == null)
-                 || (accessPoint1 == null && accessPoint2 != null)
-                 || accessPoint1.TimeZone != accessPoint2.TimeZone))
+                if ((newPoint != null || oldPoint != null)
+                 && ((newPoint != null && oldPoint == null)
+                 || (newPoint == null && oldPoint != null)
+                 || newPoint.TimeZone != oldPoint.TimeZone))
                 {
                     List<AplMsg> cmds = parser.IntellectUsers.Values.Where<User>((Func<User, bool>)(u => ((IEnumerable<int>)u.ActiveLevelIds).Contains<int>(level.Number))).SelectMany<User, AplMsg>((Func<User, IEnumerable<AplMsg>>)(u => (IEnumerable<AplMsg>)this.getUserCommands(u, false))).ToList<AplMsg>();
                     if (cmds.Count > 0)
@@ -1269,18 +1246,17 @@ namespace QuadeDor
             int cardShowType = this.GetParent<Root>().CardShowType;
             foreach (User.Card card in (IEnumerable<User.Card>)user.Cards)
             {
-                uint result1 = 0;
-                uint result2 = 0;
-                bool flag1 = !string.IsNullOrEmpty(card.Code) && uint.TryParse(card.Code, out result2);
-                bool flag2 = !string.IsNullOrEmpty(card.Facility) && uint.TryParse(card.Facility, out result1);
-                if (flag1 && cardShowType != 0 | flag2)
+                uint facility = 0;
+                uint code = 0;
+                bool hasCode = !string.IsNullOrEmpty(card.Code) && uint.TryParse(card.Code, out code);
+                bool hasFacility = !string.IsNullOrEmpty(card.Facility) && uint.TryParse(card.Facility, out facility);
+                if (hasCode && cardShowType != 0 | hasFacility)
                 {
-                    uint num = cardShowType == 1 ? result2 : (uint)(((int)result1 & (int)ushort.MaxValue) << 16 | (int)result2 & (int)ushort.MaxValue);
-                    AplSetCardAreaCmd aplSetCardAreaCmd1 = new AplSetCardAreaCmd();
-                    aplSetCardAreaCmd1.CardNumber = num;
-                    aplSetCardAreaCmd1.CardArea = child.Number;
-                    aplSetCardAreaCmd1.ResetArea = false;
-                    AplSetCardAreaCmd msg = aplSetCardAreaCmd1;
+                    uint cardNumber = cardShowType == 1 ? code : (uint)(((int)facility & (int)ushort.MaxValue) << 16 | (int)code & (int)ushort.MaxValue);
+                    AplSetCardAreaCmd msg = new AplSetCardAreaCmd();
+                    msg.CardNumber = cardNumber;
+                    msg.CardArea = child.Number;
+                    msg.ResetArea = false;
                     this.ExecuteAndCheck((AplMsg)msg, "Setup person area");
                     break;
                 }
@@ -1326,18 +1302,17 @@ namespace QuadeDor
                         break;
                     case "SET_TIME":
                         System.DateTime now = System.DateTime.Now;
-                        AplSetClockCmd aplSetClockCmd1 = new AplSetClockCmd();
+                        AplSetClockCmd aplSetClockCmd = new AplSetClockCmd();
                         // The panel clock keeps a two-digit year and counts weekdays from Monday
                         // as 0, so Sunday becomes 6. For example 2024 is sent as 24.
-                        aplSetClockCmd1.Year = (byte)((uint)(byte)(now.Year - 2000) & byte.MaxValue);
-                        aplSetClockCmd1.Month = (byte)((uint)(byte)now.Month & byte.MaxValue);
-                        aplSetClockCmd1.DayOfMonth = (byte)((uint)(byte)now.Day & byte.MaxValue);
-                        aplSetClockCmd1.DayOfWeek = (byte)((uint)(byte)((int)now.DayOfWeek == 0 ? 6 : (int)now.DayOfWeek - 1) & byte.MaxValue);
-                        aplSetClockCmd1.Hour = (byte)((uint)(byte)now.Hour & byte.MaxValue);
-                        aplSetClockCmd1.Minute = (byte)((uint)(byte)now.Minute & byte.MaxValue);
-                        aplSetClockCmd1.Second = (byte)((uint)(byte)now.Second & byte.MaxValue);
-                        AplSetClockCmd aplSetClockCmd2 = aplSetClockCmd1;
-                        this.ExecuteAndCheck((AplMsg)aplSetClockCmd2, apl2_run.Properties.Resources.CtrlSetTimeRequest);
+                        aplSetClockCmd.Year = (byte)((uint)(byte)(now.Year - 2000) & byte.MaxValue);
+                        aplSetClockCmd.Month = (byte)((uint)(byte)now.Month & byte.MaxValue);
+                        aplSetClockCmd.DayOfMonth = (byte)((uint)(byte)now.Day & byte.MaxValue);
+                        aplSetClockCmd.DayOfWeek = (byte)((uint)(byte)((int)now.DayOfWeek == 0 ? 6 : (int)now.DayOfWeek - 1) & byte.MaxValue);
+                        aplSetClockCmd.Hour = (byte)((uint)(byte)now.Hour & byte.MaxValue);
+                        aplSetClockCmd.Minute = (byte)((uint)(byte)now.Minute & byte.MaxValue);
+                        aplSetClockCmd.Second = (byte)((uint)(byte)now.Second & byte.MaxValue);
+                        this.ExecuteAndCheck((AplMsg)aplSetClockCmd, apl2_run.Properties.Resources.CtrlSetTimeRequest);
                         break;
                     case "FORCE_SYSTEM_REPORT":
                         this._statesReceived = false;
@@ -1360,7 +1335,6 @@ namespace QuadeDor
 
         private void fillCardDbCmd()
         {
-            AAN aan = this;
             AplCardDBCfgCmd aplCardDbCfgCmd1 = new AplCardDBCfgCmd();
             aplCardDbCfgCmd1.CardLenType = (byte)1;
             aplCardDbCfgCmd1.StoreActivationDate = true;
@@ -1378,8 +1352,7 @@ namespace QuadeDor
             aplCardDbCfgCmd1.UseDeactTime = true;
             aplCardDbCfgCmd1.SearchByPin = true;
             aplCardDbCfgCmd1.UsePrecAcc = false;
-            AplCardDBCfgCmd aplCardDbCfgCmd2 = aplCardDbCfgCmd1;
-            aan._cardDbCmd = aplCardDbCfgCmd2;
+            this._cardDbCmd = aplCardDbCfgCmd1;
         }
 
         private void initAndRegister(bool needStop)
