@@ -316,7 +316,7 @@ namespace JalmeMex.run
             }
         }
 
-        private async Task rewriteAccProfileToDevice(Level objNew, bool isCrutch=false)
+        private async Task rewriteAccProfileToDevice(Level objNew, bool reportAsAdd=false)
         {
             var currentTemplate = await findTemplateInAeos(objNew.Number.ToString());
             if (currentTemplate == null)
@@ -347,7 +347,7 @@ namespace JalmeMex.run
             }
             if (changeTempResult != null)
             {                
-                if (isCrutch)
+                if (reportAsAdd)
                 {
                     sendResult(tempInfo.Name, changeTempResult, Resources.TemplateAdded, Resources.TemplateWasNotAdded);
                 }
@@ -464,16 +464,16 @@ namespace JalmeMex.run
             return tempInfo;
         }
 
-        private void sendResult<H>(string name, H addTemplateResult, string isOk, string notSoGood) 
+        private void sendResult<H>(string name, H result, string okFormat, string failedFormat) 
             where H : class
         {
-            if (addTemplateResult != null)
+            if (result != null)
             {
-                SendMessage("SYS_MSG", string.Format(isOk, name));
+                SendMessage("SYS_MSG", string.Format(okFormat, name));
             }
             else
             {
-                SendMessage("SYS_MSG", string.Format(notSoGood, name));
+                SendMessage("SYS_MSG", string.Format(failedFormat, name));
             }
         }
         #endregion
@@ -539,7 +539,7 @@ namespace JalmeMex.run
             }
         }
 
-        private async Task rewriteTimeZoneToDevice(Timezone objNew, bool isCrutch=false)
+        private async Task rewriteTimeZoneToDevice(Timezone objNew, bool reportAsAdd=false)
         {
             changeDayTimeScheduleResponse changeSched;
             try
@@ -560,7 +560,7 @@ namespace JalmeMex.run
                 curSchedInfo.DayPeriod = scheduleInfo.DayPeriod;
 
                 changeSched = await Client.changeDayTimeScheduleAsync(curSchedInfo);
-                if (isCrutch)
+                if (reportAsAdd)
                 {
                     sendResult(scheduleInfo.Name, changeSched, Resources.ScheduleAdded, Resources.ScheduleWasNotAdded);
                 }
