@@ -640,8 +640,7 @@ namespace JalmeMex.run
                     while (currentFlg != 0)
                     {
                         DayPeriodInfo dayPeriod = new DayPeriodInfo();
-                        int rez = currentFlg & 1;
-                        if (rez == 1)
+                        if ((currentFlg & 1) == 1)
                         {
                             dayPeriod.StartHour = interval.BeginTime.Hour;
                             dayPeriod.StartMinute = interval.BeginTime.Minute;
@@ -763,7 +762,7 @@ namespace JalmeMex.run
                         BadgeNumber = transCard
                     };
 
-                    var assign = await Client.assignTokenAsync(carrIdentData);
+                    await Client.assignTokenAsync(carrIdentData);
                 }
                 catch (Exception)
                 {
