@@ -168,14 +168,14 @@ namespace PropWrapper
         {
             MaskModes mask = (MaskModes)message.GetParamAsInt32("pin_mask");
 
-            string payload1 = message.GetParam("pin_settings");
+            string settingsData = message.GetParam("pin_settings");
             // The text is decoded with Encoding.Default, the same encoding GetDataBSTRString uses
             // to write it.
-            PINCodeSettings settings = new ITV.Serialization.XmlStringSerializer<PINCodeSettings>(System.Text.Encoding.Default.GetString(Convert.FromBase64String(payload1))).Deserialize() ?? new PINCodeSettings();
+            PINCodeSettings settings = new ITV.Serialization.XmlStringSerializer<PINCodeSettings>(System.Text.Encoding.Default.GetString(Convert.FromBase64String(settingsData))).Deserialize() ?? new PINCodeSettings();
 
 
-            string payload2 = message.GetParam("pin_generators");
-            CoreObjectsList generators = PropUtils.ExtractObjects(payload2, "pgms");
+            string generatorsData = message.GetParam("pin_generators");
+            CoreObjectsList generators = PropUtils.ExtractObjects(generatorsData, "pgms");
             // The generator page is kept only when the message lists at least one generator.
             // Otherwise the page is removed, and saving then writes an empty PINGeneratorData.
             if (generators.Objects.Count > 0)

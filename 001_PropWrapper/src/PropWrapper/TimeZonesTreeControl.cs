@@ -34,15 +34,15 @@ namespace PropWrapper
 			nodes.Add(_neverNode);
 			_rootObjectsNode.Checked = Root.RootTimeZones;
 			nodes.Add(_rootObjectsNode);
-			var forlogicnodes = new Dictionary<Guid, TreeNode>();
-			appendFolderLogicNode(nodes, Root.TimeZoneFolderGuids, foldersRoot.TimeZoneRootFolders, forlogicnodes);
+			var foldersDict = new Dictionary<Guid, TreeNode>();
+			appendFolderLogicNode(nodes, Root.TimeZoneFolderGuids, foldersRoot.TimeZoneRootFolders, foldersDict);
 			foreach (CoreObjectWithFolder obj in _objects)
 			{
 				var node = new CoreObjectTreeNode(obj, Root.TimeZoneGuids.Contains(obj.CoreGuid), 8);
 				TreeNode tn;
-				// Objects with no folder, or whose folder has no node in forlogicnodes, fall under
+				// Objects with no folder, or whose folder has no node in foldersDict, fall under
 				// the root entry.
-				if (obj.FolderGuid != Guid.Empty && forlogicnodes.TryGetValue(obj.FolderGuid, out tn))
+				if (obj.FolderGuid != Guid.Empty && foldersDict.TryGetValue(obj.FolderGuid, out tn))
 				{
 					// A checked folder already covers its objects, so each child is shown as
 					// checked and greyed.
