@@ -587,7 +587,7 @@ namespace QuadeDor
             // A reset timezone outside 1..125 or unparsable means no timed reset. It is then sent
             // as 127 with UseResetTZ off; otherwise it is shifted by 2 like other timezones, so 3
             // becomes 5.
-            if (!byte.TryParse(param, out result) || (result < (byte)1 || result > (byte)125))
+            if (!byte.TryParse(param, out result) || (result < (byte)1 || result > AAN.ITV_TZ_MAX))
                 result = (byte)0;
             AplResetAPBCfgCmd aplResetApbCfgCmd1 = new AplResetAPBCfgCmd();
             aplResetApbCfgCmd1.MakeReset = makeReset;
