@@ -17,7 +17,7 @@ namespace JalmeMex.run.DeviceFinder
         /// <summary>
         /// Only controllers whose model code is one of these six-character values are kept.
         /// </summary>
-        private List<string> mostCommonlyUsedDevices = new List<string>
+        private List<string> supportedModelCodes = new List<string>
         {
             "AP7803",
             "AP7003",
@@ -54,7 +54,7 @@ namespace JalmeMex.run.DeviceFinder
                     int seperatorPosition = s.IndexOf(':');
                     try 
                     {
-                        if (!mostCommonlyUsedDevices.Contains(s.Substring(seperatorPosition + 1, 6)))
+                        if (!supportedModelCodes.Contains(s.Substring(seperatorPosition + 1, 6)))
                             continue;
                     }
                     catch (Exception e)
