@@ -281,13 +281,13 @@ namespace QuadeDor
             // Only levels numbered above 253 are collected here. They cannot be sent as panel
             // levels, so their reader timezones travel with each card as a per-reader list
             // instead.
-            List<b<byte, byte>> list = parser.GetLevels(user, true).Where<Level>((Func<Level, bool>)(l => l.Number > AAN.ITV_LEVEL_MAX)).SelectMany<Level, Level.AccessPoint>((Func<Level, IEnumerable<Level.AccessPoint>>)(l => l.AccessPoints)).Where<Level.AccessPoint>((Func<Level.AccessPoint, bool>)(ap => ap.Type == "APL2_AIM_READER"
+            List<ReaderTzPair<byte, byte>> list = parser.GetLevels(user, true).Where<Level>((Func<Level, bool>)(l => l.Number > AAN.ITV_LEVEL_MAX)).SelectMany<Level, Level.AccessPoint>((Func<Level, IEnumerable<Level.AccessPoint>>)(l => l.AccessPoints)).Where<Level.AccessPoint>((Func<Level.AccessPoint, bool>)(ap => ap.Type == "APL2_AIM_READER"
          && (ap.TimeZone == -1 || (int)ap.TimeZone <= AAN.ITV_TZ_MAX))).Where<Level.AccessPoint>((Func<Level.AccessPoint, bool>)(ap => (ap.TimeZone == -1 || parser.IntellectTimeZones.ContainsKey(ap.TimeZone)) && readerIdToSDKId.ContainsKey(ap.Id))
-         ).Select<Level.AccessPoint, b<byte, byte>>((Func<Level.AccessPoint, b<byte, byte>>)(ap => new b<byte, byte>((byte)(ap.TimeZone == -1 ? 2 : ap.TimeZone + 2), readerIdToSDKId[ap.Id]))).ToList<b<byte, byte>>();
+         ).Select<Level.AccessPoint, ReaderTzPair<byte, byte>>((Func<Level.AccessPoint, ReaderTzPair<byte, byte>>)(ap => new ReaderTzPair<byte, byte>((byte)(ap.TimeZone == -1 ? 2 : ap.TimeZone + 2), readerIdToSDKId[ap.Id]))).ToList<ReaderTzPair<byte, byte>>();
             // One byte per reader slot, defaulting to 1. A reader with SDK id n is written at
             // index n; for example reader 4 under timezone 7 sets result[4] = 9.
             byte[] result = Enumerable.Repeat<byte>((byte)1, (int)Utils.SDK_ID_COUNT).ToArray<byte>();
-            list.ForEach((Action<b<byte, byte>>)(ap => result[(int)ap.SDKId] = ap.EvmeriaTz));
+            list.ForEach((Action<ReaderTzPair<byte, byte>>)(ap => result[(int)ap.SDKId] = ap.EvmeriaTz));
             return result;
         }
 

@@ -47,10 +47,10 @@ namespace QuadeDor
 namespace QuadeDor
 {
     /// <summary>A panel timezone for one reader, as AAN.getPersonPrecisionTzArray pairs them.</summary>
-    internal class b<T1, T2>
+    internal class ReaderTzPair<T1, T2>
     {
         internal T1 EvmeriaTz { get; private set; }
         internal T2 SDKId { get; private set; }
-        internal b(T1 tz, T2 sdkId) { EvmeriaTz = tz; SDKId = sdkId; }
+        internal ReaderTzPair(T1 tz, T2 sdkId) { EvmeriaTz = tz; SDKId = sdkId; }
     }
 }
