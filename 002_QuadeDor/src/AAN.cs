@@ -192,7 +192,7 @@ namespace QuadeDor
                 {
           (byte) ((uint) interval.Day & (uint) byte.MaxValue)
                 }).Cast<object>().ToArray<object>();
-                list.Add((object)aplTzInterval1);
+                list.Add(aplTzInterval1);
             }
             aplTimeZoneCfgCmd.IntervalsArray = list.ToArray();
             return aplTimeZoneCfgCmd;
@@ -316,7 +316,7 @@ namespace QuadeDor
                     {
                         AplDeleteCardCmd aplDeleteCardCmd = new AplDeleteCardCmd();
                         aplDeleteCardCmd.CardNumber = cardNumber;
-                        aplMsgList.Add((AplMsg)aplDeleteCardCmd);
+                        aplMsgList.Add(aplDeleteCardCmd);
                     }
                     else
                     {
@@ -367,7 +367,7 @@ namespace QuadeDor
                         aplAddModifyCardCmd.Add6AL = al6.Cast<object>().ToArray<object>();
                         aplAddModifyCardCmd.Add32AL = al32.Cast<object>().ToArray<object>();
                         aplAddModifyCardCmd.CtrlTZList = this.getPersonPrecisionTzArray(user).Cast<object>().ToArray<object>();
-                        aplMsgList.Add((AplMsg)aplAddModifyCardCmd);
+                        aplMsgList.Add(aplAddModifyCardCmd);
                     }
                 }
             }
@@ -561,10 +561,10 @@ namespace QuadeDor
             };
             List<AplMsg> aplMsgList1 = new List<AplMsg>()
       {
-        (AplMsg) format0Cmd,
-        (AplMsg) format1Cmd,
-        (AplMsg) format2Cmd,
-        (AplMsg) format3Cmd
+        format0Cmd,
+        format1Cmd,
+        format2Cmd,
+        format3Cmd
       };
             List<AplCardFormatListCfgCmd> formatLists = new List<AplCardFormatListCfgCmd>()
       {
@@ -605,10 +605,10 @@ namespace QuadeDor
             // Single-byte parameters from the platform are passed through unchanged.
             miscFlagsCfgCmd.TimedAPBSettings = this.ItvParams.GetParamAsByte("timed_apb_loc");
             miscFlagsCfgCmd.HostAccReqTO = this.ItvParams.GetParamAsByte("confirm_time");
-            aplMsgList.Add((AplMsg)miscFlagsCfgCmd);
+            aplMsgList.Add(miscFlagsCfgCmd);
             AplSetGetNextCmd aplSetGetNextCmd = new AplSetGetNextCmd();
             aplSetGetNextCmd.Timeout = this.ItvParams.GetParamAsByte("s_card_time");
-            aplMsgList.Add((AplMsg)aplSetGetNextCmd);
+            aplMsgList.Add(aplSetGetNextCmd);
             AplDownloadSpecTableCmd downloadSpecTableCmd = new AplDownloadSpecTableCmd();
             downloadSpecTableCmd.RecordNumber = (byte)0;
             // The spec table repeats the card database layout, so it must be rebuilt after
@@ -620,7 +620,7 @@ namespace QuadeDor
             downloadSpecTableCmd.Use32AL = this._cardDbCmd.Use32AccLevels;
             downloadSpecTableCmd.UsePrecisionAccess = this._cardDbCmd.UsePrecAcc;
             downloadSpecTableCmd.UseFlags = true;
-            aplMsgList.Add((AplMsg)downloadSpecTableCmd);
+            aplMsgList.Add(downloadSpecTableCmd);
             // Sending the controller's own settings also resets anti-passback.
             aplMsgList.Add((AplMsg)this.getAPBMiscControl(true));
             return aplMsgList;
@@ -719,7 +719,7 @@ namespace QuadeDor
                 AplContrCfgCmd aplContrCfgCmd = new AplContrCfgCmd();
                 aplContrCfgCmd.ContrNumber = (byte)addr;
                 aplContrCfgCmd.Command = (byte)0;
-                cmds.Add((AplMsg)aplContrCfgCmd);
+                cmds.Add(aplContrCfgCmd);
             }
             if (!this.ExecuteMultipleAndCheck(cmds, apl2_run.Properties.Resources.AANCfgClean))
                 return;
@@ -874,7 +874,7 @@ namespace QuadeDor
                 if (user != null)
                     msg.SetParam("param1", user.Id);
                 else
-                    param0 += string.Format("({0}) {1}", (object)fac, (object)card);
+                    param0 += string.Format("({0}) {1}", fac, card);
                 msg.SetParam("card", card);
                 msg.SetParam("facility_code", fac);
             }
@@ -1312,7 +1312,7 @@ namespace QuadeDor
                         aplSetClockCmd.Hour = (byte)((uint)(byte)now.Hour & byte.MaxValue);
                         aplSetClockCmd.Minute = (byte)((uint)(byte)now.Minute & byte.MaxValue);
                         aplSetClockCmd.Second = (byte)((uint)(byte)now.Second & byte.MaxValue);
-                        this.ExecuteAndCheck((AplMsg)aplSetClockCmd, apl2_run.Properties.Resources.CtrlSetTimeRequest);
+                        this.ExecuteAndCheck(aplSetClockCmd, apl2_run.Properties.Resources.CtrlSetTimeRequest);
                         break;
                     case "FORCE_SYSTEM_REPORT":
                         this._statesReceived = false;
