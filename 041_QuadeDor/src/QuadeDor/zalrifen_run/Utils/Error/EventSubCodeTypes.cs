@@ -8,7 +8,7 @@ namespace QuadeDor.zalrifen_run.Utils.Error
     /// the event carries no sub-code detail. Built once by the static constructor and never changed
     /// afterwards.
     /// </summary>
-    internal static class EventHelper4
+    internal static class EventSubCodeTypes
     {
         /// <summary>
         /// Keys are unique, so an event listed twice keeps only the value of its last assignment.
@@ -20,10 +20,10 @@ namespace QuadeDor.zalrifen_run.Utils.Error
 
         /// <summary>
         /// Runs once, before the first use of the class. An exception thrown here makes every later
-        /// access to EventHelper4 throw TypeInitializationException, so each entry is an indexer
+        /// access to EventSubCodeTypes throw TypeInitializationException, so each entry is an indexer
         /// assignment, which overwrites instead of throwing on a repeated key as Add would.
         /// </summary>
-        static EventHelper4()
+        static EventSubCodeTypes()
         {
             _eventSubCodes = new Dictionary<BS2Event, Type>();
 
