@@ -24,19 +24,19 @@ namespace RSNet
         {
             // The enum values are passed as their integer codes, so their numbers must match what
             // the native side expects.
-            int result = Module1.RS_SetCaptureMode(m_deviceHandle, (int)captureMode, (int)sensitivityMode, withModeLed);
+            int result = RealScanNative.RS_SetCaptureMode(m_deviceHandle, (int)captureMode, (int)sensitivityMode, withModeLed);
             return (RSNetError)result;
         }
 
         public RSNetError SetAutomaticCalibrate(bool automatic)
         {
-            int result = Module1.RS_SetAutomaticCalibrate(m_deviceHandle, automatic);
+            int result = RealScanNative.RS_SetAutomaticCalibrate(m_deviceHandle, automatic);
             return (RSNetError)result;
         }
 
         public RSNetError Calibrate()
         {
-            int result = Module1.RS_Calibrate(m_deviceHandle);
+            int result = RealScanNative.RS_Calibrate(m_deviceHandle);
             return (RSNetError)result;
         }
 
@@ -46,7 +46,7 @@ namespace RSNet
         /// </summary>
         public RSNetError StartCapture(bool autoCapture, int timeout)
         {
-            int result = Module1.RS_StartCapture(m_deviceHandle, autoCapture, timeout);
+            int result = RealScanNative.RS_StartCapture(m_deviceHandle, autoCapture, timeout);
             return (RSNetError)result;
         }
 
@@ -63,7 +63,7 @@ namespace RSNet
             int* heights = stackalloc int[4];
             IntPtr image;
             int capture;
-            int result = Module1.RS_TakeImageDataSegment(m_deviceHandle, timeout, out image, out imageWidth, out imageHeight, out capture, (int)slapType, out numOfFingers, info, segments, widths, heights);
+            int result = RealScanNative.RS_TakeImageDataSegment(m_deviceHandle, timeout, out image, out imageWidth, out imageHeight, out capture, (int)slapType, out numOfFingers, info, segments, widths, heights);
             captureResult = (RSNetError)capture;
             if (result != 0 || capture != 0)
                 return (RSNetError)result;
@@ -87,13 +87,13 @@ namespace RSNet
         {
             byte[] bytes = new byte[length];
             Marshal.Copy(data, bytes, 0, length);
-            Module1.RS_FreeImageData(data);
+            RealScanNative.RS_FreeImageData(data);
             return bytes;
         }
 
         public RSNetError AbortCapture()
         {
-            int result = Module1.RS_AbortCapture(m_deviceHandle);
+            int result = RealScanNative.RS_AbortCapture(m_deviceHandle);
             return (RSNetError)result;
         }
     }

@@ -12,13 +12,13 @@ namespace RSNet
 
         public static RSNetError InitSDK(ref int deviceCount)
         {
-            return (RSNetError)Module1.RS_InitSDK(out deviceCount);
+            return (RSNetError)RealScanNative.RS_InitSDK(out deviceCount);
         }
 
         public static RSNetError InitDevice(int deviceIndex, ref RSNetDevice device)
         {
             int handle;
-            int result = Module1.RS_InitDevice(deviceIndex, out handle);
+            int result = RealScanNative.RS_InitDevice(deviceIndex, out handle);
             if (result == 0)
                 m_deviceCollection[handle] = device = new RSNetDevice(handle);
             return (RSNetError)result;
@@ -27,7 +27,7 @@ namespace RSNet
         public static RSNetError ExitDevice(RSNetDevice device)
         {
             RSNetDevice dummy = null;
-            int result = Module1.RS_ExitDevice(device.m_deviceHandle);
+            int result = RealScanNative.RS_ExitDevice(device.m_deviceHandle);
             dummy = null;
             // Removal happens whatever the native result, so a failed exit still drops the entry.
             m_deviceCollection.TryRemove(device.m_deviceHandle, out dummy);
@@ -41,7 +41,7 @@ namespace RSNet
             // The managed collection is cleared before the native call, so it is emptied even if
             // that call fails.
             m_deviceCollection.Clear();
-            return (RSNetError)Module1.RS_ExitAllDevices();
+            return (RSNetError)RealScanNative.RS_ExitAllDevices();
         }
     }
 }

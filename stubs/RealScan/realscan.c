@@ -1,4 +1,4 @@
-/* Stands in for the RealScan fingerprint scanner's native SDK (the RS_* functions 031_RSNet reaches through Module1).
+/* Stands in for the RealScan fingerprint scanner's native SDK (the RS_* functions 031_RSNet reaches through RealScanNative).
    One scanner, attached when REALSCAN_SENSOR is set: the file it names (binary PGM, P5, 8-bit grey) is what lies on
    the sensor. A capture waits up to its timeout for a print there (contrast at least 64 >> sensitivity), then cuts it
    into one strip per finger of the slap type, left to right. RealScan.csproj builds libRealScan.so (cc) and ships it

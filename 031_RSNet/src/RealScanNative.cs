@@ -21,7 +21,7 @@ namespace RSNet
         public RSPoint* fingerPosition { get { fixed (RSPoint* p = &fingerPosition0) return p; } }
     }
 
-    internal static unsafe class Module1
+    internal static unsafe class RealScanNative
     {
         private const string Lib = "RealScan";
 
