@@ -52,7 +52,7 @@ namespace QuadeDor.suprema_realscan_run
                             // the catch below reports it.
                             throw new InvalidOperationException("Bad tree structure");
                         }),
-                        2333,
+                        IntellectConsts.Consts.PORT,
                         Properties.Resources.notifyIcon,
                         Properties.Resources.LoggerCaption));
             }
