@@ -153,8 +153,8 @@ namespace CSharpRunUtils.AssociationStorage.DataBase
             }
         }
 
-        private static Association<TI, TD> a2<TI, TD>(object[] r) { return r == null ? null : Association.Create((TI)r[0], (TD)r[1], (string)r[2]); }
-        private static Association<TI, TD1, TD2> a3<TI, TD1, TD2>(object[] r) { return r == null ? null : Association.Create((TI)r[0], (TD1)r[1], (TD2)r[2], (string)r[3]); }
+        private static Association<TI, TD> toAssociation<TI, TD>(object[] r) { return r == null ? null : Association.Create((TI)r[0], (TD)r[1], (string)r[2]); }
+        private static Association<TI, TD1, TD2> toAssociation<TI, TD1, TD2>(object[] r) { return r == null ? null : Association.Create((TI)r[0], (TD1)r[1], (TD2)r[2], (string)r[3]); }
 
         #region IAssociationStorage Members
 
@@ -166,16 +166,16 @@ namespace CSharpRunUtils.AssociationStorage.DataBase
         public AssociationCollection<TI, TD> GetAll<TI, TD>(string name)
         {
             var collection = new AssociationCollection<TI, TD>();
-            foreach (var r in select(name)) collection.Add(a2<TI, TD>(r));
+            foreach (var r in select(name)) collection.Add(toAssociation<TI, TD>(r));
             return collection;
         }
 
         public bool Add<TI, TD>(string name, Association<TI, TD> a) { return add(name, new object[] { a.IntellectId, a.DeviceId }, a.Name); }
-        public Association<TI, TD> Update<TI, TD>(string name, Association<TI, TD> a) { return a2<TI, TD>(update(name, new object[] { a.IntellectId, a.DeviceId }, a.Name)); }
-        public Association<TI, TD> RemoveByIntelelctId<TI, TD>(string name, TI intellectId) { return a2<TI, TD>(remove(name, 0, intellectId)); }
-        public Association<TI, TD> RemoveByDeviceId<TI, TD>(string name, TD deviceId) { return a2<TI, TD>(remove(name, 1, deviceId)); }
-        public Association<TI, TD> FindByIntellectId<TI, TD>(string name, TI intellectId) { return a2<TI, TD>(find(name, 0, intellectId)); }
-        public Association<TI, TD> FindByDeviceId<TI, TD>(string name, TD deviceId) { return a2<TI, TD>(find(name, 1, deviceId)); }
+        public Association<TI, TD> Update<TI, TD>(string name, Association<TI, TD> a) { return toAssociation<TI, TD>(update(name, new object[] { a.IntellectId, a.DeviceId }, a.Name)); }
+        public Association<TI, TD> RemoveByIntelelctId<TI, TD>(string name, TI intellectId) { return toAssociation<TI, TD>(remove(name, 0, intellectId)); }
+        public Association<TI, TD> RemoveByDeviceId<TI, TD>(string name, TD deviceId) { return toAssociation<TI, TD>(remove(name, 1, deviceId)); }
+        public Association<TI, TD> FindByIntellectId<TI, TD>(string name, TI intellectId) { return toAssociation<TI, TD>(find(name, 0, intellectId)); }
+        public Association<TI, TD> FindByDeviceId<TI, TD>(string name, TD deviceId) { return toAssociation<TI, TD>(find(name, 1, deviceId)); }
 
         public void SetAll<TI, TD1, TD2>(string name, AssociationCollection<TI, TD1, TD2> associationCollection)
         {
@@ -185,18 +185,18 @@ namespace CSharpRunUtils.AssociationStorage.DataBase
         public AssociationCollection<TI, TD1, TD2> GetAll<TI, TD1, TD2>(string name)
         {
             var collection = new AssociationCollection<TI, TD1, TD2>();
-            foreach (var r in select(name)) collection.Add(a3<TI, TD1, TD2>(r));
+            foreach (var r in select(name)) collection.Add(toAssociation<TI, TD1, TD2>(r));
             return collection;
         }
 
         public bool Add<TI, TD1, TD2>(string name, Association<TI, TD1, TD2> a) { return add(name, new object[] { a.IntellectId, a.DeviceId1, a.DeviceId2 }, a.Name); }
-        public Association<TI, TD1, TD2> Update<TI, TD1, TD2>(string name, Association<TI, TD1, TD2> a) { return a3<TI, TD1, TD2>(update(name, new object[] { a.IntellectId, a.DeviceId1, a.DeviceId2 }, a.Name)); }
-        public Association<TI, TD1, TD2> RemoveByIntelelctId<TI, TD1, TD2>(string name, TI intellectId) { return a3<TI, TD1, TD2>(remove(name, 0, intellectId)); }
-        public Association<TI, TD1, TD2> RemoveByDeviceId1<TI, TD1, TD2>(string name, TD1 deviceId1) { return a3<TI, TD1, TD2>(remove(name, 1, deviceId1)); }
-        public Association<TI, TD1, TD2> RemoveByDeviceId2<TI, TD1, TD2>(string name, TD2 deviceId2) { return a3<TI, TD1, TD2>(remove(name, 2, deviceId2)); }
-        public Association<TI, TD1, TD2> FindByIntellectId<TI, TD1, TD2>(string name, TI intellectId) { return a3<TI, TD1, TD2>(find(name, 0, intellectId)); }
-        public Association<TI, TD1, TD2> FindByDeviceId1<TI, TD1, TD2>(string name, TD1 deviceId1) { return a3<TI, TD1, TD2>(find(name, 1, deviceId1)); }
-        public Association<TI, TD1, TD2> FindByDeviceId2<TI, TD1, TD2>(string name, TD2 deviceId2) { return a3<TI, TD1, TD2>(find(name, 2, deviceId2)); }
+        public Association<TI, TD1, TD2> Update<TI, TD1, TD2>(string name, Association<TI, TD1, TD2> a) { return toAssociation<TI, TD1, TD2>(update(name, new object[] { a.IntellectId, a.DeviceId1, a.DeviceId2 }, a.Name)); }
+        public Association<TI, TD1, TD2> RemoveByIntelelctId<TI, TD1, TD2>(string name, TI intellectId) { return toAssociation<TI, TD1, TD2>(remove(name, 0, intellectId)); }
+        public Association<TI, TD1, TD2> RemoveByDeviceId1<TI, TD1, TD2>(string name, TD1 deviceId1) { return toAssociation<TI, TD1, TD2>(remove(name, 1, deviceId1)); }
+        public Association<TI, TD1, TD2> RemoveByDeviceId2<TI, TD1, TD2>(string name, TD2 deviceId2) { return toAssociation<TI, TD1, TD2>(remove(name, 2, deviceId2)); }
+        public Association<TI, TD1, TD2> FindByIntellectId<TI, TD1, TD2>(string name, TI intellectId) { return toAssociation<TI, TD1, TD2>(find(name, 0, intellectId)); }
+        public Association<TI, TD1, TD2> FindByDeviceId1<TI, TD1, TD2>(string name, TD1 deviceId1) { return toAssociation<TI, TD1, TD2>(find(name, 1, deviceId1)); }
+        public Association<TI, TD1, TD2> FindByDeviceId2<TI, TD1, TD2>(string name, TD2 deviceId2) { return toAssociation<TI, TD1, TD2>(find(name, 2, deviceId2)); }
 
         #endregion
     }
