@@ -224,8 +224,7 @@ namespace BS2Net
             IntPtr logPathBuff = Marshal.StringToHGlobalAnsi(logPath);
             try
             {
-                var ret = (BS2NetError)BS2.BS2_SetDebugFileLog((uint)level, (uint)module, (sbyte*)logPathBuff.ToPointer());
-                return ret;
+                return (BS2NetError)BS2.BS2_SetDebugFileLog((uint)level, (uint)module, (sbyte*)logPathBuff.ToPointer());
             }
             finally
             {
@@ -305,8 +304,7 @@ namespace BS2Net
         /// <returns>성공적으로 완료시 Success, 실패 시 실패 사유 오류 코드</returns>
         public unsafe BS2NetError DisconnectDevice()
         {
-            var ret = (BS2NetError)BS2.BS2_DisconnectDevice(m_context, this.m_deviceId);
-            return ret;
+            return (BS2NetError)BS2.BS2_DisconnectDevice(m_context, this.m_deviceId);
         }
 
         /// <summary>
@@ -316,8 +314,7 @@ namespace BS2Net
         /// <returns>성공적으로 완료시 Success, 실패 시 실패 사유 오류 코드</returns>
         public unsafe BS2NetError SetDeviceTime(System.DateTime dateTime)
         {
-            var ret = (BS2NetError)BS2.BS2_SetDeviceTime(m_context, this.m_deviceId, BS2NetUtils.DateTimeToBS2TimeStamp(dateTime));
-            return ret;
+            return (BS2NetError)BS2.BS2_SetDeviceTime(m_context, this.m_deviceId, BS2NetUtils.DateTimeToBS2TimeStamp(dateTime));
         }
 
         /// <summary>
@@ -326,8 +323,7 @@ namespace BS2Net
         /// <returns>성공적으로 완료시 Success, 실패 시 실패 사유 오류 코드</returns>
         public unsafe BS2NetError ClearLog()
         {
-            var ret = (BS2NetError)BS2.BS2_ClearLog(m_context, this.m_deviceId);
-            return ret;
+            return (BS2NetError)BS2.BS2_ClearLog(m_context, this.m_deviceId);
         }
 
         /// <summary>
@@ -336,8 +332,7 @@ namespace BS2Net
         /// <returns>성공적으로 완료시 Success, 실패 시 실패 사유 오류 코드</returns>
         public unsafe BS2NetError StopMonitoringLog()
         {
-            var ret = (BS2NetError)BS2.BS2_StopMonitoringLog(m_context, this.m_deviceId);
-            return ret;
+            return (BS2NetError)BS2.BS2_StopMonitoringLog(m_context, this.m_deviceId);
         }
         #endregion Public Function
 

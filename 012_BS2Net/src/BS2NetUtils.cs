@@ -45,9 +45,7 @@ namespace BS2Net
             {
                 // Returns a copy of the struct, so changing the returned value leaves the stored
                 // element unchanged. Use the setter to write an element back.
-                T value = this.m_array[index];
-
-                return value;
+                return this.m_array[index];
             }
             set
             {
@@ -61,15 +59,11 @@ namespace BS2Net
         /// </summary>
         public virtual IEnumerator<T> GetEnumerator()
         {
-            IEnumerator<T> enumerator = ((IEnumerable<T>)this.m_array).GetEnumerator();
-
-            return enumerator;
+            return ((IEnumerable<T>)this.m_array).GetEnumerator();
         }
         public virtual System.Collections.IEnumerator IEnumerableGetEnumerator()
         {
-            System.Collections.IEnumerator enumerator = this.m_array.GetEnumerator();
-
-            return enumerator;
+            return this.m_array.GetEnumerator();
         }
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
@@ -99,9 +93,7 @@ namespace BS2Net
             }
             builder.Append("]");
 
-            string value = builder.ToString();
-
-            return value;
+            return builder.ToString();
         }
 
         /// <summary>
@@ -182,23 +174,17 @@ namespace BS2Net
         public T this[int index] {
             get
             {
-                T value = this.m_array[index];
-
-                return value;
+                return this.m_array[index];
             }
         }
 
         public virtual IEnumerator<T> GetEnumerator()
         {
-            IEnumerator<T> enumerator = ((IEnumerable<T>)this.m_array).GetEnumerator();
-
-            return enumerator;
+            return ((IEnumerable<T>)this.m_array).GetEnumerator();
         }
         public virtual System.Collections.IEnumerator IEnumerableGetEnumerator()
         {
-            System.Collections.IEnumerator enumerator = this.m_array.GetEnumerator();
-
-            return enumerator;
+            return this.m_array.GetEnumerator();
         }
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
@@ -223,9 +209,7 @@ namespace BS2Net
             }
             builder.Append("]");
 
-            string value = builder.ToString();
-
-            return value;
+            return builder.ToString();
         }
     }
 
@@ -239,9 +223,7 @@ namespace BS2Net
 
         static BS2NetUtils()
         {
-            DateTime timeZero = new DateTime(1970, 1, 1);
-
-            m_timeZero = timeZero;
+            m_timeZero = new DateTime(1970, 1, 1);
         }
 
         /// <summary>
@@ -313,11 +295,7 @@ namespace BS2Net
         /// </summary>
         public unsafe static DateTime BS2TimeStampToDateTime(uint time)
         {
-            DateTime result;
-
-            result = TimeZero.AddSeconds(time);
-
-            return result;
+            return TimeZero.AddSeconds(time);
         }
 
         /// <summary>
@@ -351,11 +329,7 @@ namespace BS2Net
 
         public static unsafe DateTime BS2DateTimeToDateTime(uint time)
         {
-            DateTime result;
-
-            result = TimeZero.AddSeconds(time);
-
-            return result;
+            return TimeZero.AddSeconds(time);
         }
 
         /// <summary>

@@ -45,8 +45,7 @@ namespace BS2Net
 		public uint DeviceId
 		{
 			get {
-				uint result = m_deviceId;
-				return result;
+				return m_deviceId;
 			}
 			set {
 				m_deviceId = value;
@@ -56,8 +55,7 @@ namespace BS2Net
 		public byte Port
 		{
 			get {
-				byte result = m_port;
-				return result;
+				return m_port;
 			}
 			set {
 				m_port = value;
@@ -67,8 +65,7 @@ namespace BS2Net
 		public BS2NetSwitchType SwitchType
 		{
 			get {
-				BS2NetSwitchType result = m_switchType;
-				return result;
+				return m_switchType;
 			}
 			set {
 				m_switchType = value;
@@ -237,8 +234,7 @@ namespace BS2Net
 		public uint DoorId
 		{
 			get {
-				uint result = m_doorId;
-				return result;
+				return m_doorId;
 			}
 			set {
 				m_doorId = value;
@@ -248,8 +244,7 @@ namespace BS2Net
 		public string Name
 		{
 			get {
-				string result = m_name;
-				return result;
+				return m_name;
 			}
 			set {
 				m_name = value;
@@ -259,8 +254,7 @@ namespace BS2Net
 		public uint EntryDeviceId
 		{
 			get {
-				uint result = m_entryDeviceId;
-				return result;
+				return m_entryDeviceId;
 			}
 			set {
 				m_entryDeviceId = value;
@@ -270,8 +264,7 @@ namespace BS2Net
 		public uint ExitDeviceId
 		{
 			get {
-				uint result = m_exitDeviceId;
-				return result;
+				return m_exitDeviceId;
 			}
 			set {
 				m_exitDeviceId = value;
@@ -286,32 +279,28 @@ namespace BS2Net
 		public BS2NetDoorRelay Relay
 		{
 			get {
-				BS2NetDoorRelay result = m_relay;
-				return result;
+				return m_relay;
 			}
 		}
 
 		public BS2NetDoorSensor Sensor
 		{
 			get {
-				BS2NetDoorSensor result = m_sensor;
-				return result;
+				return m_sensor;
 			}
 		}
 
 		public BS2NetExitButton Button
 		{
 			get {
-				BS2NetExitButton result = m_button;
-				return result;
+				return m_button;
 			}
 		}
 
 		public uint AutoLockTimeout
 		{
 			get {
-				uint result = m_autoLockTimeout;
-				return result;
+				return m_autoLockTimeout;
 			}
 			set {
 				m_autoLockTimeout = value;
@@ -321,8 +310,7 @@ namespace BS2Net
 		public uint HeldOpenTimeout
 		{
 			get {
-				uint result = m_heldOpenTimeout;
-				return result;
+				return m_heldOpenTimeout;
 			}
 			set {
 				m_heldOpenTimeout = value;
@@ -332,8 +320,7 @@ namespace BS2Net
 		public bool InstantLock
 		{
 			get {
-				bool result = m_instantLock;
-				return result;
+				return m_instantLock;
 			}
 			set {
 				m_instantLock = value;
@@ -343,8 +330,7 @@ namespace BS2Net
 		public BS2NetDoorFlag UnlockFlags
 		{
 			get {
-				BS2NetDoorFlag result = m_unlockFlags;
-				return result;
+				return m_unlockFlags;
 			}
 			set {
 				m_unlockFlags = value;
@@ -354,8 +340,7 @@ namespace BS2Net
 		public BS2NetDoorFlag LockFlags
 		{
 			get {
-				BS2NetDoorFlag result = m_lockFlags;
-				return result;
+				return m_lockFlags;
 			}
 			set {
 				m_lockFlags = value;
@@ -365,8 +350,7 @@ namespace BS2Net
 		public bool UnconditionalLock
 		{
 			get {
-				bool result = m_unconditionalLock;
-				return result;
+				return m_unconditionalLock;
 			}
 			set {
 				m_unconditionalLock = value;
@@ -376,24 +360,21 @@ namespace BS2Net
 		public BS2NetRefArray<BS2NetAction> ForcedOpenAlarm
 		{
 			get {
-				BS2NetRefArray<BS2NetAction> result = m_forcedOpenAlarm;
-				return result;
+				return m_forcedOpenAlarm;
 			}
 		}
 
 		public BS2NetRefArray<BS2NetAction> HeldOpenAlarm
 		{
 			get {
-				BS2NetRefArray<BS2NetAction> result = m_heldOpenAlarm;
-				return result;
+				return m_heldOpenAlarm;
 			}
 		}
 
 		public uint DualAuthScheduleId
 		{
 			get {
-				uint result = m_dualAuthScheduleId;
-				return result;
+				return m_dualAuthScheduleId;
 			}
 			set {
 				m_dualAuthScheduleId = value;
@@ -403,8 +384,7 @@ namespace BS2Net
 		public BS2NetDualAuthType DualAuthDevice
 		{
 			get {
-				BS2NetDualAuthType result = m_dualAuthDevice;
-				return result;
+				return m_dualAuthDevice;
 			}
 			set {
 				m_dualAuthDevice = value;
@@ -414,8 +394,7 @@ namespace BS2Net
 		public BS2NetDualAuthApprovalType DualAuthApprovalType
 		{
 			get {
-				BS2NetDualAuthApprovalType result = m_dualAuthApprovalType;
-				return result;
+				return m_dualAuthApprovalType;
 			}
 			set {
 				m_dualAuthApprovalType = value;
@@ -425,8 +404,7 @@ namespace BS2Net
 		public uint DualAuthTimeout
 		{
 			get {
-				uint result = m_dualAuthTimeout;
-				return result;
+				return m_dualAuthTimeout;
 			}
 			set {
 				m_dualAuthTimeout = value;
@@ -436,8 +414,7 @@ namespace BS2Net
 		public byte NumDualAuthApprovalGroups
 		{
 			get {
-				byte result = m_numDualAuthApprovalGroups;
-				return result;
+				return m_numDualAuthApprovalGroups;
 			}
 			set {
 				m_numDualAuthApprovalGroups = value;
@@ -447,16 +424,14 @@ namespace BS2Net
 		public BS2NetValueArray<uint> DualAuthApprovalGroupId
 		{
 			get {
-				BS2NetValueArray<uint> result = m_dualAuthApprovalGroupId;
-				return result;
+				return m_dualAuthApprovalGroupId;
 			}
 		}
 
 		public BS2NetAntiPassbackZone ApbZone
 		{
 			get {
-				BS2NetAntiPassbackZone result = m_apbZone;
-				return result;
+				return m_apbZone;
 			}
 		}
 	}
@@ -524,64 +499,56 @@ namespace BS2Net
 		public uint Id
 		{
 			get {
-				uint result = m_id;
-				return result;
+				return m_id;
 			}
 		}
 
 		public bool Opened
 		{
 			get {
-				bool result = m_opened;
-				return result;
+				return m_opened;
 			}
 		}
 
 		public bool Unlocked
 		{
 			get {
-				bool result = m_unlocked;
-				return result;
+				return m_unlocked;
 			}
 		}
 
 		public bool HeldOpened
 		{
 			get {
-				bool result = m_heldOpened;
-				return result;
+				return m_heldOpened;
 			}
 		}
 
 		public BS2NetDoorFlag UnlockFlags
 		{
 			get {
-				BS2NetDoorFlag result = m_unlockFlags;
-				return result;
+				return m_unlockFlags;
 			}
 		}
 
 		public BS2NetDoorFlag LockFlags
 		{
 			get {
-				BS2NetDoorFlag result = m_lockFlags;
-				return result;
+				return m_lockFlags;
 			}
 		}
 
 		public BS2NetDoorAlarmFlag AlarmFlags
 		{
 			get {
-				BS2NetDoorAlarmFlag result = m_alarmFlags;
-				return result;
+				return m_alarmFlags;
 			}
 		}
 
 		public DateTime LastOpenTime
 		{
 			get {
-				DateTime result = m_lastOpenTime;
-				return result;
+				return m_lastOpenTime;
 			}
 		}
 
@@ -604,9 +571,7 @@ namespace BS2Net
 
 			sb.Append("}");
 
-			string result = sb.ToString();
-
-			return result;
+			return sb.ToString();
 		}
 	}
 
@@ -634,32 +599,28 @@ namespace BS2Net
 		public DateTime Time 
 		{
 			get {
-				DateTime result = m_time;
-				return result;
+				return m_time;
 			}
 		}
 
 		public uint DeviceID 
 		{
 			get {
-				uint result = m_deviceId;
-				return result;
+				return m_deviceId;
 			}
 		}
 
 		public BS2NetEventSubCode SubCode
 		{
 			get {
-				BS2NetEventSubCode result = m_subCode;
-				return result;
+				return m_subCode;
 			}
 		}
 
 		public BS2NetEventMainCode MainCode
 		{
 			get {
-				BS2NetEventMainCode result = m_mainCode;
-				return result;
+				return m_mainCode;
 			}
 		}
 
@@ -678,9 +639,7 @@ namespace BS2Net
 
 			sb.Append("}");
 
-			string result = sb.ToString();
-			
-			return result;
+			return sb.ToString();
 		}
 
 		internal unsafe static void FromBS2EventExtInfo(BS2EventExtInfo* source, BS2NetEventExtInfo result)
@@ -726,24 +685,21 @@ namespace BS2Net
 		public uint IODeviceId 
 		{
 			get {
-				uint result = m_ioDeviceId;
-				return result;
+				return m_ioDeviceId;
 			}
 		}
 
 		public ushort Port 
 		{
 			get {
-				ushort result = m_port;
-				return result;
+				return m_port;
 			}
 		}
 
 		public BS2NetPortValue Value
 		{
 			get {
-				BS2NetPortValue result = m_value;
-				return result;
+				return m_value;
 			}
 		}
 
@@ -761,9 +717,7 @@ namespace BS2Net
 
 			sb.Append("}");
 
-			string result = sb.ToString();
-			
-			return result;
+			return sb.ToString();
 		}
 
 		internal unsafe static void FromBS2EventExtIoDevice(BS2EventExtIoDevice* source, BS2NetEventExtIoDevice result)
@@ -823,80 +777,70 @@ namespace BS2Net
 		public BS2NetEventMask EventMask 
 		{
 			get {
-				BS2NetEventMask result = m_eventMask;
-				return result;
+				return m_eventMask;
 			}
 		}
 
 		public uint Id 
 		{
 			get {
-				uint result = m_id;
-				return result;
+				return m_id;
 			}
 		}
 
 		public BS2NetEventExtInfo Info
 		{
 			get {
-				BS2NetEventExtInfo result = m_info;
-				return result;
+				return m_info;
 			}
 		}
 
 		public string UserId
 		{
 			get {
-				string result = m_userId;
-				return result;
+				return m_userId;
 			}
 		}
 
 		public BS2NetValueArray<byte> CardId
 		{
 			get {
-				BS2NetValueArray<byte> result = m_cardId;
-				return result;
+				return m_cardId;
 			}
 		}
 
 		public uint DoorId
 		{
 			get {
-				uint result = m_doorId;
-				return result;
+				return m_doorId;
 			}
 		}
 		
 		public uint ZoneId
 		{
 			get {
-				uint result = m_zoneId;
-				return result;
+				return m_zoneId;
 			}
 		}
 		
 		public BS2NetEventExtIoDevice IoDevice
 		{
 			get {
-				BS2NetEventExtIoDevice result = m_ioDevice;
-				return result;
+				return m_ioDevice;
 			}
 		}
 		
 		public byte TnaKey
 		{
 			get {
-				byte result = m_tnaKey;
-				return result;
+				return m_tnaKey;
 			}
 		}
 		
 		public uint JobCode
 		{
 			get {
-				uint result = m_jobCode;
-				return result;
+				return m_jobCode;
 			}
 		}
 
@@ -921,9 +865,7 @@ namespace BS2Net
 
 			sb.Append("}");
 
-			string result = sb.ToString();
-			
-			return result;
+			return sb.ToString();
 		}
 
 		/// <summary>
@@ -1027,48 +969,42 @@ namespace BS2Net
 		public uint Id
 		{
 			get {
-				uint result = m_id;
-				return result;
+				return m_id;
 			}
 		}
 
 		public DateTime Time
 		{
 			get {
-				DateTime result = BS2NetUtils.BS2TimeStampToDateTime(m_dateTime).ToLocalTime();
-				return result;
+				return BS2NetUtils.BS2TimeStampToDateTime(m_dateTime).ToLocalTime();
 			}
 		}
 
 		public uint DeviceID
 		{
 			get {
-				uint result = m_deviceID;
-				return result;
+				return m_deviceID;
 			}
 		}
 
 		public byte[] Data
 		{
 			get {
-				byte[] result = m_data;
-				return result;
+				return m_data;
 			}
 		}
 
 		public string UserID
 		{
 			get {
-				string result = m_userId;
-				return result;
+				return m_userId;
 			}
 		}
 
 		public uint Uid
 		{
 			get {
-				uint result = m_uid;
-				return result;
+				return m_uid;
 			}
 		}
 
@@ -1079,24 +1015,21 @@ namespace BS2Net
 		public uint DoorID
 		{
 			get {
-				uint result = m_uid;
-				return result;
+				return m_uid;
 			}
 		}
 
 		public uint LiftID
 		{
 			get {
-				uint result = m_uid;
-				return result;
+				return m_uid;
 			}
 		}
 
 		public uint ZoneID
 		{
 			get {
-				uint result = m_uid;
-				return result;
+				return m_uid;
 			}
 		}
 
@@ -1107,33 +1040,28 @@ namespace BS2Net
 		/// </summary>
 		public BS2NetIOEventData GetIOEventData()
 		{
-			BS2NetIOEventData result = BS2NetUtils.MarshalAs<BS2NetIOEventData>(m_data);
-			return result;
+			return BS2NetUtils.MarshalAs<BS2NetIOEventData>(m_data);
 		}
 
 		public BS2NetZoneIntrusionAlarmData GetZoneIntrusionAlarmData()
 		{
-			BS2NetZoneIntrusionAlarmData result = BS2NetUtils.MarshalAs<BS2NetZoneIntrusionAlarmData>(m_data);
-			return result;
+			return BS2NetUtils.MarshalAs<BS2NetZoneIntrusionAlarmData>(m_data);
 		}
 
 		public BS2NetInterlockZoneAlarmData GetInterlockZoneAlarmData()
 		{
-			BS2NetInterlockZoneAlarmData result = BS2NetUtils.MarshalAs<BS2NetInterlockZoneAlarmData>(m_data);
-			return result;
+			return BS2NetUtils.MarshalAs<BS2NetInterlockZoneAlarmData>(m_data);
 		}
 
 		public BS2NetRelayActionData GetRelayActionData()
 		{
-			BS2NetRelayActionData result = BS2NetUtils.MarshalAs<BS2NetRelayActionData>(m_data);
-			return result;
+			return BS2NetUtils.MarshalAs<BS2NetRelayActionData>(m_data);
 		}
 
 		public ushort Code
 		{
 			get {
-				ushort result = m_code;
-				return result;
+				return m_code;
 			}
 		}
 
@@ -1144,24 +1072,21 @@ namespace BS2Net
 		public byte MainCode
 		{
 			get {
-				byte result = (byte)(m_code >> 8);
-				return result;
+				return (byte)(m_code >> 8);
 			}
 		}
 
 		public byte SubCode
 		{
 			get {
-				byte result = (byte)(m_code & 0xFF);
-				return result;
+				return (byte)(m_code & 0xFF);
 			}
 		}
 
 		public byte Param
 		{
 			get {
-				byte result = m_param;
-				return result;
+				return m_param;
 			}
 		}
 
@@ -1171,8 +1096,7 @@ namespace BS2Net
 		public bool Image
 		{
 			get {
-				bool result = m_image != 0;
-				return result;
+				return m_image != 0;
 			}
 		}
 	}
