@@ -49,10 +49,10 @@ namespace CSharpRunUtils.AssociationStorage
             // hash starts at 17, then 17*23 + h(AccessLevelId).
             unchecked
             {
-                var hash = (int)17;
-                hash = hash * (int)23 + this.AccessLevelId.GetHashCode();
-                hash = hash * (int)23 + this.Type.GetHashCode();
-                hash = hash * (int)23 + this.Id.GetHashCode();
+                var hash = 17;
+                hash = hash * 23 + this.AccessLevelId.GetHashCode();
+                hash = hash * 23 + this.Type.GetHashCode();
+                hash = hash * 23 + this.Id.GetHashCode();
                 return hash;
             }
         }

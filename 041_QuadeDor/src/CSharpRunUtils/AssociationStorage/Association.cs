@@ -75,10 +75,10 @@ namespace CSharpRunUtils.AssociationStorage
             // field hashes.
             unchecked
             {
-                var hash = (int)17;
-                hash = hash * (int)23 + this.IntellectId.GetHashCode();
-                hash = hash * (int)23 + this.DeviceId.GetHashCode();
-                hash = hash * (int)23 + this.Name.GetHashCode();
+                var hash = 17;
+                hash = hash * 23 + this.IntellectId.GetHashCode();
+                hash = hash * 23 + this.DeviceId.GetHashCode();
+                hash = hash * 23 + this.Name.GetHashCode();
                 return hash;
             }
         }
@@ -133,11 +133,11 @@ namespace CSharpRunUtils.AssociationStorage
         {
             unchecked
             {
-                var hash = (int)17;
-                hash = hash * (int)23 + this.IntellectId.GetHashCode();
-                hash = hash * (int)23 + this.DeviceId1.GetHashCode();
-                hash = hash * (int)23 + this.DeviceId2.GetHashCode();
-                hash = hash * (int)23 + this.Name.GetHashCode();
+                var hash = 17;
+                hash = hash * 23 + this.IntellectId.GetHashCode();
+                hash = hash * 23 + this.DeviceId1.GetHashCode();
+                hash = hash * 23 + this.DeviceId2.GetHashCode();
+                hash = hash * 23 + this.Name.GetHashCode();
                 return hash;
             }
         }

@@ -63,10 +63,10 @@ namespace CSharpRunUtils.AssociationStorage
         {
             unchecked
             {
-                var hash = (int)17;
-                hash = hash * (int)23 + this.PersonId.GetHashCode();
-                hash = hash * (int)23 + this.Facility.GetHashCode();
-                hash = hash * (int)23 + this.Code.GetHashCode();
+                var hash = 17;
+                hash = hash * 23 + this.PersonId.GetHashCode();
+                hash = hash * 23 + this.Facility.GetHashCode();
+                hash = hash * 23 + this.Code.GetHashCode();
                 return hash;
             }
         }

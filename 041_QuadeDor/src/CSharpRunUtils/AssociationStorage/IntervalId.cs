@@ -51,11 +51,11 @@ namespace CSharpRunUtils.AssociationStorage
             // Wrapping arithmetic; each step is hash*23 plus the next field hash, starting at 17.
             unchecked
             {
-                var hash = (int)17;
-                hash = hash * (int)23 + this.TimeZoneId.GetHashCode();
-                hash = hash * (int)23 + this.Start.GetHashCode();
-                hash = hash * (int)23 + this.End.GetHashCode();
-                hash = hash * (int)23 + this.Days.GetHashCode();
+                var hash = 17;
+                hash = hash * 23 + this.TimeZoneId.GetHashCode();
+                hash = hash * 23 + this.Start.GetHashCode();
+                hash = hash * 23 + this.End.GetHashCode();
+                hash = hash * 23 + this.Days.GetHashCode();
                 return hash;
             }
         }

@@ -1938,7 +1938,7 @@ namespace QuadeDor.zalrifen_run.IntellectObjects
             {
                 // When the photo cannot be read, the face count is zeroed so the user is enrolled
                 // without a face. Success is returned so the enrollment still goes ahead.
-                blob.User.NumFaces = (byte)0;
+                blob.User.NumFaces = 0;
 
                 log("PhotoRead:Error:" + logUser + ":" + ex.GetType().Name + ":" +  ex.Message);
                 SendCoreEvent("PHOTO_PROCESSING_ERROR", string.Format(Resources.ErrorUserPhotoReadFmt, blob?.User.UserId, ex.Message), "processPersonPhoto");
@@ -1955,7 +1955,7 @@ namespace QuadeDor.zalrifen_run.IntellectObjects
                 SendCoreEvent("PHOTO_PROCESSING_ERROR", string.Format(Resources.ErrorPhotoNormalizeFmt, blob?.User.UserId, error1), "processPersonPhoto");
                 // The face count is zeroed before returning, so a later enrollment of this blob
                 // carries no face.
-                blob.User.NumFaces = (byte)0;
+                blob.User.NumFaces = 0;
                 return error1;
             }
 
@@ -1968,14 +1968,14 @@ namespace QuadeDor.zalrifen_run.IntellectObjects
                 SendCoreEvent("PHOTO_PROCESSING_ERROR",
                     string.Format(Resources.ErrorTemplateExtractFmt, blob?.User.UserId, error2),
                     "processPersonPhoto");
-                blob.User.NumFaces = (byte)0;
+                blob.User.NumFaces = 0;
                 return error2;
             }
 
             // After extraction the face is marked enrolled and holds exactly one template. Its
             // image length becomes the normalized length, not the original file length.
             face.Flag = (byte)FaceFlag.FACE_FLAG_ENROLLED;
-            face.NumOfTemplate = (byte)1;
+            face.NumOfTemplate = 1;
 
             face.ImageLen = (uint)normalizedImageData.Count;
 
