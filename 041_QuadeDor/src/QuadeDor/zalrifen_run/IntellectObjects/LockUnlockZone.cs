@@ -14,16 +14,14 @@ namespace QuadeDor.zalrifen_run.IntellectObjects {
 			get {
 				var id = ItvParams.GetParamAsInt32("_lock_time_zone_id");
 				// A time zone id not present in the parsed time zones falls back to 0.
-				var rsult = SprParser.Get().IntellectTimeZones.ContainsKey(id) ? id : 0;
-				return rsult;
+				return SprParser.Get().IntellectTimeZones.ContainsKey(id) ? id : 0;
 			}
 		}
 
 		internal int UnlockTimeZoneId {
 			get {
 				var id = ItvParams.GetParamAsInt32("_unlock_time_zone_id");
-				var rsult = SprParser.Get().IntellectTimeZones.ContainsKey(id) ? id : 0;
-				return rsult;
+				return SprParser.Get().IntellectTimeZones.ContainsKey(id) ? id : 0;
 			}
 		}
 

@@ -19,8 +19,7 @@ namespace QuadeDor.zalrifen_run.Utils.AM.UserFilters {
 			}
 			string str = null;
 			// The stored text is only checked for presence; its contents are not parsed here.
-			var hasFps = user.ExtendedParams.TryGetValue("suprema_fingerprints", out str) && !string.IsNullOrWhiteSpace(str);
-			return hasFps;
+			return user.ExtendedParams.TryGetValue("suprema_fingerprints", out str) && !string.IsNullOrWhiteSpace(str);
 		}
 	}
 }
