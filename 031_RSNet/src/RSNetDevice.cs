@@ -24,20 +24,17 @@ namespace RSNet
         {
             // The enum values are passed as their integer codes, so their numbers must match what
             // the native side expects.
-            int result = RealScanNative.RS_SetCaptureMode(m_deviceHandle, (int)captureMode, (int)sensitivityMode, withModeLed);
-            return (RSNetError)result;
+            return (RSNetError)RealScanNative.RS_SetCaptureMode(m_deviceHandle, (int)captureMode, (int)sensitivityMode, withModeLed);
         }
 
         public RSNetError SetAutomaticCalibrate(bool automatic)
         {
-            int result = RealScanNative.RS_SetAutomaticCalibrate(m_deviceHandle, automatic);
-            return (RSNetError)result;
+            return (RSNetError)RealScanNative.RS_SetAutomaticCalibrate(m_deviceHandle, automatic);
         }
 
         public RSNetError Calibrate()
         {
-            int result = RealScanNative.RS_Calibrate(m_deviceHandle);
-            return (RSNetError)result;
+            return (RSNetError)RealScanNative.RS_Calibrate(m_deviceHandle);
         }
 
         /// <summary>
@@ -46,8 +43,7 @@ namespace RSNet
         /// </summary>
         public RSNetError StartCapture(bool autoCapture, int timeout)
         {
-            int result = RealScanNative.RS_StartCapture(m_deviceHandle, autoCapture, timeout);
-            return (RSNetError)result;
+            return (RSNetError)RealScanNative.RS_StartCapture(m_deviceHandle, autoCapture, timeout);
         }
 
         /// <summary>
@@ -93,8 +89,7 @@ namespace RSNet
 
         public RSNetError AbortCapture()
         {
-            int result = RealScanNative.RS_AbortCapture(m_deviceHandle);
-            return (RSNetError)result;
+            return (RSNetError)RealScanNative.RS_AbortCapture(m_deviceHandle);
         }
     }
 }

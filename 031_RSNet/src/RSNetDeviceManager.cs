@@ -28,7 +28,6 @@ namespace RSNet
         {
             RSNetDevice dummy = null;
             int result = RealScanNative.RS_ExitDevice(device.m_deviceHandle);
-            dummy = null;
             // Removal happens whatever the native result, so a failed exit still drops the entry.
             m_deviceCollection.TryRemove(device.m_deviceHandle, out dummy);
             device.m_deviceHandle = -1;
