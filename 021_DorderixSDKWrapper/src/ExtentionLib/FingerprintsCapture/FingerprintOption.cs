@@ -21,11 +21,11 @@ namespace ExtentionLib.FingerprintsCapture
         internal DateTime CaptureDateTime { get; private set; }
         internal CaptureDeviceInfo DeviceInfo { get; private set; }
 
-        internal FingerprintOption(byte[] t, byte q, uint tl, byte finger, DateTime dateTime, CaptureDeviceInfo deviceInfo)
+        internal FingerprintOption(byte[] template, byte quality, uint templateLength, byte finger, DateTime dateTime, CaptureDeviceInfo deviceInfo)
         {
-            Template = t;
-            Quality = q;
-            TemplateLength = tl;
+            Template = template;
+            Quality = quality;
+            TemplateLength = templateLength;
             FingerNumber = finger;
             CaptureDateTime = dateTime;
             DeviceInfo = deviceInfo;
