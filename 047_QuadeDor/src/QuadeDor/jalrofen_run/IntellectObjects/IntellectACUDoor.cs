@@ -73,18 +73,18 @@ namespace QuadeDor.jalrofen_run.IntellectObjects
                 {
                     case "DOOR_CLOSE":
                         {
-                            UCSAPIData uCSAPIData3 = UCSAPIData.Get();
-                            int id3 = base.GetParent<IntellectACU>().Id;
+                            UCSAPIData uCSAPIData = UCSAPIData.Get();
+                            int id = base.GetParent<IntellectACU>().Id;
                             number = base.Number;
-                            uCSAPIData3.SetACUDoorPartitionStatus(id3, (byte)number.Value, 2);
+                            uCSAPIData.SetACUDoorPartitionStatus(id, (byte)number.Value, 2);
                             break;
                         }
                     case "DOOR_OPEN":
                         {
-                            UCSAPIData uCSAPIData2 = UCSAPIData.Get();
-                            int id2 = base.GetParent<IntellectACU>().Id;
+                            UCSAPIData uCSAPIData = UCSAPIData.Get();
+                            int id = base.GetParent<IntellectACU>().Id;
                             number = base.Number;
-                            uCSAPIData2.SetACUDoorPartitionStatus(id2, (byte)number.Value, 1);
+                            uCSAPIData.SetACUDoorPartitionStatus(id, (byte)number.Value, 1);
                             break;
                         }
                     case "DOOR_TOPEN":

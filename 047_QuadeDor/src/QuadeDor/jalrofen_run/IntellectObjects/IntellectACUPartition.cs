@@ -84,10 +84,10 @@ namespace QuadeDor.jalrofen_run.IntellectObjects
                 {
                     case "ARM":
                         {
-                            UCSAPIData uCSAPIData2 = UCSAPIData.Get();
-                            int id2 = base.GetParent<IntellectACU>().Id;
+                            UCSAPIData uCSAPIData = UCSAPIData.Get();
+                            int id = base.GetParent<IntellectACU>().Id;
                             number = base.Number;
-                            uCSAPIData2.SetACUDoorPartitionStatus(id2, (byte)number.Value, 3);
+                            uCSAPIData.SetACUDoorPartitionStatus(id, (byte)number.Value, 3);
                             break;
                         }
                     case "DISARM":

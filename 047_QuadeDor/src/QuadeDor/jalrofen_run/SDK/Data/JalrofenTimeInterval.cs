@@ -98,16 +98,15 @@ namespace QuadeDor.jalrofen_run.SDK.Data
         /// </summary>
         private IntervalsCheckResult CheckStart(JalrofenTimeInterval that)
         {
-            JalrofenTimeInterval jalrofenTimeInterval = this;
-            if (that.StartDayOfWeek != that.EndDayOfWeek && jalrofenTimeInterval.Includes(that))
+            if (that.StartDayOfWeek != that.EndDayOfWeek && this.Includes(that))
             {
                 return IntervalsCheckResult.ThisIncludesThat;
             }
-            if (jalrofenTimeInterval.StartDayOfWeek != jalrofenTimeInterval.EndDayOfWeek && that.Includes(this))
+            if (this.StartDayOfWeek != this.EndDayOfWeek && that.Includes(this))
             {
                 return IntervalsCheckResult.ThatIncludesThis;
             }
-            if (jalrofenTimeInterval.StartDayOfWeek != jalrofenTimeInterval.EndDayOfWeek && that.Prolongates(this))
+            if (this.StartDayOfWeek != this.EndDayOfWeek && that.Prolongates(this))
             {
                 return IntervalsCheckResult.ThatProlongsThis;
             }
@@ -115,7 +114,7 @@ namespace QuadeDor.jalrofen_run.SDK.Data
             {
                 return IntervalsCheckResult.ThisProlongsThat;
             }
-            if (jalrofenTimeInterval.Equals(that))
+            if (this.Equals(that))
             {
                 return IntervalsCheckResult.Match;
             }
@@ -128,25 +127,25 @@ namespace QuadeDor.jalrofen_run.SDK.Data
         /// </summary>
         private IntervalsCheckResult CheckEnd(JalrofenTimeInterval that)
         {
-            JalrofenTimeInterval jalrofenTimeInterval = new JalrofenTimeInterval(StartDayOfWeek, EndDayOfWeek, EndHour, EndMinute, StartHour, StartMinute);
-            JalrofenTimeInterval jalrofenTimeInterval2 = new JalrofenTimeInterval(that.StartDayOfWeek, that.EndDayOfWeek, that.EndHour, that.EndMinute, that.StartHour, that.StartMinute);
-            if (jalrofenTimeInterval2.StartDayOfWeek != jalrofenTimeInterval2.EndDayOfWeek && jalrofenTimeInterval.Includes(jalrofenTimeInterval2))
+            JalrofenTimeInterval swappedThis = new JalrofenTimeInterval(StartDayOfWeek, EndDayOfWeek, EndHour, EndMinute, StartHour, StartMinute);
+            JalrofenTimeInterval swappedThat = new JalrofenTimeInterval(that.StartDayOfWeek, that.EndDayOfWeek, that.EndHour, that.EndMinute, that.StartHour, that.StartMinute);
+            if (swappedThat.StartDayOfWeek != swappedThat.EndDayOfWeek && swappedThis.Includes(swappedThat))
             {
                 return IntervalsCheckResult.ThisIncludesThat;
             }
-            if (jalrofenTimeInterval.StartDayOfWeek != jalrofenTimeInterval.EndDayOfWeek && jalrofenTimeInterval2.Includes(jalrofenTimeInterval))
+            if (swappedThis.StartDayOfWeek != swappedThis.EndDayOfWeek && swappedThat.Includes(swappedThis))
             {
                 return IntervalsCheckResult.ThatIncludesThis;
             }
-            if (jalrofenTimeInterval.StartDayOfWeek != jalrofenTimeInterval.EndDayOfWeek && jalrofenTimeInterval2.Prolongates(jalrofenTimeInterval))
+            if (swappedThis.StartDayOfWeek != swappedThis.EndDayOfWeek && swappedThat.Prolongates(swappedThis))
             {
                 return IntervalsCheckResult.ThatProlongsThis;
             }
-            if (jalrofenTimeInterval2.StartDayOfWeek != jalrofenTimeInterval2.EndDayOfWeek && jalrofenTimeInterval.Prolongates(jalrofenTimeInterval2))
+            if (swappedThat.StartDayOfWeek != swappedThat.EndDayOfWeek && swappedThis.Prolongates(swappedThat))
             {
                 return IntervalsCheckResult.ThisProlongsThat;
             }
-            if (jalrofenTimeInterval.Equals(jalrofenTimeInterval2))
+            if (swappedThis.Equals(swappedThat))
             {
                 return IntervalsCheckResult.Match;
             }
@@ -160,21 +159,21 @@ namespace QuadeDor.jalrofen_run.SDK.Data
         /// </summary>
         private bool Includes(JalrofenTimeInterval that)
         {
-            DateTime second = new DateTime(2000, 1, 1, EndHour, EndMinute, 0);
-            DateTime dateTime = new DateTime(2000, 1, 1, StartHour, StartMinute, 0);
-            DateTime t = new DateTime(2000, 1, 1, that.StartHour, that.StartMinute, 0);
-            DateTime t2 = new DateTime(2000, 1, 1, that.EndHour, that.EndMinute, 0);
+            DateTime thisEnd = new DateTime(2000, 1, 1, EndHour, EndMinute, 0);
+            DateTime thisStart = new DateTime(2000, 1, 1, StartHour, StartMinute, 0);
+            DateTime thatStart = new DateTime(2000, 1, 1, that.StartHour, that.StartMinute, 0);
+            DateTime thatEnd = new DateTime(2000, 1, 1, that.EndHour, that.EndMinute, 0);
             if (that.EndHour == 0 && that.EndMinute == 0)
             {
-                t2 = t2.AddDays(1.0);
+                thatEnd = thatEnd.AddDays(1.0);
             }
             if (EndHour == 0 && EndMinute == 0)
             {
-                second = second.AddDays(1.0);
+                thisEnd = thisEnd.AddDays(1.0);
             }
             // True when the other interval starts no later and ends no earlier than this one,
             // despite the method name.
-            return t <= dateTime && second <= t2;
+            return thatStart <= thisStart && thisEnd <= thatEnd;
         }
 
         /// <summary>

@@ -50,38 +50,38 @@ namespace QuadeDor.jalrofen_run.SDK.Data
         {
             // Zero length windows are removed first so they never take part in the merge.
             Intervals.RemoveWhere((JalrofenTimeInterval t) => t.StartHour == t.EndHour && t.StartMinute == t.EndMinute);
-            bool flag = true;
-            while (Intervals.Count > 1 & flag)
+            bool changed = true;
+            while (Intervals.Count > 1 & changed)
             {
-                flag = false;
+                changed = false;
                 JalrofenTimeInterval thisInterval = Intervals.First();
-                for (int i = 1; i < Intervals.Count && !flag; i++)
+                for (int i = 1; i < Intervals.Count && !changed; i++)
                 {
-                    JalrofenTimeInterval jalrofenTimeInterval = Intervals.ElementAt(i);
-                    switch (thisInterval.Check(jalrofenTimeInterval))
+                    JalrofenTimeInterval thatInterval = Intervals.ElementAt(i);
+                    switch (thisInterval.Check(thatInterval))
                     {
                         case IntervalsCheckResult.ThatIncludesThis:
                             Intervals.Remove(thisInterval);
-                            flag = true;
+                            changed = true;
                             break;
                         case IntervalsCheckResult.ThisIncludesThat:
-                            Intervals.Remove(jalrofenTimeInterval);
-                            flag = true;
+                            Intervals.Remove(thatInterval);
+                            changed = true;
                             break;
                         case IntervalsCheckResult.ThatProlongsThis:
                             // Prolongate changes the interval while it stays in the set; removal
                             // afterwards relies on reference equality of the other element.
-                            thisInterval.Prolongate(jalrofenTimeInterval);
-                            Intervals.Remove(jalrofenTimeInterval);
-                            flag = true;
+                            thisInterval.Prolongate(thatInterval);
+                            Intervals.Remove(thatInterval);
+                            changed = true;
                             break;
                         case IntervalsCheckResult.ThisProlongsThat:
-                            jalrofenTimeInterval.Prolongate(thisInterval);
+                            thatInterval.Prolongate(thisInterval);
                             Intervals.Remove(thisInterval);
-                            flag = true;
+                            changed = true;
                             break;
                     }
-                    if (flag)
+                    if (changed)
                     {
                         break;
                     }
