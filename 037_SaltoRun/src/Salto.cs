@@ -534,7 +534,7 @@ namespace Salto.Run
         private void readDoorsFromSalto(bool updateExisting)
         {
             var prms = new Dictionary<string, object>();
-            prms.Add("MaxCount", 1024);
+            prms.Add("MaxCount", MaxBound.MAX_DOOR_COUNT);
             readObjectList(_doorWorker, "SaltoDBDoorList", "StartingFromExtDoorID", updateExisting, prms);
         }
 
@@ -543,7 +543,7 @@ namespace Salto.Run
             // The encoder list is replaced and not merged, and only one GetRows call of up to 1024
             // rows is made.
             _encoders.Clear();
-            var msg = new OutGetRows() { DbEntityName = "Dataset_encoders", MaxRow = 1024 };
+            var msg = new OutGetRows() { DbEntityName = "Dataset_encoders", MaxRow = OutGetRows.MAX_COUNT };
             var param = SHIP.CreateNewParamNode(msg.GetParams());
 
             var res = SendAtOnce(new CommandArgs("Dataset.GetRows", param));
@@ -555,7 +555,7 @@ namespace Salto.Run
         private void readZonesFromSalto(bool updateExisting)
         {
             var prms = new Dictionary<string, object>();
-            prms.Add("MaxCount", 1024);
+            prms.Add("MaxCount", MaxBound.MAX_ZONE_COUNT);
             prms.Add("ReturnMembership_Door_Zone", 1);
             readObjectList(_zoneWorker, "SaltoDBZoneList", "StartingFromExtZoneID", updateExisting, prms);
         }
@@ -563,7 +563,7 @@ namespace Salto.Run
         private void readAccessLevelsFromSalto(bool updateExisting)
         {
             var prms = new Dictionary<string, object>();
-            prms.Add("MaxCount", 1024);
+            prms.Add("MaxCount", MaxBound.MAX_ACCESS_LEVEL_COUNT);
             prms.Add("ReturnAccessPermissions_Group_Door", 1);
             prms.Add("ReturnAccessPermissions_Group_Zone", 1);
             readObjectList(_levelWorker, "SaltoDBGroupList", "StartingFromExtGroupID", updateExisting, prms);

@@ -25,7 +25,7 @@ namespace Salto.Run
             xmlTableLock.InnerXml = String.Format("<TimezoneTableID>{0}</TimezoneTableID>", tz_table_id);
             // At most eight slots are read, tz0 to tz7; the first slot without a tz{i}_time1
             // parameter ends the scan, so later slots are ignored even if present.
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < MaxBound.PERIOD_IN_TIMEZONE; i++)
 			{
                 if (!msg.ContainsParam(String.Format("tz{0}_time1", i))) break;
                 // Read before the times are parsed; a slot whose time1 or time2 fails to parse is
@@ -84,7 +84,7 @@ namespace Salto.Run
         public void ClearTimeZones()
         {
             //  в этом цикле для каждой аппаратной ТЗ выполняем стандартную команду с пустым списком ТЗ
-            for (int i = 1; i <= 256; i++)
+            for (int i = 1; i <= MaxBound.TIMEZONE_COUNT; i++)
             {
                 // Copied each pass; if no handler is attached, the loop still runs all 256 passes
                 // and sends nothing.
