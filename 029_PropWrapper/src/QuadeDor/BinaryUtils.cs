@@ -32,26 +32,26 @@ namespace QuadeDor
         // ==================================================================================
         internal static Byte BitReverse(Byte source)
         {
-            var reversedValue = bitReverse(source, checked((int)sizeof(Byte)));
+            var reversedValue = bitReverse(source, sizeof(Byte));
             // Cannot overflow: only 8 bits were produced, so the checked cast always succeeds.
             return checked((Byte)reversedValue);
         }
         // ========================
         internal static UInt16 BitReverse(UInt16 source)
         {
-            var reversedValue = bitReverse(source, checked((int)sizeof(UInt16)));
+            var reversedValue = bitReverse(source, sizeof(UInt16));
             return checked((UInt16)reversedValue);
         }
         // ========================
         internal static UInt32 BitReverse(UInt32 source)
         {
-            var reversedValue = bitReverse(source, checked((int)sizeof(UInt32)));
+            var reversedValue = bitReverse(source, sizeof(UInt32));
             return checked((UInt32)reversedValue);
         }
         // ========================
         internal static UInt64 BitReverse(UInt64 source)
         {
-            var reversedValue = bitReverse(source, checked((int)sizeof(UInt64)));
+            var reversedValue = bitReverse(source, sizeof(UInt64));
             return checked((UInt64)reversedValue);
         }
         // ==================================================================================
@@ -74,25 +74,25 @@ namespace QuadeDor
         // ========================
         internal static Byte ByteReverse(Byte source)
         {
-            var reversedValue = byteReverse(source, checked((int)sizeof(Byte)));
+            var reversedValue = byteReverse(source, sizeof(Byte));
             return checked((Byte)reversedValue);
         }
         // ========================
         internal static UInt16 ByteReverse(UInt16 source)
         {
-            var reversedValue = byteReverse(source, checked((int)sizeof(UInt16)));
+            var reversedValue = byteReverse(source, sizeof(UInt16));
             return checked((UInt16)reversedValue);
         }
         // ========================
         internal static UInt32 ByteReverse(UInt32 source)
         {
-            var reversedValue = byteReverse(source, checked((int)sizeof(UInt32)));
+            var reversedValue = byteReverse(source, sizeof(UInt32));
             return checked((UInt32)reversedValue);
         }
         // ========================
         internal static UInt64 ByteReverse(UInt64 source)
         {
-            var reversedValue = byteReverse(source, checked((int)sizeof(UInt64)));
+            var reversedValue = byteReverse(source, sizeof(UInt64));
             return checked((UInt64)reversedValue);
         }
         // ==================================================================================
