@@ -13,13 +13,13 @@ namespace lorvevia.run.Intellect.Objects
 		}
 
 		public virtual SyncObject GetSyncObject() {
-			var o = new SyncObject(CoreType, CoreId, CoreName);
+			var syncObject = new SyncObject(CoreType, CoreId, CoreName);
 			
 			// Every synchronizable child builds its own subtree through this virtual call, so the
 			// tree covers the whole hierarchy.
-			o.AddChildren(FindAllChildren<SyncIntellectObject>(i => true, false).Select(x => x.GetSyncObject()));
+			syncObject.AddChildren(FindAllChildren<SyncIntellectObject>(i => true, false).Select(x => x.GetSyncObject()));
 
-			return o;
+			return syncObject;
 		}
 	}
 }
