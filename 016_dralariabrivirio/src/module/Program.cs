@@ -30,7 +30,7 @@ public static class Program
             ShutdownMode = ShutdownMode.OnExplicitShutdown,
         };
 
-        new brivirio_workaround.Wa(tokenSource).Show();
+        new brivirio_workaround.StopSignalHandler(tokenSource).Register();
         var localizer = new ResourceStringLocalizer("dralaria", brivirio_api.BRIVIRIOPath.GetCulture(), CultureInfo.InvariantCulture);
         BuildAvaloniaApp()
         .SetupWithLifetime(lifetime);

@@ -6,12 +6,12 @@ namespace dralaria.brivirio.module.brivirio_workaround;
 /// Turns a stop request from outside (SIGTERM, SIGINT, SIGQUIT; on Windows Ctrl+C / close) into the cancellation of
 /// the shared token, which Program turns into the shutdown of the tray lifetime.
 /// </summary>
-public sealed class Wa(CancellationTokenSource tokenSource)
+public sealed class StopSignalHandler(CancellationTokenSource tokenSource)
 {
-    // Static: Program drops the Wa after Show, and a collected registration stops handling its signal.
+    // Static: Program drops the StopSignalHandler after Register, and a collected registration stops handling its signal.
     private static readonly List<PosixSignalRegistration> _registrations = [];
 
-    public void Show()
+    public void Register()
     {
         foreach (var signal in new[] { PosixSignal.SIGTERM, PosixSignal.SIGINT, PosixSignal.SIGQUIT })
         {
