@@ -103,10 +103,10 @@ internal static class BrivirioFactory
             msg.SetParam("unit_type", type);
             // Each state is prefixed with '|', so A and B give "|A|B", and a group with none gives
             // "".
-            string states1 = ev.Where(x => x.IsActive).Aggregate("", (x, y) => x + '|' + y.State);
-            string states2 = ev.Where(x => !x.IsActive).Aggregate("", (x, y) => x + '|' + y.State);
-            msg.SetParam("states_to_add", states1);
-            msg.SetParam("states_to_remove", states2);
+            string statesToAdd = ev.Where(x => x.IsActive).Aggregate("", (x, y) => x + '|' + y.State);
+            string statesToRemove = ev.Where(x => !x.IsActive).Aggregate("", (x, y) => x + '|' + y.State);
+            msg.SetParam("states_to_add", statesToAdd);
+            msg.SetParam("states_to_remove", statesToRemove);
             mss.Add(msg);
         }
 

@@ -107,8 +107,8 @@ internal class TimezoneProvider(ILogger<TimezoneProvider> logger, DataService sp
 
             // Skip is the offset of this page's first item: the third page has skip 2, so 2 * 50 =
             // 100. Only the last page can hold fewer than 50.
-            PageToken? p2 = new(data.Count, count: count, skip: (skip * 50));
-            yield return new PagedResponse<Timezone?>(p2, data);
+            PageToken? pageToken = new(data.Count, count: count, skip: (skip * 50));
+            yield return new PagedResponse<Timezone?>(pageToken, data);
             skip += 1;
         }
 
@@ -132,8 +132,8 @@ internal class TimezoneProvider(ILogger<TimezoneProvider> logger, DataService sp
             token.ThrowIfCancellationRequested();
             var data = x.ToList();
 
-            PageToken? p2 = new(data.Count, count: count, skip: (skip * 50));
-            yield return new PagedResponse<Timezone?>(p2, data);
+            PageToken? pageToken = new(data.Count, count: count, skip: (skip * 50));
+            yield return new PagedResponse<Timezone?>(pageToken, data);
             skip += 1;
         }
 
@@ -155,8 +155,8 @@ internal class TimezoneProvider(ILogger<TimezoneProvider> logger, DataService sp
             token.ThrowIfCancellationRequested();
             var data = x.ToList();
 
-            PageToken? p2 = new(data.Count, count: count, skip: (skip * 50));
-            yield return new PagedResponse<Timezone?>(p2, data);
+            PageToken? pageToken = new(data.Count, count: count, skip: (skip * 50));
+            yield return new PagedResponse<Timezone?>(pageToken, data);
             skip += 1;
         }
 

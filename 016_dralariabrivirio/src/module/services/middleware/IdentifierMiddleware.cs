@@ -37,8 +37,8 @@ internal class IdentifierMiddleware : IBrivirioMiddleware
     if (!string.IsNullOrEmpty(msg.GetParam("person_uid")))
     {
       var userId = msg.GetParam("person_uid");
-      var user2 = _dataService.IntellectUsers.FirstOrDefault(x => SprComparer.Compare(x.Value, userId));
-      user = user2.Value;
+      var userEntry = _dataService.IntellectUsers.FirstOrDefault(x => SprComparer.Compare(x.Value, userId));
+      user = userEntry.Value;
       if (user != null)
       {
         msg.SetParam("param1", user.Id);
@@ -62,14 +62,14 @@ internal class IdentifierMiddleware : IBrivirioMiddleware
     else if (msg.Get("identifier") is IIdentifier exactIdentifier && user == null)
     {
       var cardFormat = msg.Get<CardFormat>("card_format");
-      var user2 = _dataService.IntellectUsers.FirstOrDefault(x => SprComparer.Compare(x.Value, exactIdentifier, cardFormat));
+      var userEntry = _dataService.IntellectUsers.FirstOrDefault(x => SprComparer.Compare(x.Value, exactIdentifier, cardFormat));
 
       // FirstOrDefault on a dictionary yields the default pair when nothing matches, so a match is
       // detected by comparing with default.
-      if (!user2.Equals(default(KeyValuePair<string, User>)))
+      if (!userEntry.Equals(default(KeyValuePair<string, User>)))
       {
-        user = user2.Value;
-        msg.SetParam("param1", user2.Key);
+        user = userEntry.Value;
+        msg.SetParam("param1", userEntry.Key);
       }
 
       // Wiegand cards use their numeric facility code, while smart cards and touch memory use the
