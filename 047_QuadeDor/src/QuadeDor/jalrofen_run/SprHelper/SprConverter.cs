@@ -17,15 +17,15 @@ namespace QuadeDor.jalrofen_run.SprHelper
             string code;
             if (user == null || !int.TryParse(user.Id, out id) || !device.TryGetUserLevelCode(user, out code))
                 return null;
-            PersonOptions o;
-            if (!user.Options.TryGetValue(deviceGuid, out o) && !user.Options.TryGetValue(serverGuid, out o))
-                o = defOptions;
+            PersonOptions options;
+            if (!user.Options.TryGetValue(deviceGuid, out options) && !user.Options.TryGetValue(serverGuid, out options))
+                options = defOptions;
             var u = new JalrofenUser
             {
                 UserId = id, AccessGroup = code, UniqueID = user.UserGUID.ToString("N").Substring(12, 20),
                 UserName = user.Name.Length > 16 ? user.Name.Substring(0, 16) : user.Name, Password = user.PinCode ?? string.Empty,
-                AuthType = JalrofenAuthType.Create(o.AuthMode), IsIdentify = o.Identify, IsIdentifyFace = o.IdentifyFace, IsAdmin = o.IsAdmin,
-                IsVisitor = o.SkipFlag, SecurityLevel = o.SecurityLevel, IsCheckSimilarFinger = true, IsBlackList = user.IsBlocked || o.Blacklist,
+                AuthType = JalrofenAuthType.Create(options.AuthMode), IsIdentify = options.Identify, IsIdentifyFace = options.IdentifyFace, IsAdmin = options.IsAdmin,
+                IsVisitor = options.SkipFlag, SecurityLevel = options.SecurityLevel, IsCheckSimilarFinger = true, IsBlackList = user.IsBlocked || options.Blacklist,
             };
             u.AccessDate.Type = user.Begin.HasValue || user.Expired.HasValue ? 1 : 0;
             u.AccessDate.Start = user.Begin?.Date ?? new DateTime(2001, 1, 1);
