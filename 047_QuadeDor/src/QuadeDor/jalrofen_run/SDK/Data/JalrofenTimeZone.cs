@@ -108,7 +108,7 @@ namespace QuadeDor.jalrofen_run.SDK.Data
 
         public override int GetHashCode()
         {
-            return Intervals.Aggregate(2147483647, (int s, JalrofenTimeInterval i) => s ^ i.GetHashCode());
+            return Intervals.Aggregate(int.MaxValue, (int s, JalrofenTimeInterval i) => s ^ i.GetHashCode());
         }
 
         public override string ToString()
