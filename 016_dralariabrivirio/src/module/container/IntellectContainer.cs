@@ -36,10 +36,10 @@ public class IntellectContainer: IDiModule
         nint nresult = 0;
         // SetupBrivirio writes its result code through the ref argument, which starts at zero.
         services.SetupBrivirio(ref nresult);
-        // A failed setup does not stop loading; it only increments Init.Iterator.
+        // A failed setup does not stop loading; it only increments Init.FailedSetupCount.
         if (nresult != (nint)bd_result_code.BD_RESULT_SUCCESS)
         {
-            Init.Iterator++;
+            Init.FailedSetupCount++;
         }
 
         services.AddMediatR(cfg => cfg.RegisterServicesFromAssemblyContaining<IntellectContainer>());
@@ -85,7 +85,7 @@ public class IntellectContainer: IDiModule
 /// </summary>
 internal static class Init
 {
-    internal static int Iterator;
+    internal static int FailedSetupCount;
 }
 
 /// <summary>
