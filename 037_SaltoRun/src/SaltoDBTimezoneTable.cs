@@ -34,10 +34,10 @@ namespace Salto.Run
                 DateTime t;
                 if (DateTime.TryParse(msg.GetParam(String.Format("tz{0}_time1", i)), out t))
                 {
-                    SaltoDateTime st1 = new SaltoDateTime(t);
+                    SaltoDateTime startTime = new SaltoDateTime(t);
                     if (DateTime.TryParse(msg.GetParam(String.Format("tz{0}_time2", i)), out t))
                     {
-                        SaltoDateTime st2 = new SaltoDateTime(t);
+                        SaltoDateTime endTime = new SaltoDateTime(t);
                         TimeZoneDays tz_days = new TimeZoneDays();
                         tz_days.Parse(days);
                         XmlNode xml1Timezone = xmlDoc.CreateElement("SaltoDBTimezone");
@@ -54,7 +54,7 @@ namespace Salto.Run
                                                   <Saturday>{8}</Saturday>
                                                   <Sunday>{9}</Sunday>
                                                   <Holiday>{10}</Holiday>",
-                                                i + 1, st1.ToStrTime(), st2.ToStrTime(),
+                                                i + 1, startTime.ToStrTime(), endTime.ToStrTime(),
                                                 BoolParser.ToString(tz_days.Monday),
                                                 BoolParser.ToString(tz_days.Tuesday),
                                                 BoolParser.ToString(tz_days.Wednesday),

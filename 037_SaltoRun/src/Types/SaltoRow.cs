@@ -21,11 +21,11 @@ namespace Salto.Run.Types
 		public string GetParams()
 		{
 			StringBuilder p = new StringBuilder();
-			foreach (var p1 in _dict)
+			foreach (var field in _dict)
 			{
 				// Keys become element names verbatim, so they must be valid XML names. Only the
 				// values are escaped.
-				p.AppendFormat("<{0}>{1}</{0}>", p1.Key, SecurityElement.Escape(p1.Value));
+				p.AppendFormat("<{0}>{1}</{0}>", field.Key, SecurityElement.Escape(field.Value));
 			}
 			return p.ToString();
 		}

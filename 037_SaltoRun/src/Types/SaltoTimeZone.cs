@@ -205,13 +205,13 @@ namespace Salto.Run.Types
             // A timezone without a DayType node applies to every day.
             _days.SetAllDays(true);
 
-            foreach (XmlNode node2 in node.ChildNodes)
+            foreach (XmlNode child in node.ChildNodes)
             {
-                switch (node2.Name)
+                switch (child.Name)
                 {
-                    case TAG_START_TIME: _startTime = SaltoDateTime.ParseTime(node2.InnerText); break;
-                    case TAG_END_TIME: _endTime = SaltoDateTime.ParseTime(node2.InnerText); break;
-                    case TAG_DAYS: _days.Parse(node2.InnerText); break;
+                    case TAG_START_TIME: _startTime = SaltoDateTime.ParseTime(child.InnerText); break;
+                    case TAG_END_TIME: _endTime = SaltoDateTime.ParseTime(child.InnerText); break;
+                    case TAG_DAYS: _days.Parse(child.InnerText); break;
                 }
             }
         }
@@ -227,9 +227,9 @@ namespace Salto.Run.Types
             // DayType is left out when every day is allowed, which Parse reads back as all days.
             if (!_days.AllDaysIsAccessible)
             {
-                XmlNode node2 = xmlDoc.CreateElement(TAG_DAYS);
-                node2.InnerText = _days.ToString();
-                node.AppendChild(node2);
+                XmlNode daysNode = xmlDoc.CreateElement(TAG_DAYS);
+                daysNode.InnerText = _days.ToString();
+                node.AppendChild(daysNode);
             }
 
             return node;
@@ -256,10 +256,10 @@ namespace Salto.Run.Types
         /// </summary>
         public void Parse(XmlNode node)
         {
-            foreach (XmlNode node2 in node.ChildNodes)
+            foreach (XmlNode child in node.ChildNodes)
             {
                 SaltoTimeZone val = new SaltoTimeZone();
-                val.Parse(node2);
+                val.Parse(child);
                 _zoneList.Add(val);
             }
         }
