@@ -161,8 +161,7 @@ namespace Salto.Run
         internal static CommandArgs CreateCommand(string listName, string command, Dictionary<string, object> requestParams)
         {
             // The command name is built as "List.Command", for example "SaltoDBDoorList.Read".
-            var result = new CommandArgs(string.Format(COMMAND_FORMAT, listName, command), createNewParamNode(requestParams));
-            return result;
+            return new CommandArgs(string.Format(COMMAND_FORMAT, listName, command), createNewParamNode(requestParams));
         }
 
         private static XmlNode createNewParamNode(Dictionary<string, object> requestParams)

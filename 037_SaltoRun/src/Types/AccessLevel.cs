@@ -88,8 +88,7 @@ namespace Salto.Run.Types
         {
             // This always returns an empty dictionary, so no parameters are sent to the platform
             // for a level.
-            var result = new Dictionary<string, string>();
-            return result;
+            return new Dictionary<string, string>();
         }
     }
 }
