@@ -205,14 +205,14 @@ namespace PropWrapper
             valueHexLabel = new Label();
             valueHexText = new TextBox();
             okButton = new ColorizedButton();
-            label1 = new Label();
-            label2 = new Label();
-            label3 = new Label();
-            label4 = new Label();
-            label5 = new Label();
-            label6 = new Label();
-            label7 = new Label();
-            label8 = new Label();
+            bit7Label = new Label();
+            bit6Label = new Label();
+            bit5Label = new Label();
+            bit4Label = new Label();
+            bit3Label = new Label();
+            bit2Label = new Label();
+            bit1Label = new Label();
+            bit0Label = new Label();
             mainLayout.SuspendLayout();
             ((ISupportInitialize)valueDecSpin).BeginInit();
             SuspendLayout();
@@ -256,14 +256,14 @@ namespace PropWrapper
             mainLayout.Controls.Add(valueHexLabel, 0, 2);
             mainLayout.Controls.Add(valueHexText, 1, 2);
             mainLayout.Controls.Add(okButton, 5, 12);
-            mainLayout.Controls.Add(label1, 1, 3);
-            mainLayout.Controls.Add(label2, 2, 3);
-            mainLayout.Controls.Add(label3, 3, 3);
-            mainLayout.Controls.Add(label4, 4, 3);
-            mainLayout.Controls.Add(label5, 5, 3);
-            mainLayout.Controls.Add(label6, 6, 3);
-            mainLayout.Controls.Add(label7, 7, 3);
-            mainLayout.Controls.Add(label8, 8, 3);
+            mainLayout.Controls.Add(bit7Label, 1, 3);
+            mainLayout.Controls.Add(bit6Label, 2, 3);
+            mainLayout.Controls.Add(bit5Label, 3, 3);
+            mainLayout.Controls.Add(bit4Label, 4, 3);
+            mainLayout.Controls.Add(bit3Label, 5, 3);
+            mainLayout.Controls.Add(bit2Label, 6, 3);
+            mainLayout.Controls.Add(bit1Label, 7, 3);
+            mainLayout.Controls.Add(bit0Label, 8, 3);
             mainLayout.Dock = DockStyle.Fill;
             mainLayout.Location = new Point(0, 0);
             mainLayout.Name = "mainLayout";
@@ -339,77 +339,77 @@ namespace PropWrapper
             okButton.UseVisualStyleBackColor = true;
             okButton.Click += onOkButton;
 
-            // label1
-            label1.Dock = DockStyle.Fill;
-            label1.Location = new Point(72, 72);
-            label1.Name = "label1";
-            label1.Size = new Size(18, 24);
-            label1.TabIndex = 7;
-            label1.Text = "7";
-            label1.TextAlign = ContentAlignment.MiddleCenter;
+            // bit7Label
+            bit7Label.Dock = DockStyle.Fill;
+            bit7Label.Location = new Point(72, 72);
+            bit7Label.Name = "bit7Label";
+            bit7Label.Size = new Size(18, 24);
+            bit7Label.TabIndex = 7;
+            bit7Label.Text = "7";
+            bit7Label.TextAlign = ContentAlignment.MiddleCenter;
 
-            // label2
-            label2.Dock = DockStyle.Fill;
-            label2.Location = new Point(96, 72);
-            label2.Name = "label2";
-            label2.Size = new Size(18, 24);
-            label2.TabIndex = 8;
-            label2.Text = "6";
-            label2.TextAlign = ContentAlignment.MiddleCenter;
+            // bit6Label
+            bit6Label.Dock = DockStyle.Fill;
+            bit6Label.Location = new Point(96, 72);
+            bit6Label.Name = "bit6Label";
+            bit6Label.Size = new Size(18, 24);
+            bit6Label.TabIndex = 8;
+            bit6Label.Text = "6";
+            bit6Label.TextAlign = ContentAlignment.MiddleCenter;
 
-            // label3
-            label3.Dock = DockStyle.Fill;
-            label3.Location = new Point(120, 72);
-            label3.Name = "label3";
-            label3.Size = new Size(18, 24);
-            label3.TabIndex = 9;
-            label3.Text = "5";
-            label3.TextAlign = ContentAlignment.MiddleCenter;
+            // bit5Label
+            bit5Label.Dock = DockStyle.Fill;
+            bit5Label.Location = new Point(120, 72);
+            bit5Label.Name = "bit5Label";
+            bit5Label.Size = new Size(18, 24);
+            bit5Label.TabIndex = 9;
+            bit5Label.Text = "5";
+            bit5Label.TextAlign = ContentAlignment.MiddleCenter;
 
-            // label4
-            label4.Dock = DockStyle.Fill;
-            label4.Location = new Point(144, 72);
-            label4.Name = "label4";
-            label4.Size = new Size(18, 24);
-            label4.TabIndex = 10;
-            label4.Text = "4";
-            label4.TextAlign = ContentAlignment.MiddleCenter;
+            // bit4Label
+            bit4Label.Dock = DockStyle.Fill;
+            bit4Label.Location = new Point(144, 72);
+            bit4Label.Name = "bit4Label";
+            bit4Label.Size = new Size(18, 24);
+            bit4Label.TabIndex = 10;
+            bit4Label.Text = "4";
+            bit4Label.TextAlign = ContentAlignment.MiddleCenter;
 
-            // label5
-            label5.Dock = DockStyle.Fill;
-            label5.Location = new Point(168, 72);
-            label5.Name = "label5";
-            label5.Size = new Size(18, 24);
-            label5.TabIndex = 11;
-            label5.Text = "3";
-            label5.TextAlign = ContentAlignment.MiddleCenter;
+            // bit3Label
+            bit3Label.Dock = DockStyle.Fill;
+            bit3Label.Location = new Point(168, 72);
+            bit3Label.Name = "bit3Label";
+            bit3Label.Size = new Size(18, 24);
+            bit3Label.TabIndex = 11;
+            bit3Label.Text = "3";
+            bit3Label.TextAlign = ContentAlignment.MiddleCenter;
 
-            // label6
-            label6.Dock = DockStyle.Fill;
-            label6.Location = new Point(192, 72);
-            label6.Name = "label6";
-            label6.Size = new Size(18, 24);
-            label6.TabIndex = 12;
-            label6.Text = "2";
-            label6.TextAlign = ContentAlignment.MiddleCenter;
+            // bit2Label
+            bit2Label.Dock = DockStyle.Fill;
+            bit2Label.Location = new Point(192, 72);
+            bit2Label.Name = "bit2Label";
+            bit2Label.Size = new Size(18, 24);
+            bit2Label.TabIndex = 12;
+            bit2Label.Text = "2";
+            bit2Label.TextAlign = ContentAlignment.MiddleCenter;
 
-            // label7
-            label7.Dock = DockStyle.Fill;
-            label7.Location = new Point(216, 72);
-            label7.Name = "label7";
-            label7.Size = new Size(18, 24);
-            label7.TabIndex = 13;
-            label7.Text = "1";
-            label7.TextAlign = ContentAlignment.MiddleCenter;
+            // bit1Label
+            bit1Label.Dock = DockStyle.Fill;
+            bit1Label.Location = new Point(216, 72);
+            bit1Label.Name = "bit1Label";
+            bit1Label.Size = new Size(18, 24);
+            bit1Label.TabIndex = 13;
+            bit1Label.Text = "1";
+            bit1Label.TextAlign = ContentAlignment.MiddleCenter;
 
-            // label8
-            label8.Dock = DockStyle.Fill;
-            label8.Location = new Point(240, 72);
-            label8.Name = "label8";
-            label8.Size = new Size(18, 24);
-            label8.TabIndex = 14;
-            label8.Text = "0";
-            label8.TextAlign = ContentAlignment.MiddleCenter;
+            // bit0Label
+            bit0Label.Dock = DockStyle.Fill;
+            bit0Label.Location = new Point(240, 72);
+            bit0Label.Name = "bit0Label";
+            bit0Label.Size = new Size(18, 24);
+            bit0Label.TabIndex = 14;
+            bit0Label.Text = "0";
+            bit0Label.TextAlign = ContentAlignment.MiddleCenter;
 
             // MaskControlForm
             AutoScaleDimensions = new SizeF(6F, 13F);
@@ -449,14 +449,14 @@ namespace PropWrapper
         private Label valueHexLabel;
         private TextBox valueHexText;
         private ColorizedButton okButton;
-        private Label label1;
-        private Label label2;
-        private Label label3;
-        private Label label4;
-        private Label label5;
-        private Label label6;
-        private Label label7;
-        private Label label8;
+        private Label bit7Label;
+        private Label bit6Label;
+        private Label bit5Label;
+        private Label bit4Label;
+        private Label bit3Label;
+        private Label bit2Label;
+        private Label bit1Label;
+        private Label bit0Label;
         #endregion
     }
 }
