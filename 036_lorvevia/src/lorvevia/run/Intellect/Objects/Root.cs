@@ -269,8 +269,8 @@ namespace lorvevia.run.Intellect.Objects
 					token.ThrowIfCancellationRequested();
 
 					// Получение и обработка состояния соединения
-					var plaсes = await provider.GetPlacesStatusAsync();
-					var blocks = from place in plaсes
+					var places = await provider.GetPlacesStatusAsync();
+					var blocks = from place in places
 								 group place by place.Block into block
 								 select block;
 					foreach (var block in blocks)
