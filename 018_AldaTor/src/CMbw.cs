@@ -177,7 +177,7 @@ public class CMbw {
 
   public unsafe bool Get (byte *val) {
     if (Remaining == 0) return false;
-    *val = (byte)f_mem[f_pos++];
+    *val = f_mem[f_pos++];
     return true;
   }
 

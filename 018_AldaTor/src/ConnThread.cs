@@ -157,7 +157,7 @@ public partial class ConnThread : MyTask
             throw (new Exception("Odebrano niespodziewany komunikat (3)"));
         }
 
-        if ((auth3_cip[2] == 4) && (auth3_cip[3] == (byte)1) && (auth3_cip[4] == (byte)3))
+        if ((auth3_cip[2] == 4) && (auth3_cip[3] == 1) && (auth3_cip[4] == 3))
         {
             // deszyfrowanie i porównanie wiadomoœci 3
 
@@ -190,7 +190,7 @@ public partial class ConnThread : MyTask
             throw (new Exception("Odebrano niespodziewany komunikat (5)"));
         }
 
-        if ((auth3_cip[2] == 4) && (auth3_cip[3] == (byte)1) && (auth3_cip[4] == (byte)2))
+        if ((auth3_cip[2] == 4) && (auth3_cip[3] == 1) && (auth3_cip[4] == 2))
         {
             // deszyfrujemy wiadomoœæ 2, porównujemy z nasz¹ 1
             byte[] tmp;

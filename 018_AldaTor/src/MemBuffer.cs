@@ -67,7 +67,7 @@ public class MemBuffer : IDisposable
         byte* tmp = this.f_memory;
         if (tmp != (byte*)0)
         {
-            Module1.delete((void*)tmp);
+            Module1.delete(tmp);
         }
         return;
     }
@@ -101,7 +101,7 @@ public class MemBuffer : IDisposable
             byte* tmp = this.f_memory;
             if (tmp != (byte*)0)
             {
-                Module1.delete((void*)tmp);
+                Module1.delete(tmp);
                 this.f_memory = (byte*)0;
             }
         }
