@@ -193,7 +193,6 @@ public partial class ConnThread : MyTask
         if ((auth3_cip[2] == 4) && (auth3_cip[3] == 1) && (auth3_cip[4] == 2))
         {
             // deszyfrujemy wiadomoœæ 2, porównujemy z nasz¹ 1
-            byte[] tmp;
             byte[] auth2_unc = copy_array(auth3_cip);
             encryptor.TransformBlock(auth3_cip, 5, 16, auth2_unc, 5);
 
@@ -209,9 +208,8 @@ public partial class ConnThread : MyTask
 
             byte[] auth3_cip_ = copy_array(auth3_unc);
             encryptor.TransformBlock(auth3_unc, 5, 16, auth3_cip_, 5);
-            tmp = auth3_cip_;
 
-            nstream.Write(tmp, 0, tmp.Length);
+            nstream.Write(auth3_cip_, 0, auth3_cip_.Length);
             CreateSession(auth3_unc);
         }
         else
@@ -359,8 +357,7 @@ public partial class ConnThread : MyTask
                 {
                     nstream.ReadTimeout = 1;
 
-                    CCircBuffer tmp = raw_rxbuf;
-                    read_len = (UInt32)nstream.Read(tmp.DirectWriteBuffer, (Int32)tmp.DirectWriteOffset, (Int32)read_len);
+                    read_len = (UInt32)nstream.Read(raw_rxbuf.DirectWriteBuffer, (Int32)raw_rxbuf.DirectWriteOffset, (Int32)read_len);
                     if (read_len != 0)
                     {
                         raw_rxbuf.DirectWriteFinish(read_len);
@@ -771,16 +768,15 @@ public partial class ConnThread : MyTask
                 UInt32 cnt_;
 
                 Monitor.Enter(this);
-                CCircBuffer tmp = rxbuf_unciphered; // alias
 
-                cnt_ = tmp.UsedCount;                // ile jest danych w kolistym buforze (czyli ile mozemy wziac za jednym razem)
+                cnt_ = rxbuf_unciphered.UsedCount;                // ile jest danych w kolistym buforze (czyli ile mozemy wziac za jednym razem)
                 if (cnt_ > read_cnt)                  // jezeli chce wiecej niz moge dostac, to korzystam z tego co mogê dostac
                 {
                     cnt_ = read_cnt;
                 }
                 if (cnt_ != 0)                        // realizacja odczytu, czyli pobranie z mojego bufora danych.
                 {
-                    tmp.Get(arr, offset, cnt_);
+                    rxbuf_unciphered.Get(arr, offset, cnt_);
                 }
 
                 Monitor.Exit(this);
