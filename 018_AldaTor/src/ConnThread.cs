@@ -531,7 +531,7 @@ public partial class ConnThread : MyTask
             f_OnLog(this, "Autoryzacja...");
         }
 
-        Int32 x = 0; // liczba prób zestawienia sesji
+        Int32 attempts = 0; // liczba prób zestawienia sesji
 
         while (true)
         {
@@ -599,8 +599,8 @@ public partial class ConnThread : MyTask
                 Int32 cr_res = compare_array(auth1_cip, 5, auth2_cip, 5, 16); // porownujemy auth1 oraz auth2
                 if (cr_res == 0)
                 {
-                    x++;
-                    if (x >= 10)
+                    attempts++;
+                    if (attempts >= 10)
                     {
                         throw ( new Exception("Nie mo¿na zestawiæ sesji, przekroczono dopuszczaln¹ liczbê prób negocjacji") );
                     }
@@ -836,16 +836,16 @@ public partial class ConnThread : MyTask
         {
             do
             {
-                UInt32 tmp__ = tx_len;
+                UInt32 frame_cnt = tx_len;
                 if (tx_len > 122)
                 {
-                    tmp__ = 122;
+                    frame_cnt = 122;
                 }
 
-                SendDataFrame(arr, offset, tmp__);
+                SendDataFrame(arr, offset, frame_cnt);
 
-                offset += tmp__;
-                tx_len -= tmp__;
+                offset += frame_cnt;
+                tx_len -= frame_cnt;
             } while (tx_len != 0);
         }
 
