@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 public partial class UslUint: UslData {
   public uint Value;
 
-  public override uint TypeInfo { get { return 1u; } }
+  public override uint TypeInfo { get { return UslTypeinfo.UINT; } }
   [return: MarshalAs(UnmanagedType.U1)]
   public override unsafe bool serialize(mbw_t* pmbw) {
     // Any nonzero status maps to true.
