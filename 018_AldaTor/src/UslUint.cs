@@ -7,7 +7,7 @@ public partial class UslUint: UslData {
   [return: MarshalAs(UnmanagedType.U1)]
   public override unsafe bool serialize(mbw_t* pmbw) {
     // Any nonzero status maps to true.
-    return Module1.usl_put_uint_from_u32(pmbw, (uint)Value) != 0;
+    return Module1.usl_put_uint_from_u32(pmbw, Value) != 0;
   }
   public static int parse(string s, int spos, int epos, ref UslUint r) {
     var sr = (string) null;
@@ -17,7 +17,7 @@ public partial class UslUint: UslData {
     r = null;
     spos += Module1.ca(s, spos, epos);
     spos += Module1.cf(s, spos, epos, ref sr);
-    if (sr == (string) null) {
+    if (sr == null) {
       throw new EConvertException("Spodziewano siê wartoœci typu uint");
     }
     r = new UslUint(Module1.ConvString2Uint_crules(sr));
