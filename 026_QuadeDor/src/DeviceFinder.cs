@@ -88,7 +88,7 @@ namespace QuadeDor
             // polls.
             for (int curr = _searchBounds.Key; curr <= _searchBounds.Value && !_readInterrupt; ++curr)
             {
-                var pollAnswer = PortSingleton.PrimaryInstance.SendPacketSyncToDevice(IntrepidPacket.CreateOutPacket(6, (byte)curr));
+                var pollAnswer = PortSingleton.PrimaryInstance.SendPacketSyncToDevice(IntrepidPacket.CreateOutPacket(ProtocolConsts.GetSlaveNodeInfCmd, (byte)curr));
                 if (pollAnswer != null)
                 {
                     devicesList.Add(pollAnswer);

@@ -115,7 +115,7 @@ namespace QuadeDor
                     return null;
                 }//<! 设备离线, 不是第一次轮询
                 PollFailTimes = 5;
-                return IntrepidPacket.CreateOutPacket(6, DeviceAddress); //<! 设备离线, 第一次轮询
+                return IntrepidPacket.CreateOutPacket(ProtocolConsts.GetSlaveNodeInfCmd, DeviceAddress); //<! 设备离线, 第一次轮询
             }//<! 设备状态为离线
 
             return IntrepidPacket.CreateOutPacket(PollCommand, DeviceAddress, ref ExtPollData); //<! 设备轮询
@@ -156,7 +156,7 @@ namespace QuadeDor
 
             // A command 6 answer carries the device's poll command in its first two bytes. A
             // mismatch marks the link Invalid.
-            if (packet.PacketCommand == 6)
+            if (packet.PacketCommand == ProtocolConsts.GetSlaveNodeInfCmd)
             {
                 //!<轮询结果
                 if (IntrepidUtils.BytePairToShort(packet.PacketUserData[0], packet.PacketUserData[1]) != PollCommand)
@@ -215,7 +215,7 @@ namespace QuadeDor
             // Layout: month, day, year-2000, weekday (unused here), hour, minute, second. Example:
             // 3,15,24,x,10,30,0 gives 2024-03-15 10:30:00. Empty data means the device has no
             // clock. Out-of-range values make the DateTime constructor throw.
-            if (packet.PacketCommand == 8 || packet.PacketCommand == 9)
+            if (packet.PacketCommand == ProtocolConsts.GetRTCCmd || packet.PacketCommand == ProtocolConsts.SetRTCCmd)
             {
                 //!<RTC指令 ‘8：读RTC’ ‘9：写RTC’
                 var timeStr = Properties.Resources.RtcNotSupported;
@@ -224,7 +224,7 @@ namespace QuadeDor
                     //!< 瞬时时间
                     var time = new DateTime(packet.PacketUserData[2] + 2000, packet.PacketUserData[0], packet.PacketUserData[1],
                         packet.PacketUserData[4], packet.PacketUserData[5], packet.PacketUserData[6]);
-                    timeStr = string.Format("{0} {1}", packet.PacketCommand == 8 ? Properties.Resources.DeviceTime : Properties.Resources.TimeApplied, time);
+                    timeStr = string.Format("{0} {1}", packet.PacketCommand == ProtocolConsts.GetRTCCmd ? Properties.Resources.DeviceTime : Properties.Resources.TimeApplied, time);
                 }
 
                 SendSysMessage(timeStr);
@@ -232,13 +232,13 @@ namespace QuadeDor
             }//<! RTC指令
 
             // Command 2 acknowledges a reboot, command 3 a buffer flush.
-            if (packet.PacketCommand == 2)
+            if (packet.PacketCommand == ProtocolConsts.RebootSlaveCmd)
             {
                 SendSysMessage(Properties.Resources.DeviceRebooting);//<! 发送系统消息
                 return;
             }//<! 发送系统消息
 
-            if (packet.PacketCommand == 3)
+            if (packet.PacketCommand == ProtocolConsts.FlushSlaveCommsCmd)
             {
                 SendSysMessage(Properties.Resources.CommBufferCleaning); //<! 发送系统消息
                 return;
@@ -283,10 +283,10 @@ namespace QuadeDor
                 case "GET_DT":
                     // Commands are only queued here. They reach the bus when the queue is drained
                     // through TryGetReact.
-                    _reacts.Enqueue(IntrepidPacket.CreateOutPacket(8, DeviceAddress));
+                    _reacts.Enqueue(IntrepidPacket.CreateOutPacket(ProtocolConsts.GetRTCCmd, DeviceAddress));
                     break;
                 case "SET_DT":
-                    var setPacket = IntrepidPacket.CreateOutPacket(9, DeviceAddress);
+                    var setPacket = IntrepidPacket.CreateOutPacket(ProtocolConsts.SetRTCCmd, DeviceAddress);
                     var now = DateTime.Now;
                     setPacket.PacketUserData.Add(System.Convert.ToByte(now.Month));
                     setPacket.PacketUserData.Add(System.Convert.ToByte(now.Day));
@@ -300,10 +300,10 @@ namespace QuadeDor
                     _reacts.Enqueue(setPacket);
                     break;
                 case "REBOOT":
-                    _reacts.Enqueue(IntrepidPacket.CreateOutPacket(2, DeviceAddress));
+                    _reacts.Enqueue(IntrepidPacket.CreateOutPacket(ProtocolConsts.RebootSlaveCmd, DeviceAddress));
                     break;
                 case "FLUSH":
-                    _reacts.Enqueue(IntrepidPacket.CreateOutPacket(3, DeviceAddress));
+                    _reacts.Enqueue(IntrepidPacket.CreateOutPacket(ProtocolConsts.FlushSlaveCommsCmd, DeviceAddress));
                     break;
                 case "ARMED":
                 case "UNARMED":
@@ -428,7 +428,7 @@ namespace QuadeDor
                 MultiState.ComparePrevAndProcessToCore(string.Empty);
                 return;
             }
-            if (packet.PacketCommand == 6)
+            if (packet.PacketCommand == ProtocolConsts.GetSlaveNodeInfCmd)
             {
                 if (IntrepidUtils.BytePairToShort(packet.PacketUserData[0], packet.PacketUserData[1]) != PollCommand)
                 {
