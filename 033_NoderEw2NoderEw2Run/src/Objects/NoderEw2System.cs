@@ -331,12 +331,12 @@ namespace NoderEw2.NoderEw2Run.Objects
                     continue;
                 }
 
-                var tmpConnected = false;
+                var connected = false;
                 var attempts = controller.State == LinkState.LINK_LOST ? 1 : ReadPacketAttempts;
                 for (var attempt = 0; attempt < attempts; attempt++)
                 {
-                    tmpConnected = readEvent(controller);
-                    if (tmpConnected)
+                    connected = readEvent(controller);
+                    if (connected)
                     {
                         break;
                     }
@@ -346,12 +346,12 @@ namespace NoderEw2.NoderEw2Run.Objects
 
                 // On the transition back to LINK_SET the controller's clock is set first. If that
                 // fails, the controller stays LINK_LOST even though the read succeeded.
-                if (tmpConnected && controller.State != LinkState.LINK_SET)
+                if (connected && controller.State != LinkState.LINK_SET)
                 {
-                    tmpConnected = sendTimeToController(controller);
+                    connected = sendTimeToController(controller);
                 }
 
-                controller.UpdateState(tmpConnected ? LinkState.LINK_SET : LinkState.LINK_LOST,
+                controller.UpdateState(connected ? LinkState.LINK_SET : LinkState.LINK_LOST,
                                        controller.PowerSupply, controller.Tamper, controller.Fire, controller.Locked, false);
             }
         }
@@ -2187,27 +2187,27 @@ namespace NoderEw2.NoderEw2Run.Objects
                 // 6 bits, then the month in 4 bits, then the day in 5 bits. For example,
                 // 2025-03-15 gives ((25 << 4) + 3) << 5 + 15 = 12911 = 0x326F, stored as 32 6F and
                 // repeated in bytes 2-3.
-                var tmp = person.Expired.Value.Year - 2000;
-                tmp = Math.Max(0, tmp);
-                tmp = Math.Min(63, tmp);
-                tmp <<= 4;
-                tmp += person.Expired.Value.Month;
-                tmp <<= 5;
-                tmp += person.Expired.Value.Day;
-                data[1] = (byte) (tmp & 0xFF);
-                data[0] = (byte) ((tmp >> 8) & 0xFF);
+                var packed = person.Expired.Value.Year - 2000;
+                packed = Math.Max(0, packed);
+                packed = Math.Min(63, packed);
+                packed <<= 4;
+                packed += person.Expired.Value.Month;
+                packed <<= 5;
+                packed += person.Expired.Value.Day;
+                data[1] = (byte) (packed & 0xFF);
+                data[0] = (byte) ((packed >> 8) & 0xFF);
                 data[2] = data[0];
                 data[3] = data[1];
 
                 // The time of day is hour * 64 + minute, and the 12-bit value is stored twice in
                 // three bytes. For example, 17:30 gives 0x45E, so (0x45E << 12) + 0x45E =
                 // 0x45E45E, written as 45 E4 5E.
-                tmp = person.Expired.Value.Hour << 6;
-                tmp += person.Expired.Value.Minute;
-                tmp = (tmp << 12) + tmp;
-                data[4] = (byte) ((tmp >> 16) & 0xFF);
-                data[5] = (byte) ((tmp >> 8) & 0xFF);
-                data[6] = (byte) (tmp & 0xFF);
+                packed = person.Expired.Value.Hour << 6;
+                packed += person.Expired.Value.Minute;
+                packed = (packed << 12) + packed;
+                data[4] = (byte) ((packed >> 16) & 0xFF);
+                data[5] = (byte) ((packed >> 8) & 0xFF);
+                data[6] = (byte) (packed & 0xFF);
             }
 
             // With no begin date, bytes 7-10 are zero and bytes 11-13 keep the array's default of
@@ -2221,24 +2221,24 @@ namespace NoderEw2.NoderEw2Run.Objects
             }
             else
             {
-                var tmp = person.Begin.Value.Year - 2000;
-                tmp = Math.Max(0, tmp);
-                tmp = Math.Min(63, tmp);
-                tmp <<= 4;
-                tmp += person.Begin.Value.Month;
-                tmp <<= 5;
-                tmp += person.Begin.Value.Day;
-                data[8] = (byte)(tmp & 0xFF);
-                data[7] = (byte)((tmp >> 8) & 0xFF);
+                var packed = person.Begin.Value.Year - 2000;
+                packed = Math.Max(0, packed);
+                packed = Math.Min(63, packed);
+                packed <<= 4;
+                packed += person.Begin.Value.Month;
+                packed <<= 5;
+                packed += person.Begin.Value.Day;
+                data[8] = (byte)(packed & 0xFF);
+                data[7] = (byte)((packed >> 8) & 0xFF);
                 data[9] = data[7];
                 data[10] = data[8];
 
-                tmp = person.Begin.Value.Hour << 6;
-                tmp += person.Begin.Value.Minute;
-                tmp = (tmp << 12) + tmp;
-                data[11] = (byte)((tmp >> 16) & 0xFF);
-                data[12] = (byte)((tmp >> 8) & 0xFF);
-                data[13] = (byte)(tmp & 0xFF);
+                packed = person.Begin.Value.Hour << 6;
+                packed += person.Begin.Value.Minute;
+                packed = (packed << 12) + packed;
+                data[11] = (byte)((packed >> 16) & 0xFF);
+                data[12] = (byte)((packed >> 8) & 0xFF);
+                data[13] = (byte)(packed & 0xFF);
             }
 
             return data;
@@ -2367,9 +2367,9 @@ namespace NoderEw2.NoderEw2Run.Objects
 
                 // The person index is stored zero-based: Id 1 is written as 00 00, and Id 300 as
                 // 2B 01.
-                var np = personId - 1;
-                cardToWrite[10] = (byte) (np & 0xFF);
-                cardToWrite[11] = (byte) ((np >> 8) & 0xFF);
+                var personIndex = personId - 1;
+                cardToWrite[10] = (byte) (personIndex & 0xFF);
+                cardToWrite[11] = (byte) ((personIndex >> 8) & 0xFF);
 
                 for (var i = 1; i <= 2; i++)
                 {
