@@ -299,11 +299,11 @@ namespace QuadeDor
 				req.KeepAlive = true;
 				req.Method = "PUT";
 				// The body is encoded in code page 1251, matching the declared encoding.
-				byte[] bq = Encoding.GetEncoding( 1251 ).GetBytes(data);
+				byte[] body = Encoding.GetEncoding( 1251 ).GetBytes(data);
 
-				req.ContentLength = bq.Length;
+				req.ContentLength = body.Length;
 				Stream st = req.GetRequestStream();
-				st.Write(bq, 0, bq.Length);
+				st.Write(body, 0, body.Length);
 				var resp = req.GetResponse() as HttpWebResponse;
 				st.Flush();
 				st.Close();
