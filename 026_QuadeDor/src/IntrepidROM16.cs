@@ -30,11 +30,11 @@ namespace QuadeDor
 
         protected override System.Collections.Generic.List<byte> ConvertRelayStatesToByteList()
         {
-            System.Collections.Generic.List<byte> temp = new System.Collections.Generic.List<byte>();
+            System.Collections.Generic.List<byte> bytes = new System.Collections.Generic.List<byte>();
             // The byte order written here has to match the order parsed back in
             // GetUserDataFromPacket.
-            IntrepidUtils.AppendUShort(temp, RelayStates);
-            return temp;
+            IntrepidUtils.AppendUShort(bytes, RelayStates);
+            return bytes;
         }
     }
 }
