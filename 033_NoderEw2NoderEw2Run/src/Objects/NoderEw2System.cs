@@ -2276,9 +2276,7 @@ namespace NoderEw2.NoderEw2Run.Objects
         /// </summary>
         private bool clearArea(Controller controller, byte area)
         {
-            var arr = new byte[] { 0x21, 0x43, area, 0xA5 };
-
-            return writeBytesInMemory(controller, 0x20FE00, arr, CLEAR_AREA_TIMEOUT, CLEAR_AREA_TIMEOUT);
+            return writeBytesInMemory(controller, 0x20FE00, new byte[] { 0x21, 0x43, area, 0xA5 }, CLEAR_AREA_TIMEOUT, CLEAR_AREA_TIMEOUT);
         }
 
         // Записывает все карточки в инактивную область
