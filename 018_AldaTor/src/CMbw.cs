@@ -98,7 +98,7 @@ public class CMbw {
   }
 
   // Zero (byte)0 all bytes in the entire buffer.
-  public void Clear () { Fill ((byte)0);}
+  public void Clear () { Fill (0);}
 
   // Fill remainign (only) buffer daat by ch
   public void FillRemaining (byte ch) {
@@ -109,7 +109,7 @@ public class CMbw {
   }
 
   // Fill remainign (only) buffer data by zero (byte)0
-  public void ClearRemaining () { FillRemaining ((byte)0);}
+  public void ClearRemaining () { FillRemaining (0);}
 
   public bool Put (CMbw mbw) {
     return Put (mbw, mbw.Remaining);

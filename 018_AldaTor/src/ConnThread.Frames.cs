@@ -54,7 +54,7 @@ public partial class ConnThread {
       byte[] msg = new byte[3 + plain.Length];
       CMbw m = new CMbw(msg);
       m.Put((uint)plain.Length, 2, CMbw.Endianness.Little);
-      m.Put((byte)4);
+      m.Put(4);
       encryptor.TransformBlock(plain, 0, plain.Length, msg, 3);
       nstream.Write(msg, 0, msg.Length);
     }

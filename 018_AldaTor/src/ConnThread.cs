@@ -546,12 +546,12 @@ public partial class ConnThread : MyTask
 
             // pakujemy wiadomoœæ 1 (nieszyfrowan¹, czyli do szyfrowania)
 
-            m_auth1_unc.Put((UInt32)16 + 2, 2, CMbw.Endianness.Little); 
+            m_auth1_unc.Put(16 + 2, 2, CMbw.Endianness.Little); 
 
-            m_auth1_unc.Put((byte)4);
+            m_auth1_unc.Put(4);
 
-            m_auth1_unc.Put((byte)1);
-            m_auth1_unc.Put((byte)1);
+            m_auth1_unc.Put(1);
+            m_auth1_unc.Put(1);
 
             gen_random(m_auth1_unc.DirectBuffer, (Int32)m_auth1_unc.DirectOffset, 16);
 

@@ -54,7 +54,7 @@ public static unsafe class Module1 {
     if (mbw_get(m, 1, out t) == 0) return null;
     if (t == UslTypeinfo.UINT || t == UslTypeinfo.INT) {
       if (mbw_get(m, 4, out v) == 0) return null;
-      return t == UslTypeinfo.UINT ? (UslData)new UslUint(v) : new UslInt((int)v);
+      return t == UslTypeinfo.UINT ? new UslUint(v) : new UslInt((int)v);
     }
     if (mbw_get(m, 2, out len) == 0 || m->pos + len > m->size) return null;
     int end = m->pos + (int)len;
