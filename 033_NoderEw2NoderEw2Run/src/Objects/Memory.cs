@@ -94,6 +94,6 @@ namespace NoderEw2.NoderEw2Run.Objects
 
         private static IEnumerable<string[]> split(string v) => v.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Select(s => s.Split(':'));
 
-        private static TimeSpan? time(string s) => s.Length == 0 ? (TimeSpan?)null : TimeSpan.FromMinutes(int.Parse(s));
+        private static TimeSpan? time(string s) => s.Length == 0 ? null : TimeSpan.FromMinutes(int.Parse(s));
     }
 }

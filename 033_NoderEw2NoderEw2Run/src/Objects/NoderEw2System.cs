@@ -1408,7 +1408,7 @@ namespace NoderEw2.NoderEw2Run.Objects
             }
 
             var val = recievedPacket.Command[0];
-            var res = BitUtils.SetBit((int)val, output.Number - 1, p);
+            var res = BitUtils.SetBit(val, output.Number - 1, p);
 
             return writeByteInMemory(controller, address, (byte)res);
         }

@@ -92,7 +92,7 @@ namespace NoderEw2.NoderEw2Run.Packets
     {
         internal SetTimePacket(byte address, DateTime dt)
             : base(address, 0x1C, (byte)dt.Second, (byte)dt.Minute, (byte)dt.Hour, (byte)dt.Day, (byte)dt.Month,
-                   (byte)(dt.Year - 2000), (byte)((int)dt.DayOfWeek == 0 ? 7 : (int)dt.DayOfWeek)) { }
+                   (byte)(dt.Year - 2000), (byte)(dt.DayOfWeek == 0 ? 7 : (int)dt.DayOfWeek)) { }
     }
 
     /// <summary>Code, 3-byte address (high first), count; the reply carries the bytes read.</summary>
