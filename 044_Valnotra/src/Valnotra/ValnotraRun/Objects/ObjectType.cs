@@ -10,10 +10,7 @@ namespace Valnotra.ValnotraRun.Objects
         internal const string FLOOR = "VALNOTRA_FLOOR";
         internal const string ZONE = "VALNOTRA_ZONE";
         internal const string U700 = "VALNOTRA_U700";
-        /// <summary>
-        /// The identifier is spelled MDDULE; references must use that spelling.
-        /// </summary>
-        internal const string MDDULE = "VALNOTRA_U700_MODULE";
+        internal const string MODULE = "VALNOTRA_U700_MODULE";
         internal const string ACP = "VALNOTRA_U700_MODULE_ACP";
         internal const string READER = "VALNOTRA_U700_MODULE_ACP_READER";
     }
