@@ -47,13 +47,13 @@ namespace QuadeDor
 
 		private void readAccesslevels()
 		{
-			// Levels are read from the Departments container of the result, so a null result or
+			// Levels are read from the AccessLevels container of the result, so a null result or
 			// container still publishes counts of 0 and clears the list in the core.
 			var rslt = _sdkWorker.GetAccessLevels();
 			var param = new Dictionary<string, object>();
 			int ind = 0;
-			if (rslt != null && rslt.Departments != null && rslt.Departments.Container != null)
-				foreach (var elem in rslt.Departments.Container)
+			if (rslt != null && rslt.AccessLevels != null && rslt.AccessLevels.Container != null)
+				foreach (var elem in rslt.AccessLevels.Container)
 				{
 					param.Add(String.Format("LEVEL.name.{0}", ind), Utils.FixParam(elem.Name));
 					param.Add(String.Format("LEVEL.lid.{0}", ind), elem.LID);

@@ -6,11 +6,11 @@ namespace QuadeDor.JsonObjects
     class JAccesslevelList
     {
         /// <summary>
-        /// JSON key "Accesslevels" binds to the property named Departments. The JSON name is what
+        /// JSON key "Accesslevels" binds to the property named AccessLevels. The JSON name is what
         /// must match.
         /// </summary>
         [JsonProperty(PropertyName="Accesslevels")]
-        public AccessLevelField Departments { get; set; }
+        public AccessLevelField AccessLevels { get; set; }
 
         internal class AccessLevelField
         {
