@@ -92,7 +92,7 @@ namespace CSharpRunUtils
                                 break;
                             }
 
-                            recourceDisable(obj);
+                            disableRecursive(obj);
                             return;
                         }
                     case "DELETE":
@@ -102,7 +102,7 @@ namespace CSharpRunUtils
                                 break;
                             }
 
-                            recourceDelete(obj);
+                            deleteRecursive(obj);
                             return;
                         }
                     default:
@@ -118,23 +118,23 @@ namespace CSharpRunUtils
         /// Children are handled before their parent, so each child is disabled while its parent is
         /// still attached.
         /// </summary>
-        private void recourceDisable(IntellectObject obj)
+        private void disableRecursive(IntellectObject obj)
         {
             var childrenList = obj.FindAllChildren<IntellectObject>(false);
             foreach (var child in childrenList)
             {
-                recourceDisable(child);
+                disableRecursive(child);
             }
             obj.OnDisable();
             obj.Parent.RemoveChild(obj);
         }
 
-        private void recourceDelete(IntellectObject obj)
+        private void deleteRecursive(IntellectObject obj)
         {
             var childrenList = obj.FindAllChildren<IntellectObject>(false);
             foreach (var child in childrenList)
             {
-                recourceDelete(child);
+                deleteRecursive(child);
             }
             obj.OnDelete();
             obj.Parent.RemoveChild(obj);
