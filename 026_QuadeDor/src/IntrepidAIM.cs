@@ -11,7 +11,7 @@ namespace QuadeDor
         /// <summary>
         /// Only the tamper flag, bit 0 of byte 2, is reported.
         /// </summary>
-        protected override void processPoolEvent(IntrepidPacket pollPacket)
+        protected override void processPollEvent(IntrepidPacket pollPacket)
         {
             MultiState.ChangeSubState(SubStateMasks.Tamper, (pollPacket.PacketUserData[2] & 1) > 0);
             MultiState.ComparePrevAndProcessToCore();

@@ -46,7 +46,7 @@ namespace QuadeDor
             }
         }
 
-        protected override void processPoolEvent(IntrepidPacket pollPacket)
+        protected override void processPollEvent(IntrepidPacket pollPacket)
         {
             if (pollPacket == null)
             {

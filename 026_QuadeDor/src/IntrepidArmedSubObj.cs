@@ -42,7 +42,7 @@ namespace QuadeDor
             }
         }
 
-        protected override void processPoolEvent(IntrepidPacket pollPacket)
+        protected override void processPollEvent(IntrepidPacket pollPacket)
         {
             if(pollPacket == null)
             {

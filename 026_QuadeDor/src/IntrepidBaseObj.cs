@@ -96,7 +96,7 @@ namespace QuadeDor
 
         #region >>>--------------------------- private function defination ---------------------------<<< ////////////////////////////////
 
-        protected abstract void processPoolEvent(IntrepidPacket pollAnswer); //!<处理轮询应答
+        protected abstract void processPollEvent(IntrepidPacket pollAnswer); //!<处理轮询应答
 
         #endregion
 
@@ -185,7 +185,7 @@ namespace QuadeDor
             if (packet.PacketCommand == PollCommand)
             {
                 //!<轮询包处理
-                processPoolEvent(packet);
+                processPollEvent(packet);
                 if (this is IntrepidDeviceMTP)
                 {
                     //!<想性能诊断界面发送数据:
@@ -337,7 +337,7 @@ namespace QuadeDor
 
         #region >>>--------------------------- private function defination ---------------------------<<< ////////////////////////////////
 
-        protected abstract void processPoolEvent(IntrepidPacket pollAnswer); //!<处理轮询应答
+        protected abstract void processPollEvent(IntrepidPacket pollAnswer); //!<处理轮询应答
 
         #endregion
 
@@ -448,7 +448,7 @@ namespace QuadeDor
             if (packet.PacketCommand == PollCommand)
             {
                 //轮询处理
-                processPoolEvent(packet);
+                processPollEvent(packet);
                 return;
             }
         }

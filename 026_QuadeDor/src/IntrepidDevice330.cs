@@ -16,7 +16,7 @@ namespace QuadeDor
             return (pollPacket.PacketUserData[0] & 0x01) > 0;
         }
 
-        protected override void processPoolEvent(IntrepidPacket pollPacket)
+        protected override void processPollEvent(IntrepidPacket pollPacket)
         {
             MultiState.ChangeSubState(SubStateMasks.Tamper, (pollPacket.PacketUserData[0] & 0x02) > 0);
             MultiState.ChangeSubState(SubStateMasks.Path, (pollPacket.PacketUserData[0] & 0x04) > 0);
@@ -24,7 +24,7 @@ namespace QuadeDor
             MultiState.ChangeSubState(SubStateMasks.Service, (pollPacket.PacketUserData[0] & 0x10) > 0);
             // Sub-states are sent first, then the base class handles comm state and alarm edges.
             MultiState.ComparePrevAndProcessToCore();
-            base.processPoolEvent(pollPacket);
+            base.processPollEvent(pollPacket);
         }
     }
 }

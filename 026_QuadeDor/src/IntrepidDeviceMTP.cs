@@ -12,7 +12,7 @@ namespace QuadeDor
         /// <summary>
         /// MTP status flags all live in byte 36: bit 2 tamper, bit 3 trap, bit 0 util.
         /// </summary>
-        protected override void processPoolEvent(IntrepidPacket pollPacket)
+        protected override void processPollEvent(IntrepidPacket pollPacket)
         {
             MultiState.ChangeSubState(SubStateMasks.Tamper, (pollPacket.PacketUserData[36] & 0x04) > 0);
             MultiState.ChangeSubState(SubStateMasks.Trap, (pollPacket.PacketUserData[36] & 0x08) > 0);

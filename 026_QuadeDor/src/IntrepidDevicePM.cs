@@ -12,7 +12,7 @@ namespace QuadeDor
         /// <summary>
         /// PM flags use byte 55 for tamper and trap but byte 56 for util.
         /// </summary>
-        protected override void processPoolEvent(IntrepidPacket pollPacket)
+        protected override void processPollEvent(IntrepidPacket pollPacket)
         {
             MultiState.ChangeSubState(SubStateMasks.Tamper, (pollPacket.PacketUserData[55] & 0x04) > 0);
             MultiState.ChangeSubState(SubStateMasks.Trap, (pollPacket.PacketUserData[55] & 0x08) > 0);

@@ -11,7 +11,7 @@ namespace QuadeDor
         internal IntrepidLineMTP(Msg message) : base(message) { }        
 
         #region IntrepidObj
-        protected override void processPoolEvent(IntrepidPacket pollPacket)
+        protected override void processPollEvent(IntrepidPacket pollPacket)
         {
             // Line 0 reads bit 0x01 of the INPUTINFO byte and any other line reads bit 0x02; a set
             // bit turns the Cable substate on.

@@ -16,7 +16,7 @@ namespace QuadeDor
         {
 
         }
-        protected override void processPoolEvent(IntrepidPacket pollPacket)
+        protected override void processPollEvent(IntrepidPacket pollPacket)
         {
             // For Number 0 this tests bit 0 of byte 55, for any other Number bit 1. The answer
             // must hold at least 56 user bytes.

@@ -71,7 +71,7 @@ namespace QuadeDor
             TreeBase.SendMessage(CoreMessageHelper.GetUpdateObjectMessage(CoreType, CoreId, new Dictionary<string, object> { { IntrepidParams.RelayStatus, RelayStates } }));
         }
 
-        protected override void processPoolEvent(IntrepidPacket pollAnswer)
+        protected override void processPollEvent(IntrepidPacket pollAnswer)
         {
             if (RelayChangeTries <= 3)
             {

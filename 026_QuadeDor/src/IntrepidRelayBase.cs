@@ -23,7 +23,7 @@ namespace QuadeDor
             }
         }
 
-        protected override void processPoolEvent(IntrepidPacket pollPacket)
+        protected override void processPollEvent(IntrepidPacket pollPacket)
         {
             // The relay being on is reported as the Alarm sub-state.
             MultiState.ChangeSubState(SubStateMasks.Alarm, (GetUserDataFromPacket(pollPacket) & (1 << Number)) > 0);

@@ -232,7 +232,7 @@ namespace QuadeDor
         /// Получает ответ от устройства на запрос состояния и решает, что делать дальше.
         /// </summary>
         /// <param name="pollAnswer">Пакет с ответом от устройства.</param>
-        protected override void processPoolEvent(IntrepidPacket pollAnswer)
+        protected override void processPollEvent(IntrepidPacket pollAnswer)
         {
             // Polls are ignored while disarmed. UNARMED sets this substate before clearing the
             // cells so that no poll lands in between.
