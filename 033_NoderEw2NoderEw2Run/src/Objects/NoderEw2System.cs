@@ -754,7 +754,7 @@ namespace NoderEw2.NoderEw2Run.Objects
                     res = sendCfg(react);
                     break;
                 case "SEND_ACCOUNTS":
-                    res = sendTimeezonesAndAccounts(react);
+                    res = sendTimezonesAndAccounts(react);
                     break;
                 case "REMOVE_ALL_EVENTS":
                     res = removeAllEventsFromController(react);
@@ -1389,7 +1389,7 @@ namespace NoderEw2.NoderEw2Run.Objects
         /// 0x203100. Output 1 is bit 0 and output 4 is bit 3, and the other outputs' bits are kept
         /// as read.
         /// </summary>
-        private bool changeOutputStatePermanently(Controller controller, Output output, bool p)
+        private bool changeOutputStatePermanently(Controller controller, Output output, bool on)
         {
             if (!writeByteInMemory(controller, 0x203800 + (output.Number - 1) * 32 + 1, 0x00))
             {
@@ -1408,7 +1408,7 @@ namespace NoderEw2.NoderEw2Run.Objects
             }
 
             var val = recievedPacket.Command[0];
-            var res = BitUtils.SetBit(val, output.Number - 1, p);
+            var res = BitUtils.SetBit(val, output.Number - 1, on);
 
             return writeByteInMemory(controller, address, (byte)res);
         }
@@ -1913,7 +1913,7 @@ namespace NoderEw2.NoderEw2Run.Objects
             return res;
         }
 
-        private bool sendTimeezonesAndAccounts(Msg msg)
+        private bool sendTimezonesAndAccounts(Msg msg)
         {
             sendCmdStartEvent(msg);
 
