@@ -84,13 +84,13 @@ public static unsafe class Module1 {
   }
 
   // blanks skipped
-  public static int ca(string s, int spos, int epos) {
+  public static int skip_blanks(string s, int spos, int epos) {
     int p = spos;
     while (p < epos && char.IsWhiteSpace(s[p])) p++;
     return p - spos;
   }
   // one word (letters and digits); r is null when there is none
-  public static int cf(string s, int spos, int epos, ref string r) {
+  public static int scan_word(string s, int spos, int epos, ref string r) {
     int p = spos;
     while (p < epos && char.IsLetterOrDigit(s[p])) p++;
     r = p > spos ? s.Substring(spos, p - spos) : null;

@@ -15,8 +15,8 @@ public partial class UslUint: UslData {
     int xpos = spos;
     // The output stays null when the exception is thrown.
     r = null;
-    spos += Module1.ca(s, spos, epos);
-    spos += Module1.cf(s, spos, epos, ref sr);
+    spos += Module1.skip_blanks(s, spos, epos);
+    spos += Module1.scan_word(s, spos, epos, ref sr);
     if (sr == null) {
       throw new EConvertException("Spodziewano siê wartoœci typu uint");
     }
