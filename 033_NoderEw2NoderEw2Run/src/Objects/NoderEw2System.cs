@@ -2026,7 +2026,7 @@ namespace NoderEw2.NoderEw2Run.Objects
 
             foreach (var intTzPair in SprParser.Get().IntellectTimeZones)
             {
-                for (var day = 0; day < 7; day++)
+                for (var day = 0; day < DAYS_IN_WEEK; day++)
                 {
                     var dayIntervals = getIntellectIntervalsForThisDay(intTzPair.Value, day);
                     TimeSpan? start1 = null, start2 = null, end1 = null, end2 = null;
