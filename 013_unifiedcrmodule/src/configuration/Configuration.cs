@@ -35,8 +35,7 @@ public class Configuration
     public async ValueTask<ReaderResponse> GetConfiguration(CancellationToken token)
     {
         using FileStream stream = getFileStream();
-        var configuration = await JsonSerializer.DeserializeAsync<ReaderResponse>(stream, _options, token);
-        return configuration;
+        return await JsonSerializer.DeserializeAsync<ReaderResponse>(stream, _options, token);
     }
 
     public async ValueTask<Reaction?> GetAction(string id, CancellationToken token)

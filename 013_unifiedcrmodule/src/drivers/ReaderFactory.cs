@@ -20,11 +20,8 @@ public class ReaderFactory : IReaderFactory
 
     public ReaderFactory(ILogger<ReaderFactory> logger, IEnumerable<IReader> readers)
     {
-        var log = logger;
-        var ir  = readers;
-
-        _logger  = log;
-        _readers = ir;
+        _logger  = logger;
+        _readers = readers;
     }
 
     /// <summary>
