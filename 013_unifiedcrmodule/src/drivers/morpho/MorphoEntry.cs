@@ -21,21 +21,20 @@ namespace unifiedcr.module.drivers.morpho
 
             if (creds is null) return services;
 
-            var kit = Path.Combine(creds.MorphoKitBinPath, "initBlock.dat");
-            var kit2 = Path.Combine(creds.MorphoKitBinPath, "Sagem.MorphoKit.dll");
+            var kitInitBlockPath = Path.Combine(creds.MorphoKitBinPath, "initBlock.dat");
+            var kitDllPath = Path.Combine(creds.MorphoKitBinPath, "Sagem.MorphoKit.dll");
 
-            var srcPath = Path.Combine(AppContext.BaseDirectory, "initBlock.dat");
+            var appInitBlockPath = Path.Combine(AppContext.BaseDirectory, "initBlock.dat");
 
-            if (!File.Exists(kit2)) return services;
-            if (!File.Exists(kit)) return services;
+            if (!File.Exists(kitDllPath)) return services;
+            if (!File.Exists(kitInitBlockPath)) return services;
             // initBlock.dat is copied next to the app once and never overwritten on later starts.
-            if (!File.Exists(srcPath)) File.Copy(kit, srcPath);
+            if (!File.Exists(appInitBlockPath)) File.Copy(kitInitBlockPath, appInitBlockPath);
 
             // Appending the kit folder to PATH lets its native libraries load; the ';' separator
             // is Windows-style.
             Environment.SetEnvironmentVariable("PATH", Environment.GetEnvironmentVariable("PATH") + ";" + creds.MorphoKitBinPath);
-            var currentAssembly = AppDomain.CurrentDomain;
-            currentAssembly.ResolveAssembly(Path.Combine(creds.MorphoKitBinPath, "Sagem.MorphoKit.dll"));
+            AppDomain.CurrentDomain.ResolveAssembly(Path.Combine(creds.MorphoKitBinPath, "Sagem.MorphoKit.dll"));
 
             services.AddReaderOptions<MorphoOptions>("Morpho", configuration);
             services.AddReaderOptions<MorphoMsoOptions>("MorphoMso", configuration);
