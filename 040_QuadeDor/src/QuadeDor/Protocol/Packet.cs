@@ -56,7 +56,7 @@ namespace QuadeDor.Protocol
 				return false;
 			}
 			address = source.First();
-			if (!Enum.IsDefined(typeof(Commands), (byte)source[1]))
+			if (!Enum.IsDefined(typeof(Commands), source[1]))
 			{
 				Trace.WriteLine(string.Format("stx: TryParse failed: {0} src1 {1}", "unknown cmd answer", source[1]));
 				return false;

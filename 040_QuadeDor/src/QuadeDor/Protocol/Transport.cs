@@ -210,8 +210,7 @@ namespace QuadeDor.Protocol {
                         stream.ReadTimeout = 2000;
 
                         Func<byte, Packet, Task<Packet>> doCommand = async (a, p) => {
-                            var t = await Task.Run(() => doCommandSync(stream, a, p));
-                            return t;
+                            return await Task.Run(() => doCommandSync(stream, a, p));
                         };
 
                         while(!token.IsCancellationRequested) {
