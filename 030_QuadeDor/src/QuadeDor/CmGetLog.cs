@@ -169,7 +169,7 @@ namespace QuadeDor
                 }               
                 // The record's timestamp is sent as dd-MM-yy and HH:mm:ss. Invalid date fields
                 // throw, and the exception ends the batch.
-                DateTime mergedDateTime = new DateTime((int) transactionLog.Date_time.Year, (int)transactionLog.Date_time.Month, (int)transactionLog.Date_time.Day, (int)transactionLog.Date_time.Hour, (int)transactionLog.Date_time.Minute, (int)transactionLog.Date_time.Second);
+                DateTime mergedDateTime = new DateTime(transactionLog.Date_time.Year, transactionLog.Date_time.Month, transactionLog.Date_time.Day, transactionLog.Date_time.Hour, transactionLog.Date_time.Minute, transactionLog.Date_time.Second);
                 mess.SetParam("date", mergedDateTime.ToString("dd-MM-yy"));
                 mess.SetParam("time", mergedDateTime.ToString("HH:mm:ss"));
                 TreeBase.SendMessage(mess);
