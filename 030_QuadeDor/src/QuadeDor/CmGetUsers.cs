@@ -47,10 +47,10 @@ namespace QuadeDor
                     {
                         id.Add(name);                    
                     }
-                    var record1 = _client.user_DB_get_users(id, fields);
+                    var page = _client.user_DB_get_users(id, fields);
                     // ToDictionary throws if the same key comes back on two pages; that surfaces
                     // as DISCONNECTED.
-                    record = record.Concat(record1).ToDictionary(kvp => kvp.Key, kvp => kvp.Value);                    
+                    record = record.Concat(page).ToDictionary(kvp => kvp.Key, kvp => kvp.Value);                    
                     id.Clear();
                 }
                 return (MorphoUtils.LevelDynamic(record, _coreid, _client, _msgSender, _sigmaType));

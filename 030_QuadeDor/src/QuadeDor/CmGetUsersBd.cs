@@ -54,8 +54,8 @@ namespace QuadeDor
                     {
                         id.Add(name);
                     }
-                    var record1 = _client.user_DB_get_users(id, fields);
-                    record = record.Concat(record1).ToDictionary(kvp => kvp.Key, kvp => kvp.Value);
+                    var page = _client.user_DB_get_users(id, fields);
+                    record = record.Concat(page).ToDictionary(kvp => kvp.Key, kvp => kvp.Value);
                     id.Clear();
                 }                
                 var mess = new Msg(CoreMessageProxyType.CORE.ToString(), "", "UPDATE_OBJECT");

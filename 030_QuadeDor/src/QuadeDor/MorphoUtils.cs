@@ -109,8 +109,8 @@ namespace QuadeDor
 
             if (deletingusers.Count != 0)
             {
-                CmDeleteUsers cmdUser2 = new CmDeleteUsers(deletingusers.Keys.ToList(), client);
-                cmdUser2.Send();
+                CmDeleteUsers cmdDeleteUsers = new CmDeleteUsers(deletingusers.Keys.ToList(), client);
+                cmdDeleteUsers.Send();
             }
             return null;
         }
