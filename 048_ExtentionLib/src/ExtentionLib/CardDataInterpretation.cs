@@ -31,17 +31,17 @@ namespace ExtentionLib
             // A shorter buffer caps the count, so the padding width follows the bytes actually
             // read.
             int length = Math.Min(this._length, ulongBytes.Length);
-            ulong num2 = 0L;
+            ulong number = 0L;
             for (int i = 0; (i < length) && (i < ulongBytes.Length); i++)
             {
                 // Use ulong explicitly to ensure correct bit shifting and operations
-                num2 <<= 8;
-                num2 |= ulongBytes[i];
+                number <<= 8;
+                number |= ulongBytes[i];
             }
 
             // Width is two hex digits per byte, so 4 bytes 0x00 0x1A 0x2B 0x3C give "001A2B3C"
             // with the leading zero kept.
-            return new PersonExtentions.ReadCardData("0", num2.ToString(string.Format("X{0}", length * 2)), null);
+            return new PersonExtentions.ReadCardData("0", number.ToString(string.Format("X{0}", length * 2)), null);
         }
     }
 
@@ -67,22 +67,22 @@ namespace ExtentionLib
                 num |= ulongBytes[i];
             }
 
-            uint lowPart;
-            uint highPart;
+            uint facilityCode;
+            uint cardNumber;
             switch (this._wiegandType)
             {
                 case WiegandTypes.W26:
                 case WiegandTypes.W26S:
                     // W26 takes 8 bits above the low 16 as facility code; for num 0x123456 that is
                     // 0x12 = 18 and card 0x3456 = 13398.
-                    lowPart = (uint)((num >> 0x10) & 0xFF);
-                    highPart = (uint)(num & 0xFFFF);
+                    facilityCode = (uint)((num >> 0x10) & 0xFF);
+                    cardNumber = (uint)(num & 0xFFFF);
                     break;
                 case WiegandTypes.W32:
                 case WiegandTypes.W32S:
                     // W32 widens the facility code to 16 bits.
-                    lowPart = (uint)((num >> 0x10) & 0xFFFF);
-                    highPart = (uint)(num & 0xFFFF);
+                    facilityCode = (uint)((num >> 0x10) & 0xFFFF);
+                    cardNumber = (uint)(num & 0xFFFF);
                     break;
                 default:
                     throw new InvalidOperationException("Unknown wiegand type");
@@ -93,12 +93,12 @@ namespace ExtentionLib
             {
                 case WiegandTypes.W26:
                 case WiegandTypes.W32:
-                    return new PersonExtentions.ReadCardData(lowPart.ToString(), highPart.ToString(), null);
+                    return new PersonExtentions.ReadCardData(facilityCode.ToString(), cardNumber.ToString(), null);
                 case WiegandTypes.W26S:
                 case WiegandTypes.W32S:
                     // Facility and card numbers are joined into one string with the card padded to
                     // five digits, e.g. 18 and 13398 give "1813398", 18 and 7 give "1800007".
-                    return new PersonExtentions.ReadCardData("0", string.Format("{0:D}{1:D5}", lowPart, highPart), null);
+                    return new PersonExtentions.ReadCardData("0", string.Format("{0:D}{1:D5}", facilityCode, cardNumber), null);
                 default:
                     throw new InvalidOperationException("Unknown wiegand type");
             }
