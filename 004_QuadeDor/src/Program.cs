@@ -21,7 +21,7 @@ namespace QuadeDor
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             // The UI runs the root node and listens on port 2275.
-            Application.Run(new DebugForm.DebugForm(new FenvabexRoot(args[0]), (ushort)2275, Resources.notifyIcon, Resources.LoggerCaption));
+            Application.Run(new DebugForm.DebugForm(new FenvabexRoot(args[0]), 2275, Resources.notifyIcon, Resources.LoggerCaption));
         }
     }
 }
