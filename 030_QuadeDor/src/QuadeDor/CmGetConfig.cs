@@ -63,10 +63,10 @@ namespace QuadeDor
          
              try
             {
-                List<Variant> var = _client.config_get_params(tupleList.Select(x => x.Item1).ToList());                             
+                List<Variant> values = _client.config_get_params(tupleList.Select(x => x.Item1).ToList());                             
                 // Zip pairs names with values by index, so the reply must come back in request
                 // order. A shorter reply drops the trailing fields. Only Int32_value is read.
-                var config = tupleList.Select(x=>x.Item2).Zip(var, (k, v) => new { k, v }).ToDictionary(x => x.k, x => (object)x.v.Int32_value);
+                var config = tupleList.Select(x=>x.Item2).Zip(values, (k, v) => new { k, v }).ToDictionary(x => x.k, x => (object)x.v.Int32_value);
                 // The device mode value 2 becomes 1 and every other value becomes 0, giving the
                 // platform a 0/1 flag.
                 config["enable_general_purpose"] = (int) config["enable_general_purpose"] == 2 ? 1 : 0;

@@ -47,7 +47,7 @@ namespace QuadeDor
                 Dictionary<string, User_DB_record> dictionary = new Dictionary<string, User_DB_record>();
                 Thrift.Collections.THashSet<string> tHashSet = new Thrift.Collections.THashSet<string>();
                 DB_status dB_status = _client.user_DB_get_status(User_type.NORMAL_USER);
-                int num = dB_status.Size;
+                int size = dB_status.Size;
                 int capacity = dB_status.Capacity;
                 // Users go one at a time: each is deleted from the device first, then stored again
                 // only if its schedule number is nonzero.
@@ -67,19 +67,19 @@ namespace QuadeDor
                         tHashSet.Add(item.Key);
                     }
                     _client.user_DB_delete_records(tHashSet);
-                    num = _client.user_DB_get_status(User_type.NORMAL_USER).Size;
+                    size = _client.user_DB_get_status(User_type.NORMAL_USER).Size;
                     // Strict comparison keeps at least one slot in reserve: with capacity 1000 and
                     // size 999, a batch of 1 goes to the else branch.
-                    if (capacity - num > dictionary.Count)
+                    if (capacity - size > dictionary.Count)
                     {
-                        num += dictionary.Count;
+                        size += dictionary.Count;
                         _client.user_DB_set_users(dictionary, _enableSimilarFingerCheck);
                     }
                     else
                     {
                         // Stores only what still fits, reports the shortage once, and stops; users
                         // after this batch are neither deleted nor stored.
-                        _client.user_DB_set_users(dictionary.Take(capacity - num).ToDictionary((KeyValuePair<string, User_DB_record> x) => x.Key, (KeyValuePair<string, User_DB_record> x) => x.Value), _enableSimilarFingerCheck);
+                        _client.user_DB_set_users(dictionary.Take(capacity - size).ToDictionary((KeyValuePair<string, User_DB_record> x) => x.Key, (KeyValuePair<string, User_DB_record> x) => x.Value), _enableSimilarFingerCheck);
                         _msgSender.SendMessage("SYSTEM_MESSAGE", string.Format(Resources.NotEnoughSpace, capacity, _users.Count));
                         break;
                     }
@@ -155,9 +155,9 @@ namespace QuadeDor
                 _client.access_schedule_store(_schedules);
                 Dictionary<string, User_DB_record> dictionary = new Dictionary<string, User_DB_record>();
                 DB_status dB_status = _client.user_DB_get_status(User_type.NORMAL_USER);
-                int num = dB_status.Size;
+                int size = dB_status.Size;
                 int capacity = dB_status.Capacity;
-                // Capacity is read after the wipe, so num is normally the count left after
+                // Capacity is read after the wipe, so size is normally the count left after
                 // deletion.
                 for (int i = 0; i < _users.Count; i += 100)
                 {
@@ -167,14 +167,14 @@ namespace QuadeDor
                     }
                     // Same reserve rule as single-user upload: a batch that exactly fills the
                     // remaining space is truncated and ends the loop.
-                    if (capacity - num > dictionary.Count)
+                    if (capacity - size > dictionary.Count)
                     {
-                        num += dictionary.Count;
+                        size += dictionary.Count;
                         _client.user_DB_set_users(dictionary, _enableSimilarFingerCheck);
                     }
                     else
                     {
-                        _client.user_DB_set_users(dictionary.Take(capacity - num).ToDictionary((KeyValuePair<string, User_DB_record> x) => x.Key, (KeyValuePair<string, User_DB_record> x) => x.Value), _enableSimilarFingerCheck);
+                        _client.user_DB_set_users(dictionary.Take(capacity - size).ToDictionary((KeyValuePair<string, User_DB_record> x) => x.Key, (KeyValuePair<string, User_DB_record> x) => x.Value), _enableSimilarFingerCheck);
                         _msgSender.SendMessage("SYSTEM_MESSAGE", string.Format(Resources.NotEnoughSpace, capacity, _users.Count));
                         break;
                     }
