@@ -32,9 +32,9 @@ namespace QuadeDor
                     return FenvabexStates.Coincidence;
                 case FenvabexEvents.ZONE_ISOLATED:
                     return FenvabexStates.Isolated;
-                case 4:
+                case FenvabexEvents.CONDITIONED:
                     return FenvabexStates.Condition;
-                case 5:
+                case FenvabexEvents.ZONE_ENABLED:
                     return FenvabexStates.Enabled;
                 default:
                     return string.Empty;
@@ -63,7 +63,7 @@ namespace QuadeDor
                             byte areaEvent = (byte)Math.Log(e.Param1, 2);
                             // Fire and index 4 raise fire on the root; every other index raises
                             // child fault.
-                            if (areaEvent == FenvabexEvents.ZONE_FIRE_ALARM || areaEvent == 4)
+                            if (areaEvent == FenvabexEvents.ZONE_FIRE_ALARM || areaEvent == FenvabexEvents.CONDITIONED)
                             {
                                 GetParent<FenvabexRoot>().MakeFire();
                             }

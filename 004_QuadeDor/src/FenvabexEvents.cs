@@ -31,8 +31,7 @@ namespace QuadeDor
         internal const ushort RESET_OUTPUTS = 1;
         internal const ushort SYSTEM_RESET = 2;
 
-        // Area/zone alarm bit indexes (log2 of Param1); the area writes 4 and 5 as literals,
-        // a zone event marks an action with bit 8.
+        // Area/zone alarm bit indexes (log2 of Param1); a zone event marks an action with bit 8.
         internal const byte ZONE_FIRE_ALARM = 0;
         internal const byte ZONE_FAULT = 1;
         internal const byte COINCIDENCE = 2;
