@@ -59,10 +59,10 @@ namespace QuadeDor
                 // bit.
                 if (e.Param1 == 0)
                     return;
-                byte e_l = (byte)Math.Log(e.Param1, 2);
+                byte alarm = (byte)Math.Log(e.Param1, 2);
                 // Only fire and conditioned raise fire on the root; every other index, even an
                 // unmapped one, raises child fault.
-                if (e_l == FenvabexEvents.ZONE_FIRE_ALARM || e_l == FenvabexEvents.CONDITIONED)
+                if (alarm == FenvabexEvents.ZONE_FIRE_ALARM || alarm == FenvabexEvents.CONDITIONED)
                 {
                     GetParent<FenvabexRoot>().MakeFire();
                 }
@@ -71,8 +71,8 @@ namespace QuadeDor
                     GetParent<FenvabexRoot>().MakeChildFault();
                 }
                     
-                injectStateAndSend(getStateByAlarm(e_l));
-                sendMessage(String.Format(FenvabexEvents.EVENT, e_l), string.Empty);
+                injectStateAndSend(getStateByAlarm(alarm));
+                sendMessage(String.Format(FenvabexEvents.EVENT, alarm), string.Empty);
             }
         }
     }
