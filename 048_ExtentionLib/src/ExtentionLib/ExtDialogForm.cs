@@ -90,16 +90,16 @@ namespace ExtentionLib
         private void onAfterSelect(object sender, TreeViewEventArgs e)
         {
             JalrofenBaseNode node = (JalrofenBaseNode)e.Node;
-            PersonOptions o = node.Options ?? inherited(node);
+            PersonOptions options = node.Options ?? inherited(node);
             _loading = true;
             customizeCheck.Checked = node.Options != null;
-            identifyCheck.Checked = o.Identify;
-            identifyFaceCheck.Checked = o.IdentifyFace;
-            isAdminCheck.Checked = o.IsAdmin;
-            blacklistCheck.Checked = o.Blacklist;
-            skipFlagCheck.Checked = o.SkipFlag;
-            securityLevelCombo.SelectedIndex = o.SecurityLevel - 1;
-            authModeCombo.SelectedIndex = o.AuthMode;
+            identifyCheck.Checked = options.Identify;
+            identifyFaceCheck.Checked = options.IdentifyFace;
+            isAdminCheck.Checked = options.IsAdmin;
+            blacklistCheck.Checked = options.Blacklist;
+            skipFlagCheck.Checked = options.SkipFlag;
+            securityLevelCombo.SelectedIndex = options.SecurityLevel - 1;
+            authModeCombo.SelectedIndex = options.AuthMode;
             settingsGroup.Enabled = node.Options != null;
             customizeCheck.Enabled = true;
             _loading = false;
@@ -117,14 +117,14 @@ namespace ExtentionLib
         private void onOptionChanged(object sender, EventArgs e)
         {
             if (_loading) return;
-            PersonOptions o = ((JalrofenBaseNode)mainTree.SelectedNode).Options;
-            o.Identify = identifyCheck.Checked;
-            o.IdentifyFace = identifyFaceCheck.Checked;
-            o.IsAdmin = isAdminCheck.Checked;
-            o.Blacklist = blacklistCheck.Checked;
-            o.SkipFlag = skipFlagCheck.Checked;
-            o.SecurityLevel = securityLevelCombo.SelectedIndex + 1;
-            o.AuthMode = authModeCombo.SelectedIndex;
+            PersonOptions options = ((JalrofenBaseNode)mainTree.SelectedNode).Options;
+            options.Identify = identifyCheck.Checked;
+            options.IdentifyFace = identifyFaceCheck.Checked;
+            options.IsAdmin = isAdminCheck.Checked;
+            options.Blacklist = blacklistCheck.Checked;
+            options.SkipFlag = skipFlagCheck.Checked;
+            options.SecurityLevel = securityLevelCombo.SelectedIndex + 1;
+            options.AuthMode = authModeCombo.SelectedIndex;
             applyButton.Enabled = true;
         }
 

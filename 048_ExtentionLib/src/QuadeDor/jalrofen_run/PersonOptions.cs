@@ -75,7 +75,7 @@ namespace QuadeDor.jalrofen_run
         /// </summary>
         internal static PersonOptions Parse(Msg parametes)
         {
-            var temp = new PersonOptions()
+            var options = new PersonOptions()
             {
                 Identify = parseAttribute<int>(parametes, "def_fp_1_n", int.TryParse, 1) > 0,
                 IdentifyFace =  parseAttribute<int>(parametes, "def_face_1_n", int.TryParse, 1) > 0,
@@ -88,18 +88,18 @@ namespace QuadeDor.jalrofen_run
 
             // Runs after parsing so that out-of-range values from either source are normalised in
             // one place. For example, SecurityLevel 12 becomes 5.
-            correct(temp);
+            correct(options);
 
-            return temp;
+            return options;
         }
 
-        private static void correct(PersonOptions temp)
+        private static void correct(PersonOptions options)
         {
-            if (temp.SecurityLevel < 1 || temp.SecurityLevel > 9)
-                temp.SecurityLevel = 5;
+            if (options.SecurityLevel < 1 || options.SecurityLevel > 9)
+                options.SecurityLevel = 5;
 
-            if (!SDK.Data.JalrofenAuthType.IsValid(temp.AuthMode))
-                temp.AuthMode = 0;
+            if (!SDK.Data.JalrofenAuthType.IsValid(options.AuthMode))
+                options.AuthMode = 0;
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace QuadeDor.jalrofen_run
         /// </summary>
         internal static PersonOptions Parse(XElement root)
         {
-            var temp = new PersonOptions()
+            var options = new PersonOptions()
             {
                 Identify = parseAttribute<bool>(root, Consts.IDENTIFY, bool.TryParse, true),
                 IdentifyFace = parseAttribute<bool>(root, Consts.IDENTIFY_FACE, bool.TryParse, true),
@@ -119,9 +119,9 @@ namespace QuadeDor.jalrofen_run
                 SkipFlag = parseAttribute<bool>(root, Consts.SKIP_FLAG, bool.TryParse, false)
             };
 
-            correct(temp);
+            correct(options);
 
-            return temp;
+            return options;
         }
 
         /// <summary>
