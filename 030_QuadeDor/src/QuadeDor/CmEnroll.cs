@@ -48,13 +48,13 @@ namespace QuadeDor
                 // passes 127.
                 for (sbyte i = _firstFinger; i < _firstFinger + _nubOfFinger; i++)
                 {
-                    User_templates temp = new User_templates();
-                    temp.Bio_status = Bio_status.BIO_NONE;
-                    temp.Template_number = i;
-                    temp.Template_type = Bio_template_type.BIO1_MINEX_II;
+                    User_templates template = new User_templates();
+                    template.Bio_status = Bio_status.BIO_NONE;
+                    template.Template_number = i;
+                    template.Template_type = Bio_template_type.BIO1_MINEX_II;
                     // Each template slot gets an empty 256-byte buffer before capture.
-                    temp.Template_data = new byte[256];
-                    templates.Add(temp);
+                    template.Template_data = new byte[256];
+                    templates.Add(template);
                 }
                 record.Templates = templates;
                 User_rule_trigger_check trigger_Check = new User_rule_trigger_check();
