@@ -1,8 +1,8 @@
 namespace QuadeDor
 {
     /// <summary>
-    /// Panel protocol bytes. The tree holds none of them but the 0x07 sensor request and the 43
-    /// session reply; the rest are chosen here once, outside the ranges Packet.NeedsReply marks
+    /// Panel protocol bytes. Only the 0x07 sensor request and the 43 session reply are the
+    /// panel's own; the rest are chosen here once, outside the ranges Packet.NeedsReply marks
     /// (7..13, 24..34) unless a data reply is meant.
     /// </summary>
     internal enum CommandTypes : byte

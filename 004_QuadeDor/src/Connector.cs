@@ -178,7 +178,7 @@ namespace QuadeDor
                 onLog("Reg Msg");
                 // Command 43 with first data byte 0x05 moves the state to AccessOk; every other
                 // registration message leaves the state unchanged.
-                if (packet.Command == 43 && packet.Data[0] == 0x05)
+                if (packet.Command == (byte)CommandTypes.CMD_INIT_SESSION && packet.Data[0] == 0x05)
                 {
                     _gState = GlobalState.AccessOk;
                 }

@@ -92,7 +92,7 @@ namespace QuadeDor
             }
             notifyCmdDoneWithOp(message, info);
             if (needUpdateRequested)
-                GetParent<FenvabexRoot>().AddReact(0x7, true, new byte[] { (byte)GetParent<FenvabexLoop>().Number, (byte)_params.GetParamAsInt32("number") });
+                GetParent<FenvabexRoot>().AddReact((byte)CommandTypes.CMD_READ_SEN_VAL, true, new byte[] { (byte)GetParent<FenvabexLoop>().Number, (byte)_params.GetParamAsInt32("number") });
         }
 
         internal void ProcessNonVolatileStateData(Packet packet)
@@ -109,7 +109,7 @@ namespace QuadeDor
             {
                 appendedResponse[0x02] &= 0xfe;
             }
-            GetParent<FenvabexRoot>().AddReact(0x7, false, appendedResponse.ToArray());
+            GetParent<FenvabexRoot>().AddReact((byte)CommandTypes.CMD_READ_SEN_VAL, false, appendedResponse.ToArray());
         }
 
         internal bool IsDisabled()
