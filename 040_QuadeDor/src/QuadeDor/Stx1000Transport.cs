@@ -78,7 +78,7 @@ namespace QuadeDor
 				case "FIND_DEVICES":
 					SendMessage("SYSTEM_MESSAGE", Stx1000_run.Properties.Resources.StartSearch);
 					// The DeviceFinder is queued as a pollable after the broadcast is sent.
-					var findFilter = new DeviceFinder(171);
+					var findFilter = new DeviceFinder(Transport.BROADCAST_ADDRESS);
 					_transport.doBroadcast();
 					_transport.AddDevice(findFilter);
 					break;
