@@ -20,8 +20,7 @@ internal static class AppDomainExtensions
 				return null;
 			}
 
-			var dllPath = path;
-			return Assembly.LoadFrom(dllPath);
+			return Assembly.LoadFrom(path);
 		};
 		AppDomain.CurrentDomain.AssemblyResolve += eventHandler;
 	}
