@@ -43,8 +43,7 @@ namespace CamMonitorNativeLibrary
             {
                 // DirectoryInfo over a file path; its Parent is the folder holding the executable.
                 var assemlyLoc = System.Reflection.Assembly.GetEntryAssembly().Location;
-                var m_pInfo = new DirectoryInfo(assemlyLoc);
-                return m_pInfo.Parent.FullName;
+                return new DirectoryInfo(assemlyLoc).Parent.FullName;
             }
         }
     }
