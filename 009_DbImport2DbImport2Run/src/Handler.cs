@@ -17,8 +17,7 @@ namespace DbImport2.DbImport2Run
         public override void OnMessage(ref Msg msg)
         {
 
-            var act = msg.Action;
-            switch (act)
+            switch (msg.Action)
             {
                 case "INIT":
                 {
