@@ -54,40 +54,40 @@ namespace QuadeDor.run
             // Line offsets by object type, added to the configured line address so that object
             // kinds do not collide. Types not listed get 0. Values stay within short range; the
             // largest is 30000.
-            m_shiftMap.Add(PolonObjects.PPK4500,    (short)1);
-            m_shiftMap.Add(PolonObjects.PPK4900,    (short)1);
-            m_shiftMap.Add(PolonObjects.TSR4500,    (short)3032);
-            m_shiftMap.Add(PolonObjects.TSR4900,    (short)3032);
-            m_shiftMap.Add(PolonObjects.CIN4500,    (short)22000);
-            m_shiftMap.Add(PolonObjects.POUT4500,   (short)21000);
-            m_shiftMap.Add(PolonObjects.Relay4500,  (short)20000);
-            m_shiftMap.Add(PolonObjects.CIN4900,    (short)22000);
-            m_shiftMap.Add(PolonObjects.POUT4900,   (short)21000);
-            m_shiftMap.Add(PolonObjects.Relay4900,  (short)20000);
-            m_shiftMap.Add(PolonObjects.Line4500,   (short)30000);
-            m_shiftMap.Add(PolonObjects.Zone4500,   (short)30000);
-            m_shiftMap.Add(PolonObjects.Detector4500,   (short)1000);
-            m_shiftMap.Add(PolonObjects.ROP4500,    (short)1000);
-            m_shiftMap.Add(PolonObjects.EKS4500,    (short)3000);
-            m_shiftMap.Add(PolonObjects.EKS4500In,  (short)3000);
-            m_shiftMap.Add(PolonObjects.EWK4500,    (short)3000);
-            m_shiftMap.Add(PolonObjects.EWK4500In,  (short)3000);
-            m_shiftMap.Add(PolonObjects.EWS4500,    (short)3000);
-            m_shiftMap.Add(PolonObjects.EWS4500Out, (short)3000);
-            m_shiftMap.Add(PolonObjects.SAL4500,    (short)3000);
-            m_shiftMap.Add(PolonObjects.Line4900,   (short)0);
-            m_shiftMap.Add(PolonObjects.Zone4900,   (short)0);
-            m_shiftMap.Add(PolonObjects.Detector4900,   (short)1000);
-            m_shiftMap.Add(PolonObjects.ROP4900,    (short)1000);
-            m_shiftMap.Add(PolonObjects.UCS4900,    (short)3000);
-            m_shiftMap.Add(PolonObjects.UCS4900Out, (short)3000);
-            m_shiftMap.Add(PolonObjects.EKS4900,    (short)3000);
-            m_shiftMap.Add(PolonObjects.EKS4900In,  (short)3000);
-            m_shiftMap.Add(PolonObjects.EWK4900,    (short)3000);
-            m_shiftMap.Add(PolonObjects.EWK4900In,  (short)3000);
-            m_shiftMap.Add(PolonObjects.EWS4900,    (short)3000);
-            m_shiftMap.Add(PolonObjects.EWS4900Out, (short)3000);
-            m_shiftMap.Add(PolonObjects.SAL4900,    (short)3000);
+            m_shiftMap.Add(PolonObjects.PPK4500,    1);
+            m_shiftMap.Add(PolonObjects.PPK4900,    1);
+            m_shiftMap.Add(PolonObjects.TSR4500,    3032);
+            m_shiftMap.Add(PolonObjects.TSR4900,    3032);
+            m_shiftMap.Add(PolonObjects.CIN4500,    22000);
+            m_shiftMap.Add(PolonObjects.POUT4500,   21000);
+            m_shiftMap.Add(PolonObjects.Relay4500,  20000);
+            m_shiftMap.Add(PolonObjects.CIN4900,    22000);
+            m_shiftMap.Add(PolonObjects.POUT4900,   21000);
+            m_shiftMap.Add(PolonObjects.Relay4900,  20000);
+            m_shiftMap.Add(PolonObjects.Line4500,   30000);
+            m_shiftMap.Add(PolonObjects.Zone4500,   30000);
+            m_shiftMap.Add(PolonObjects.Detector4500,   1000);
+            m_shiftMap.Add(PolonObjects.ROP4500,    1000);
+            m_shiftMap.Add(PolonObjects.EKS4500,    3000);
+            m_shiftMap.Add(PolonObjects.EKS4500In,  3000);
+            m_shiftMap.Add(PolonObjects.EWK4500,    3000);
+            m_shiftMap.Add(PolonObjects.EWK4500In,  3000);
+            m_shiftMap.Add(PolonObjects.EWS4500,    3000);
+            m_shiftMap.Add(PolonObjects.EWS4500Out, 3000);
+            m_shiftMap.Add(PolonObjects.SAL4500,    3000);
+            m_shiftMap.Add(PolonObjects.Line4900,   0);
+            m_shiftMap.Add(PolonObjects.Zone4900,   0);
+            m_shiftMap.Add(PolonObjects.Detector4900,   1000);
+            m_shiftMap.Add(PolonObjects.ROP4900,    1000);
+            m_shiftMap.Add(PolonObjects.UCS4900,    3000);
+            m_shiftMap.Add(PolonObjects.UCS4900Out, 3000);
+            m_shiftMap.Add(PolonObjects.EKS4900,    3000);
+            m_shiftMap.Add(PolonObjects.EKS4900In,  3000);
+            m_shiftMap.Add(PolonObjects.EWK4900,    3000);
+            m_shiftMap.Add(PolonObjects.EWK4900In,  3000);
+            m_shiftMap.Add(PolonObjects.EWS4900,    3000);
+            m_shiftMap.Add(PolonObjects.EWS4900Out, 3000);
+            m_shiftMap.Add(PolonObjects.SAL4900,    3000);
         }
 
         /// <summary>
@@ -391,7 +391,7 @@ namespace QuadeDor.run
             var controlSum = CalculateCheckSum(res.ToArray());
             // Checksum written with "X2", so it is always two characters, as checkDataPacket
             // expects.
-            res.AddRange(System.Text.Encoding.ASCII.GetBytes(((byte)controlSum).ToString("X2")));
+            res.AddRange(System.Text.Encoding.ASCII.GetBytes(controlSum.ToString("X2")));
 
             return res.ToArray();
         }
