@@ -112,7 +112,7 @@ namespace IM1100URW
             string strsend = "s";
             byte[] bsend = System.Text.Encoding.ASCII.GetBytes(strsend);
             byte[] bread = new byte[256];
-            int len = SerialWrite(serialPort1, async, jobobj, bsend, (int)1, ref bread);
+            int len = SerialWrite(serialPort1, async, jobobj, bsend, 1, ref bread);
             if (len > 0)
             {
                 string strret = System.Text.Encoding.ASCII.GetString(bread, 0, len);
@@ -141,7 +141,7 @@ namespace IM1100URW
             byte[] bread = new byte[256];
             // Only the first 18 bytes of the command are counted here, but SerialWrite sends the
             // whole array regardless of this length.
-            int len = SerialWrite(serialPort1, async, jobobj, bsend, (int)18, ref bread);
+            int len = SerialWrite(serialPort1, async, jobobj, bsend, 18, ref bread);
             if (len > 0)
             {
                 //Login Sector
@@ -174,7 +174,7 @@ namespace IM1100URW
             string strsend = "r" + sBlockNo + System.Convert.ToString(System.Convert.ToChar(13));
             byte[] bsend = System.Text.Encoding.ASCII.GetBytes(strsend);
             byte[] bread = new byte[256];
-            int len = SerialWrite(serialPort1, async, jobobj, bsend, (int)4, ref bread);
+            int len = SerialWrite(serialPort1, async, jobobj, bsend, 4, ref bread);
             if (len > 0)
             {
                 string strret = System.Text.Encoding.ASCII.GetString(bread, 0, len);
@@ -212,7 +212,7 @@ namespace IM1100URW
             System.Array.Copy(jobobj.blockValue, 0, bsend, 3, 32);
             bsend[35] = System.Convert.ToByte(13);
             byte[] bread = new byte[256];
-            int len = SerialWrite(serialPort1, async, jobobj, bsend, (int)36, ref bread);
+            int len = SerialWrite(serialPort1, async, jobobj, bsend, 36, ref bread);
             if (len > 0)
             {
                 string strret = System.Text.Encoding.ASCII.GetString(bread, 0, len);
@@ -251,7 +251,7 @@ namespace IM1100URW
             string strsend = "r" + sBlockNo + System.Convert.ToString(System.Convert.ToChar(13));
             byte[] bsend = System.Text.Encoding.ASCII.GetBytes(strsend);
             byte[] bread = new byte[256];
-            int len = SerialWrite(serialPort1, async, jobobj, bsend, (int)4, ref bread);
+            int len = SerialWrite(serialPort1, async, jobobj, bsend, 4, ref bread);
             if (len > 0)
             {
                 string strret = System.Text.Encoding.ASCII.GetString(bread, 0, len);
@@ -273,7 +273,7 @@ namespace IM1100URW
                     System.Array.Copy(bread, 15, bsend, 15, 20);
                     bsend[35] = System.Convert.ToByte(13);
                     bread = new byte[256];
-                    len = SerialWrite(serialPort1, async, jobobj, bsend, (int)36, ref bread);
+                    len = SerialWrite(serialPort1, async, jobobj, bsend, 36, ref bread);
                     if (len > 0)
                     {
                         strret = System.Text.Encoding.ASCII.GetString(bread, 0, len);
