@@ -106,13 +106,13 @@ namespace IM1100URW
         /// as four hex byte pairs in reversed order. For example, "bdb3e003xx" becomes "03e0b3bd",
         /// which is then printed as a 10-digit decimal uid.
         /// </summary>
-        private void SelectCard(HID.HIDDev serialPort1, Job jobobj, AsyncOperation async)
+        private void SelectCard(HID.HIDDev dev, Job jobobj, AsyncOperation async)
         {
             //Sent cmd=s uid;for example;suid03e0b3bd<CR> s is function code, <CR>=0x0D
             string strsend = "s";
             byte[] bsend = System.Text.Encoding.ASCII.GetBytes(strsend);
             byte[] bread = new byte[256];
-            int len = SerialWrite(serialPort1, async, jobobj, bsend, 1, ref bread);
+            int len = SerialWrite(dev, async, jobobj, bsend, 1, ref bread);
             if (len > 0)
             {
                 string strret = System.Text.Encoding.ASCII.GetString(bread, 0, len);
@@ -132,7 +132,7 @@ namespace IM1100URW
         /// Builds "l", then the two-hex-digit sector, key type, key value and CR. Success means an
         /// "L" appears anywhere in the reply.
         /// </summary>
-        private void LoginSector(HID.HIDDev serialPort1, Job jobobj, AsyncOperation async)
+        private void LoginSector(HID.HIDDev dev, Job jobobj, AsyncOperation async)
         {
             //Sent cmd=l sector no, key type A(a/A), B(b,B) or EE, key value and <CR>; l is function code, <CR>=0x0D
             string sSecNo = Functions.inttoHex(jobobj.sectorNo).Substring(6, 2);
@@ -141,7 +141,7 @@ namespace IM1100URW
             byte[] bread = new byte[256];
             // Only the first 18 bytes of the command are counted here, but SerialWrite sends the
             // whole array regardless of this length.
-            int len = SerialWrite(serialPort1, async, jobobj, bsend, 18, ref bread);
+            int len = SerialWrite(dev, async, jobobj, bsend, 18, ref bread);
             if (len > 0)
             {
                 //Login Sector
@@ -167,14 +167,14 @@ namespace IM1100URW
         /// characters long. The 32 data characters that follow that 3-character echo are copied
         /// into retblockValue.
         /// </summary>
-        private void ReadBlock(HID.HIDDev serialPort1, Job jobobj, AsyncOperation async)
+        private void ReadBlock(HID.HIDDev dev, Job jobobj, AsyncOperation async)
         {
             //Sent cmd=r block no;for example,r01<CR> r is function code, addr=block no and <CR>=0x0D
             string sBlockNo = Functions.inttoHex(jobobj.blockNo).Substring(6,2);
             string strsend = "r" + sBlockNo + System.Convert.ToString(System.Convert.ToChar(13));
             byte[] bsend = System.Text.Encoding.ASCII.GetBytes(strsend);
             byte[] bread = new byte[256];
-            int len = SerialWrite(serialPort1, async, jobobj, bsend, 4, ref bread);
+            int len = SerialWrite(dev, async, jobobj, bsend, 4, ref bread);
             if (len > 0)
             {
                 string strret = System.Text.Encoding.ASCII.GetString(bread, 0, len);
@@ -199,7 +199,7 @@ namespace IM1100URW
         /// The frame is a fixed 36 bytes: "w" and the 2 hex digits, then 32 bytes of blockValue,
         /// then CR. blockValue must therefore hold at least 32 bytes.
         /// </summary>
-        private void WriteBlock(HID.HIDDev serialPort1, Job jobobj, AsyncOperation async)
+        private void WriteBlock(HID.HIDDev dev, Job jobobj, AsyncOperation async)
         {
             //Sent cmd=w addr data;for example,w0102030405060708090a0b0c0d0e0f10111213141516171819＊＊1a1b1c1d1e1f<CR>
             //function code=w, data=Max 32H, addr=00 to 63 d, <CR>=0x0D          
@@ -212,7 +212,7 @@ namespace IM1100URW
             System.Array.Copy(jobobj.blockValue, 0, bsend, 3, 32);
             bsend[35] = System.Convert.ToByte(13);
             byte[] bread = new byte[256];
-            int len = SerialWrite(serialPort1, async, jobobj, bsend, 36, ref bread);
+            int len = SerialWrite(dev, async, jobobj, bsend, 36, ref bread);
             if (len > 0)
             {
                 string strret = System.Text.Encoding.ASCII.GetString(bread, 0, len);
@@ -240,7 +240,7 @@ namespace IM1100URW
         /// Only the first 12 characters of the data change; the remaining 20 keep what the card
         /// returned.
         /// </summary>
-        private void WriteKey(HID.HIDDev serialPort1, Job jobobj, AsyncOperation async)
+        private void WriteKey(HID.HIDDev dev, Job jobobj, AsyncOperation async)
         {
             // The trailer is the fourth block of each 4-block sector. For example, sector 2 gives
             // block 2*4+3 = 11.
@@ -251,7 +251,7 @@ namespace IM1100URW
             string strsend = "r" + sBlockNo + System.Convert.ToString(System.Convert.ToChar(13));
             byte[] bsend = System.Text.Encoding.ASCII.GetBytes(strsend);
             byte[] bread = new byte[256];
-            int len = SerialWrite(serialPort1, async, jobobj, bsend, 4, ref bread);
+            int len = SerialWrite(dev, async, jobobj, bsend, 4, ref bread);
             if (len > 0)
             {
                 string strret = System.Text.Encoding.ASCII.GetString(bread, 0, len);
@@ -273,7 +273,7 @@ namespace IM1100URW
                     System.Array.Copy(bread, 15, bsend, 15, 20);
                     bsend[35] = System.Convert.ToByte(13);
                     bread = new byte[256];
-                    len = SerialWrite(serialPort1, async, jobobj, bsend, 36, ref bread);
+                    len = SerialWrite(dev, async, jobobj, bsend, 36, ref bread);
                     if (len > 0)
                     {
                         strret = System.Text.Encoding.ASCII.GetString(bread, 0, len);
@@ -307,11 +307,11 @@ namespace IM1100URW
         /// FunctionTimeout expires. It returns the payload length after that marker byte, or 0 if
         /// the port is closed or the reply is missing or unmarked.
         /// </summary>
-        private int SerialWrite(HID.HIDDev serialPort1, AsyncOperation async, Job jobobj, byte[] bsend, int isendLen, ref byte[] bread)
+        private int SerialWrite(HID.HIDDev dev, AsyncOperation async, Job jobobj, byte[] bsend, int isendLen, ref byte[] bread)
         {
             int retLen = 0;
             ProgressChangedEventArgs arg = null;
-            if (serialPort1.IsOpen)
+            if (dev.IsOpen)
             {
                 //send SC Command
                 _smsg = "Send " + jobobj.functionType + " Command to IM1000...";
@@ -319,14 +319,14 @@ namespace IM1100URW
                 async.Post(onProgressReportDelegate, arg);
                 Thread.Sleep(0);
                 byte[] bSendHID = doHIDSendData(bsend);
-                serialPort1.Write(bSendHID);
+                dev.Write(bSendHID);
                 bSendHID = new byte[64];
                 //waiting for response
                 imTimer.Start(jobobj.FunctionTimeout);
                 while (!imTimer.timedout)
                 {
                     // The reply is read into a fresh 64-byte report, not into the sent frame.
-                    serialPort1.Read(bSendHID);
+                    dev.Read(bSendHID);
                     if (bSendHID.Length > 0)
                     {
                         if (bSendHID[0] == 2)
