@@ -87,22 +87,22 @@ namespace IM1100URW
         public static string bytetobin(byte bbyte)
         {
             string bin = "";
-            int str = 0;
-            str = System.Convert.ToInt16(bbyte);
-            int str2 = 0;
-            int str3 = 0;
+            int value = 0;
+            value = System.Convert.ToInt16(bbyte);
+            int quotient = 0;
+            int remainder = 0;
 
             // Remainders are prepended, so bits come out most significant first. Example: 5
             // becomes "101", then "00000101".
-            while (str >= 2)
+            while (value >= 2)
             {
-                str2 = str / 2;
-                str3 = str % 2;
-                bin = str3.ToString() + bin;
-                str = str2;
+                quotient = value / 2;
+                remainder = value % 2;
+                bin = remainder.ToString() + bin;
+                value = quotient;
             }
 
-            bin = str.ToString() + bin;
+            bin = value.ToString() + bin;
 
             while (bin.Length < 8)
                 bin = "0" + bin;
@@ -113,15 +113,15 @@ namespace IM1100URW
         public static string inttobin(int iint)
         {
             string bin = "";
-            int str2 = 0;
-            int str3 = 0;
+            int quotient = 0;
+            int remainder = 0;
 
             while (iint >= 2)
             {
-                str2 = iint / 2;
-                str3 = iint % 2;
-                bin = str3.ToString() + bin;
-                iint = str2;
+                quotient = iint / 2;
+                remainder = iint % 2;
+                bin = remainder.ToString() + bin;
+                iint = quotient;
             }
 
             bin = iint.ToString() + bin;
