@@ -190,8 +190,8 @@ namespace PropWrapper
 		{
 			// The first flag means the rights mode (work index 1) is on; the second means a range
 			// check (temperature index 2) is on.
-			var flag = false;
-			var flag2 = false;
+			var rightsMode = false;
+			var tempRangeMode = false;
 			switch (workModeCombo.SelectedIndex)
 			{
 				case 0:
@@ -202,7 +202,7 @@ namespace PropWrapper
 				case 1:
 				{
 					_toolTip.SetToolTip(workModeCombo, Resources.WORK_RGIHTS_TOOLTIP);
-					flag = true;
+					rightsMode = true;
 					
 					PropUtils.SetupTooltipsForDatesCombo(_toolTip, beginModeCombo);
 					PropUtils.SetupTooltipsForDatesCombo(_toolTip, expireModeCombo);
@@ -222,7 +222,7 @@ namespace PropWrapper
 				case 2:
 				{
 					_toolTip.SetToolTip(tempModeCombo, Resources.TEMP_CHECK_RANGE_TOOLTIP);
-					flag2 = true;
+					tempRangeMode = true;
 					break;
 				}
 				default:
@@ -269,14 +269,14 @@ namespace PropWrapper
 			// Both layouts are suspended so the row changes apply in one relayout each.
 			rightsLayout.SuspendLayout();
 			temperatureLayout.SuspendLayout();
-			rightsLayout.SetRowVisibilityByControl(apbModeCombo, flag);
-			rightsLayout.SetRowVisibilityByControl(beginModeCombo, flag);
-			rightsLayout.SetRowVisibilityByControl(expireModeCombo, flag);
-			rightsLayout.SetRowVisibilityByControl(livenessCheck, flag);
+			rightsLayout.SetRowVisibilityByControl(apbModeCombo, rightsMode);
+			rightsLayout.SetRowVisibilityByControl(beginModeCombo, rightsMode);
+			rightsLayout.SetRowVisibilityByControl(expireModeCombo, rightsMode);
+			rightsLayout.SetRowVisibilityByControl(livenessCheck, rightsMode);
 			// The timeout row is shown only in rights mode with anti-passback mode 2.
-			rightsLayout.SetRowVisibilityByControl(apbTimeoutPicker, flag && apbModeCombo.SelectedIndex == 2);
-			temperatureLayout.SetRowVisibilityByControl(tempMinSpin, flag2);
-			temperatureLayout.SetRowVisibilityByControl(tempMaxSpin, flag2);
+			rightsLayout.SetRowVisibilityByControl(apbTimeoutPicker, rightsMode && apbModeCombo.SelectedIndex == 2);
+			temperatureLayout.SetRowVisibilityByControl(tempMinSpin, tempRangeMode);
+			temperatureLayout.SetRowVisibilityByControl(tempMaxSpin, tempRangeMode);
 			temperatureLayout.ResumeLayout();
 			rightsLayout.ResumeLayout();
 		}
