@@ -31,16 +31,14 @@ namespace QuadeDor
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         internal void AddState(string state)
         {
-            var x = _multipleStates.Add(state);
-            if (x)
+            if (_multipleStates.Add(state))
                 onChange();
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         internal void RemoveState(params string[] states)
         {
             // Removing flags that are absent raises no change event.
-            var x = _multipleStates.RemoveWhere(s => states.Contains(s));
-            if (x > 0)
+            if (_multipleStates.RemoveWhere(s => states.Contains(s)) > 0)
                 onChange();
         }
 
