@@ -727,8 +727,7 @@ internal class Velocity : IntellectMessageHandler
             return null;
         }
 
-        VelocityDoor door = obj as VelocityDoor;
-        return door;
+        return obj as VelocityDoor;
     }
 
     internal void SendIntellectMessage(string sourceType, string sourceId, string action)
