@@ -61,21 +61,21 @@ public static class Factory
 
         // This tag is passed to ServerAe to record which interface was obtained: ES2 for the newer
         // one, ES1 after the fallback below.
-        var _serverClasses = "ES2";
+        var implInfo = "ES2";
 
         // CreateCOMInstance returns null when the object lacks the requested interface, so a null
         // here triggers a second activation asking for the older interface.
-        NativeAe.IOPCEventServer ooServer = Utils.CreateCOMInstance<NativeAe.IOPCEventServer2>(clsid, hostName, credential);
+        NativeAe.IOPCEventServer server = Utils.CreateCOMInstance<NativeAe.IOPCEventServer2>(clsid, hostName, credential);
 
-        if (ooServer == null)
+        if (server == null)
         {
-            _serverClasses = "ES1";
-            ooServer = Utils.CreateCOMInstance<NativeAe.IOPCEventServer>(clsid, hostName, credential);
+            implInfo = "ES1";
+            server = Utils.CreateCOMInstance<NativeAe.IOPCEventServer>(clsid, hostName, credential);
         }
 
-        if (ooServer != null)
+        if (server != null)
         {
-            return new ServerAe(ooServer, new ServerInfo(clsid, hostName, Utils.CreateServerName(serverList, clsid), ServerInfo.Spec.ae), _serverClasses);
+            return new ServerAe(server, new ServerInfo(clsid, hostName, Utils.CreateServerName(serverList, clsid), ServerInfo.Spec.ae), implInfo);
         }
 
         return null;
@@ -97,10 +97,10 @@ public static class Factory
 
         // Activation and cast failures are logged inside CreateCOMInstance and reach this point
         // only as null.
-        NativeDa.IOPCServer ooServer = Utils.CreateCOMInstance<NativeDa.IOPCServer>(clsid, hostName, credential);
-        if (ooServer != null)
+        NativeDa.IOPCServer server = Utils.CreateCOMInstance<NativeDa.IOPCServer>(clsid, hostName, credential);
+        if (server != null)
         {
-            return new ServerDa(ooServer, new ServerInfo(clsid, hostName, Utils.CreateServerName(serverList, clsid), ServerInfo.Spec.da));
+            return new ServerDa(server, new ServerInfo(clsid, hostName, Utils.CreateServerName(serverList, clsid), ServerInfo.Spec.da));
         }
 
         return null;
