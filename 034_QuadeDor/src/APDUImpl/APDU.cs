@@ -64,8 +64,7 @@ namespace QuadeDor.APDUImpl {
 		/// </summary>
 		IEnumerable<byte> getLenght(int l) {
 			if(l>255) {
-				var v=BitConverter.GetBytes(l);
-				return v.Reverse().Skip(1);
+				return BitConverter.GetBytes(l).Reverse().Skip(1);
 			}
 			else {
                 return new byte[] { (byte) l };
