@@ -167,10 +167,10 @@ namespace dsc.run.Devices
             // The following events are parsed but deliberately produce nothing.
             _messager.CommandErrorEvent = () => {
             };
-            _messager.IndoorTemperatureBroadcastEvent = (int i, int i1) => {
+            _messager.IndoorTemperatureBroadcastEvent = (int thermostat, int temperature) => {
 
             };
-            _messager.OutdoorTemperatureBroadcastEvent = (int i, int i1) => {
+            _messager.OutdoorTemperatureBroadcastEvent = (int thermostat, int temperature) => {
 
             };
             _messager.ThermostatSetPointsEvent = (int i, int i1, int arg3) => {
@@ -180,7 +180,7 @@ namespace dsc.run.Devices
 
             };
             //data event
-            _messager.LCDUpdateEvent = (int i, int i1, int arg3, string arg4) => {
+            _messager.LCDUpdateEvent = (int line, int column, int length, string text) => {
 
             };
             _messager.LCDCursorEvent = (CursorTypes types, int i, int arg3) => {
