@@ -40,7 +40,7 @@ namespace dsc.run.Connection
 
         }
 
-        private void handleMethod(object sender, SerialDataReceivedEventArgs e)
+        private void dataReceivedHandler(object sender, SerialDataReceivedEventArgs e)
         {
             // Data can arrive split across events; only text up to the last CRLF is dispatched and
             // the remainder waits for the next read.
@@ -81,7 +81,7 @@ namespace dsc.run.Connection
                         _serialPort.Open();
                         // The handler is attached only when the port was actually opened here, so
                         // repeated Open calls do not subscribe it twice.
-                        _serialPort.DataReceived += new SerialDataReceivedEventHandler(handleMethod);
+                        _serialPort.DataReceived += new SerialDataReceivedEventHandler(dataReceivedHandler);
                         Opened.Process(_serialPort.PortName);
                     }
                     return _serialPort.IsOpen;
@@ -110,7 +110,7 @@ namespace dsc.run.Connection
                     {
                         // Removing a new delegate instance still works, because delegates for the
                         // same method and target compare equal.
-                        _serialPort.DataReceived -= new SerialDataReceivedEventHandler(handleMethod);
+                        _serialPort.DataReceived -= new SerialDataReceivedEventHandler(dataReceivedHandler);
                         _serialPort.Close();
                         Closed.Process(_serialPort.PortName);
                     }
