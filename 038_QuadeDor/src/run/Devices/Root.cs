@@ -151,7 +151,7 @@ namespace QuadeDor.run.Devices
                             // broken device is not hammered.
                             if (error != null)
                                 await Task.Delay(INTERVAL_REAL_TIME, token);
-                            var t = Task.WhenAll(client4040.ConnectAsync(ip, 4040), client5050.ConnectAsync(ip, 5050));
+                            var t = Task.WhenAll(client4040.ConnectAsync(ip, (int)DevPort.REC_PORT), client5050.ConnectAsync(ip, (int)DevPort.CALL_PORT));
                             // The outer await gets the finished task and the inner await rethrows
                             // its fault or cancellation into the catch below.
                             await await Task.WhenAny(t, cancel.Task);
