@@ -35,14 +35,14 @@ namespace ExtentionLib {
 						existedRootGuids.Add(el.ObjectGuid);
 						node = new EvmeriaRootNode(el.ObjectName, el.ObjectGuid, options); break;
 					case "APL2_AAN":
-						PersonOptions aanonptions = null;
-						_aanOptionsSync.TryGetValue(el.ObjectGuid, out aanonptions);
+						PersonOptions aanOptions = null;
+						_aanOptionsSync.TryGetValue(el.ObjectGuid, out aanOptions);
 						// A null entry marks a reader that inherits its root's options. The key is
 						// kept so the cleanup pass does not remove it, and appendOptionsToXml
 						// skips null values.
-						_aanOptionsSync[el.ObjectGuid] = aanonptions;
+						_aanOptionsSync[el.ObjectGuid] = aanOptions;
 						existedAanGuids.Add(el.ObjectGuid);
-						node = new EvmeriaAANNode(el.ObjectName, el.ObjectGuid, aanonptions); break;
+						node = new EvmeriaAANNode(el.ObjectName, el.ObjectGuid, aanOptions); break;
 					case "APL2_AAN_VIS_GROUP":
 						_visGroupNameSync[el.ObjectGuid] = el.ObjectName;
 						// Visitor groups and lists only supply names for the combo and add no tree
