@@ -210,8 +210,7 @@ namespace ExtentionLib
                         data = (data.Length == 0) ? (data + "000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000").Substring(0, 96) : (data + "00000000000000000000000000000000").Substring(0, 36);
                         // The block value holds the hex digits as ASCII characters, one byte per
                         // digit, not the decoded bytes.
-                        Byte[] op = Encoding.ASCII.GetBytes(data);
-                        _mp.blockValue = op;
+                        _mp.blockValue = Encoding.ASCII.GetBytes(data);
                     }
                 }
             }));
