@@ -238,7 +238,7 @@ namespace QuadeDor.WinApi
                                                             IntPtr.Zero,
                                                             ref context);
 
-            if (liReturn != 0)
+            if (liReturn != NO_ERROR)
             {
                 throw new CExceptionHandler(liReturn);
             }
@@ -281,7 +281,7 @@ namespace QuadeDor.WinApi
                                 out intMszReaders,
                                 ref pcchReaders
             );
-            if (liReturn != 0)
+            if (liReturn != NO_ERROR)
             {
                 throw new CExceptionHandler(liReturn);
             }
@@ -303,7 +303,7 @@ namespace QuadeDor.WinApi
                                         3, // T0 - 1, T1 - 2
                                         out cardHandle,
                                         out activeProtocol);
-            if (liReturn != 0)
+            if (liReturn != NO_ERROR)
             {
                 throw new CExceptionHandler(liReturn);
             }
@@ -344,7 +344,7 @@ namespace QuadeDor.WinApi
         internal static void DisconnectReader(IntPtr handleCard, int dwDisp)
         {
             int liReturn = SCardDisconnect(handleCard, dwDisp);
-            if (liReturn != 0)
+            if (liReturn != NO_ERROR)
             {
                 throw new CExceptionHandler(liReturn);
             }
@@ -375,7 +375,7 @@ namespace QuadeDor.WinApi
                         ref receiveLenght          // Receive Length
              );
 
-            if (result != 0)
+            if (result != NO_ERROR)
             {
                 throw new CExceptionHandler(result);
             }
