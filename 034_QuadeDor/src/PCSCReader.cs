@@ -111,7 +111,7 @@ namespace QuadeDor
                 if (_handleCard != IntPtr.Zero)
                 {
                     // A stale handle (reader gone) must not block the new connect.
-                    try { WinSCard.DisconnectReader(_handleCard, 0); } catch (CExceptionHandler) { }
+                    try { WinSCard.DisconnectReader(_handleCard, (int)WinSCard.Disposition.LeaveCard); } catch (CExceptionHandler) { }
                     _handleCard = IntPtr.Zero;
                 }
 
@@ -228,7 +228,7 @@ namespace QuadeDor
             try
             {
                 // Disposition 0 leaves the card as it is.
-                WinSCard.DisconnectReader(_handleCard, 0);
+                WinSCard.DisconnectReader(_handleCard, (int)WinSCard.Disposition.LeaveCard);
 
                 Connected = false;
             }
