@@ -54,8 +54,7 @@ namespace QuadeDor
         {
             base.onMessage(message);
 
-            var action = message.Action;
-            switch (action)
+            switch (message.Action)
             {
             }
         }

@@ -146,8 +146,7 @@ namespace QuadeDor
 
             base.onMessage(message);
 
-            string action = message.Action;
-            switch (action)
+            switch (message.Action)
             {
                 case "GET_ATR":
                     getATR();
