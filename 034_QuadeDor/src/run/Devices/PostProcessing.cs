@@ -68,7 +68,7 @@ namespace QuadeDor.run.Devices
                 // Keeps bit_length bits starting at the offset, e.g. offset 1, length 24 gives (v
                 // >> 1) & 0xFFFFFF. A length of 0 shifts by 64, which C# masks to 0, so every bit
                 // is kept.
-                totalKeyValue = (totalKeyValue >> iBitLenOffset) & ((UInt64)(UInt64.MaxValue >> (64 - iBitLen)));
+                totalKeyValue = (totalKeyValue >> iBitLenOffset) & (UInt64.MaxValue >> (64 - iBitLen));
             }
 
             // добавление бит четности
@@ -120,14 +120,14 @@ namespace QuadeDor.run.Devices
                 var iBitCardTo = _parms.GetParamAsInt32("card_to");
                 // The width is to-from, so the bit at "to" is excluded, e.g. from 1 to 17 gives 16
                 // bits. Equal values give a shift of 64, which keeps every bit.
-                lCid = (totalKeyValue >> iBitCardFrom) & ((UInt64)(UInt64.MaxValue >> (64 - (iBitCardTo - iBitCardFrom))));
+                lCid = (totalKeyValue >> iBitCardFrom) & (UInt64.MaxValue >> (64 - (iBitCardTo - iBitCardFrom)));
             }
 
             if (postProcessingOptions.HasFlag(PostProcessingOptions.PickOutFacility))
             {
                 var iBitFacilityFrom = _parms.GetParamAsInt32("facility_from");
                 var iBitFacilityTo = _parms.GetParamAsInt32("facility_to");
-                lMfiid = (totalKeyValue >> iBitFacilityFrom) & ((UInt64)(UInt64.MaxValue >> (64 - (iBitFacilityTo - iBitFacilityFrom))));
+                lMfiid = (totalKeyValue >> iBitFacilityFrom) & (UInt64.MaxValue >> (64 - (iBitFacilityTo - iBitFacilityFrom)));
             }
 
             string outputFormat = _parms.GetParam("output_format");
