@@ -16,8 +16,7 @@ namespace QuadeDor.WinApi
             var _bytes = new byte[lenght - 2];
 
             Marshal.Copy(pnt, _bytes, 0, lenght - 2);
-            var lstStringAtr = System.Text.Encoding.ASCII.GetString(_bytes);
-            return lstStringAtr.Split('\x0');
+            return System.Text.Encoding.ASCII.GetString(_bytes).Split('\x0');
         }
 
         internal static void FreeGlobal(this IntPtr p)
