@@ -22,7 +22,7 @@ namespace QuadeDor
             // ignored.
             switch (partCommand.Objectid)
             {
-                case "1": //DEVICE_CHECK_STATUS
+                case SysMsgObjIdNotice.CONTROLLER_VOLTAGE_LEVEL: //DEVICE_CHECK_STATUS
 
                     if (partCommand.Status == "A")
                     {
@@ -53,7 +53,7 @@ namespace QuadeDor
 
                     break;
 
-                case "5": //DEVICE_CHECK_STATUS_TAMPER
+                case SysMsgObjIdNotice.TAMPER_SENSOR: //DEVICE_CHECK_STATUS_TAMPER
 
                     // Here "N" means the tamper is closed; any other status is treated as open.
                     if (partCommand.Status == "N")

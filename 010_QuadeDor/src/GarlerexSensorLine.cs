@@ -40,7 +40,7 @@ namespace QuadeDor
             // update both.
             switch (partCommand.Objectid)
             {
-                case "2": //DEVICE_CHECK_STATUS_ZL
+                case SysMsgObjIdNotice.SENSOR_LINE_CHECK: //DEVICE_CHECK_STATUS_ZL
 
                     if (partCommand.Status == "A")
                     {

@@ -123,7 +123,7 @@ namespace QuadeDor
         {
             switch (partCommand.Objectid)
             {
-                case "4": //SERVER_STATUS_INTERFACE
+                case SysMsgObjIdNotice.COMM_ISSUES_WITH_MAIN_CONTROLLER: //SERVER_STATUS_INTERFACE
 
                     if (partCommand.Status == "A")
                     {
@@ -138,7 +138,7 @@ namespace QuadeDor
 
                     break;
 
-                case "6": //TASK_MODE_WEATHER
+                case SysMsgObjIdNotice.WEATHER_MODE: //TASK_MODE_WEATHER
 
                     if (partCommand.Status == "N")
                     {
@@ -153,13 +153,13 @@ namespace QuadeDor
 
                     break;
 
-                case "7": //CHECK_LIVE_STATUS
+                case SysMsgObjIdNotice.KEEP_ALIVE: //CHECK_LIVE_STATUS
 
                     // Refreshes the time the keep-alive loop compares against.
                     TimeKeepAlive = DateTime.Now;
                     break;
 
-                case "9": //JOURNAL_UPDATE
+                case SysMsgObjIdNotice.REQUEST_FOR_ACTIVE_MESSAGES: //JOURNAL_UPDATE
 
                     base.SendMessage("REQUEST_FOR_ACTIVE_MESSAGES", Garlerex_run.Properties.Resources.RequestForActiveMessages);
 
