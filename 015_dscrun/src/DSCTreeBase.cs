@@ -252,7 +252,7 @@ namespace dsc.run
         /// </summary>
         internal static string GetFreeId(string parentId)
         {
-            for (int i = 1; i <= 64; i++)
+            for (int i = 1; i <= Notices.Consts.MAX_DEVICE_SIZE; i++)
             {
                 string newId = string.Format("{0}.{1}", parentId, i);
                 if (UsingIDs.Contains(newId) == false)

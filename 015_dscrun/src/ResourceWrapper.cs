@@ -6,7 +6,7 @@ namespace dsc.run
         /// <summary>
         /// Passes this driver's startup number, tray icon and log caption to the debug form.
         /// </summary>
-        public ResourceWrapper() : base(2292, Properties.Resources.notifyIcon, Properties.Resources.LoggerCaption)
+        public ResourceWrapper() : base(Notices.Consts.PORT, Properties.Resources.notifyIcon, Properties.Resources.LoggerCaption)
         {
         }
     }

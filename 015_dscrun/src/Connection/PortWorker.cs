@@ -35,7 +35,7 @@ namespace dsc.run.Connection
         {
             _serialPort = new SerialEvents.SerialPort(name);
             // Устанавливаем ReadTimeout
-            _serialPort.ReadTimeout = 100;
+            _serialPort.ReadTimeout = PortWorkerConsts.READ_TIME_OUT;
             _buffer = "";
 
         }
@@ -58,9 +58,9 @@ namespace dsc.run.Connection
             }
             // Without a CRLF the buffer is capped at its last 1000 characters, so a noisy line
             // cannot grow it forever.
-            if (_buffer.Length > 1000)
+            if (_buffer.Length > PortWorkerConsts.MAX_BUFFER_LENGTH)
             {
-                _buffer = _buffer.Remove(0, _buffer.Length - 1000);
+                _buffer = _buffer.Remove(0, _buffer.Length - PortWorkerConsts.MAX_BUFFER_LENGTH);
             }
         }
 
