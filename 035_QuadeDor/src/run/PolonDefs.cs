@@ -787,8 +787,7 @@ namespace QuadeDor.run
             // Sums from after STX through ETX, matching what GetCommand covers.
             bytesA = new byte[packet.Length - 3];
             System.Array.Copy(packet, 1, bytesA, 0, packet.Length - 3);
-            var checkSum1 = PacketData.CalculateCheckSum(bytesA);
-            return checkSum2 == checkSum1;
+            return checkSum2 == PacketData.CalculateCheckSum(bytesA);
         }
         private void proccessData(PacketData packet)
         {
