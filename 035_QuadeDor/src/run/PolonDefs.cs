@@ -777,9 +777,9 @@ namespace QuadeDor.run
             var bytesA = new byte[2];
             System.Array.Copy(packet, packet.Length - 2, bytesA, 0, 2);
             var hexString = System.Text.Encoding.ASCII.GetString(bytesA);
-            byte checkSum2;
+            byte receivedCheckSum;
             if (!System.Byte.TryParse(hexString, System.Globalization.NumberStyles.HexNumber,
-                                      System.Globalization.CultureInfo.InvariantCulture, out checkSum2))
+                                      System.Globalization.CultureInfo.InvariantCulture, out receivedCheckSum))
             {
                 return false;
             }
@@ -787,7 +787,7 @@ namespace QuadeDor.run
             // Sums from after STX through ETX, matching what GetCommand covers.
             bytesA = new byte[packet.Length - 3];
             System.Array.Copy(packet, 1, bytesA, 0, packet.Length - 3);
-            return checkSum2 == PacketData.CalculateCheckSum(bytesA);
+            return receivedCheckSum == PacketData.CalculateCheckSum(bytesA);
         }
         private void proccessData(PacketData packet)
         {
