@@ -10,7 +10,7 @@ namespace QuadeDor.run
         // Идентификатор объекта-контроллера Микротреков
         private string _coreId;
         private BitArray _lastStatusBits;
-        private const int CavleCellsCount = 144;
+        private const int CableCellsCount = 144;
 
         private const int CableAFaultBit = 0x120;
         private const int CableBFaultBit = 0x121;
@@ -74,7 +74,7 @@ namespace QuadeDor.run
                 if (bitNum < CableAFaultBit)
                 {
                     msg.SetParamInt(IntrepidParams.CellNumber, bitNum);
-                    msg.SetParam(IntrepidParams.Cable,bitNum < CavleCellsCount ? "A" : "B");
+                    msg.SetParam(IntrepidParams.Cable,bitNum < CableCellsCount ? "A" : "B");
                 }
 
                 _handler.MessageSender.SendMsg(ref msg);
