@@ -158,12 +158,12 @@ namespace QuadeDor.run
                 return;
             }
 
-            BitArray ba = new BitArray(packet.PacketUserData.ToArray());
+            BitArray statusBits = new BitArray(packet.PacketUserData.ToArray());
 
-            if (_lastStatusBits != ba)
+            if (_lastStatusBits != statusBits)
             {
-                compareStatus(ref ba);
-                _lastStatusBits = ba;
+                compareStatus(ref statusBits);
+                _lastStatusBits = statusBits;
             }
         }
     }
