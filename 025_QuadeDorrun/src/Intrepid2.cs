@@ -169,8 +169,7 @@ namespace QuadeDor.run
                 {
                     try
                     {
-                        string newPort = "COM" + msg.GetParam("_port");
-                        _portWorker.ChangePort(newPort);
+                        _portWorker.ChangePort("COM" + msg.GetParam("_port"));
                     } catch (System.Exception e)
                     {
                         Msg portOpenError = new Msg(IntrepidObjects.ObjIntrepid2, _coreId, "CantOpenCom", string.Empty);
