@@ -224,7 +224,7 @@ namespace QuadeDor.run.Devices
         /// connected in the meantime; reconnectAPU puts it back. A unit disconnected for a new
         /// address is not reconnected: INITS_PASSED links the unit at that address.
         /// </summary>
-        private async void netDisconnect(object sender, EventArgs eventHandler)
+        private async void netDisconnect(object sender, EventArgs e)
         {
             lock (GetParent<Root>().APUs) GetParent<Root>().APUs.Remove(APUDevice);
             SendMessage("DISCONNECTED", "");
