@@ -310,7 +310,7 @@ internal class Velocity : IntellectMessageHandler
 
         var messageToIntellect = new Msg("VELOCITY", IntellectId, "DISCONNECTED");
         // The failure text is cut to 255 characters to fit the message parameter.
-        messageToIntellect.SetParam("param0", failureMessage.Substring(0, Math.Min(255, failureMessage.Length)));
+        messageToIntellect.SetParam("param0", failureMessage.Substring(0, Math.Min(Params.MAX_P0_LENGTH, failureMessage.Length)));
         SendIntellectMessage(messageToIntellect);
     }
 
@@ -511,7 +511,7 @@ internal class Velocity : IntellectMessageHandler
     /// </summary>
     private void setParam0(Msg msg, string param0)
     {
-        msg.SetParam("param0", param0.Substring(0, Math.Min(param0.Length, 255)));
+        msg.SetParam("param0", param0.Substring(0, Math.Min(param0.Length, Params.MAX_P0_LENGTH)));
     }
 
     private static void setDateAndTime(DateTime dateTime, Msg msg)
