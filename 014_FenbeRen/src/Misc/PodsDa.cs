@@ -47,9 +47,9 @@ namespace FenbeRen.Misc
 	/// </summary>
 	public sealed class Status
 	{
-		private const Int16 QUALITY_MASK = unchecked((Int16)0xC0);
-		private const Int16 STATUS_MASK = unchecked((Int16)0xFC);
-		private const Int16 LIMIT_MASK = unchecked((Int16)0x03);
+		private const Int16 QUALITY_MASK = 0xC0;
+		private const Int16 STATUS_MASK = 0xFC;
+		private const Int16 LIMIT_MASK = 0x03;
 		// Left as it was
 		private readonly Int32 _nativeStatus;
 		public readonly Qualities Quality;
