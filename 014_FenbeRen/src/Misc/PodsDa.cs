@@ -73,7 +73,7 @@ namespace FenbeRen.Misc
 			{
 				// Only the low two bits count, so l is always 0 to 3.
 				var l = (Byte)(_nativeStatus & LIMIT_MASK);
-				var definedL = Enum.IsDefined(typeof(Limits), l) ? (Int32)l : 4;
+				var definedL = Enum.IsDefined(typeof(Limits), l) ? (Int32)l : (Int32)Limits.UNKNOWN;
 				Limit = (Limits)(Byte)definedL;
 			}
 		}
