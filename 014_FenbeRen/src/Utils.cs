@@ -313,13 +313,13 @@ namespace FenbeRen
 
                 var authInfo = new COAUTHINFOEX
                 {
-                    dwAuthnSvc = 10,				// RPC_C_AUTHN_WINNT;
-                    dwAuthzSvc = 0,					// RPC_C_AUTHZ_NONE
+                    dwAuthnSvc = (uint)AuthServices.RPC_C_AUTHN_WINNT,
+                    dwAuthzSvc = (uint)Authorization.RPC_C_AUTHZ_NONE,
                     pwszServerPrincName = IntPtr.Zero,		// serverPrincName;
-                    dwAuthnLevel = 6,				// RPC_C_AUTHN_LEVEL_PKT_PRIVACY
-                    dwImpersonationLevel = 3,		// RPC_C_IMP_LEVEL_IMPERSONATE
+                    dwAuthnLevel = (uint)AuthenticationLevel.RPC_C_AUTHN_LEVEL_PKT_PRIVACY,
+                    dwImpersonationLevel = (uint)ImpersonationLevel.RPC_C_IMP_LEVEL_IMPERSONATE,
                     pAuthIdentityData = pinnedAuthIdentity.IsAllocated ? pinnedAuthIdentity.AddrOfPinnedObject() : IntPtr.Zero,
-                    dwCapabilities = 0				// EOAC_NONE:
+                    dwCapabilities = (uint)EOLE_AUTHENTICATION_CAPABILITIES.EOAC_NONE
                 };
 
                 // The same rule applies here: pAuthIdentityData must be set before this copy is
