@@ -35,7 +35,7 @@ namespace ExtentionLib
             _device = new DirectIM1100U();
             // Holds the Vid/Pid that the load handler searches for; it is replaced when a matching
             // device is found.
-            _inf = new HIDInfo("IM-1100U", "", "", "", 1155, 22353);
+            _inf = new HIDInfo("IM-1100U", "", "", "", Consts.VendorId, Consts.ProductId);
             _mp = new MifareParam();
 
             _extentionData = extentionData;
@@ -60,7 +60,7 @@ namespace ExtentionLib
             //Коннект ICard
             foreach (var hidInfo in WCLHidDevice.HID.HIDBrowse.Browse())
             {
-                if (hidInfo.Pid == 22353 && hidInfo.Vid == 1155)
+                if (hidInfo.Pid == Consts.ProductId && hidInfo.Vid == Consts.VendorId)
                 {
                     _inf = hidInfo;
                     break;
