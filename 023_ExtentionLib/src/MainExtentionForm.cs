@@ -192,7 +192,7 @@ namespace ExtentionLib
                 _mp.keyType = (keysCombo.SelectedIndex == 0) ? "AA" : "BB";
                 // Only a 12-character entry is used as the key; any other length falls back to the
                 // fixed key.
-                _mp.keyValue = (textBoxPas.Text.Length == 12) ? textBoxPas.Text : "FFFFFFFFFFFF";
+                _mp.keyValue = (textBoxPas.Text.Length == 12) ? textBoxPas.Text : Consts.defaultPwd;
                 _mp.sectorNo = int.Parse(sectorCombo.SelectedItem.ToString());
                 _mp.blockNo = int.Parse(blockCombo.SelectedItem.ToString());
 
@@ -207,7 +207,7 @@ namespace ExtentionLib
                         // 36 characters. The 16-character maximum of textBoxDataW gives 32 hex
                         // digits plus 4 zeros; for example "AB" becomes "4142" followed by 32
                         // zeros.
-                        data = (data.Length == 0) ? (data + "000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000000").Substring(0, 96) : (data + "00000000000000000000000000000000").Substring(0, 36);
+                        data = (data.Length == 0) ? (data + Consts.dataEmpty).Substring(0, 96) : (data + Consts.dataNotEmpty).Substring(0, 36);
                         // The block value holds the hex digits as ASCII characters, one byte per
                         // digit, not the decoded bytes.
                         _mp.blockValue = Encoding.ASCII.GetBytes(data);
@@ -494,7 +494,7 @@ namespace ExtentionLib
             // Login above used the old key from textBoxOldPasC. The new key replaces it only after
             // login succeeds, so WriteKey writes the new one.
             this.Invoke((Action)(() => {
-                _mp.keyValue = (textBoxNewPasC.Text.Length == 12) ? textBoxNewPasC.Text : "FFFFFFFFFFFF";
+                _mp.keyValue = (textBoxNewPasC.Text.Length == 12) ? textBoxNewPasC.Text : Consts.defaultPwd;
             }));                
 
             if (!tryDoAction(_device.WriteKey, Properties.Resources.SECTOR_KEY_WRITED_FAIL))
