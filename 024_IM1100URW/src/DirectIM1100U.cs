@@ -44,8 +44,7 @@ namespace IM1100URW
                 if (receivedDataStr.Length == 10)
                 {
                     result = true;
-                    string reversedataStr = receivedDataStr.Substring(6, 2) + receivedDataStr.Substring(4, 2) + receivedDataStr.Substring(2, 2) + receivedDataStr.Substring(0, 2);
-                    mpara.uid = reversedataStr;
+                    mpara.uid = receivedDataStr.Substring(6, 2) + receivedDataStr.Substring(4, 2) + receivedDataStr.Substring(2, 2) + receivedDataStr.Substring(0, 2);
                     return result;
                 }
                 else
@@ -218,8 +217,7 @@ namespace IM1100URW
                 if (receivedDataStr.Length == 10)
                 {
                     result = true;
-                    string reversedataStr = receivedDataStr.Substring(6, 2) + receivedDataStr.Substring(4, 2) + receivedDataStr.Substring(2, 2) + receivedDataStr.Substring(0, 2);
-                    mpara.uid = reversedataStr;
+                    mpara.uid = receivedDataStr.Substring(6, 2) + receivedDataStr.Substring(4, 2) + receivedDataStr.Substring(2, 2) + receivedDataStr.Substring(0, 2);
                     return result;
                 }
             }
