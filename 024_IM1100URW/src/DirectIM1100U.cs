@@ -121,8 +121,8 @@ namespace IM1100URW
             // characters, then a carriage return. blockValue must hold at least 32 bytes.
             byte[] ocValue = new byte[36];
             string str = "w" + hexblockno;
-            byte[] readCommand = System.Text.Encoding.ASCII.GetBytes(str);
-            Array.Copy(readCommand, 0, ocValue, 0, 3);
+            byte[] writeCommand = System.Text.Encoding.ASCII.GetBytes(str);
+            Array.Copy(writeCommand, 0, ocValue, 0, 3);
             Array.Copy(mpara.blockValue, 0, ocValue, 3, 32);
             ocValue[35] = System.Convert.ToByte((System.Convert.ToChar(0x0D)));
             byte[] incomeBytes = new byte[256];
@@ -148,15 +148,15 @@ namespace IM1100URW
             // Each sector holds four blocks and its last block is the trailer, so sector 2 gives
             // block 11.
             int trailerblockno = mpara.sectorNo * 4 + 3;
-            string hextrialerblockno = Functions.inttoHex(trailerblockno).Substring(6, 2);
-            string ocCommand = "r" + hextrialerblockno + System.Convert.ToString(System.Convert.ToChar(0x0D));
+            string hextrailerblockno = Functions.inttoHex(trailerblockno).Substring(6, 2);
+            string ocCommand = "r" + hextrailerblockno + System.Convert.ToString(System.Convert.ToChar(0x0D));
             byte[] ocValue = System.Text.Encoding.ASCII.GetBytes(ocCommand);
             byte[] incomeBytes = new byte[256];
             int iLength = SerialWrite(ocValue, 4, ref incomeBytes, mpara.FunctionTimeout);
             if (iLength > 0)
             {
                 string receivedDataStr = Encoding.ASCII.GetString(incomeBytes, 0, iLength);
-                int start = receivedDataStr.IndexOf("R" + hextrialerblockno, 0, receivedDataStr.Length);
+                int start = receivedDataStr.IndexOf("R" + hextrailerblockno, 0, receivedDataStr.Length);
                 if (start >= 0)
                 {
                     if (iLength >= 35)
@@ -165,9 +165,9 @@ namespace IM1100URW
                         ocValue = new byte[36];
                         // The block data in the read reply starts after "R" and two hex digits.
                         Array.Copy(incomeBytes, 3, ocValue, 0, 32);
-                        string str = "w" + hextrialerblockno;
-                        byte[] readCommand = System.Text.Encoding.ASCII.GetBytes(str);
-                        Array.Copy(readCommand, 0, ocValue, 0, 3);
+                        string str = "w" + hextrailerblockno;
+                        byte[] writeCommand = System.Text.Encoding.ASCII.GetBytes(str);
+                        Array.Copy(writeCommand, 0, ocValue, 0, 3);
                         byte[] bypt = System.Text.Encoding.ASCII.GetBytes(mpara.keyValue);
                         // Only the first 12 ASCII characters of keyValue replace the start of the
                         // trailer data. keyValue must be at least 12 characters long or Array.Copy
@@ -182,7 +182,7 @@ namespace IM1100URW
                         if (iLength > 0)
                         {
                             receivedDataStr = Encoding.ASCII.GetString(incomeBytes, 0, iLength);
-                            start = receivedDataStr.IndexOf("W" + hextrialerblockno, 0, receivedDataStr.Length);
+                            start = receivedDataStr.IndexOf("W" + hextrailerblockno, 0, receivedDataStr.Length);
                             if (start >= 0)
                             {
                                 if (iLength >= 35)
