@@ -1619,7 +1619,7 @@ namespace NoderEw2.NoderEw2Run.Objects
         private void sendEvent(Msg msg, String newAction)
         {
             var msgOut = new Msg(msg.SourceType, msg.SourceId, newAction);
-            var info = msg.Action + MsgUtils1.AddInfoFromReact(msg);
+            var info = msg.Action + MsgUtils.AddInfoFromReact(msg);
             msgOut.SetParam("param0", info);
             sendEvent(msgOut);
         }

@@ -3,7 +3,7 @@ using ITV.Misc;
 
 namespace SharpUtils
 {
-    internal static class MsgUtils1
+    internal static class MsgUtils
     {
         /// <summary>The react's parameters as " (name=value, ...)", or "" when it has none.</summary>
         internal static string AddInfoFromReact(Msg react)
