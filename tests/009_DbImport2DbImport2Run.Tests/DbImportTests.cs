@@ -70,8 +70,13 @@ public class DbImportJobs : IClassFixture<Tool>
         t.Click("btnSelectExcelFilePath_Click", f =>
         {
             object dialog = Tool.Field(f, "owner");
-            ((ComboBox)Tool.Field(dialog, "fileNameComboBox")).Text = t.P("staff.xlsx");
-            ((Button)Tool.Field(dialog, "openSaveButton")).PerformClick();
+            var fileName = (ComboBox)Tool.Field(dialog, "fileNameComboBox");
+            var open = (Button)Tool.Field(dialog, "openSaveButton");
+            // Into the folder first, as a user does: the dialog opens in the folder it remembers, which may be gone.
+            fileName.Text = t.Dir;
+            open.PerformClick();
+            fileName.Text = t.P("staff.xlsx");
+            open.PerformClick();
         });
         Assert.Equal(new object[] { "Staff" }, t.UI(() => t.Ctl<ComboBox>("cbSheetNames").Items.Cast<object>().ToArray()));
         t.UI(() => t.Ctl<ComboBox>("cbSheetNames").SelectedIndex = 0);
