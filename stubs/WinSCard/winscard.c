@@ -201,7 +201,7 @@ LONG SCardTransmit(HND h, const SCARD_IO_REQUEST *send, const unsigned char *in,
     DWORD n = 2;
     int i;
     if (!c) return E_INVALID_HANDLE;
-    if (!send || !in || inLen < 4 || !outLen) return E_INVALID_PARAMETER;
+    if (!send || !in || inLen < 4 || !outLen || *outLen == AUTOALLOCATE) return E_INVALID_PARAMETER; /* SCardTransmit allocates no buffer */
     if (send->dwProtocol != c->proto) return E_PROTO_MISMATCH;
     if (in[0] == 0xFF && in[1] == 0xCA && in[2] == 0 && in[3] == 0) {
         DWORD le = inLen > 4 ? in[4] : 0;

@@ -137,7 +137,8 @@ namespace QuadeDor.WinApi
             int SendBuffLen,                               // length of the data to be written
             [System.Runtime.InteropServices.In]
             IntPtr pioRecvRequest,                         // pointer to the receive protocol header information
-            out IntPtr RecvBuff,                           // pointer to the data buffer, that receives the response from the card
+            [System.Runtime.InteropServices.Out]
+            byte[] RecvBuff,                               // the data buffer, that receives the response from the card
             [System.Runtime.InteropServices.In][System.Runtime.InteropServices.Out]
             ref int RecvBuffLen                            // pointer to the length of the data buffer, on return the length of data, that will be transferred from the card
         );
@@ -351,15 +352,15 @@ namespace QuadeDor.WinApi
         }
 
         /// <summary>
-        /// Sends one APDU. The send buffer is copied to HGlobal, and the receive buffer is
-        /// allocated by the service.
+        /// Sends one APDU. The send buffer is copied to HGlobal; the receive buffer is the caller's,
+        /// as SCardTransmit does not allocate one.
         /// </summary>
         internal static byte[] TransmitData(IntPtr hContext, IntPtr hCard, WinSCard.ProtocolT protocol, APDU sCmnd)
         {
             var pnt = sCmnd.Serialize().GetPointerAndLenght();
 
-            int receiveLenght = -1;
-            IntPtr pReceive = IntPtr.Zero;
+            byte[] response = new byte[258];    // up to 256 data bytes and SW1 SW2
+            int receiveLenght = response.Length;
 
             // The protocol header comes from the exported global structure that matches the
             // protocol.
@@ -371,7 +372,7 @@ namespace QuadeDor.WinApi
                         pnt.Item1,                 // Send Buff
                         pnt.Item2,                 // Send Length
                         IntPtr.Zero,               // ptr to SCARD_IO_REQUEST
-                        out pReceive,              // ptr to Receive Buffer
+                        response,                  // Receive Buffer
                         ref receiveLenght          // Receive Length
              );
 
@@ -380,10 +381,9 @@ namespace QuadeDor.WinApi
                 throw new CExceptionHandler(result);
             }
 
-            byte[] response = ExtensionMarshal.ToArray(pReceive, receiveLenght);
+            Array.Resize(ref response, receiveLenght);
 
             pnt.Item1.FreeGlobal();
-            FreeMemory(hContext, pReceive);
             
             return response;
         }
