@@ -519,7 +519,7 @@ namespace QuadeDor
 
                     if (_abstractDevice.HasFeature(Features.SearchChildren))
                     {
-                        searchReaders();
+                        await searchReaders();
                         // This runs again after the search so child readers, now known, receive
                         // the link state.
                         this.updateState(true);  // Теперь информация о ридерах гарантированно есть
@@ -1557,7 +1557,7 @@ namespace QuadeDor
             return false;
         }
 
-        private async void searchReaders() {
+        private async Task searchReaders() {
             SendSysMessage(String.Format(Resources.ActionInProgressFmt, Resources.SearchReaders));
 
             // The reader list is refreshed on the device before the loop reads Children.
