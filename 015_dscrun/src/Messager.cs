@@ -202,7 +202,7 @@ namespace dsc.run
         /// </summary>
         public static string GenerateSetTemperature(int termostat, TermostatType type, byte temperature)
         {
-            return GeneratePacket(OutputCommands.GET_TEMPERATURE_SET_POINT,
+            return GeneratePacket(OutputCommands.TEMPERATURE_CHANGE,
                 string.Format("{0}{1:d}={2:D3}", termostat, type, temperature));
         }
 

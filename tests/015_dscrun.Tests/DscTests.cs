@@ -253,6 +253,12 @@ public class DscRules
     }
 
     [Fact]
+    public void SetTemperature_SendsTheTemperatureChangeCommand()
+    {
+        Assert.Equal("09611=072D7\r\n", Messager.GenerateSetTemperature(1, dsc.run.Protocol.IT100.TermostatType.H, 72));
+    }
+
+    [Fact]
     public void GetFreeId_TakesFirstFreeUpTo64()
     {
         DSCTreeBase.UsingIDs.Clear();
