@@ -134,6 +134,20 @@ public class Loading
     }
 
     [Fact]
+    public void Library_that_cannot_be_bound_gives_the_not_found_exception()
+    {
+        // Another library in the library's place; a fresh domain keeps it from the table loader bound once per process.
+        var domain = AppDomain.CreateDomain("other", null, AppDomain.CurrentDomain.SetupInformation);
+        try
+        {
+            domain.DoCallBack(() => AppDomain.CurrentDomain.SetData("r",
+                Record.Exception(() => new Monitor(false, Host.Install("libwinscard.so")))?.GetType().Name));
+            Assert.Equal("CamMonitorLibNotFoundException", domain.GetData("r"));
+        }
+        finally { AppDomain.Unload(domain); }
+    }
+
+    [Fact]
     public void Designer_gets_the_design_time_monitor()
     {
         var runtime = LicenseManager.CurrentContext;

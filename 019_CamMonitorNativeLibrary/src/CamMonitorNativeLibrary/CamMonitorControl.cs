@@ -723,14 +723,14 @@ namespace CamMonitorNativeLibrary
         }
 
         /// <summary>
-        /// The native library is loaded only at run time. If no lookup finds it,
+        /// The native library is loaded only at run time. If no lookup finds and loads it,
         /// CamMonitorLibNotFoundException reaches the caller.
         /// </summary>
         public void InitWork()
         {
             if (LicenseManager.UsageMode == LicenseUsageMode.Runtime)
             {
-                _nativeCamMonitor = TryLoadNativeLib();
+                _nativeCamMonitor = TryLoadNativeLib() ?? throw new CamMonitorLibNotFoundException("Couldn't load a CamMonitor DLL file.");
             }
         }
 
