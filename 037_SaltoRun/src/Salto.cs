@@ -117,8 +117,7 @@ namespace Salto.Run
 
         /// <summary>
         /// Polls every 500 ms while the link is up. After a failed poll it drops the link and calls
-        /// Reconnecting. Reconnecting calls back into this method, so each lost link adds two
-        /// frames to this thread's stack.
+        /// Reconnecting. Reconnecting starts a fresh thread on this method, and this one ends.
         /// </summary>
         private void EventReadingThread()
         {
@@ -137,7 +136,9 @@ namespace Salto.Run
         private void Reconnecting()
         {
             while (!_net.Reconnect()) Thread.Sleep(500);
-            EventReadingThread();
+            _threadReadEvents = new Thread(EventReadingThread);
+            _threadReadEvents.IsBackground = true;
+            _threadReadEvents.Start();
         }
 
         /// <summary>

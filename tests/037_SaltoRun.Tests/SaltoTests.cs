@@ -80,6 +80,23 @@ public class SaltoJobs
     }
 
     [Fact]
+    public void LinkBackAfterAPause_AuditPollingGoesOnWithoutNesting()
+    {
+        using (var r = new Rig())
+        {
+            r.In("SALTO|1|DELETE|");
+            r.Wait("SALTO", "1", "LINK_LOST");
+            Thread.Sleep(1500); // the polling thread finds the link down and waits to reconnect
+            int depth = 0;
+            r.Core.OnSent = m => { if (m.Action == "DoorOpen_Key") depth = new System.Diagnostics.StackTrace().GetFrames().Count(f => f.GetMethod().Name == "EventReadingThread"); };
+            r.In(Rig.Init(r.Server.Port, "SET_PARAMS"));
+            r.Server.Execute("event 17 D1 5");
+            r.Wait("SALTO", "1", "UPDATE_OBJECT", x => x.GetParam("last_audit_trail") != ""); // sent after the event, on its thread
+            Assert.Equal(1, depth);
+        }
+    }
+
+    [Fact]
     public void SetParams_NewAddressReconnectsAndDynamicPushesChangedUsers_DeleteStops()
     {
         using (var r = new Rig())
