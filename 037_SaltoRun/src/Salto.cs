@@ -212,18 +212,18 @@ namespace Salto.Run
                             }
 
                             _net.Connect(msg);
-                            // The event-reading thread is created only once, because it reconnects
-                            // by itself. The queue thread is started again on every INIT.
+                            // The event-reading and queue threads are created only once, because
+                            // they reconnect by themselves.
                             if (_threadReadEvents == null)
                             {
                                 _threadReadEvents = new Thread(EventReadingThread);
                                 _threadReadEvents.IsBackground = true;
                                 _threadReadEvents.Start();
-                            }
 
-                            _thSendFromQueue = new Thread(sendFromQueue);
-                            _thSendFromQueue.IsBackground = true;
-                            _thSendFromQueue.Start();
+                                _thSendFromQueue = new Thread(sendFromQueue);
+                                _thSendFromQueue.IsBackground = true;
+                                _thSendFromQueue.Start();
+                            }
                             break;
 
                         case "SET_PARAMS":

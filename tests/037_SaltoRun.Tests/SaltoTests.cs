@@ -97,6 +97,23 @@ public class SaltoJobs
     }
 
     [Fact]
+    public void SecondInit_OneThreadSendsTheQueuedCommands()
+    {
+        using (var r = new Rig())
+        {
+            r.Core.Clear();
+            r.In(Rig.Init(r.Server.Port, "INIT"));
+            r.Wait("SALTO", "1", "LINK_ON");
+            Thread.Sleep(200);
+            var threads = new System.Collections.Concurrent.ConcurrentDictionary<int, bool>();
+            r.Core.OnSent = m => { if (m.SourceType == "SALTO_ENCODER" || m.Action == "SERVER_ERROR") threads[Thread.CurrentThread.ManagedThreadId] = true; };
+            for (int i = 0; i < 20; i++) r.In("SALTO_ENCODER|1.9|CANCEL_KEY|person_id<5>");
+            for (int i = 0; i < 50 && r.Core.Sent.Count(x => x.SourceType == "SALTO_ENCODER" || x.Action == "SERVER_ERROR") < 20; i++) Thread.Sleep(100);
+            Assert.Single(threads);
+        }
+    }
+
+    [Fact]
     public void SetParams_NewAddressReconnectsAndDynamicPushesChangedUsers_DeleteStops()
     {
         using (var r = new Rig())
