@@ -282,4 +282,14 @@ public class SaltoJobs
         }
         finally { Thread.CurrentThread.CurrentCulture = old; }
     }
+
+    [Fact]
+    public void TimeZoneWithNoDay_ReadsBackWithNoDay()
+    {
+        var zone = new Salto.Run.Types.SaltoTimeZone();
+        zone.Days.SetAllDays(false);
+        var back = new Salto.Run.Types.SaltoTimeZone();
+        back.Parse(zone.GetXmlNode(new System.Xml.XmlDocument()));
+        Assert.Equal("", back.Days.ToString());
+    }
 }

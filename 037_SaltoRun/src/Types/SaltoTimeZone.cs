@@ -67,15 +67,15 @@ namespace Salto.Run.Types
         }
 
         /// <summary>
-        /// A blank string means every day; otherwise all days are cleared and only the listed tags
-        /// are set. Unknown tags are ignored and matching is case-sensitive. A null argument throws
-        /// at Trim.
+        /// All days are cleared and only the listed tags are set, so a blank string, as ToString
+        /// writes it for no day, means no day. Unknown tags are ignored and matching is
+        /// case-sensitive. A null argument throws at Trim.
         /// </summary>
         public void Parse(string days)
         {
             days = days.Trim();
             bool isEmpty = string.IsNullOrEmpty(days);
-            SetAllDays(isEmpty);
+            SetAllDays(false);
 
             if (!isEmpty)
             {
