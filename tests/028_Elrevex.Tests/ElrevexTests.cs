@@ -139,6 +139,17 @@ public class ElrevexJobs : IDisposable
     }
 
     [Fact]
+    public void Release_StopsTheEventSubscriptionWithoutAFailure()
+    {
+        Start();
+        Send("LENELOG_READER|5.2|GET_STATUS|");
+        WaitLogged("ConnectionHeartbeat");
+        root.Release();
+        WaitLogged("StopSubscription");
+        Assert.DoesNotContain(sent.Sent, m => m.ToString().Contains("Events bridge connection failed"));
+    }
+
+    [Fact]
     public void ServerRestart_LosesTheLinkAndLogsInAgain()
     {
         Start();

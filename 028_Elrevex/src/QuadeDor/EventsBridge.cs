@@ -163,12 +163,11 @@ namespace QuadeDor
 
                     hubEstablished = true;
                     // Heartbeats every two seconds keep the subscription alive; cancelling the
-                    // token during the delay throws, so StopSubscription below is reached only if
-                    // cancellation lands right after a heartbeat.
+                    // token ends the delay without throwing, so Stop reaches StopSubscription below.
                     while (!token.IsCancellationRequested)
                     {
                         await proxy.Invoke("ConnectionHeartbeat", secInfo, eventSubscr);
-                        await Task.Delay(2000, token);
+                        await Task.WhenAny(Task.Delay(2000, token));
                     }
 
                     await proxy.Invoke("StopSubscription");                    
