@@ -32,8 +32,10 @@ namespace QuadeDor
             token.ThrowIfCancellationRequested();
 
             var hostAndPort = string.Format("{0}:{1}", parms.GetParam("address"), parms.GetParam("port"));
-            _api.BaseUrl = string.Format("http://{0}/json/", hostAndPort);
-            _api.SignalRUrl = string.Format("http://{0}/signalr/", hostAndPort);
+            // With https<1> the login and the calls go over TLS; the default stays plain HTTP.
+            var scheme = parms.GetParamAsBool("https") ? "https" : "http";
+            _api.BaseUrl = string.Format("{0}://{1}/json/", scheme, hostAndPort);
+            _api.SignalRUrl = string.Format("{0}://{1}/signalr/", scheme, hostAndPort);
 
             string lastError = null;
             while (!token.IsCancellationRequested)

@@ -137,6 +137,16 @@ namespace QuadeDor.Tests
         }
 
         [Fact]
+        public void With_https_the_login_is_not_sent_as_plain_http()
+        {
+            // The stand-in speaks plain HTTP only, so a TLS login never reaches its Authenticate.
+            send("TORTAVIK_ROOT|1|INIT|token<0>,address<127.0.0.1>,port<18392>,https<1>,login<admin>,password<secret>,sync_photos<0>,virtual_dynamic<0>");
+            send("TORTAVIK_ROOT|1|INIT_CONFIRM|");
+            Assert.NotNull(wait("DISCONNECTED", "127.0.0.1:18392 "));
+            Assert.Empty(calls("Authenticate"));
+        }
+
+        [Fact]
         public void Ended_session_closes_the_channel_and_the_driver_logs_in_again()
         {
             connect();
