@@ -72,8 +72,9 @@ namespace QuadeDor
 
         /// <summary>
         /// This is the reverse of GetCardNumber and GetFacilityCode. Facility 18 with code 13398
-        /// gives "0000123456". A code too big for ushort, or a facility too big for byte, is
-        /// written whole as at least 10 hex digits. Non-numeric codes give null.
+        /// gives "0000123456". A code too big for ushort with facility 0 is written whole as at
+        /// least 10 hex digits. With another facility such a code, a facility too big for byte,
+        /// and a non-numeric code give null, as the facility would be lost.
         /// </summary>
         internal static string GetValvafenCode(this SharpUtils.User.Card card)
         {
@@ -89,7 +90,7 @@ namespace QuadeDor
             if (ushort.TryParse(card.Code, out byteNumber) && byte.TryParse(card.Facility, out byteFacility))
                 return string.Format(FORMAT_8N, byteFacility, byteNumber);
             long longNumber;
-            if (long.TryParse(card.Code, out longNumber))
+            if (long.TryParse(card.Code, out longNumber) && byte.TryParse(card.Facility, out byteFacility) && byteFacility == 0)
                 return string.Format("{0:X10}", longNumber);
             return null;
         }

@@ -370,6 +370,17 @@ namespace QuadeDor.Tests
         }
 
         [Fact]
+        public void Write_spr_sends_no_card_code_that_loses_its_facility()
+        {
+            connect(extra: predefined());
+            sprObjects();
+            send("TORTAVIK_ROOT|1|SETUP_PERSON|person_id<6>,name<Ann>,surname<Lee>,parent_id<5>,is_locked<0>,is_apb<0>,card<13398 100000 5 305419896>,facility_code<18 1 300 0>,level_id<4>,tortavik_token<>");
+            send("TORTAVIK_ROOT|1|WRITE_SPR|_react_description<Export>");
+            Assert.NotNull(wait("SYSTEM_MESSAGE", "Export: done", 20000));
+            lock (Srv.Store) Assert.Equal(new[] { "0000123456", "0012345678" }, Srv.Store["Card"].Select(c => (string)c["Code"]));
+        }
+
+        [Fact]
         public void Predefined_schedules_and_groups_are_made_once_and_saved_on_the_root()
         {
             connect();
