@@ -160,6 +160,15 @@ public class AmPropWrapperJobs
     }
 
     [Fact]
+    public void CategoryDialogOpensOnARestrictedCategoryAndTakesTheCorrectedName()
+    {
+        Assert.Equal(new[] { "return 0", "text categoryText R<D", "text fieldsList Car UI field mode full RD" },
+            Host($"call {E}LoadFieldsFirstSettings {W}mode<3>,icon<0>,custom_params<1>,custom_param0_title<Car>,custom_param0_name<car>,EXTRA_FIELDS.field.count<1>," +
+                "EXTRA_FIELDS.field.0<car>,EXTRA_FIELDS.mode.0<2>,EXTRA_FIELDS.category.0<R<D>\nui fieldsList 0\nui addCategoryButton\ntext categoryText\nui categoryText RD\n" +
+                "ui addButton\ntext fieldsList RD\n"));
+    }
+
+    [Fact]
     public void UnlimitedMaxCardsStaysWhenMinIsRaisedAndAnIconChangeOnlyPageSaves()
     {
         var r = Host($"call {E}LoadCardsSettings {W}cards_settings<{B("<CardsSettings CardType=\"Wiegand26\"/>")}>\nui limitsMinCombo 3\nbstr {E}SaveCardsSettings\n" +

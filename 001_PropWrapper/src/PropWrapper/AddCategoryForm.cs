@@ -27,12 +27,12 @@ namespace PropWrapper
             // checked and the Add button state is set at once. An empty initial value causes no
             // change, and Add stays disabled as set in the designer.
             categoryText.TextChanged += onCategoryTextChanged;
-            categoryText.Text = initialCategory;
             categoryText.KeyDown += onCategoryTextKeyDown;
             _depToolTip = new ToolTip();
             // Kept so the normal background can be restored once restricted characters are
             // removed.
             _defTextBackColor = categoryText.BackColor;
+            categoryText.Text = initialCategory;
         }
 
         public AddCategoryForm() : this(string.Empty) { }
