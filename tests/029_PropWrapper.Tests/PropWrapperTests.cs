@@ -1,7 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
+using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 using QuadeDor;
 using Xunit;
 
@@ -80,6 +82,22 @@ public class ModbusPanels
             "text operationsList Shift\nui opAddButton\nmenu Op mask\nui modeCombo 2\nui valueHexText 00FF\nui okButton\ntext operationsList Binary\n" +
             $"ui operationsList 2\nui opUpButton\ntext operationsList\nui operationsList 2\nui opRemoveButton\ntext operationsList\nbstr {E}SaveDigitalRegister\n" +
             $"call {E}ExitDigitalRegister\n"));
+    }
+
+    [Fact]
+    public void UpIsOffOnTheFirstStepWhenTheArrowKeysSelectedIt()
+    {
+        // In process: the host gives no keys. The user clicks the second step, then presses the Up arrow.
+        var c = new PropWrapper.FlagRegisterWrapperControl();
+        new Form { Controls = { c } }.Show();
+        c.SetData(new ITV.Misc.Msg($"MODBUS_WRAPPER_COIL|1|SETUP|register_address<1>,options<{B64("{\"Mode\":1,\"InversionOperations\":[{\"Index\":0},{\"Index\":1}]}")}>"));
+        var list = (ListView)c.Controls.Find("operationsList", true).Single();
+        list.FocusedItem = list.Items[1];
+        list.Items[1].Selected = true;
+        typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 2, list.Items[1].Bounds.Y + 1, 0) });
+        var key = Message.Create(list.Handle, 0x100, (IntPtr)Keys.Up, IntPtr.Zero); // WM_KEYDOWN
+        list.PreProcessMessage(ref key);
+        Assert.Equal(new[] { true, false }, new[] { list.Items[0].Selected, c.Controls.Find("opUpButton", true).Single().Enabled });
     }
 
     [Fact]

@@ -53,6 +53,7 @@ namespace PropWrapper
             _maskMenuItem = new ToolStripMenuItem(Properties.Resources.OP_MASK, Properties.Resources.binary_mask, this.onAddMask);
             _addMenu.Items.Add(_maskMenuItem);
             GUIHelper.SetListViewDoubleBuffered(operationsList);
+            operationsList.SelectedIndexChanged += (s, e) => checkButtonsState(operationsList.SelectedItems.Count == 1 ? operationsList.SelectedItems[0] : null);
         }
 
         /// <summary>
