@@ -84,13 +84,15 @@ public class ModbusPanels
             $"call {E}ExitDigitalRegister\n"));
     }
 
-    [Fact]
-    public void UpIsOffOnTheFirstStepWhenTheArrowKeysSelectedIt()
+    [Theory]
+    [InlineData(false, "MODBUS_WRAPPER_COIL|1|SETUP|register_address<1>", "{\"Mode\":1,\"InversionOperations\":[{\"Index\":0},{\"Index\":1}]}")]
+    [InlineData(true, "MODBUS_WRAPPER_INPUT|2|SETUP|register_address<30000>", "{\"Mode\":0,\"ReverseOperations\":[{\"Mode\":2,\"Index\":0},{\"Mode\":2,\"Index\":1}]}")]
+    public void UpIsOffOnTheFirstStepWhenTheArrowKeysSelectedIt(bool digital, string setup, string options)
     {
         // In process: the host gives no keys. The user clicks the second step, then presses the Up arrow.
-        var c = new PropWrapper.FlagRegisterWrapperControl();
+        PropWrapper.CommonWrapperControl c = digital ? new PropWrapper.DigitalRegisterWrapperControl() : new PropWrapper.FlagRegisterWrapperControl();
         new Form { Controls = { c } }.Show();
-        c.SetData(new ITV.Misc.Msg($"MODBUS_WRAPPER_COIL|1|SETUP|register_address<1>,options<{B64("{\"Mode\":1,\"InversionOperations\":[{\"Index\":0},{\"Index\":1}]}")}>"));
+        c.SetData(new ITV.Misc.Msg($"{setup},options<{B64(options)}>"));
         var list = (ListView)c.Controls.Find("operationsList", true).Single();
         list.FocusedItem = list.Items[1];
         list.Items[1].Selected = true;

@@ -78,6 +78,7 @@ namespace PropWrapper
             _addMenu.Items.Add(PropWrapper.Properties.Resources.OP_MASK, PropWrapper.Properties.Resources.binary_mask, onAddMask);
 
             SharpUtils.GUIHelper.SetListViewDoubleBuffered(operationsList);
+            operationsList.SelectedIndexChanged += (s, e) => checkButtonsState(operationsList.SelectedItems.Count == 1 ? operationsList.SelectedItems[0] : null);
         }
 
         private int getSizeInBytes()
