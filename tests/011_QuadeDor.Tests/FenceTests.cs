@@ -318,6 +318,15 @@ public class FenceJobs : IDisposable
     }
 
     [Fact]
+    public void UnitSettingWithoutParamChanged_LaterChangesStillSent()
+    {
+        Bind();
+        apu.Set("Zone1", "Fault Relay", "Enabled");
+        apu.Set("Zone1", "Gain", "12");
+        Assert.Equal("12", Core("UPDATE_OBJECT", CH, "3").GetParam("gain"));
+    }
+
+    [Fact]
     public void UnitSettingChanged_NotSentWhenSameOrDynamicReadOff()
     {
         Bind();

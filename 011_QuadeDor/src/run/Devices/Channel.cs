@@ -125,7 +125,7 @@ namespace QuadeDor.run.Devices
                 try
                 {
                     //Находит по имени конфитурируемого параметра соответствующую нам константу 
-                    FieldInfo updateSetting = settings.FirstOrDefault(x => x.GetValue(typeof(Consts.Settings)).ToString().Equals(e.SettingName));
+                    FieldInfo updateSetting = settings.FirstOrDefault(x => x.GetValue(typeof(Consts.Settings)).ToString().Equals(e.SettingName) && params_.Any(p => p.Name.Equals(x.Name)));
                     if (updateSetting == null)
                         return;
                     //После название конфиг-параметра ищет соответствующий нам параметр
@@ -141,8 +141,7 @@ namespace QuadeDor.run.Devices
                 }
                 catch
                 {
-                    // Any failure in the lookup, including a missing matching field, ends up as
-                    // this exception.
+                    // Any failure in the lookup ends up as this exception.
                     throw new Exception("Not find updating param");
                 }
 
