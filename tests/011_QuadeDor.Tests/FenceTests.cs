@@ -307,14 +307,14 @@ public class FenceJobs : IDisposable
     }
 
     [Theory]
-    [InlineData("Gain", "12", "gain")]
-    [InlineData("Wind Reject Factor", "9", "wind_rejection_value")]
-    [InlineData("Processor 1", "Disabled", "enable")]
-    public void UnitSettingChanged_UpdatesChannelObject(string setting, string value, string param)
+    [InlineData("Gain", "12", "gain", "12")]
+    [InlineData("Wind Reject Factor", "9", "wind_rejection_value", "9")]
+    [InlineData("Processor 1", "Disabled", "enable", "0")]
+    public void UnitSettingChanged_UpdatesChannelObject(string setting, string value, string param, string stored)
     {
         Bind();
         apu.Set("Zone1", setting, value);
-        Assert.Equal(value, Core("UPDATE_OBJECT", CH, "3").GetParam(param));
+        Assert.Equal(stored, Core("UPDATE_OBJECT", CH, "3").GetParam(param));
     }
 
     [Fact]

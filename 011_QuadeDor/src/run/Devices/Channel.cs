@@ -132,9 +132,9 @@ namespace QuadeDor.run.Devices
                     //И получает значение этого пареметра
                     field = params_.FirstOrDefault(x => x.Name.Equals(updateSetting.Name)).GetValue(typeof(QuadeDor.Consts.Params)).ToString();
                     //Если значение параметра изменило добавляем его в отправку
-                    setParam.Add(field, e.NewValue);
+                    setParam.Add(field, e.NewValue == Consts.Settings.ENABLED ? "1" : e.NewValue == Consts.Settings.DISABLED ? "0" : e.NewValue);
                     //Если значение изменилось отправляем данные в конфигурацию
-                    if (!ItvParams.GetParam(field).Equals(e.NewValue))
+                    if (!ItvParams.GetParam(field).Equals(setParam[field]))
                     {
                         SendMessage(CoreMessageHelper.GetUpdateObjectMessage("FIBERSENSYS_CHANNEL", SourceId, setParam));
                     }
