@@ -125,6 +125,13 @@ public class ServiceTests(Server s) : IClassFixture<Server>
     }
 
     [Fact]
+    public async Task Configuration_saved_without_action_does_not_fail_the_list()
+    {
+        await s.Http.PostAsJsonAsync(Server.Base + "/reader/t3/configuration", new { driver = "virtual", properties = Array.Empty<object>() });
+        Assert.Equal(200, (int)(await s.Http.GetAsync(Server.Base + "/reader/configuration")).StatusCode);
+    }
+
+    [Fact]
     public async Task WebSocket_gets_duty_then_driver_progress()
     {
         using var ws = new ClientWebSocket();

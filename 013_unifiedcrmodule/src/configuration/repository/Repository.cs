@@ -185,7 +185,7 @@ public class Repository : IRepository
         await foreach (var configuration in _context.Configurations.AsAsyncEnumerable())
         {
             if (configuration is null ||
-                configuration.ActionConfig is null ||
+                configuration.ActionConfig is null or "null" ||
                 configuration.Driver is null ||
                 configuration.Properties is null)
                 continue;
