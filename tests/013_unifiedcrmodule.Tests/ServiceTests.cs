@@ -2,6 +2,9 @@ using System.Net.Http.Json;
 using System.Net.WebSockets;
 using System.Text;
 using System.Text.Json;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.Logging.Abstractions;
+using unifiedcr.module.configuration.repository;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -129,6 +132,15 @@ public class ServiceTests(Server s) : IClassFixture<Server>
     {
         await s.Http.PostAsJsonAsync(Server.Base + "/reader/t3/configuration", new { driver = "virtual", properties = Array.Empty<object>() });
         Assert.Equal(200, (int)(await s.Http.GetAsync(Server.Base + "/reader/configuration")).StatusCode);
+    }
+
+    [Fact]
+    public async Task Configuration_saved_without_action_reads_as_not_found()
+    {
+        await s.Http.PostAsJsonAsync(Server.Base + "/reader/t4/configuration", new { driver = "virtual", properties = Array.Empty<object>() });
+        using var context = new ConfigurationContext(new DbContextOptionsBuilder<ConfigurationContext>().UseSqlite($"Data Source={AppContext.BaseDirectory}/unifiedcr.db").Options);
+        var e = await Assert.ThrowsAsync<Exception>(async () => await new Repository(NullLogger<Repository>.Instance, context).GetConfiguration("t4", "en", default));
+        Assert.Equal("Not found, action configuration is null", e.Message);
     }
 
     [Fact]

@@ -47,11 +47,9 @@ public class Repository : IRepository
         // SaveChangesAsync.
         var configuration = await _context.Configurations.FindAsync(new object[] { id }, token);
 
-        if (configuration == null || configuration.ActionConfig == null)
+        if (configuration == null || configuration.ActionConfig is null or "null")
             throw new Exception($"Not found, action configuration is null");
 
-        // A stored ActionConfig of "null" deserializes to null, and the action!.Id below then
-        // throws a NullReferenceException.
         var action = JsonSerializer.Deserialize<Reaction>(configuration.ActionConfig);
 
         if (configuration.Properties == null)
