@@ -303,4 +303,17 @@ public class JalrofenJobs : IDisposable
             Assert.Contains("\"ForceArm\":1", t.Expect("SET_ACU_OPTION"));
         }
     }
+
+    [Fact]
+    public void Acu_ReadConfig_RequestsAcuOptions()
+    {
+        using (var t = new Terminal("6|MCP040 2.0"))
+        {
+            Send("JALROFEN_ACU|8|INIT|parent_type<JALROFEN_SERVER>,parent_id<1>,_id<6>,guid<" + Guid.NewGuid() + ">");
+            Wait("CONNECTED");
+            t.Expect("GET_LOGS");
+            Send("JALROFEN_ACU|8|READ_CFG_DEV|");
+            Assert.Equal("GET_ACU_OPTION", t.Expect("GET_"));
+        }
+    }
 }

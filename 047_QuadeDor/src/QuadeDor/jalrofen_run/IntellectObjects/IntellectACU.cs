@@ -734,7 +734,7 @@ namespace QuadeDor.jalrofen_run.IntellectObjects
 			switch (message.Action)
 			{
 				case "READ_CFG_DEV":
-					UCSAPIData.Get().GetUserFromTerminal(Id, 1);
+					UCSAPIData.Get().DoRequestACUOptions(Id);
 					break;
 				case "WRITE_CFG_DEV":
 					doWriteCfg();
