@@ -180,6 +180,19 @@ public class JalrofenJobs : IDisposable
     }
 
     [Fact]
+    public void VerifyFinger1to1_NoDoorAccess_AnswersDenied()
+    {
+        Send(Person.Replace("level_id<*>", "level_id<>"));
+        using (var t = Linked())
+        {
+            Wait("CONNECTED");
+            t.Write("VERIFY_FP11|10|0|5|0|00");
+            Assert.Contains("|10|0|", t.Expect("VERIFY_RESULT"));
+            Assert.EndsWith("Ivan Petrov", Param0("ACCESS_DENIED"));
+        }
+    }
+
+    [Fact]
     public void DoorAndLockCommands_GoToTerminal()
     {
         using (var t = Linked())

@@ -625,12 +625,11 @@ namespace QuadeDor.jalrofen_run.IntellectObjects
                             result.IsAuthorized = false;
                             result.Error = JalrofenAutentificationError.Unauthorized;
                         }
-                        var err = UCSAPIData.Get().SendVerifyResultToTerminal(Id, result);
-                        // Unlike 1:1 password and card checks, nothing is sent when door access
-                        // already failed.
-                        if (err.IsSuccess && (authType.IsFinal(JalrofenAuthType.Identifier.FP) || !result.IsAuthorized))
-                            sendServerEmulatedAccessEvent(user, result.IsAuthorized, authType.Description);
                     }
+                    // As with the password check, a user refused at the doors is answered too.
+                    var err = UCSAPIData.Get().SendVerifyResultToTerminal(Id, result);
+                    if (err.IsSuccess && (authType.IsFinal(JalrofenAuthType.Identifier.FP) || !result.IsAuthorized))
+                        sendServerEmulatedAccessEvent(user, result.IsAuthorized, authType.Description);
                 }
             });
         }
