@@ -39,9 +39,9 @@ public class DorranorJobs : IDisposable
     void Send(string text) { Msg m = new Msg(text); root.OnMessage(ref m); }
     Msg Wait(string action, int ms = 15000) { return core.WaitFor(m => m.Action == action, ms); }
 
-    StreamReader Bs4Online(StreamWriter[] w, string type = "DORRANOR_BS4")
+    StreamReader Bs4Online(StreamWriter[] w, string type = "DORRANOR_BS4", string pars = "")
     {
-        Send($"{type}|11|INIT|parent_type<DORRANOR>,parent_id<1>,ip<127.0.0.1>,ip_port<{((IPEndPoint)terminal.LocalEndpoint).Port}>,serial<7001>,system_mode<0>");
+        Send($"{type}|11|INIT|parent_type<DORRANOR>,parent_id<1>,ip<127.0.0.1>,ip_port<{((IPEndPoint)terminal.LocalEndpoint).Port}>,serial<7001>,system_mode<0>{pars}");
         var s = terminal.AcceptTcpClient().GetStream();
         w[0] = new StreamWriter(s, Encoding.ASCII) { AutoFlush = true, NewLine = "\n" };
         w[0].WriteLine("HELLO 7001 TORLAREL4_2_15b");
@@ -157,6 +157,25 @@ public class DorranorJobs : IDisposable
     {
         Send("DORRANOR|1|SEARCH|");
         Assert.NotNull(core.WaitFor(m => m.Action == "SYSTEM_MESSAGE" && m.GetParam("param0").Contains("found 0"), 8000));
+    }
+
+    [Fact]
+    public void LevelChange_ReaderHolderWithoutCardOrNumericId_OtherUsersStillWritten()
+    {
+        Send("DORRANOR|1|SET_PARAMS|ident_use<0>,accounts_params_count<14>,accounts_ex_params_count<3>,acs_dynamic<1>");
+        Send("DORRANOR_PROXE|12|INIT|parent_type<DORRANOR>,parent_id<1>,ip<127.0.0.1>,ip_port<1>,serial<7002>,system_mode<0>");
+        Send("DORRANOR_PROXE_READER|14|INIT|parent_type<DORRANOR_PROXE>,parent_id<12>,serial<5>,number<0>");
+        root.FindFirstChild<ProxEReader>(x => true, true).InitAbstarctDevice(root.FindFirstChild<Controller>(c => c.CoreId == "12", true)._abstractDevice); // as a found child reader
+        var r = Bs4Online(new StreamWriter[1], pars: ",u_palms_count<0>");
+        Wait("LINK_OK");
+        foreach (var id in new[] { "abc", "950" })
+            Send($"DORRANOR|1|SETUP_PERSON|person_id<{id}>,name<P{id}>,parent_id<1>,is_locked<0>,is_apb<0>,level_id<7>");
+        string level = "DORRANOR|1|SETUP_LEVEL|level<7>,READER.reader_id.count<2>,READER.reader_type.0<DORRANOR_PROXE_READER>,READER.reader_id.0<14>," +
+            "READER.time_zone.0<*>,READER.reader_type.1<DORRANOR_BS4>,READER.reader_id.1<11>,READER.time_zone.1<*>";
+        Send(level);
+        Send(level); // a change: both versions exist
+        string l;
+        while ((l = r.ReadLine()) != "USER ADD 950") Assert.NotNull(l);
     }
 
     void Session(string type, string id, string action, string pars = "") =>

@@ -146,7 +146,7 @@ namespace QuadeDor
                         {
                             Ud.uid = CardUint;
                         }
-                        else
+                        else if (User.Cards.Count > 0)
                         {
                             ushort Facility;
                             ushort Code;
