@@ -143,6 +143,18 @@ public class ZalrifenJobs : IDisposable
         Assert.Equal("7", access.GetParam("param1"));
     }
 
+    // A person with nine cards: the terminal takes eight, so the write fails; the operator update after it succeeds.
+    [Fact]
+    public void WriteUsers_FailedOnTerminal_LeavesHostUnsynchronized()
+    {
+        Start(init: ",accounts<" + Person("7", "Ann", "1 2 3 4 5 6 7 8 9").Replace("suprema_csn", string.Join(" ", Enumerable.Repeat("suprema_csn", 9))) + ">");
+        Wait("ZALRIFEN_HOST", "CONNECTED");
+        Send("ZALRIFEN|1|WRITE_USERS|");
+        Assert.NotNull(Wait("ZALRIFEN_HOST", "WRITE_USERS_FAIL"));
+        Assert.NotNull(Wait("ZALRIFEN_HOST", "UPDATE_OPERATORS_SUCCESS"));
+        Assert.Null(sent.WaitFor(m => State(m, "CONNECTED"), 1000));
+    }
+
     // Persons 7 and 8 (cards 1234 and 5678) written to the linked terminal.
     void WriteTwoPersons()
     {

@@ -2175,12 +2175,11 @@ namespace QuadeDor.zalrifen_run.IntellectObjects
                     log(String.Format("connection.SetAuthOperatorLevelEx() Error={0} {1}", error, BS2NetErrorHelper.GetString(error)));
                 }
 
-                // Success here marks the device synchronized, even after earlier operations set
-                // the unsynchronized flag.
+                // Success leaves the unsynchronized flag as earlier operations set it; only a full
+                // user write clears it.
                 if (error == BS2NetError.Success)
                 {
                     SendCoreEvent("UPDATE_OPERATORS_SUCCESS", "", "updateOperators");
-                    onSynchronized();
                 }
                 else
                 {
