@@ -155,6 +155,18 @@ public class ZalrifenJobs : IDisposable
         Assert.Null(sent.WaitFor(m => State(m, "CONNECTED"), 1000));
     }
 
+    // Persons 7 and 8 share card 1234: the terminal refuses person 8, the rest of the write goes on.
+    [Fact]
+    public void WriteUsers_PersonRefusedForDuplicatedCard_LeavesHostUnsynchronized()
+    {
+        Start(init: ",accounts<" + Person("7", "P7", "1234") + "\u0001" + Person("8", "P8", "1234") + ">");
+        Wait("ZALRIFEN_HOST", "CONNECTED");
+        Send("ZALRIFEN|1|WRITE_USERS|");
+        Assert.NotNull(Wait("ZALRIFEN_HOST", "ADD_USER_FAIL"));
+        Assert.NotNull(Wait("ZALRIFEN_HOST", "WRITE_USERS_SUCCESS"));
+        Assert.Null(sent.WaitFor(m => State(m, "CONNECTED"), 1000));
+    }
+
     // Persons 7 and 8 (cards 1234 and 5678) written to the linked terminal.
     void WriteTwoPersons()
     {

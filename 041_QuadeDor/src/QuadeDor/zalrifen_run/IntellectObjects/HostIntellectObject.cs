@@ -1104,7 +1104,11 @@ namespace QuadeDor.zalrifen_run.IntellectObjects
                             log("SetAllPersons");
                             _deviceAssociationStorage.SetAllPersons(personCollection);
                             log("onSynchronized");
-                            onSynchronized();
+                            // A user refused for a duplicated card leaves the host unsynchronized.
+                            if (personCollection.Count() == userList.Count)
+                            {
+                                onSynchronized();
+                            }
 
                             SendCoreEvent(
                                 "WRITE_USERS_SUCCESS",
