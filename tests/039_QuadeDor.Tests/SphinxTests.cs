@@ -170,6 +170,18 @@ public class SphinxDriver : IClassFixture<Link>
     }
 
     [Fact]
+    public void BatteryReportedTwice_StaysOnBattery()
+    {
+        link.Device.Command("event 5 FE0F 0 0");
+        link.Wait("POWER_LINE");
+        link.Device.Command("event 5 FE0F 0 1");
+        Msg first = link.Wait("POWER_ACCU");
+        link.Device.Command("event 5 FE0F 0 1");
+        Assert.NotNull(link.Sent.WaitFor(m => m.Action == "POWER_ACCU" && !ReferenceEquals(m, first), 10000));
+        Assert.Contains("POWER_ACCU", link.Sent.Sent.Last(m => m.Action == "SET_STATE").GetParam("state"));
+    }
+
+    [Fact]
     public void AccessRequest_IsAnsweredAndRaisedWhereThePlatformDecides()
     {
         link.Device.Command("request 5 12 345 1");

@@ -492,14 +492,14 @@ namespace QuadeDor.DeviceProtocol
                     }
                     return false;
                 case EventType.CustomStatus:
-                    // Code 1 means on battery. Any other code clears POWER_ACCU, and so does a
-                    // repeated code 1 while the flag is already set.
+                    // Code 1 means on battery. Any other code clears POWER_ACCU; a repeated code 1
+                    // while the flag is already set is no change.
                     if (this.ExtCmnd == 1 && !states.Contains("POWER_ACCU"))
                     {
                         states.Add("POWER_ACCU");
                         return true;
                     }
-                    if (states.Contains("POWER_ACCU"))
+                    if (this.ExtCmnd != 1 && states.Contains("POWER_ACCU"))
                     {
                         states.Remove("POWER_ACCU");
                         return true;
