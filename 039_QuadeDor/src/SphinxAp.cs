@@ -96,9 +96,9 @@ namespace QuadeDor
             // Computed before the set is modified, so a state message goes out only when the
             // accumulator flag actually flips.
             var changed = isAccu != _currentStates.Contains("POWER_ACCU");
-            if (isAccu)
+            if (isAccu && changed)
                 _currentStates.Add("POWER_ACCU");
-            else
+            else if (!isAccu)
                 _currentStates.Remove("POWER_ACCU");
 
             if (changed)

@@ -182,6 +182,20 @@ public class SphinxDriver : IClassFixture<Link>
     }
 
     [Fact]
+    public void BatteryVariableTwice_ThenLinePower_LeavesBattery()
+    {
+        link.Device.Command("var 5 13 0");
+        Thread.Sleep(200);
+        link.Device.Command("var 5 13 " + (1 << 28));
+        Assert.NotNull(link.Sent.WaitFor(m => m.GetParam("state").Contains("POWER_ACCU"), 10000));
+        link.Device.Command("var 5 13 " + (1 << 28));
+        Thread.Sleep(200);
+        link.Sent.Clear();
+        link.Device.Command("var 5 13 0");
+        Assert.DoesNotContain("POWER_ACCU", link.Wait("SET_STATE").GetParam("state"));
+    }
+
+    [Fact]
     public void AccessRequest_IsAnsweredAndRaisedWhereThePlatformDecides()
     {
         link.Device.Command("request 5 12 345 1");
