@@ -3,10 +3,13 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using ITV.Misc;
 using JalmeMex.run;
+using JalmeMex.run.Transport;
 using JalmeMex.run.Utils;
 using SharpHandlers;
 using SharpUtils;
@@ -251,5 +254,18 @@ public class DriverTests : IClassFixture<AeosFixture>
         Assert.NotNull(State("d1", "PROVIDE_ACCESS"));
         _core.In("JALMEMEX_DOOR|d1|ACTIVE|");
         Assert.NotNull(State("d1", "NORMAL"));
+    }
+
+    [Fact]
+    public void RequestNotAnsweredWithinTheWaitGivesEmptyText()
+    {
+        var server = new TcpListener(IPAddress.Loopback, 0);
+        server.Start();
+        var link = new SocketConnection();
+        link.Connect("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port.ToString());
+        using (server.AcceptSocket())
+            Assert.Equal("", link.SendRequest("execute(isLocked, \"1:DoorA\");\n", "test").Result);
+        link.Socket.Close();
+        server.Stop();
     }
 }

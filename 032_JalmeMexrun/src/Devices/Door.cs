@@ -120,8 +120,8 @@ namespace JalmeMex.run.Devices
                 command = "isUnlocked";
             }
 
-            // Any response containing "true" counts as the door already being in that state; a
-            // null response would throw here and stop the command from being sent.
+            // Any response containing "true" counts as the door already being in that state; no
+            // answer within the wait counts as not in that state, and the command is still sent.
             string response = await GetParent<Root>().SocketConnection.SendRequest(string.Format("execute({0}, \"{1}\");\n", command, GetKey()), "processReact", 50);
             if (response.Contains("true"))
             {

@@ -90,7 +90,7 @@ namespace JalmeMex.run.Transport
 
 			await Task.Delay(millisecondsTimeout);
 
-			return _commandResponse;
+			return _commandResponse ?? string.Empty;
 		}
 
 		internal async Task SocketListener(CancellationToken token)
