@@ -1273,6 +1273,14 @@ namespace JalmeMex.run
 
         private void tryToConnectViaSocket()
         {
+            if (SocketConnection != null)
+            {
+                // The previous connection is closed without a reconnect, so its listener ends and
+                // the server stops sending it events.
+                SocketConnection.OnEventMessage -= postMessage;
+                SocketConnection.OnDisconnect -= reconnect;
+                SocketConnection.Socket?.Close();
+            }
             SocketConnection = new SocketConnection();
             SocketConnection.Connect(Address, SocketPort);
 

@@ -268,4 +268,15 @@ public class DriverTests : IClassFixture<AeosFixture>
         link.Socket.Close();
         server.Stop();
     }
+
+    [Fact]
+    public void SetParamsOnALiveLinkGivesEachEventOnce()
+    {
+        _core.In(AeosFixture.Init.Replace("INIT", "SET_PARAMS"));
+        Assert.NotNull(_core.Sent.WaitFor(m => m.GetParam("objtype") == "JALMEMEX" && m.GetParam("state") == "CONNECTED"));
+        _f.Feed("ge 1:DoorA 1015 0099 Once 1");
+        Assert.NotNull(Wait("JALMEMEX_DOOR", "ACCESS_IN", "Once. Card: 0099"));
+        Thread.Sleep(1000);
+        Assert.Single(_core.Sent.Sent, m => m.Action == "ACCESS_IN" && m.GetParam("param0") == "Once. Card: 0099");
+    }
 }
