@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Reflection;
+using System.Threading;
 using System.Threading.Tasks;
 using FSI.DeviceSDK.FiberDefenderDevice;
 using FsiApu;
@@ -174,6 +175,21 @@ public class FenceJobs : IDisposable
         Assert.NotNull(Ev(DEV, "TAMPER"));
         Assert.Single(core.Sent, m => m.Action == "ALARM");
         Assert.Single(core.Sent, m => m.Action == "UPDATE_OBJECT");
+    }
+
+    [Fact]
+    public void ChannelDeleted_QueueThreadEnds_ClosingEndsTheRest()
+    {
+        Bind();
+        Func<TreeBase, Thread> queue = o => (Thread)o.GetType().GetField("tasksManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        Thread deleted = queue(root.FindFirstChild<Channel>(c => c.CoreId == "3", true));
+        Send("FIBERSENSYS_CHANNEL|3|DELETE|");
+        Assert.True(deleted.Join(2000));
+        Send(chan);
+        Thread channel = queue(root.FindFirstChild<Channel>(c => c.CoreId == "3", true)), device = queue(root.FindFirstChild<HeadDevice>(d => true));
+        Assert.False(channel.Join(200));
+        root.Release();
+        Assert.True(channel.Join(2000) && device.Join(2000));
     }
 
     [Fact]

@@ -68,6 +68,23 @@ namespace QuadeDor.run.Devices
                 await SetSettings(FactoryDevice.GetConfigurationChannel(this));
             }
         }
+        /// <summary>
+        /// A deleted channel, or a disabled one (the root removes it too), ends its queue loop; a
+        /// channel made again starts its own in onInit.
+        /// </summary>
+        protected override void onDelete()
+        {
+            tasks = null;
+        }
+        protected override void onDisable()
+        {
+            onDelete();
+        }
+        public override void Release()
+        {
+            base.Release();
+            tasks = null;
+        }
 
         /// <summary>
         /// Установка настроек канала
@@ -154,7 +171,7 @@ namespace QuadeDor.run.Devices
             {
                 Task taskEvent;
                 // Dequeues the first element of the queue
-                if (tasks.TryDequeue(out taskEvent))
+                if (tasks?.TryDequeue(out taskEvent) == true)
                 {
                     await taskEvent;
                 }

@@ -155,6 +155,14 @@ namespace QuadeDor.run.Devices
                             FactoryDevice.ReadConfigChannel(channel, channel.Name.Replace(APUDevice.Name + '.', string.Empty)))));
             }
         }
+        /// <summary>
+        /// Ends the queue loop, so the driver ends when its window closes.
+        /// </summary>
+        public override void Release()
+        {
+            base.Release();
+            tasks = null;
+        }
         private async Task setSettings()
         {
             var children = FindAllChildren<Channel>(x => true);
@@ -211,7 +219,7 @@ namespace QuadeDor.run.Devices
             {
                 Task taskEvent;
                 // Dequeues the first element of the queue
-                if (tasks.TryDequeue(out taskEvent))
+                if (tasks?.TryDequeue(out taskEvent) == true)
                 {
                     await taskEvent;
                 }
