@@ -193,6 +193,19 @@ public class FenceJobs : IDisposable
     }
 
     [Fact]
+    public void ChannelDeletedAndMadeAgain_GivesEachEventOnce()
+    {
+        Bind();
+        Send("FIBERSENSYS_CHANNEL|3|DELETE|");
+        Send(chan);
+        Send("FIBERSENSYS_DEVICE|2|INITS_PASSED|ID_CHILD<3>");
+        apu.Alarm("Alarm", true, "Zone1");
+        apu.Alarm("Tamper", true);
+        Assert.NotNull(Ev(DEV, "TAMPER"));
+        Assert.Single(core.Sent, m => m.Action == "ALARM");
+    }
+
+    [Fact]
     public void UnitAlarmOffNotOn_StaysControl()
     {
         Bind();

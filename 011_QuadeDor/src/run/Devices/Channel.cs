@@ -69,12 +69,18 @@ namespace QuadeDor.run.Devices
             }
         }
         /// <summary>
-        /// A deleted channel, or a disabled one (the root removes it too), ends its queue loop; a
-        /// channel made again starts its own in onInit.
+        /// A deleted channel, or a disabled one (the root removes it too), ends its queue loop and
+        /// leaves the device channel's events; a channel made again starts its own in onInit and
+        /// subscribes when it is bound.
         /// </summary>
         protected override void onDelete()
         {
             tasks = null;
+            if (ChannelAPU != null)
+            {
+                ChannelAPU.AlarmEvent -= alarmEvent;
+                ChannelAPU.APUSettingChangedEvent -= updateConfig;
+            }
         }
         protected override void onDisable()
         {
