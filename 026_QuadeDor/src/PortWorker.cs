@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.IO.Ports;
 using System.Linq;
 using System.Threading;
@@ -101,7 +102,8 @@ namespace QuadeDor
 
         /// <summary>
         /// Sends one packet and returns the first packet parsed from the reply, or null on timeout,
-        /// parse failure or any exception.
+        /// parse failure or any other exception. A write or read that fails on the port (e.g. the
+        /// device is gone) throws, so that the caller reports the port failure.
         /// </summary>
         internal IntrepidPacket DoPacketSync(IntrepidPacket packet)
         {
@@ -165,8 +167,13 @@ namespace QuadeDor
                         Thread.Sleep(50);
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    // A cut reply or a stopped search is no answer; a failing port is the caller's.
+                    if (ex is IOException || ex is TimeoutException || ex is UnauthorizedAccessException)
+                    {
+                        throw;
+                    }
                     return null;
                 }
 

@@ -237,6 +237,14 @@ public class Intrepid3Jobs : IDisposable
     }
 
     [Fact]
+    public void LineGoneDuringPolling_GivesPortFailed()
+    {
+        Device("INTREPID3_330", 7, 0x600, 1);
+        line.Dispose();
+        Assert.NotNull(Wait("INTREPID3|1|PORT_FAILED|"));
+    }
+
+    [Fact]
     public void SilentPrimary_UnitMovesToBackup()
     {
         using (var backup = new SerialPair(4))
