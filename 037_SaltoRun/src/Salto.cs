@@ -367,8 +367,8 @@ namespace Salto.Run
         }
 
         /// <summary>
-        /// The user is looked up before UpdateUsers runs. A person new to this worker therefore has
-        /// a null userItem, and no key is assigned or updated for them in this call.
+        /// The user is looked up again after UpdateUsers runs, so a person new to this worker gets
+        /// a key assigned or updated in this call too.
         /// </summary>
         private void processPersonMessage(ITV.Misc.Msg message)
         {
@@ -380,6 +380,7 @@ namespace Salto.Run
             if (!isDeleted)
             {
                 _userWorker.UpdateUsers(message);
+                userItem = _userWorker.GetItems().Find(u => u.IntellectId == personId);
                 _userWorker.UpdateAccessIds(_doorWorker.GetItems(), _zoneWorker.GetItems(), _levelWorker.GetItems(), true);
                 // Asks the server whether this user already has a key, to choose between UpdateKey
                 // and AssingKey. If the read fails, no key is assumed and AssingKey is used.

@@ -180,6 +180,16 @@ public class SaltoJobs
     }
 
     [Fact]
+    public void SetupOfANewPerson_AssignsAKeyOnTheDefaultEncoder()
+    {
+        using (var r = new Rig())
+        {
+            r.In("SALTO|1|REAL_SETUP_PERSON|person_id<6>,first_name<Bo>,last_name<Kim>,is_locked<0>");
+            r.Wait("SALTO_ENCODER", "1.9", "ASSIGN_KEY", x => x.GetParam("person_id") == "6");
+        }
+    }
+
+    [Fact]
     public void EncoderKeyCommands_AnswerOnTheEncoder()
     {
         using (var r = new Rig())
