@@ -356,8 +356,8 @@ namespace QuadeDor
 
         #region Procedures
         /// <summary>
-        /// Retries opening the port every second, then loops until _isAlive is cleared. Any
-        /// exception ends the thread silently.
+        /// Retries opening the port every second, then loops until _isAlive is cleared. An
+        /// exception ends only the pass it was thrown in; the next pass goes on polling.
         /// </summary>
         void pollProc()
         {
@@ -378,9 +378,9 @@ namespace QuadeDor
                 Thread.Sleep(1000);
             }
             _timeStamp = DateTime.Now;
-            try
+            while (_isAlive)
             {
-                while (_isAlive)
+                try
                 {
                     if (_gState == GlobalState.Initial)
                     {                        
@@ -447,9 +447,9 @@ namespace QuadeDor
                         Thread.Sleep(1000);
                     }
                 }
-            }
-            catch
-            {
+                catch
+                {
+                }
             }
         }
         #endregion

@@ -188,6 +188,17 @@ public class FenvabexJobs : IDisposable
     }
 
     [Fact]
+    public void ChildAddedWhileLinkDrops_PollingGoesOnAndSendsHelloAgain()
+    {
+        LinkUp();
+        // The core adds an object while the drop's states go out (its INIT on the same thread, at that moment).
+        core.OnSent = m => { if (m.GetParam("objid") == "1.7" && m.GetParam("state") == "OFFLINE") Send("FENVABEX_OUTPUT|1.8|INIT|number<4>"); };
+        Send("FENVABEX|1|ACCESS|"); // left unanswered, so the queued command drops the link
+        Assert.Equal("_reacts", Event("1", "LINK_LOST", 8000).GetParam("param0"));
+        Assert.NotNull(Expect(PacketType.NET, 0));
+    }
+
+    [Fact]
     public void NetworkReact_QueuesSetNetworkAndEchoesToOperator()
     {
         LinkUp();
