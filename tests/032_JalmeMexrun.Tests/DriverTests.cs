@@ -29,14 +29,15 @@ public sealed class AeosFixture : IDisposable
 
     public AeosFixture()
     {
-        string certs = Path.Combine(Home, ".config/.mono/httplistener"), trust = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono/new-certs/Trust");
+        string certs = Path.Combine(Home, ".config/.mono/httplistener"), trust = Path.Combine(Home, ".mono/new-certs/Trust");
         Directory.CreateDirectory(certs);
         Directory.CreateDirectory(Path.Combine(Home, "Bmp", "Person"));
         Run("makecert", "-r -n CN=127.0.0.1 -sv 23180.pvk 23180.cer", certs);
-        // Trusted for this user as Mono's TLS (btls) looks roots up: PEM named by the subject hash of CN=127.0.0.1.
+        // Trusted for this process alone (XDG_CONFIG_HOME is pointed at Home once the stand-in runs), as Mono's TLS (btls)
+        // looks roots up in $XDG_CONFIG_HOME/.mono/new-certs/Trust: PEM named by the subject hash of CN=127.0.0.1. A file
+        // that a cut-off run left in the user's own store would be found first and fail every later run.
         Directory.CreateDirectory(trust);
-        int n = 0;
-        while (File.Exists(_trusted = Path.Combine(trust, "88d0bdcb." + n))) n++;
+        _trusted = Path.Combine(trust, "88d0bdcb.0");
         File.WriteAllText(_trusted, "-----BEGIN CERTIFICATE-----\n" + Convert.ToBase64String(File.ReadAllBytes(Path.Combine(certs, "23180.cer")), Base64FormattingOptions.InsertLineBreaks) + "\n-----END CERTIFICATE-----\n");
 
         string root = AppDomain.CurrentDomain.BaseDirectory;
@@ -51,6 +52,7 @@ public sealed class AeosFixture : IDisposable
         Feed("device 1:AP7803 Main", "device 2:XX1000 Other", "door 5 DoorA In 7 1", "entrance 7 EntA Front", "group 9 GrpA All 7", "idtype 3");
 
         Environment.SetEnvironmentVariable("INTELLECT_ROOT", Home);
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Home);
         Logging.Init("T ", typeof(AeosFixture));
         SprParser.Init(null, null, null);
         SprParser.InitReaderTypes(new[] { "JALMEMEX_DOOR" });
